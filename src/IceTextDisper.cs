@@ -1,0 +1,25 @@
+/*
+ * Pooled floating text that rises at Speed units per second and returns itself to the pool Timert
+ * seconds after Start.
+ */
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class IceTextDisper : MonoBehaviour {
+	public float Speed;
+	public float Timert;
+	
+	void Start () {
+		StartCoroutine (DispTimer ());
+	}
+	
+	void Update () {
+		transform.Translate (Vector3.up * Speed * Time.deltaTime);
+	}
+
+	IEnumerator DispTimer() {
+		yield return new WaitForSeconds (Timert);
+		ObjectPool.Recycle<IceTextDisper> (this);
+	}
+}

@@ -1,0 +1,28 @@
+/*
+ * Pushes rigidbodies hit by this object's particles straight away from the emitter. The push is an
+ * impulse sized by the system's start speed, applied at the point on the body's collider bounds
+ * nearest the emitter.
+ */
+using UnityEngine;
+
+public class LavaTestCollisionScript : MonoBehaviour
+{
+	private void OnParticleCollision(GameObject Other)
+	{
+		Rigidbody component = Other.GetComponent<Rigidbody>();
+		if (component)
+		{
+			Vector3 vector = Other.transform.position - base.transform.position;
+			vector = vector.normalized;
+			component.AddForceAtPosition(vector * base.GetComponent<ParticleSystem>().startSpeed, Other.GetComponent<Collider>().ClosestPointOnBounds(base.transform.position), ForceMode.Impulse);
+		}
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}
