@@ -266,7 +266,7 @@ public class AngryMobManager : MonoBehaviour
         if (Explorer.Over_State == Explore_Movement.Player_States.Exploring || Explorer.Over_State ==Explore_Movement.Player_States.Other)
         {
             Explorer.Movement_Speed = 0f;
-            if (Explorer.Exp_State == Explore_Movement.Exploring_States.Idle)
+            if (Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
             {
                 Explorer.Over_State = Explore_Movement.Player_States.Other;
                 //make him go fullt idle and not walking

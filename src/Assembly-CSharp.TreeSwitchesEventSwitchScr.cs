@@ -52,7 +52,7 @@ public class TreeSwitchesEventSwitchScr : MonoBehaviour
 			// height must be above the switch top, and the first contact must be at or above that
 			// top. The player must also be exploring while falling or idle. With a height of 1.8,
 			// the allowed overlap is 0.2.
-			if (Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9f > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y && component.Over_State == Explore_Movement.Player_States.Exploring && ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Idle))
+			if (Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9f > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y && component.Over_State == Explore_Movement.Player_States.Exploring && ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Grounded))
 			{
 				UsingM();
 			}
@@ -66,7 +66,7 @@ public class TreeSwitchesEventSwitchScr : MonoBehaviour
 			Explore_Movement component = Detektor.gameObject.GetComponent<Explore_Movement>();
 			// Repeated on stay, so a player who lands and then becomes idle still presses the
 			// switch.
-			if (Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9f > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y && component.Over_State == Explore_Movement.Player_States.Exploring && ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Idle))
+			if (Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9f > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y && component.Over_State == Explore_Movement.Player_States.Exploring && ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Grounded))
 			{
 				UsingM();
 			}

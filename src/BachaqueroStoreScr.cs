@@ -11,9 +11,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.InputSystem;
-using UnityEngine.EventSystems;
 
 //Tracking-Sistem
 

@@ -688,7 +688,7 @@ public class BossHealthPointsScript : MonoBehaviour
 	{
 		// Defeated is set only while the player is fighting and idle. Otherwise this check repeats
 		// on each later frame until the condition holds.
-		if (PlayerS.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Fighting && PlayerS.GetComponent<Explore_Movement>().Fight_States == Explore_Movement.Fighting_States.Idle)
+		if (PlayerS.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Fighting && PlayerS.GetComponent<Explore_Movement>().Fight_States == Explore_Movement.Fighting_States.Selecting)
 		{
 			GameObject.Find("Moth Queen Fight Manager").GetComponent<MoothQueenFightManager>().CurrentState = MoothQueenFightManager.MothQueenFightState.Defeated;
 		}

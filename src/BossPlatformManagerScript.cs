@@ -244,7 +244,7 @@ public class BossPlatformManagerScript : MonoBehaviour {
         if(PlayerHere)
         {
             // Input counts only while the player's Exp_State is Exploring.
-            if (PlayerExplorer.Exp_State == Explore_Movement.Player_States.Exploring)
+            if (PlayerExplorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
             {
                 switch (PlayerExplorer.CurrentInput)
                 {

@@ -33,14 +33,14 @@ public class BreadCrumbSwitchScr : MonoBehaviour {
                     // or above it, so side or underside hits do not count.
                     if (Detektor.gameObject.transform.position.y > GetComponent<Collider>().bounds.max.y) {
                         if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y) {
-                            if (Scrt.Over_State == Explore_Movement.Player_States.NotFighting) {
+                            if (Scrt.Over_State == Explore_Movement.Player_States.Exploring) {
                                 // Accepts falling, walking, descending in water, or standing on
                                 // the water bottom; because of the plain Walking term, any walking
                                 // contact also passes.
                                 if ((Scrt.Exp_State == Explore_Movement.Exploring_States.Airborne && Scrt.Falling) ||
-                                    (Scrt.Exp_State == Explore_Movement.Exploring_States.Walking ||
+                                    (Scrt.Exp_State == Explore_Movement.Exploring_States.Grounded ||
                                     (Scrt.Exp_State == Explore_Movement.Exploring_States.Swinming && Scrt.WaterDescend) ||
-                                    (Scrt.Exp_State == Explore_Movement.Exploring_States.Walking && Scrt.WaterBottom))) {
+                                    (Scrt.Exp_State == Explore_Movement.Exploring_States.Grounded && Scrt.WaterBottom))) {
                                     PressM();
                                     // Used blocks a second press until the player leaves the
                                     // switch under the same conditions.
@@ -61,11 +61,11 @@ public class BreadCrumbSwitchScr : MonoBehaviour {
                     Explore_Movement Scrt = Detektor.gameObject.GetComponent<Explore_Movement>();
                     if (Detektor.gameObject.transform.position.y > GetComponent<Collider>().bounds.max.y) {
                         if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y) {
-                            if (Scrt.Over_State == Explore_Movement.Player_States.NotFighting) {
+                            if (Scrt.Over_State == Explore_Movement.Player_States.Exploring) {
                                 if ((Scrt.Exp_State == Explore_Movement.Exploring_States.Airborne && Scrt.Falling) ||
-                                    (Scrt.Exp_State == Explore_Movement.Exploring_States.Walking ||
+                                    (Scrt.Exp_State == Explore_Movement.Exploring_States.Grounded ||
                                     (Scrt.Exp_State == Explore_Movement.Exploring_States.Swinming && Scrt.WaterDescend) ||
-                                    (Scrt.Exp_State == Explore_Movement.Exploring_States.Walking && Scrt.WaterBottom))) {
+                                    (Scrt.Exp_State == Explore_Movement.Exploring_States.Grounded && Scrt.WaterBottom))) {
                                     Used = false;
                                 }
                             }

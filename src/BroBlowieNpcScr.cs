@@ -175,7 +175,7 @@ public class BroBlowieNpcScr : MonoBehaviour
     private void IdleM()
     {
         Trackingtong.ActionIconEnabler(TalkIcon, PlayerHere);
-        if (PlayerHere == true && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exp_States.Idle)
+        if (PlayerHere == true && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
         {
             switch (Explorer.CurrentInput)
             {

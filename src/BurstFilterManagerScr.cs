@@ -99,7 +99,7 @@ public class BurstFilterManagerScr : MonoBehaviour
                 {
                     // In the normal case a fade-in starts only when a burst begins, that is, while
                     // Fight_States is Starting.
-                    if (Explorer.Fight_States == Explore_Movement.Fight_States.Starting)
+                    if (Explorer.Fight_States == Explore_Movement.Fighting_States.Starting)
                     {
                         if (CurrState != Staters.FadingIn && CurrState != Staters.Holding)
                         {

@@ -810,7 +810,7 @@ using System.Collections;
 
                                 // Panning needs the player to be still on x, idle, and out of
                                 // shake time. Any other case resets to the explore height.
-                                if (StaticPlayer == true && Time.time > MaxTime && Deeper.Exp_State == Explore_Movement.Exploring_States.Idle)
+                                if (StaticPlayer == true && Time.time > MaxTime && Deeper.Exp_State == Explore_Movement.Exploring_States.Grounded)
                                 {
                                     // The y input must pass ±0.5 to count as a look. Panning is
                                     // disabled when zoomed out to 1.3 or more.
@@ -859,7 +859,7 @@ using System.Collections;
                                     TempHeigh = Heigh_for_Explore;
                                 }
 
-                                if (StaticPlayer == true && Time.time > MaxTime && Deeper.Exp_State == Explore_Movement.Exploring_States.Idle)
+                                if (StaticPlayer == true && Time.time > MaxTime && Deeper.Exp_State == Explore_Movement.Exploring_States.Grounded)
                                 {
                                     if (NewInputListenerTaltezoScr.Instance.PrimaryInputVector.y < -0.5f && Explore_Distance < 1.3f)
                                     {
@@ -1137,7 +1137,7 @@ using System.Collections;
                     }
                     else
                     {
-                        if (Deeper.InteractState != Explore_Movement.InteractingStates.NotInteracting)
+                        if (Deeper.InteractState != Explore_Movement.InteractingStates.NullHolding)
                         {
                             GoToFollowposM(Character_Pos.transform.position);
                         }
@@ -1166,7 +1166,7 @@ using System.Collections;
                 }
                 else
                 {
-                    if (Deeper.InteractState != Explore_Movement.InteractingStates.NotInteracting)
+                    if (Deeper.InteractState != Explore_Movement.InteractingStates.NullHolding)
                     {
                         GoToFollowposM(Character_Pos.transform.position);
                     }
@@ -1588,7 +1588,7 @@ using System.Collections;
         /// </summary>
         Vector3 InBettweenMakerM(GameObject Enemier)
         {
-            if(Deeper.CurrBattleState == Explore_Movement.PlayerBattleStates.Idle || Deeper.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Deeper.CurrBattleState == Explore_Movement.PlayerBattleStates.Bursting)
+            if(Deeper.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded || Deeper.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Deeper.CurrBattleState == Explore_Movement.PlayerBattleStates.Bursting)
             {
                 CombatPlayerPos = Character_Pos.transform.position;
             }

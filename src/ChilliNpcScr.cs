@@ -160,7 +160,7 @@ public class ChilliNpcScr : MonoBehaviour {
 	//----------------------------//
 	private void TalkPressM() {
 
-		if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Walking_States.Normal) {
+		if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded) {
 
 			// The first talk always plays dialog 0 and records the first-talk pref, whatever the
 			// inventory holds.

@@ -151,7 +151,7 @@ public class ChilliTreeScr : MonoBehaviour {
 			CurrState = TreeStates.Inactive;
 		} else {
 
-			if (PlayerHere&& NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Walking_States.Normal) {
+			if (PlayerHere&& NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded) {
 
 				Explorer.Over_State = Explore_Movement.Player_States.Other;
 				Explorer.MovementVector = Vector3.zero;

@@ -79,7 +79,7 @@ public class DuritoScr : MonoBehaviour {
 					case LaunchedPooser.ToLow:{
 						// A low launch grabs a player who is Ducking, Bascking, Bursting or
 						// Damaged.
-						if(Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Bascking || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Bursting || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Damaged){
+						if(Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Bursting || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Damaged){
 							GrabHimM();
 						}
 					break;
@@ -87,7 +87,7 @@ public class DuritoScr : MonoBehaviour {
 					
 					case LaunchedPooser.ToMid:{
 						// A mid launch leaves out Ducking, so a ducking player is not grabbed.
-						if(Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Bascking || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Bursting || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Damaged){
+						if(Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Bursting || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Damaged){
 							GrabHimM();
 						}
 					break;
@@ -202,7 +202,7 @@ public class DuritoScr : MonoBehaviour {
 	void GrabbedM(){
 		GetComponent<Rigidbody>().velocity = Vector3.zero;
 		if(Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking){
-			if(Explorer.Attack_HUD_Select != Explore_Movement.AttackHuds.NotISet && Explorer.IsAttacking){
+			if(Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None && Explorer.IsAttacking){
 				// Reduced allows one cut per hit. It is cleared only on a Defending frame where
 				// the battle state has not changed. With Values[15] at 5, two such attack cuts
 				// give 5, then 2, then -1, which kills.
@@ -215,7 +215,7 @@ public class DuritoScr : MonoBehaviour {
 				}
 			}
 		}else{
-			if(Explorer.Fight_States == Explore_Movement.Fighting_States.Defending){
+			if(Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting){
 				// A change in defensive battle state cuts 0.75 from the counter. Following the
 				// player resumes once the state holds steady.
 				if(Explorer.CurrBattleState != PrevPlayerState){

@@ -64,7 +64,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
                     }
                 }
             }
-            if (PlayerMoverScr.Fight_States == Explore_Movement.Fighting_States.NotFighting) {
+            if (PlayerMoverScr.Fight_States == Explore_Movement.Fighting_States.Selecting) {
                 if (AttackLimiter != 0) {
                     AttackLimiter = 0;
                 }
@@ -559,7 +559,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
             if (CurrFrame >= (Mathf.RoundToInt(Values[6].ParamValue)) && CurrFrame <= (Mathf.RoundToInt(Values[7].ParamValue))) {
                 Explore_Movement PlayerMoverScr = Player.GetComponent<Explore_Movement>();
                 // Only a ducking or idle player is hit; other battle states avoid this attack.
-                if (PlayerMoverScr.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || PlayerMoverScr.CurrBattleState == Explore_Movement.PlayerBattleStates.NotBattling) {
+                if (PlayerMoverScr.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || PlayerMoverScr.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded) {
                     Trackington.CheckIfWasTryingToParryUnParryableM(Player.GetComponent<Explore_Movement>());
                     Player.GetComponent<PlayerHeatlhScript>().CurrentHealth = Player.GetComponent<PlayerHeatlhScript>().CurrentHealth - (Mathf.RoundToInt(Values[8].ParamValue));
                     if (PlayerMoverScr.CurrBattleState != Explore_Movement.PlayerBattleStates.Damaged) {

@@ -175,7 +175,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 			{
 				if(Player.GetComponent<Explore_Movement>().Fight_States == Explore_Movement.Fighting_States.Attacking)
 				{
-					if(Player.GetComponent<Explore_Movement>().Attack_HUD_Select != Explore_Movement.AttackModes.MrHandyAttack)
+					if(Player.GetComponent<Explore_Movement>().Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None)
 					{
 						NewDecoyExplosionDoer();
 					}
@@ -440,7 +440,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 			PlayerInBounds = Trackington.IfObjectInBounds(PlayerInBounds, Player, this.transform.position.x - DistanceDiff, this.transform.position.x + DistanceDiff,
 				this.transform.position.y - 1.5f, this.transform.position.y + 1.5f);
 			//Here I use my spiders to attack the player when it's in bounds, or not, for it to return to poisiitn to the height change.
-			if(PlayerInBounds && Player.GetComponent<Explore_Movement>().enabled && Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Idling)
+			if(PlayerInBounds && Player.GetComponent<Explore_Movement>().enabled && Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
 			{
 				if(!AttackingAll)
 				{
@@ -473,11 +473,11 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 			{
 				// Pushes is set on the shared prefab and not on the spawned copy, so it applies to
 				// every later spawn.
-				ProjectilePrefab.GetComponent<GhostFistFabScript>().Pushes = true;
+				ProjectilePrefab.GetComponent<NewGhostFistFabScr>().Pushes = true;
 			}
 			else
 			{
-				ProjectilePrefab.GetComponent<GhostFistFabScript>().Pushes = false;
+				ProjectilePrefab.GetComponent<NewGhostFistFabScr>().Pushes = false;
 			}
 			
 			ObjectPool.Spawn(ProjectilePrefab,	new Vector3(transform.position.x, transform.position.y - 0.09f, transform.position.z));
@@ -490,11 +490,11 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 		{
 			if(!InCombat)
 			{
-				ProjectilePrefab.GetComponent<GhostFistFabScript>().Pushes = true;
+				ProjectilePrefab.GetComponent<NewGhostFistFabScr>().Pushes = true;
 			}
 			else
 			{
-				ProjectilePrefab.GetComponent<GhostFistFabScript>().Pushes = false;
+				ProjectilePrefab.GetComponent<NewGhostFistFabScr>().Pushes = false;
 			}
 				
 			ObjectPool.Spawn(ProjectilePrefab,	new Vector3(transform.position.x, transform.position.y - 0.20f, transform.position.z));

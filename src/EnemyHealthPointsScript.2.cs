@@ -162,11 +162,11 @@ void AttackInKindDelegate(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip cli
         }
         if (ProjectilePrefab != null) {
             ObjectPool.CreatePool(ProjectilePrefab);
-            if (ProjectilePrefab.GetComponent<GhostFistFabScript> ()) {
+            if (ProjectilePrefab.GetComponent<NewGhostFistFabScr> ()) {
                 // This writes to the prefab asset itself, not to an instance. Projectiles spawned
                 // from it later carry this enemy as Shooter. If several enemies share the prefab,
                 // the last one to start wins.
-                ProjectilePrefab.GetComponent<GhostFistFabScript> ().Shooter = gameObject;
+                ProjectilePrefab.GetComponent<NewGhostFistFabScr> ().Shooter = gameObject;
             }
         }
         if(SecondaryProjectileFab != null){
@@ -285,8 +285,8 @@ void AttackInKindDelegate(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip cli
             ReturnSpeed = ChaseSpeed / 2;
             if (ProjectilePrefab != null) {
                 ObjectPool.CreatePool (ProjectilePrefab);
-                if (ProjectilePrefab.GetComponent<GhostFistFabScript> ()) {
-                    ProjectilePrefab.GetComponent<GhostFistFabScript> ().Shooter = gameObject;
+                if (ProjectilePrefab.GetComponent<NewGhostFistFabScr> ()) {
+                    ProjectilePrefab.GetComponent<NewGhostFistFabScr> ().Shooter = gameObject;
                 }
             }
             if (SecondaryProjectileFab != null) {
@@ -359,7 +359,7 @@ void AttackInKindDelegate(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip cli
             if (Player.GetComponent<Explore_Movement> ().Over_State == Explore_Movement.Player_States.Fighting) {
                 EnemyAhead = true;
             }
-            else if(Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Normal){
+            else if(Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring){
                 EnemyAhead = false;
             }
             else{

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Audio;
 using System;
 
 #pragma warning disable 649
@@ -32,7 +31,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 			// Values[16] is the ground Y recorded by GroundCastingM, and Values[22] is an offset
 			// above it.
 			transform.position = new Vector3(transform.position.x, Values[16].ParamValue + Values[22].ParamValue, transform.position.z);
-			GetComponentInChildren<EnemMkDusterScr>().SpawnDustersM(Explore_Movement.Dusters.Both);
+			GetComponentInChildren<EnemMkDusterScr>().SpawnDustersM(Explore_Movement.Dusters.Both, false);
 			Trackington.PlayOneShotOnSpecific(GetComponent<AudioSource>(), Sounds[1].Clip);
 			MakeMaskedKidCombatPrepM(true);
 		}
@@ -151,7 +150,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 			break;
 			case HideStates.Hidden:
 				MakeShieldUnhideM();
-				if (PlayerStatus.Fight_States == Explore_Movement.Fighting_States.Ready)
+				if (PlayerStatus.Fight_States == Explore_Movement.Fighting_States.Selecting)
 				{
 					MakeMaskedKidCombatPrepM(true);
 				}
@@ -221,7 +220,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 			break;
 			case HideStates.Hidden:
 				MakeShieldUnhideM();
-				if (PlayerStatus.Fight_States == Explore_Movement.Fighting_States.Ready)
+				if (PlayerStatus.Fight_States == Explore_Movement.Fighting_States.Selecting)
 				{
 					MakeMaskedKidCombatPrepM(true);
 				}
@@ -246,7 +245,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 	{
 		GetComponent<Rigidbody>().velocity = new Vector3(0, Values[13].ParamValue, 0);
 		Trackington.PlayOneShotOnSpecific(GetComponent<AudioSource>(), Sounds[0].Clip);
-		GetComponentInChildren<EnemMkDusterScr>().SpawnDustersM(Explore_Movement.Dusters.Both);
+		GetComponentInChildren<EnemMkDusterScr>().SpawnDustersM(Explore_Movement.Dusters.Both, false);
 		CurrCombatState = CombatStates.MovingOut;
 	}
 	void MaskedKidAwaitingSlingM()
@@ -257,7 +256,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 		{
 			case HideStates.Hidden:
 				MakeShieldUnhideM();
-				if (PlayerStatus.Fight_States == Explore_Movement.Fighting_States.Ready)
+				if (PlayerStatus.Fight_States == Explore_Movement.Fighting_States.Selecting)
 				{
 					MakeMaskedKidCombatPrepM(true);
 				}

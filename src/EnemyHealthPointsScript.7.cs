@@ -907,7 +907,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
     {
         AttackLimiter = 0;
         Explore_Movement Rambo = Player.GetComponent<Explore_Movement>();
-        if (Rambo.IsAttacking && Rambo.Attack_HUD_Select == Explore_Movement.GroundSelectOptions.Attack)
+        if (Rambo.IsAttacking && Rambo.Battle_HUD_Select == Explore_Movement.Battle_HUD_Objects.Attack)
         {
             MakeCombatMonkanPrepM(true);
         }

@@ -194,7 +194,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
             // The shockwave hits only a player who is standing with no battle state or who is
             // ducking. Any other state, such as jumping, counts as a miss and pays the stamina
             // refund.
-            if ((Player_M.CurrBattleState==Explore_Movement.PlayerBattleStates.NoState)||(Player_M.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking))
+            if ((Player_M.CurrBattleState==Explore_Movement.PlayerBattleStates.Grounded)||(Player_M.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking))
             {
                 Trackington.CheckIfWasTryingToParryUnParryableM(Player.GetComponent<Explore_Movement>());
                 Player.GetComponent<PlayerHeatlhScript>().CurrentHealth -= Attacks[AttackNumber].Damage;

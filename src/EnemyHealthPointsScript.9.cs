@@ -568,7 +568,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
         {
             if (Player_Movement.Fight_States == Explore_Movement.Fighting_States.Attacking)
             {
-                switch (Player_Movement.Attack_HUD_Select)
+                switch ((int)Player_Movement.Attack_HUD_Select)
                 {
                     case 0:
                         break;

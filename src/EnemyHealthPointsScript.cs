@@ -107,9 +107,6 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
     bool KidSideRight;
     public string PartyGhostTargetScene;
     bool PartyFailSafe;
-    public enum UpperDownerPos
-    { Top, Bottom }
-
     UpperDownerPos CurrUpDowPos;
     float BottomPos;
     float TopPos;
@@ -136,16 +133,9 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 
 
 
-    public enum TacklingStates
-    { Launching, HitPlayer }
     public TacklingStates CurrTackle;
 
-    public enum TacklingPos
-    { Left, Right, Neutral }
-
     TacklingPos RestPos;
-    public enum HideStates
-    { HideIn, HideOut }
     public HideStates CurrHideState;
     public string[] HideAndSeekAnims;
     bool HideTrans;
@@ -369,7 +359,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             {
                 if (AttackLimiter == 0)
                 {
-                    if (Plater.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Plater.CurrBattleState == Explore_Movement.PlayerBattleStates.Idle)
+                    if (Plater.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Plater.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded)
                     {
 
                         PlayHer.CurrentHealth -= (rawDamage);
@@ -471,7 +461,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             {
                 if (AttackLimiter == 0)
                 {
-                    if (Plater.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Plater.CurrBattleState == Explore_Movement.PlayerBattleStates.Idle)
+                    if (Plater.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Plater.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded)
                     {
 
                         PlayHer.CurrentHealth -= (rawDamage);
@@ -501,7 +491,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
         if (!SettedPlayerStartPos)
         {
             Explore_Movement Plater = Player.GetComponent<Explore_Movement>();
-            if (Plater.Fight_States != Explore_Movement.Fighting_States.Idle && Plater.Fight_States != Explore_Movement.Fighting_States.Starting)
+            if (Plater.Fight_States != Explore_Movement.Fighting_States.Selecting && Plater.Fight_States != Explore_Movement.Fighting_States.Starting)
             {
                 PlayerStartCombatPos = Player.transform.position;
                 CombatStartPos = transform.position;

@@ -520,7 +520,7 @@ public class ExplorePotionManagerScr : MonoBehaviour
     /// </summary>
     void ControlStateSettingM()
     {
-        if (Explorer.Over_State != Explore_Movement.Player_States.InDialogue && Explorer.Over_State != Explore_Movement.Player_States.Fighting && Explorer.Over_State != Explore_Movement.Player_States.Climbing)
+        if (Explorer.Over_State != Explore_Movement.Player_States.Interacting && Explorer.Over_State != Explore_Movement.Player_States.Fighting && Explorer.Over_State != Explore_Movement.Player_States.Climbing)
         {
             MakeControlStateM(ControlStates.MimickingAlpha);
         }
@@ -530,7 +530,7 @@ public class ExplorePotionManagerScr : MonoBehaviour
             {
                 MakeControlStateM(ControlStates.Inactive);
             }
-            if (Explorer.Over_State == Explore_Movement.Player_States.InDialogue || Explorer.Over_State == Explore_Movement.Player_States.Climbing)
+            if (Explorer.Over_State == Explore_Movement.Player_States.Interacting || Explorer.Over_State == Explore_Movement.Player_States.Climbing)
             {
                 if (Lowier.enabled == true)
                 {

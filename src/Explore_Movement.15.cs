@@ -3,16 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 public partial class Explore_Movement : MonoBehaviour
 {
-    public enum Player_States {Exploring, Fighting, Tossed};
-    public enum Exploring_States {Airborne, Talking, HangingByAVine};
-    public enum ClimbingSides{Left, Right, Transitioning};
-    public enum ClimbingStates{IdlingL, IdlingR, UppingL, UppingR, DowningL, DowningR, Switching};
-    public enum InteractingStates{NullHolding, Normal, Scared, Shocked, Nodding, TalkingToLiza, FacePlanting, InmeaditeLiza, Yay, Greeting, Laughing};
-    public enum Fighting_States{WalkingLeft, IdlingLeft, WalkingRight, RunningLeft, IdlingRight, RunningRight, Interacting, Starting, Jumping, Hurting, Healing, DashingLeft, DashingRight, Attacking, OtherFigthing};
-    public enum PlayerBattleStates {IdleBurst, Bursting, Blocking}; 
-    public enum OtherCombatStates {HoldHitted, HitHolding, AfterChained, CoveredInShit, HoldBlocked}; 
-    public enum InputType{MouseAndKey, PcController};
-    public enum FailsafeStates{StoppedFailSafe, StartedFailSafe, TakingFailsafe}; 
 
 	void AirLeftMovementMethod()
     {

@@ -389,7 +389,7 @@ public partial class Explore_Movement : MonoBehaviour
 
             break;
 
-            case InputType.PadController:
+            case InputType.PsController:
             break;
 
             case InputType.PcController:

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using UnityEngine.Audio;
 using Random = System.Random;
 
 public partial class Explore_Movement : MonoBehaviour

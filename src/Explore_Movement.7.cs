@@ -329,7 +329,7 @@ public partial class Explore_Movement : MonoBehaviour
             case InputType.MouseAndKey:
                 if (Trackingtong.CheckIfValueIfBetweenOffsetM(GetComponent<Rigidbody>().velocity.x, 0, .01f) == true
                     && Trackingtong.CheckIfValueIfBetweenOffsetM(GetComponent<Rigidbody>().velocity.z, 0, .01f) == true
-                    && Over_State == Player_States.Exploring && Exp_State == Exploring_States.Walking)
+                    && Over_State == Player_States.Exploring && Exp_State == Exploring_States.Grounded)
                 {
                     TopLeft = false;
 
@@ -377,7 +377,7 @@ public partial class Explore_Movement : MonoBehaviour
             case InputType.PcController:
                 if (Trackingtong.CheckIfValueIfBetweenOffsetM(GetComponent<Rigidbody>().velocity.x, 0, .01f) == true
            && Trackingtong.CheckIfValueIfBetweenOffsetM(GetComponent<Rigidbody>().velocity.z, 0, .01f) == true
-           && Over_State == Player_States.Exploring && Exp_State == Exploring_States.Walking)
+           && Over_State == Player_States.Exploring && Exp_State == Exploring_States.Grounded)
                 {
                     TopLeft = false;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.InputSystem;
-using UnityEngine.InputSystem.Layouts;
-using UnityEngine.InputSystem.Utilities;
 
 public partial class Explore_Movement:MonoBehaviour{
     public static Explore_Movement OverExper;
@@ -293,7 +291,7 @@ public partial class Explore_Movement:MonoBehaviour{
 		}
 
         // The burst start feedback is not cut short by returning to selecting.
-        if (Fight_States != Fighting_States.BurstStartingFeedbacking){
+        if (Fight_States != Fighting_States.PreppingSword){
             Fight_States = Fighting_States.Selecting;
         }
 	}

@@ -334,7 +334,7 @@ public partial class Explore_Movement : MonoBehaviour
                 {
                     switch (CurrentInput)
                     {
-                        case InputType.PlayStation:
+                        case InputType.PsController:
                             // On PlayStation, either of two button modes opens the chute, and
                             // Released requires a full release between uses, so a held button does
                             // not re-open it.
@@ -358,7 +358,7 @@ public partial class Explore_Movement : MonoBehaviour
                 {
                     switch (CurrentInput)
                     {
-                        case InputType.PlayStation:
+                        case InputType.PsController:
                             if (NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 1) &&
                                 NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 3))
                             {

@@ -608,7 +608,7 @@ public partial class Explore_Movement : MonoBehaviour
                 // state stays unchanged for them.
                 switch (CurrentInput)
                 {
-                    case InputType.PlayStation:
+                    case InputType.PsController:
                         if (NewInputListenerTaltezoScr.Instance.SecondaryInputVector.y < -0.5f)
                         {
                             CurrBattleState = PlayerBattleStates.Ducking;
@@ -673,7 +673,7 @@ public partial class Explore_Movement : MonoBehaviour
             {
                 switch (CurrentInput)
                 {
-                    case InputType.PlayStation:
+                    case InputType.PsController:
                         if (NewInputListenerTaltezoScr.Instance.SecondaryInputVector.y < -0.5f)
                         {
                             CurrBattleState = PlayerBattleStates.Ducking;
@@ -750,7 +750,9 @@ public partial class Explore_Movement : MonoBehaviour
     {
         Slingshot,
         Sword,
-        Hammer
+        Hammer,
+        Lance,
+        None
     }
 
     public enum Battle_HUD_Objects

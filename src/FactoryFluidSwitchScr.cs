@@ -105,11 +105,11 @@ public class FactoryFluidSwitchScr : MonoBehaviour
                                             {
                                                 case Directions.Downer:
                                                     Manager.DownSwitchPressM(Detektor.gameObject.transform.
-                                                    position.y);
+                                                    position.y, true);
                                                     break;
                                                 case Directions.Upper:
                                                     Manager.UpSwitchPressM(Detektor.gameObject.transform.
-                                                    position.y);
+                                                    position.y, true);
                                                     break;
                                             }
                                             break;
@@ -124,7 +124,7 @@ public class FactoryFluidSwitchScr : MonoBehaviour
                                                     {
                                                         Manager.DownSwitchPressM3(TargetLevel, 
                                                             Detektor.gameObject.transform.
-                                                        position.y);
+                                                        position.y, true);
                                                     }
                                                     #endregion
                                                     break;
@@ -134,7 +134,7 @@ public class FactoryFluidSwitchScr : MonoBehaviour
                                                     {
                                                         Manager.UpSwitchPressM3(TargetLevel, 
                                                             Detektor.gameObject.transform.
-                                                        position.y);
+                                                        position.y, true);
                                                     }
                                                     #endregion
                                                     break;
@@ -202,11 +202,11 @@ public class FactoryFluidSwitchScr : MonoBehaviour
                                             {
                                                 case Directions.Downer:
                                                     Manager.DownSwitchPressM(Detektor.gameObject.transform.
-                                                    position.y);
+                                                    position.y, true);
                                                     break;
                                                 case Directions.Upper:
                                                     Manager.UpSwitchPressM(Detektor.gameObject.transform.
-                                                    position.y);
+                                                    position.y, true);
                                                     break;
                                             }
                                             break;
@@ -221,7 +221,7 @@ public class FactoryFluidSwitchScr : MonoBehaviour
                                                     {
                                                         Manager.DownSwitchPressM3(TargetLevel, 
                                                             Detektor.gameObject.transform.
-                                                        position.y);
+                                                        position.y, true);
                                                     }
                                                     #endregion
                                                     break;
@@ -231,7 +231,7 @@ public class FactoryFluidSwitchScr : MonoBehaviour
                                                     {
                                                         Manager.UpSwitchPressM3(TargetLevel, 
                                                             Detektor.gameObject.transform.
-                                                        position.y);
+                                                        position.y, true);
                                                     }
                                                     #endregion
                                                     break;

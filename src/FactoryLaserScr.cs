@@ -69,7 +69,7 @@ public class FactoryLaserScr : MonoBehaviour
         switch(CollsMode)
         {
             case CollisionModes.Normal:
-                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Hijacking)
+                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
                 {
                     Trackingtong.PlayerDamageAndToss(Detektor, Damage, GetComponent<Rigidbody>().velocity.normalized, PushForce);
                 }
@@ -81,7 +81,7 @@ public class FactoryLaserScr : MonoBehaviour
             case CollisionModes.JettingEvades:
                 // JettingEvades: a hijacking player swimming in rapid water takes neither damage
                 // nor push.
-                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Hijacking)
+                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
                 {
                     if (Detektor.GetComponent<Explore_Movement>().Exp_State != Explore_Movement.Exploring_States.Swinming ||
      Detektor.GetComponent<Explore_Movement>().InRapidWater != true)
@@ -95,7 +95,7 @@ public class FactoryLaserScr : MonoBehaviour
                 }
                 break;
             case CollisionModes.JettingNoHinder:
-                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Hijacking)
+                if (Detektor.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
                 {
                     // JettingNoHinder: a hijacking player swimming in rapid water loses health
                     // directly, with no toss, so the jet is not interrupted.

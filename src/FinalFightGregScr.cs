@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TaltaTec.MyTools;
 
 public class FinalFightGregScr : MonoBehaviour
 {

@@ -7,7 +7,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TaltaTec.MyTools;
 
 public class FinalFightLightModderScr : MonoBehaviour
 {

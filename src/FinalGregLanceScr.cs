@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TaltaTec.MyTools;
 
 public class FinalGregLanceScr : MonoBehaviour
 {

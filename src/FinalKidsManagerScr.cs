@@ -5,7 +5,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TaltaTec.MyTools;
 
 public class FinalKidsManagerScr : MonoBehaviour
 {

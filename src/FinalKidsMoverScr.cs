@@ -6,7 +6,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TaltaTec.MyTools;
 
 public class FinalKidsMoverScr : MonoBehaviour
 {

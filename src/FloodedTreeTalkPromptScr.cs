@@ -93,7 +93,7 @@ public class FloodedTreeTalkPromptScr : MonoBehaviour {
         }
         else
         {
-            if (Explorer.Over_State == Explore_Movement.Player_States.Idle)
+            if (Explorer.Over_State == Explore_Movement.Player_States.Exploring)
             {
                 Explorer.Over_State = Explore_Movement.Player_States.Interacting;
 

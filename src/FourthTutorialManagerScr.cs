@@ -522,7 +522,7 @@ public class FourthTutorialManagerScr : MonoBehaviour {
 
 
 
-		if (Explorer.Fight_States == Explore_Movement.Fighting_States.Idling) {
+		if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting) {
 
 			Trackingtong.RestorePlayerDialogAndLizaM ();
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.InputSystem;
-using ByteSheep.Events; 
 using GameJolt.API;
 using GameJolt.API.Objects;
 

@@ -6,8 +6,6 @@ using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.UI;
-using PixelArtistAssurance;
-using Shapes;
 using UnityEngine.InputSystem;
 
 public class GamePlayerPrefList : MonoBehaviour
@@ -174,9 +172,9 @@ public class GamePlayerPrefList : MonoBehaviour
                 CurrentFile = CurrFilet;
             }
 
-            if (!GetComponent<TaltezoForceRenderRate>())
+            if (!GetComponent<FamesLockerScript>())
             {
-                gameObject.AddComponent<TaltezoForceRenderRate>();
+                gameObject.AddComponent<FamesLockerScript>();
             }
 
         }

@@ -160,7 +160,7 @@ public class GhostGregFightScript : MonoBehaviour {
     /// </summary>
     void OnCollisionEnter(Collision Detektor) {
         if(Detektor.gameObject == PlayerS && Explorer.TouchedPlatform == null) {
-            if (Explorer.Exp_State == Explore_Movement.Exploring_States.Exploring) {
+            if (Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded) {
                 // Cancels a pending WaitToTurn or FrontCombatWait so that neither overrides the
                 // combat state set below.
                 StopAllCoroutines();
@@ -234,7 +234,7 @@ public class GhostGregFightScript : MonoBehaviour {
     /// contact freezes the body.
     /// </summary>
     void OnCollisionStay(Collision Detektor) {
-        if(Detektor.gameObject == PlayerS && CurrGregState == ZombieGregStates.Walking && Explorer.TouchedPlatform == null && Explorer.Exp_State == Explore_Movement.Exploring_States.Exploring) {
+        if(Detektor.gameObject == PlayerS && CurrGregState == ZombieGregStates.Walking && Explorer.TouchedPlatform == null && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded) {
             StopAllCoroutines();
             if (Spritter.FlipX == true) {
                 if (PlayerS.transform.position.x > transform.position.x) {
@@ -999,7 +999,7 @@ public class GhostGregFightScript : MonoBehaviour {
                 // Outside bursts, a hit reaction plays only when the player attacks the boss's
                 // open back, meaning TempCAnim is Anims[6] and an attack option is selected.
                 if (Explorer.IsAttacking == true && TempCAnim == Anims[6].Text && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking
-                    && Explorer.Attack_HUD_Select != Explore_Movement.Attack_Star_Options.None) {
+                    && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None) {
                     DamageMaker();                    
                 } else {
                     if (Amminator.IsPlaying(Anims[10].Text)) {
@@ -1335,7 +1335,7 @@ public class GhostGregFightScript : MonoBehaviour {
                             // airborne player passes up through it, and the ride script becomes
                             // active to catch them from above.
                             if (PlayerS.transform.position.y < PlatformObject.GetComponent<Collider>().bounds.min.y) {
-                                if (Explorer.Exp_State == Explore_Movement.Exploring_States.Exploring) {
+                                if (Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded) {
                                     PlatformObject.GetComponent<Collider>().enabled = true;
                                     if (PlatformObject.GetComponent<PlatformScript>().enabled == true) {
                                         PlatformObject.GetComponent<PlatformScript>().PlayerOnThis = false;
@@ -1484,7 +1484,7 @@ public class GhostGregFightScript : MonoBehaviour {
             if(Explorer.IsAttacking == true) {
                 MakeAnimPlay(Anims[3].Text);
             }
-            if(Explorer.Fight_States == Explore_Movement.Fighting_States.NotInBattle) {
+            if(Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting) {
                 Explorer.Over_State = Explore_Movement.Player_States.Interacting;
                 CurrGregState = ZombieGregStates.Tired;
             }

@@ -240,7 +240,7 @@ public class GranGregHead : MonoBehaviour
                 if (Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking)
                 {
                     // The style Q attack does not trigger the hit animation.
-                    if (Explorer.Attack_HUD_Select != Explore_Movement.Offensive_Attack_Style_HUD_Choices.Q)
+                    if (Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None)
                     {
                         MakeDamageM();
                     }

@@ -552,7 +552,7 @@ public class GranGregLance : MonoBehaviour
             {
                 // Only an active attack with a chosen attack button counts as a hit.
                 if (Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && 
-                    Explorer.Attack_HUD_Select != Explore_Movement.Player_Attack_Button_States.Null)
+                    Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None)
                 {
                     MakeDamageM();
                 }

@@ -452,7 +452,7 @@ public class GranGregLeg : MonoBehaviour {
                     default:
                         GrandGreg.CollsManagerMethod(TiredBox, false, true);
 
-                        switch (Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.HUD_Index.Communicating) {
+                        switch (Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None) {
                             case true:
                                 MakeDamageM();
                                 break;

@@ -352,7 +352,7 @@ public class GranGregTorso : MonoBehaviour
                 GrandGreg.CollsManagerMethod(TiredBox, false, false);
                 // A hit animation plays only while the player is in an actual attack with a
                 // selected attack.
-                if (Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_States.None)
+                if (Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None)
                 {
                     MakeDamageM();
                 }

@@ -1612,7 +1612,7 @@ public class GrayKidFightScript : MonoBehaviour
     {
         // A counter gives half of CounterStaminaRegen, floored. Example: 7 gives 3.5, then 3.
         ShieldCounterPartsM(Values[(int)Floats.CounterStaminaRegen].ParamValue * 0.5F);
-        Trackingtong.PlayOneShotOnSecondary(PlayerS.GetComponent<Explore_Movement>().CharacterSounds[(int)Explore_Movement.CharacterAudios.ShieldCounter].Clip);
+        Trackingtong.PlayOneShotOnSecondary(PlayerS.GetComponent<Explore_Movement>().CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.ShieldCounter].Clip);
 
         Values[(int)Floats.TimeChecker].ParamValue = Time.time;
         Values[(int)Floats.ChargeUnityTime].ParamValue = Values[(int)Floats.TimeChecker].ParamValue;
@@ -1637,7 +1637,7 @@ public class GrayKidFightScript : MonoBehaviour
 
     void CombatHintingM()
     {
-        if(Explorer.IsAttacking && !LimitedAnim && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_Commands.Do_Nothing && !Amminator.IsPlaying(Anims[(int)Moves.Horz_Blocking1].Text) && !Amminator.IsPlaying(Anims[(int)Moves.Horz_Blocking2].Text) && !Amminator.IsPlaying(Anims[(int)Moves.Horz_Blocking3].Text) && !Amminator.IsPlaying(Anims[(int)Moves.Counter_Action].Text))
+        if(Explorer.IsAttacking && !LimitedAnim && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None && !Amminator.IsPlaying(Anims[(int)Moves.Horz_Blocking1].Text) && !Amminator.IsPlaying(Anims[(int)Moves.Horz_Blocking2].Text) && !Amminator.IsPlaying(Anims[(int)Moves.Horz_Blocking3].Text) && !Amminator.IsPlaying(Anims[(int)Moves.Counter_Action].Text))
         {
             LimitedAnim = true;
 
@@ -1647,7 +1647,7 @@ public class GrayKidFightScript : MonoBehaviour
             Amminator.Play(Anims[Randint].Text);
             EffectsParticlesMethod();
         }
-        else if(!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.No_Action)
+        else if(!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
         {
             LimitedAnim = false;
         }
@@ -1735,7 +1735,7 @@ public class GrayKidFightScript : MonoBehaviour
 
             if (!Amminator.IsPlaying(Anims[(int)Moves.Plain_Trouncing].Text))
             {
-                if (Explorer.IsAttacking && !LimitedAnim && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_Commands.Do_Nothing)
+                if (Explorer.IsAttacking && !LimitedAnim && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None)
                 {
                     LimitedAnim = true;
                     Amminator.Play(Anims[(int)Moves.Plain_Trouncing].Text);
@@ -1845,7 +1845,7 @@ public class GrayKidFightScript : MonoBehaviour
                 // IsAttacking and HUD checks.
                 if (Explorer.CurrBattleState != Explore_Movement.PlayerBattleStates.Bursting)
                 {
-                    if (Explorer.IsAttacking && !LimitedAnim && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_Commands.Do_Nothing)
+                    if (Explorer.IsAttacking && !LimitedAnim && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None)
                     {
                         DoBlockingAnimsM();
                     }
@@ -1973,7 +1973,7 @@ public class GrayKidFightScript : MonoBehaviour
                     Amminator.Play(Anims[Randint].Text);
                     EffectsParticlesMethod();
                 }
-                else if (!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.No_Action)
+                else if (!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     LimitedAnim = false;
                 }
@@ -1988,7 +1988,7 @@ public class GrayKidFightScript : MonoBehaviour
                     Amminator.Play(Anims[(int)Moves.Plain_Trouncing].Text);
 
                 }
-                else if (!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.No_Action)
+                else if (!Explorer.IsAttacking && Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     LimitedAnim = false;
                 }

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Audio;
 
 public class GregStompShockwaveScr : MonoBehaviour {
 

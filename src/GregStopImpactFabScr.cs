@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Audio;
 
 public class GregStopImpactFabScr : MonoBehaviour {
   

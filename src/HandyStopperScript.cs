@@ -160,7 +160,7 @@ public class HandyStopperScript : MonoBehaviour
 
 					// Accepted only while the player is both Active and exploring. Setting
 					// Interacting below therefore blocks re-triggering.
-					if(NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") == true && PlayerScr.Over_State == Explore_Movement.Player_States.Active && PlayerScr.Exp_State == Explore_Movement.Exploration_States.Active)
+					if(NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") == true && PlayerScr.Over_State == Explore_Movement.Player_States.Exploring && PlayerScr.Exp_State == Explore_Movement.Exploring_States.Grounded)
 					{
 						PlayerScr.Over_State = Explore_Movement.Player_States.Interacting;
 

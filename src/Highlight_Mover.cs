@@ -121,7 +121,7 @@ public class Highlight_Mover : MonoBehaviour {
 	void IconsSetterMethod() {
         Explore_Movement.InputType CheckInput = Mover.CurrentInput;
         switch (CheckInput) {
-            case Explore_Movement.InputType.Keyboard:
+            case Explore_Movement.InputType.MouseAndKey:
                 switch (Mover.Fight_States)
                 {
                     case Explore_Movement.Fighting_States.Selecting:

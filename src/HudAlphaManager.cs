@@ -267,7 +267,7 @@ public class HudAlphaManager : MonoBehaviour {
 		
         Explore_Movement.InputType CheckInput = Explorer.CurrentInput;
         switch (CheckInput) {
-            case Explore_Movement.InputType.Keyboard:
+            case Explore_Movement.InputType.MouseAndKey:
                 if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM(7))
                 {
                     if (NewInputListenerTaltezoScr.Instance.JumpState == NewInputListenerTaltezoScr.ButtonStates.NotPressed || NewInputListenerTaltezoScr.Instance.JumpState == NewInputListenerTaltezoScr.ButtonStates.FrameReleased)

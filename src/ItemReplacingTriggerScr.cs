@@ -46,7 +46,7 @@ public class ItemReplacingTriggerScr : MonoBehaviour
                     case AdditReqs.None:
                         break;
                     case AdditReqs.MustBeExploring:
-                        if(Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>().Over_State != Explore_Movement.OverStates.Explore)
+                        if(Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>().Over_State != Explore_Movement.Player_States.Exploring)
                         {
                             Vlad = false;
                         }

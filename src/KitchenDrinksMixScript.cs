@@ -891,7 +891,7 @@ public class KitchenDrinksMixScript : MonoBehaviour
         /// </summary>
         private void SelectionMethod()
         {
-            if (Explorer.CurrentInput == Explore_Movement.InputType.KeyboardMouse)
+            if (Explorer.CurrentInput == Explore_Movement.InputType.MouseAndKey)
             {
                 if ((NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().y >= -0.5f) && (NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().y <= 0.5f) && (NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().x >= -0.5f) && (NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().x <= 0.5f))
                 {
@@ -1958,7 +1958,7 @@ public class KitchenDrinksMixScript : MonoBehaviour
                 {
                     switch (Explorer.CurrentInput)
                     {
-                        case Explore_Movement.InputType.KeyboardMouse:
+                        case Explore_Movement.InputType.MouseAndKey:
                             {
                                 GUI.DrawTexture(BaseGuiRects[13], GuiElements[14]);
                                 break;
@@ -1975,7 +1975,7 @@ public class KitchenDrinksMixScript : MonoBehaviour
                 {
                     switch (Explorer.CurrentInput)
                     {
-                        case Explore_Movement.InputType.KeyboardMouse:
+                        case Explore_Movement.InputType.MouseAndKey:
                             {
                                 GUI.DrawTexture(BaseGuiRects[14], GuiElements[14]);
                                 break;

@@ -21,7 +21,7 @@ public class LavaKeySpawnerSwitch : MonoBehaviour
 			// point at or above it, so touching the side or the underside does nothing.
 			if (Detektor.gameObject.transform.position.y > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y)
 			{
-				if (component.Over_State == Explore_Movement.Overriding_States.NotOver)
+				if (component.Over_State == Explore_Movement.Player_States.Exploring)
 				{
 					if ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Grounded)
 					{
@@ -61,7 +61,7 @@ public class LavaKeySpawnerSwitch : MonoBehaviour
 			Explore_Movement component = Detektor.gameObject.GetComponent<Explore_Movement>();
 			if (Detektor.gameObject.transform.position.y > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y)
 			{
-				if (component.Over_State == Explore_Movement.Overriding_States.NotOver)
+				if (component.Over_State == Explore_Movement.Player_States.Exploring)
 				{
 					if ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Grounded)
 					{

@@ -81,7 +81,7 @@ public class LosTerryblesBossScr : MonoBehaviour
                     // otherwise it keeps checking each frame.
                     if(Trackingtong.PlayerFindingMethod3(). 
                         GetComponent<Explore_Movement>().Over_State == 
-                        Explore_Movement.Movement_States.Walking)
+                        Explore_Movement.Player_States.Exploring)
                     {
                         DoItM();
                     }

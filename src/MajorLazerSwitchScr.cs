@@ -73,7 +73,7 @@ public class MajorLazerSwitchScr : MonoBehaviour
                 Explore_Movement TempExplo = Detektor.gameObject.GetComponent<Explore_Movement>();
                 if ((Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9) > GetComponent<Collider>().bounds.max.y)
                 {
-                    if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y && TempExplo.Over_State == Explore_Movement.Player_States.Walking)
+                    if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y && TempExplo.Over_State == Explore_Movement.Player_States.Exploring)
                     {
                         // Accepted movement: falling while airborne, descending in water, or
                         // grounded.
@@ -106,7 +106,7 @@ public class MajorLazerSwitchScr : MonoBehaviour
                 Explore_Movement TempExplo = Detektor.gameObject.GetComponent<Explore_Movement>();
                 if ((Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9) > GetComponent<Collider>().bounds.max.y)
                 {
-                    if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y && TempExplo.Over_State == Explore_Movement.Player_States.Walking)
+                    if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y && TempExplo.Over_State == Explore_Movement.Player_States.Exploring)
                     {
                         if (((TempExplo.Exp_State == Explore_Movement.Exploring_States.Airborne && TempExplo.Falling == true) ||
                             TempExplo.Exp_State == Explore_Movement.Exploring_States.Grounded))

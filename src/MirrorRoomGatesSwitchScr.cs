@@ -29,12 +29,12 @@ public class MirrorRoomGatesSwitchScr : MonoBehaviour
 			// collider's top, so side or underside hits do nothing.
 			if (Detektor.gameObject.transform.position.y > this.GetComponent<Collider>().bounds.max.y)
 			{
-				if (Detektor.contacts[0].point.y >= this.GetComponent<Collider>().bounds.max.y && Explorer.Over_State == Explore_Movement.Player_States.Normal)
+				if (Detektor.contacts[0].point.y >= this.GetComponent<Collider>().bounds.max.y && Explorer.Over_State == Explore_Movement.Player_States.Exploring)
 				{
 					// Since && binds tighter than ||, this accepts a falling airborne player, any
 					// Normal explore state, or a descending swimmer.
-					if (Explorer.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer.Falling || Explorer.Exp_State == Explore_Movement.Exploring_States.Normal ||
-					    Explorer.Exp_State == Explore_Movement.Exploring_States.Swinming && Explorer.WaterDescend || (Explorer.Exp_State == Explore_Movement.Exploring_States.Normal && Explorer.WaterBottom))
+					if (Explorer.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer.Falling || Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded ||
+					    Explorer.Exp_State == Explore_Movement.Exploring_States.Swinming && Explorer.WaterDescend || (Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded && Explorer.WaterBottom))
 					{
 						GateScr.MakeRiseM();
 					}

@@ -295,7 +295,7 @@ public class MovingPlatformScript : MonoBehaviour {
 
         if (PlayerOn && Player != null)
         {
-            if (Player.GetComponent<Explore_Movement>().Exp_State != Explore_Movement.Exploring_States.Idle)
+            if (Player.GetComponent<Explore_Movement>().Exp_State != Explore_Movement.Exploring_States.Grounded)
             {
                 // The distance is measured in the XY plane and compared to 1.2 times the
                 // collider's local size.x, so it is not scaled by the transform. This only runs
@@ -355,7 +355,7 @@ public class MovingPlatformScript : MonoBehaviour {
                                 {
                                     // A challenge platform freezes completely while the player's
                                     // Over_State is not idle.
-                                    if (Player.GetComponent<Explore_Movement>().Over_State != Explore_Movement.Player_States.Idle)
+                                    if (Player.GetComponent<Explore_Movement>().Over_State != Explore_Movement.Player_States.Exploring)
                                     {
                                         GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                                     }
@@ -503,7 +503,7 @@ public class MovingPlatformScript : MonoBehaviour {
                             {
                                 if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 1) || NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 3))
                                 {
-                                    if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Idle)                                                              // added last condition here - when player jumps so that platforms dont trigger stop and weird platform's pole movement
+                                    if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)                                                              // added last condition here - when player jumps so that platforms dont trigger stop and weird platform's pole movement
                                     {
    
                                         if (NewInputListenerTaltezoScr.Instance.PrimaryInputVector.y > -0.75f)
@@ -523,7 +523,7 @@ public class MovingPlatformScript : MonoBehaviour {
                             {
                                 if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 1) || NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 3))
                                 {
-                                    if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Idle)                                    // added last condition here - when player jumps so that platforms dont trigger stop and weird platform's pole movement
+                                    if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)                                    // added last condition here - when player jumps so that platforms dont trigger stop and weird platform's pole movement
                                     {
                               
                                         if (NewInputListenerTaltezoScr.Instance.PrimaryInputVector.y > -0.75f)
@@ -664,7 +664,7 @@ public class MovingPlatformScript : MonoBehaviour {
                                     {
                                         if (Player != null)
                                         {
-                                            if (Player.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Idle && Player.transform.position.y > transform.position.y)
+                                            if (Player.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Grounded && Player.transform.position.y > transform.position.y)
                                             {
                                                 // The product is non-negative only when
                                                 // MovementVector.y has the same sign as MoveSpeed,
@@ -731,7 +731,7 @@ public class MovingPlatformScript : MonoBehaviour {
 
                                     // Under other player states the platform keeps its speed and
                                     // only holds the player on top.
-                                    if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Tossed || Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Idle)
+                                    if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Tossed || Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
                                     {
                                         if (MoveUp)
                                         {
@@ -843,7 +843,7 @@ public class MovingPlatformScript : MonoBehaviour {
                         {
                             if (Player != null)
                             {
-                                if (Player.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Idle && Player.transform.position.y > transform.position.y)
+                                if (Player.GetComponent<Explore_Movement>().Exp_State == Explore_Movement.Exploring_States.Grounded && Player.transform.position.y > transform.position.y)
                                 {
                                     // While the player stands still above it, the platform rises
                                     // at 13x speed even though it is in the down phase.
@@ -921,7 +921,7 @@ public class MovingPlatformScript : MonoBehaviour {
                         {
                             if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 1) || NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 3))
                             {
-                                if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Idle)
+                                if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
                                 {
                                     PlayerLock = false;
                                 }
@@ -933,7 +933,7 @@ public class MovingPlatformScript : MonoBehaviour {
                         {
                             if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 1) || NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 3))
                             {
-                                if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Idle)
+                                if (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
                                 {
                                     PlayerLock = false;
                                 }

@@ -71,7 +71,7 @@ public class MovingPlatformsSwitchScr : MonoBehaviour
                             // Counts only as a landing or standing on it, so jumping up through or
                             // brushing the switch does nothing.
                             if ((HeroOne.Exp_State == Explore_Movement.Exploring_States.Airborne && HeroOne.Falling)
-                                || HeroOne.Exp_State == Explore_Movement.Exploring_States.Standing)
+                                || HeroOne.Exp_State == Explore_Movement.Exploring_States.Grounded)
                             {
                                 UsingM();
                             }
@@ -110,7 +110,7 @@ public class MovingPlatformsSwitchScr : MonoBehaviour
                             // The animation checks let a press register while the player is in
                             // neither the falling nor the standing state.
                             if ((HeroOne.Exp_State == Explore_Movement.Exploring_States.Airborne && HeroOne.Falling)
-                                || HeroOne.Exp_State == Explore_Movement.Exploring_States.Standing || HeroOne.GetComponent<tk2dSpriteAnimator>().IsPlaying(HeroOne.Anims[0].Text) 
+                                || HeroOne.Exp_State == Explore_Movement.Exploring_States.Grounded || HeroOne.GetComponent<tk2dSpriteAnimator>().IsPlaying(HeroOne.Anims[0].Text) 
                                 || HeroOne.GetComponent<tk2dSpriteAnimator>().IsPlaying(HeroOne.Anims[1].Text))
                             {
                                 UsingM();

@@ -67,7 +67,7 @@ public class MrHandyGuiScript : MonoBehaviour {
       ShakerM();
 
       if (HandyScript.Inputter != null){
-        if ((HandyScript.Inputter.Over_State) == Explore_Movement.Player_States.Normal){
+        if ((HandyScript.Inputter.Over_State) == Explore_Movement.Player_States.Exploring){
           if (HandyScript.Consuming){
             if (GuiColor.a < 1){
               GuiColor.a += ReAlphaColor;

@@ -56,8 +56,8 @@ public class MrHandyManagerScript : MonoBehaviour {
       bool ActiveOrNot = MrHandy.activeInHierarchy;
       if (ActiveOrNot == false){
         InactiveMrHandyFollow();
-        if ((NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 4")) && ((Explorer.Over_State) == (Explore_Movement.Player_States.Normal)) && PlayerPrefs.GetInt("CanUseMrHandy") == 1){
-          if ((Explorer.Over_State) == (Explore_Movement.Player_States.Normal)){
+        if ((NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 4")) && ((Explorer.Over_State) == (Explore_Movement.Player_States.Exploring)) && PlayerPrefs.GetInt("CanUseMrHandy") == 1){
+          if ((Explorer.Over_State) == (Explore_Movement.Player_States.Exploring)){
             // A helper in the Still state keeps that state when switched on, and any other state
             // becomes Following.
             if (HandyManScript.CurrHandyState != MrHandyCharacterScript.MrHandyStates.Still){
@@ -72,7 +72,7 @@ public class MrHandyManagerScript : MonoBehaviour {
         }
       }
       else if (ActiveOrNot == true){
-        if ((NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 4")) && ((Explorer.Over_State) == (Explore_Movement.Player_States.Normal)) && PlayerPrefs.GetInt("CanUseMrHandy") == 1 && HandyManScript.CurrHandyState != MrHandyCharacterScript.MrHandyStates.Still){
+        if ((NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 4")) && ((Explorer.Over_State) == (Explore_Movement.Player_States.Exploring)) && PlayerPrefs.GetInt("CanUseMrHandy") == 1 && HandyManScript.CurrHandyState != MrHandyCharacterScript.MrHandyStates.Still){
           HandyManScript.CandleLifeTime = 0;
           HandyManScript.KillTheFireMethod();
           PlayerPrefs.SetInt("ActiveMrHandy", 0);

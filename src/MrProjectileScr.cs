@@ -83,7 +83,7 @@ public class MrProjectileScr : MonoBehaviour {
   void DamageThePlayerM(GameObject Detektor){
     // Only a player in the Normal state takes Damage; in any other state the player is still
     // pushed away, but with zero damage.
-    if ((Detektor.GetComponent<Explore_Movement>().Over_State) == Explore_Movement.Player_States.Normal){
+    if ((Detektor.GetComponent<Explore_Movement>().Over_State) == Explore_Movement.Player_States.Exploring){
       Trackintong.PlayerDamageAndToss(Detektor, Damage, ((Detektor.transform.position - transform.position).normalized), PushForce);
     }
     else {

@@ -433,7 +433,7 @@ public class MrShadowManagerScr : MonoBehaviour
         else //nonJump chceks
         {
             if (Explorer.Over_State == Explore_Movement.Player_States.Exploring
-                && Explorer.Exp_State == Explore_Movement.Exploring_States.Idle)
+                && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
             {
                 MakeSingleStalkM();
                 Jumped = false;
@@ -447,7 +447,7 @@ public class MrShadowManagerScr : MonoBehaviour
     private void RunningDetectionM()
     {
         if (Explorer.Over_State == Explore_Movement.Player_States.Exploring
-            && Explorer.Exp_State == Explore_Movement.Exploring_States.Idle)
+            && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
         {
             if (Explorer.Animatrix.IsPlaying(Explorer.Anims[18].Text) || Explorer.Animatrix.IsPlaying(Explorer.Anims[19].Text))
             {

@@ -231,7 +231,7 @@ public class MrStitchesFightManagerScr : MonoBehaviour
 	{
 		// The defeat dialogue waits until the player's fight state is Still, so it never starts in
 		// the middle of an attack.
-		if (Explorer.Fight_States == Explore_Movement.FightingStates.Still)
+		if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
 		{
 			Dialogger.Dialogs = Dialogs[1].Dialogs;
 			DialogObjt.transform.position = PlayerS.transform.position;

@@ -597,7 +597,7 @@ public class MusicBoxScript : MonoBehaviour {
 		{
 			CurrState = BoxesState.Fighting;
 		} 
-		else if (Explorer.Over_State == Explore_Movement.Player_States.Climbing || Explorer.Over_State == Explore_Movement.Player_States.Activating || Explorer.Over_State == Explore_Movement.Player_States.FacePlanting || Explorer.Over_State == Explore_Movement.Player_States.Spawning || Explorer.Over_State == Explore_Movement.Player_States.LooseLess || Explorer.Over_State == Explore_Movement.Player_States.Tossed) 
+		else if (Explorer.Over_State == Explore_Movement.Player_States.Climbing || Explorer.Over_State == Explore_Movement.Player_States.Exploring || Explorer.Over_State == Explore_Movement.Player_States.FacePlanting || Explorer.Over_State == Explore_Movement.Player_States.Spawning || Explorer.Over_State == Explore_Movement.Player_States.LooseLess || Explorer.Over_State == Explore_Movement.Player_States.Tossed) 
 		{
 			CurrState = BoxesState.Exploring;
 		} 
@@ -945,7 +945,7 @@ public class MusicBoxScript : MonoBehaviour {
 				GameObject Energer = Trackingtong.PlayerFindingMethod3 ();
                 if (Energer != null)
                 {
-                    if (Energer.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Dormant)
+                    if (Energer.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Dead)
                     {
                         GetComponent<AudioSource>().volume = 0.0f;
                         BattleSoul.volume = 0.0f;

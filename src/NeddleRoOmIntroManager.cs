@@ -788,7 +788,7 @@ public class NeddleRoOmIntroManager : MonoBehaviour {
                     // only starts while the player is in free-roam exploring.
                     if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") == true)
                     {
-                        if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.ExploringStates.Rooming)
+                        if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
                         {
                             IdlePressM();
                         }
@@ -797,7 +797,7 @@ public class NeddleRoOmIntroManager : MonoBehaviour {
                 case Explore_Movement.InputType.PcController:
                     if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") == true)
                     {
-                        if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.ExploringStates.Rooming)
+                        if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
                         {
                             IdlePressM();
                         }

@@ -250,7 +250,7 @@ public class NightCutscenemanagerScr : MonoBehaviour
 
         // Accepts the player when either Over_State or Exp_State is Free. Input types other than
         // the two below never start the cutscene.
-        if (PlayerHere == true && (Explorer.Over_State == Explore_Movement.Player_States.Free || Explorer.Exp_State == Explore_Movement.Exploring_States.Free))
+        if (PlayerHere == true && (Explorer.Over_State == Explore_Movement.Player_States.Exploring || Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded))
         {
             switch (Explorer.CurrentInput)
             {

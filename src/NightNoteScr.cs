@@ -72,8 +72,8 @@ public class NightNoteScr : MonoBehaviour
         if (Explorer != null)
         {
             // Either state allows reading: Over_State at StandUp or Exp_State at Idle.
-            if (PlayerHere && (Explorer.Over_State == Explore_Movement.Player_States.StandUp
-                || Explorer.Exp_State == Explore_Movement.Player_States.Idle))
+            if (PlayerHere && (Explorer.Over_State == Explore_Movement.Player_States.Exploring
+                || Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded))
             {
                 // Both input types listen for the same button; any other input type cannot start
                 // the dialog.

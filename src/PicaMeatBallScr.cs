@@ -320,7 +320,7 @@ public class PicaMeatBallScr : MonoBehaviour
         else if (Detektor.gameObject.tag == "Player")
         {
             // Hits only count when the player is in the Normal over-state.
-            if (Detektor.gameObject.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Over_States.Normal)
+            if (Detektor.gameObject.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
             {
                 DamagePloded = true;
                 switch (CurrState)

@@ -380,7 +380,7 @@ if (Canibals.Length > 0)
 					{
 						MakePlatterM (null);
 					}
-					else if (Time.time > TimerTorter && PlayerExp.Exp_State == Explore_Movement.Exploring_States.InPlat && PlayerExp.GroundBelow && PlayerExp.Over_State != Explore_Movement.Player_States.FacePlanting)//Guarantee that the player is on a platform and not getting hurt
+					else if (Time.time > TimerTorter && PlayerExp.Exp_State == Explore_Movement.Exploring_States.Grounded && PlayerExp.GroundBelow && PlayerExp.Over_State != Explore_Movement.Player_States.FacePlanting)//Guarantee that the player is on a platform and not getting hurt
 					{
 						// Saves only when the timer has passed, the player is InPlat with ground
 						// below, and is not FacePlanting. A save at 3.00 with TimeOffset 0.09
@@ -398,7 +398,7 @@ if (Canibals.Length > 0)
 					//If Physics manager is setting any sort of ground proceed...
 					if (Time.time > TimerTorter) //Do the timer thingy so that the game registers one platform as a whole...one single frame is not enough!
                     {
-						if ((PlayerExp.Exp_State == Explore_Movement.Exploring_States.InPlat && PlayerExp.GroundBelow)||(PlayerExp.WaterBottom && PlayerExp.InWater))
+						if ((PlayerExp.Exp_State == Explore_Movement.Exploring_States.Grounded && PlayerExp.GroundBelow)||(PlayerExp.WaterBottom && PlayerExp.InWater))
                         {
 							if (PlayerExp.Over_State != Explore_Movement.Player_States.FacePlanting)
 							{

@@ -54,7 +54,7 @@ public class PlatformGeistScript : MonoBehaviour
             {
                 if (PlatScript.Checker != null)
                 {
-                    if (PlatScript.Checker.Over_State == Explore_Movement.Player_States.Normal)
+                    if (PlatScript.Checker.Over_State == Explore_Movement.Player_States.Exploring)
                     {
                         StartCoroutine (WaitToDisp ());
                         Angry = true;

@@ -69,7 +69,7 @@ public class PlatformScript : MonoBehaviour
         {
             if (Checker != null)
             {
-                if(Checker.Over_State == Explore_Movement.Player_States.Normal)
+                if(Checker.Over_State == Explore_Movement.Player_States.Exploring)
                 {
                     CollsDoerM(false);
                     PlayerOnThis = false;
@@ -140,7 +140,7 @@ public class PlatformScript : MonoBehaviour
 
             }
             //Disables all platforms if they arent being walked on and are the player is airborne
-            else if (Checker.Over_State == Explore_Movement.Player_States.Normal ||
+            else if (Checker.Over_State == Explore_Movement.Player_States.Exploring ||
             Checker.Over_State == Explore_Movement.Player_States.Interacting ||
             Checker.Over_State == Explore_Movement.Player_States.Other ||
             Checker.Over_State == Explore_Movement.Player_States.Paused)

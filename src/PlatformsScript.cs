@@ -42,7 +42,7 @@ public class PlatformsScript : MonoBehaviour
         {
                 GetComponent<BoxCollider>().enabled = false;
         }
-        if (Checker.Exp_State == Explore_Movement.Exploring_States.InPlat && !PlayerOnThis)
+        if (Checker.Exp_State == Explore_Movement.Exploring_States.Grounded && !PlayerOnThis)
         {
             GetComponent<BoxCollider>().enabled = false;
         }

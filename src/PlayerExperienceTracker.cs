@@ -257,7 +257,7 @@ public class PlayerExperienceTracker : MonoBehaviour
         GameObject CameraS = GameObject.FindWithTag("MainCamera");
         // Starts only when exploring without attacking, or interacting while grounded, so no
         // attack or fall is cut off.
-        if (Attacker.Over_State == Explore_Movement.Player_States.Exploring && Attacker.Exp_State == Explore_Movement.Explore_States.NotAttacking
+        if (Attacker.Over_State == Explore_Movement.Player_States.Exploring && Attacker.Exp_State == Explore_Movement.Exploring_States.Grounded
             || (Attacker.Over_State == Explore_Movement.Player_States.Interacting && Attacker.GroundBelow))
         {            
             if (!CameraS.GetComponent<CombatEnderEffectScr>().enabled)

@@ -292,7 +292,7 @@ public class PlayerJournalManagerScr : MonoBehaviour
             {
                 Explore_Movement.InputType ConnectedInput = Trackingtong.CheckIfControllerConnectedM();
 
-                if(ConnectedInput != Explore_Movement.InputType.NoInput)
+                if(ConnectedInput != Explore_Movement.InputType.None)
                 {
                     if(ConnectedInput == Explore_Movement.InputType.PcController)
                     {

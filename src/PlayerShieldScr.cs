@@ -218,7 +218,7 @@ public class PlayerShieldScr : MonoBehaviour
                     CoverSprite.FlipX = GetComponent<tk2dSprite>().FlipX;
                     switch (Explorer.CurrOtherCombatState)
                     {
-                        case Explore_Movement.OtherCombatStates.Slash:
+                        case Explore_Movement.OtherCombatStates.SpitStuck:
                             CoverAblerM(true);
                             CoverSpriteMakerM(0);
                             break;

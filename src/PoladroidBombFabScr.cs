@@ -274,8 +274,8 @@ public class PoladroidBombFabScr : MonoBehaviour
     /// </summary>
     void RottMeIfAttackM()
     {
-        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Free) { CanRott = true;return; }
-        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.Nothing && Explorer.IsAttacking)
+        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting) { CanRott = true;return; }
+        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None && Explorer.IsAttacking)
         {
             if (Explorer.Attack_HUD_Select == Explore_Movement.Attack_HUD_Objects.Sword)
             {

@@ -321,7 +321,7 @@ public class PoladroidLaserFabScr : MonoBehaviour
     void DeflectItM()
     {
         ShieldCounterPartsM();
-        Trackingtong.PlayOneShotOnSecondary(Explorer.CharacterSounds[(int)Explore_Movement.PlayerSounds.ShieldCounter].Clip);
+        Trackingtong.PlayOneShotOnSecondary(Explorer.CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.ShieldCounter].Clip);
         float Xdif = Explorer.TouchedEnemy.transform.position.x - transform.position.x;
         float Ydif = Explorer.TouchedEnemy.transform.position.y - transform.position.y;
         float Angler = Mathf.Atan2(Ydif, Xdif) * Mathf.Rad2Deg;
@@ -337,6 +337,6 @@ public class PoladroidLaserFabScr : MonoBehaviour
     void ShieldDamagingM(int Damager)
     {
         PlayerS.GetComponentInChildren<PlayerShieldScr>().ShieldDuability -= Damager;
-        Trackingtong.PlayOneShotOnSecondary(PlayerS.GetComponent<Explore_Movement>().CharacterSounds[(int)Explore_Movement.PlayerSounds.ShieldHurt].Clip);
+        Trackingtong.PlayOneShotOnSecondary(PlayerS.GetComponent<Explore_Movement>().CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.ShieldHurt].Clip);
     }
 }

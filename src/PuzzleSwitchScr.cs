@@ -46,7 +46,7 @@ public class PuzzleSwitchScr : MonoBehaviour
                 {
                     if (ContactPointY >= MaxPosY)
                     {
-                        if (Player.Over_State == Explore_Movement.Overworld_States.Exploring)
+                        if (Player.Over_State == Explore_Movement.Player_States.Exploring)
                         {
                             // The player must be exploring, and either standing on the ground or
                             // falling. A player still rising through a jump is not counted.
@@ -85,7 +85,7 @@ public class PuzzleSwitchScr : MonoBehaviour
                 {
                     if (ContactPointY >= MaxPosY)
                     {
-                        if (Player.Over_State == Explore_Movement.Overworld_States.Exploring)
+                        if (Player.Over_State == Explore_Movement.Player_States.Exploring)
                         {
                             if (Player.Exp_State == Explore_Movement.Exploring_States.Airborne && Player.Falling == true ||
                                 Player.Exp_State == Explore_Movement.Exploring_States.Grounded)

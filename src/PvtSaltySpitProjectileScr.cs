@@ -34,7 +34,7 @@ public class PvtSaltySpitProjectileScr : MonoBehaviour
         {
             // In any other battle state, the shot passes through the player with no effect.
             if (Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking
-                || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.BeingAttacked)
+                || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded)
             {
                 Explorer.MakeSpitStuckM();
                 Trackingtong.PlayOneShotOnSecondary(ImpactSound);
@@ -44,7 +44,7 @@ public class PvtSaltySpitProjectileScr : MonoBehaviour
         else if(Detektor.gameObject == Explorer.PlayerShield)
         {
             if (Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking
-                || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.BeingAttacked)
+                || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded)
             {
 
                 // Hitting the shield also runs the parry check before the spit sticks.

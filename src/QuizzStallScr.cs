@@ -60,9 +60,9 @@ public class QuizzStallScr : MonoBehaviour{
                             if(PlayerS.transform.position.x < Coll.bounds.max.x){
                                 if(Explorer.Over_State == Explore_Movement.Player_States.Exploring){
                                     if( (Explorer.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer.Falling)
-                                        || Explorer.Exp_State == Explore_Movement.Exploring_States.Running
+                                        || Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded
                                         || (Explorer.Exp_State == Explore_Movement.Exploring_States.Swinming && Explorer.WaterDescend)
-                                        || (Explorer.Exp_State == Explore_Movement.Exploring_States.Running && Explorer.WaterBottom) ){
+                                        || (Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded && Explorer.WaterBottom) ){
 
                                         PressM();
                                     }	

@@ -82,7 +82,7 @@ public class SalsaMinigameDialogScr : MonoBehaviour
 
 			if(PlayerHere){
 				if(NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2")){
-					if(Player.Over_State==Explore_Movement.Player_States.Normal){
+					if(Player.Over_State==Explore_Movement.Player_States.Exploring){
 						JustTalkerMethod();
 					}
 				}

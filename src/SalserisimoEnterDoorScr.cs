@@ -273,7 +273,7 @@ public class SalserisimoEnterDoorScr : MonoBehaviour
 
                     if (Inputter.Over_State == Explore_Movement.Player_States.Exploring)
                     {
-                        if (Inputter.Exp_State == Explore_Movement.GroundedStates.Grounded)
+                        if (Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded)
                         {
                             // Entry needs the player inside the trigger, exploring, grounded and
                             // with exactly zero horizontal velocity, plus a button press on this

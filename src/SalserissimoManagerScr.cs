@@ -651,7 +651,7 @@ public class SalserissimoManagerScr : MonoBehaviour
     {
         // The conversation only starts while the player stands left of the marker and is walking
         // while exploring. Until then it is retried every frame.
-        if (PlayerS.transform.position.x < FinalConvoMeasureObjt.transform.position.x && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Walking)
+        if (PlayerS.transform.position.x < FinalConvoMeasureObjt.transform.position.x && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
         {
             Explorer.GetComponent<DialogScript>().EndItM();
             GateScr.CurrState = SalseroGateScr.Staters.Upping;
@@ -715,12 +715,12 @@ public class SalserissimoManagerScr : MonoBehaviour
                     case 1:
                         if (PlayerS.transform.position.x <= WinLeftMeausreObjt.transform.position.x)
                         {
-                            LavaManager.DownSwitchPressM();
+                            LavaManager.DownSwitchPressM(0f, false, false);
                             CameraMode = CameraStates.Normal;
                         }
                         break;
                     case 2:
-                        LavaManager.DownSwitchPressM();
+                        LavaManager.DownSwitchPressM(0f, false, false);
                         break;
 
 
@@ -745,10 +745,10 @@ public class SalserissimoManagerScr : MonoBehaviour
             switch (LavaManager.CurrSalsaLevel)
             {
                 case 1:
-                    LavaManager.UpSwitchPressM();
+                    LavaManager.UpSwitchPressM(0f, false, false);
                     break;
                 case 2:
-                    LavaManager.DownSwitchPressM();
+                    LavaManager.DownSwitchPressM(0f, false, false);
                     break;
             }
         }
@@ -2489,7 +2489,7 @@ public class SalserissimoManagerScr : MonoBehaviour
     IEnumerator WaitToRiseSalsa()
     {
         yield return new WaitForSeconds(Values[9].ParamValue);
-        LavaManager.UpSwitchPressM(0f);
+        LavaManager.UpSwitchPressM(0f, false, false);
     }
 
     void SinkingM()
@@ -2867,7 +2867,7 @@ public class SalserissimoManagerScr : MonoBehaviour
             }
             else if (Explorer.Over_State == Explore_Movement.Player_States.Fighting)
             {
-                if (Explorer.Fight_States == Explore_Movement.Fighting_States.Idle)
+                if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     Halved = false;
                 }

@@ -156,7 +156,7 @@ public class SameSceneDoorScript : MonoBehaviour {
             case TeleporterStates.Idling:
                 // The button only works while the player stands still and is exploring. Any
                 // horizontal velocity, even a tiny one, blocks the door.
-                if (PlayerHere && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploration_States.Idling) {
+                if (PlayerHere && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded) {
                     if (PlayerS.GetComponent<Rigidbody>().velocity.x == 0) {
                         if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2")) {
                             Inputter.Over_State = Explore_Movement.Player_States.Paused;

@@ -97,7 +97,7 @@ public class SceneItemPickUp : MonoBehaviour {
                 case TypesAndStates.PressAndTalk:
                     // The press counts only while the player is Exploring and Walking, so it
                     // cannot trigger during another interaction.
-                    if (PlayerHere && NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") && ExplorerP.Over_State == Explore_Movement.Player_States.Exploring && ExplorerP.Exp_State == Explore_Movement.Explore_States.Walking)
+                    if (PlayerHere && NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") && ExplorerP.Over_State == Explore_Movement.Player_States.Exploring && ExplorerP.Exp_State == Explore_Movement.Exploring_States.Grounded)
                     {
                         ExplorerP.Over_State = Explore_Movement.Player_States.Interacting;
                         // The DialogScript must be on this same object; Talking waits until that
@@ -115,7 +115,7 @@ public class SceneItemPickUp : MonoBehaviour {
                     }
                     break;
                 case TypesAndStates.PressAndPick:
-                    if (PlayerHere && NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") && ExplorerP.Over_State == Explore_Movement.Player_States.Exploring && ExplorerP.Exp_State == Explore_Movement.Explore_States.Walking)
+                    if (PlayerHere && NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2") && ExplorerP.Over_State == Explore_Movement.Player_States.Exploring && ExplorerP.Exp_State == Explore_Movement.Exploring_States.Grounded)
                     {
                         PickUpMethod();
                     }

@@ -554,7 +554,7 @@ public class SecondIntroManager : MonoBehaviour {
     {
         tk2dSpriteAnimator Minator = HeroExplore.gameObject.GetComponent<tk2dSpriteAnimator>();
 
-        if (HeroExplore.Over_State == Explore_Movement.Player_States.Exploring && HeroExplore.Exp_State == Explore_Movement.Exploring_State.Moving)
+        if (HeroExplore.Over_State == Explore_Movement.Player_States.Exploring && HeroExplore.Exp_State == Explore_Movement.Exploring_States.Grounded)
         {
             // The walk is triggered only when the hero is exploring, in the Moving sub-state, and
             // playing Anims[0] or Anims[1].

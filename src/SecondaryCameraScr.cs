@@ -21,7 +21,7 @@ public class SecondaryCameraScr : MonoBehaviour {
 
 			GetComponent<Camera>().orthographicSize = MainCam.orthographicSize;
 
-			if (MainCam.GetComponent<Character_Follow> ().Deeper.Over_State == DeeperCheckManagerScr.Over_States.Undeep) {
+			if (MainCam.GetComponent<Character_Follow> ().Deeper.Over_State == Explore_Movement.Player_States.Exploring) {
 
 				GetComponent<Camera>().enabled = false;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using tk2dUI;
 using UnityEngine.UI;
-using InControl;
 /// <summary>
 /// Scripted scene in which the camera pans to the boss, then to the midpoint, then back to the
 /// boss, and finally starts the race. It only runs while the PlayerPrefs int named by AblingPref

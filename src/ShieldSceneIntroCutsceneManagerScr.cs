@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using tk2dUI;
 using UnityEngine.UI;
-using InControl;
 /// <summary>
 /// Intro scene: the camera pans to the ants, they talk and then walk off, the camera returns to the
 /// player, and Elizabeth speaks. The enemy is enabled when the scene ends or is skipped.

@@ -132,7 +132,7 @@ public class ShitOnScreenScr : MonoBehaviour
 
             switch (Explorer.CurrentInput)
             {
-                case Explore_Movement.InputType.PcKeyboard:
+                case Explore_Movement.InputType.MouseAndKey:
                     // Wraps the index so it stays in range for the current texture set.
                     if (CurrPressTex > KeyTexs.Length - 1)
                         CurrPressTex = 0;
@@ -162,7 +162,7 @@ public class ShitOnScreenScr : MonoBehaviour
     {
         switch (Explorer.CurrentInput)
         {
-            case Explore_Movement.InputType.PcKeyboard:
+            case Explore_Movement.InputType.MouseAndKey:
                 // LimitedPress requires releasing the stick or button between presses, so holding
                 // it counts as one press.
                 if (NewInputListenerTaltezoScr.Instance.PrimaryInputVector.y > 0.8f || NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 2))

@@ -7,7 +7,6 @@
  * The Values list holds timestamps and tunings that several states share by index, and SkipTutM
  * can end the whole sequence on any frame once combat is running.
  */
-using Fiber.Systems.CameraFollow;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -542,7 +541,7 @@ public class SixthTutorialManagerScr : MonoBehaviour
         KeepEnemyStateM(EnemyHealthPointsScript.CombatStates.ManualCOntrol);
         EnemMinator.Play(EnemScr.Anims[0].Text);
 
-        if (Explorer.Fight_States == Explore_Movement.Fighting_States.ReachingTarget)
+        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking)
         {
             Trackingtong.RestorePlayerDialogAndLizaM();
             Explorer.CastHitM(Vector3.right);

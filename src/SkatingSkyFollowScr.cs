@@ -2,8 +2,6 @@
  * Moves the sky with the player's height: player y within MinCharPosY to MaxCharPosY maps linearly
  * onto MinOffset to MaxOffset, clamped at both ends, with local x fixed at 0 and z at 14.
  */
-using Fiber.Systems.CameraFollow;
-using Ju.Extensions;
 using UnityEngine;
 
 public class SkatingSkyFollowScr : MonoBehaviour

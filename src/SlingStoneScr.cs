@@ -464,7 +464,7 @@ public class SlingStoneScr : MonoBehaviour {
 
 		// When the player faces out, the stone is locked to its plane and can only spin about z.
 		// Otherwise it moves freely in 3D.
-		if (Explorer.CurrRott == Explore_Movement.Player_Rotations.Faceout){
+		if (Explorer.CurrRott == Explore_Movement.PlayerRotts.Normal0){
 			GetComponent <Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 		} else {
 			GetComponent <Rigidbody>().constraints = RigidbodyConstraints.None;

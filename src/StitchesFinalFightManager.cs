@@ -426,7 +426,7 @@ public class StitchesFinalFightManager : MonoBehaviour
         BossHealthPointsScript TheScr = MrStitches.GetComponent<BossHealthPointsScript>();
         if (TheScr.CurrentHp != TheScr.MaxHp)
         {
-            if (Explorer.Fight_States == Explore_Movement.Fight_States.Idle)
+            if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
             {
                 TheScr.CurrentHp = TheScr.MaxHp;
             }
@@ -450,7 +450,7 @@ public class StitchesFinalFightManager : MonoBehaviour
                 MrStitchesScr.PlayDamageSoundM();
                 FinalHurtSound = true;
             }
-            if (Explorer.Fight_States == Explore_Movement.Fight_States.Idle)
+            if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
             {
                 // Burst mode is ended before control is taken away, so the player does not stay in
                 // it through the cutscene.

@@ -189,7 +189,7 @@ public class StitchesRoomManagerScr : MonoBehaviour
         {
             // A press counts only while both the player's overall state and explore state are
             // Normal.
-            if (Explorer.Over_State==Explore_Movement.Player_States.Normal && Explorer.Exp_State == Explore_Movement.Explore_States.Normal)
+            if (Explorer.Over_State==Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
             {
                 switch (Explorer.CurrentInput)
                 {

@@ -1,4 +1,3 @@
-using Kino;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Prime31.StateKit;
 using System.Collections.Generic;
 
 public class TBurFightManager : MonoBehaviour {
@@ -329,7 +328,7 @@ public class TBurFightManager : MonoBehaviour {
         // clip length.
         if(Time.time > Values[0].ParamValue)
         {
-            WaterManager.UpSwitchPressM(0.0f);
+            WaterManager.UpSwitchPressM(0.0f, false);
             Minator.Play(Anims[14].Text);
             Dialogger.gameObject.transform.position = PlayerS.transform.position;
             Dialogger.Dialogs = Dialogs[2].Dialogs;
@@ -727,7 +726,7 @@ public class TBurFightManager : MonoBehaviour {
                     {
                         if (WaterManager.CurrFluidLevel >= (WaterManager.FluidLevelsPref.Count - 1))
                         {
-                            WaterManager.DownSwitchPressM(0.0f);
+                            WaterManager.DownSwitchPressM(0.0f, false);
                         }
                     }
                     DownChecked = true;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;//to manage scenes.
 
@@ -233,7 +231,7 @@ public class TreeElevatorUseScript : MonoBehaviour
     {
         // The console only opens while the player is inside the trigger, exploring and idle, on
         // the press frame of joystick button 2.
-        if (PlayerHere == true && PlayerState.Over_State == Explore_Movement.Player_States.Exploring && PlayerState.Exp_State == Explore_Movement.Exploration_States.Idle && NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2"))//check if player is around and wants to use the control panel
+        if (PlayerHere == true && PlayerState.Over_State == Explore_Movement.Player_States.Exploring && PlayerState.Exp_State == Explore_Movement.Exploring_States.Grounded && NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2"))//check if player is around and wants to use the control panel
         {
 
             if (Enabled == true)//Normal version

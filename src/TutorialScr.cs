@@ -189,25 +189,25 @@ public class TutorialScr : MonoBehaviour
                 if (Explorer.EnemyLeft)
                 {
                     Explorer.MainFightCommandMethod(Explorer.
-                        Anims[(int)Explore_Movement.AnimToLoader.AttackingLeft].Text,
+                        Anims[(int)Explore_Movement.AnimsIndexex.AttackingLeft].Text,
                         Explore_Movement.LefterRighterter.Left, 
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.FPSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.FPSwing].
                         Clip,
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.SSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.SSwing].
                         Clip);
                 } //END OF 'if-Left'
                 if (Explorer.EnemyRight)
                 {
                     Explorer.MainFightCommandMethod(Explorer.
-                        Anims[(int)Explore_Movement.AnimToLoader.AttackingRight].Text,
+                        Anims[(int)Explore_Movement.AnimsIndexex.AttackingRight].Text,
                         Explore_Movement.LefterRighterter.Right, 
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.FPSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.FPSwing].
                         Clip,
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.SSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.SSwing].
                         Clip);
                 } //END OF 'if-Right'
                 ActionBoolers[0].Booler = true;
@@ -231,25 +231,25 @@ public class TutorialScr : MonoBehaviour
             if (Explorer.EnemyLeft)
             {
                 Explorer.MainFightCommandMethod(Explorer.
-                    Anims[(int)Explore_Movement.AnimToLoader.H_2Left].Text,
+                    Anims[(int)Explore_Movement.AnimsIndexex.H_2Left].Text,
                     Explore_Movement.LefterRighterter.Left, 
                     Explorer.
-                    CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.FHSwing].
+                    CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.FHSwing].
                     Clip,
                     Explorer.
-                    CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.SHSwing].
+                    CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.SHSwing].
                     Clip);
             } //END OF 'if-Left'
             if (Explorer.EnemyRight)
             {
                 Explorer.MainFightCommandMethod(Explorer.
-                    Anims[(int)Explore_Movement.AnimToLoader.H_2Right].Text,
+                    Anims[(int)Explore_Movement.AnimsIndexex.H_2Right].Text,
                     Explore_Movement.LefterRighterter.Right,
                     Explorer.
-                    CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.FHSwing].
+                    CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.FHSwing].
                     Clip,
                     Explorer.
-                    CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.SHSwing].
+                    CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.SHSwing].
                     Clip);
             } //END OF 'if-Right'
             ActionBoolers[1].Booler = true;
@@ -272,24 +272,24 @@ public class TutorialScr : MonoBehaviour
                 if (Explorer.EnemyLeft)
                 {
                     Explorer.MainFightCommandMethod(Explorer.
-                        Anims[(int)Explore_Movement.AnimToLoader.SlinguingLeft].Text,
+                        Anims[(int)Explore_Movement.AnimsIndexex.SlinguingLeft].Text,
                         Explore_Movement.LefterRighterter.Left, 
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.FSSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.FSSwing].
                         Clip,
-                        Explorer.CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.SSwing].
+                        Explorer.CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.SSwing].
                         Clip);
                 } //END OF 'if-Left'
                 if (Explorer.EnemyRight)
                 {
                     Explorer.MainFightCommandMethod(Explorer.
-                        Anims[(int)Explore_Movement.AnimToLoader.SlinguingRight].Text,
+                        Anims[(int)Explore_Movement.AnimsIndexex.SlinguingRight].Text,
                         Explore_Movement.LefterRighterter.Right,
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.FSSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.FSSwing].
                         Clip,
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.SSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.SSwing].
                         Clip);
                 } //END OF 'if-Right'
                 ActionBoolers[2].Booler = true;
@@ -430,25 +430,25 @@ public class TutorialScr : MonoBehaviour
                 if (Explorer.EnemyLeft)
                 {
                     Explorer.MainFightCommandMethod(Explorer.
-                        Anims[(int)Explore_Movement.AnimToLoader.AttackingLeft].Text,
+                        Anims[(int)Explore_Movement.AnimsIndexex.AttackingLeft].Text,
                         Explore_Movement.LefterRighterter.Left, 
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.FPSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.FPSwing].
                         Clip,
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.SSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.SSwing].
                         Clip);
                 } //END OF 'if-Left'
                 if (Explorer.EnemyRight)
                 {
                     Explorer.MainFightCommandMethod(Explorer.
-                        Anims[(int)Explore_Movement.AnimToLoader.AttackingRight].Text,
+                        Anims[(int)Explore_Movement.AnimsIndexex.AttackingRight].Text,
                         Explore_Movement.LefterRighterter.Right,
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.FPSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.FPSwing].
                         Clip,
                         Explorer.
-                        CharacterSounds[(int)Explore_Movement.JustSoundsToLoad.SSwing].
+                        CharacterSounds[(int)Explore_Movement.MainCharacterSoundsIndexex.SSwing].
                         Clip);
                 } //END OF 'if-Right'
                 ActionBoolers[8].Booler = true;
@@ -509,11 +509,11 @@ public class TutorialScr : MonoBehaviour
             // the current animation stays.
             if (Explorer.EnemyLeft == true)
             {
-                PAmminator.Play(Explorer.Anims[(int)Explore_Movement.AnimToLoader.StandingLeft].Text);
+                PAmminator.Play(Explorer.Anims[(int)Explore_Movement.AnimsIndexex.IdleL].Text);
             }
             else if (Explorer.EnemyRight == true)
             {
-                PAmminator.Play(Explorer.Anims[(int)Explore_Movement.AnimToLoader.StandingRight].Text);
+                PAmminator.Play(Explorer.Anims[(int)Explore_Movement.AnimsIndexex.IdleR].Text);
             }
 
             // The enemy is whatever Explore_Movement recorded as touched when combat began.

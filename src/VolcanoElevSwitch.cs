@@ -80,7 +80,7 @@ public class VolcanoElevSwitch : MonoBehaviour
         // Explorer stays null until the first entry, so no press is checked before the player has
         // touched the switch.
         if (Explorer != null)
-            if (PlayerHere == true && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.OnGround)
+            if (PlayerHere == true && Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
                 if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2"))
                 {
                     switch(SwitchType)

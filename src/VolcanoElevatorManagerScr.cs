@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Everyone;
 using UnityEngine.SceneManagement;
 using System;
 using Object = UnityEngine.Object;
@@ -308,7 +307,7 @@ public class VolcanoElevatorManagerScr : MonoBehaviour
     {
         // Only accept entry while the player is exploring and standing idle. Switching Over_State
         // to Other then stops further movement input during the sequence.
-        if (Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.ExploreStates.Idle)
+        if (Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded)
         {
             LimitedAccept = true;
             Inputter.Over_State = Explore_Movement.Player_States.Other;

@@ -80,7 +80,7 @@ public class VolcanoTopBillboardScr : MonoBehaviour
             {
                 Explorer = PlayerS.GetComponent<Explore_Movement>();
             }
-            if (PlayerHere && Explorer.Over_State == Explore_Movement.Player_States.Freeroam
+            if (PlayerHere && Explorer.Over_State == Explore_Movement.Player_States.Exploring
                 && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
             {
                 // Both input types test the same button name through

@@ -96,7 +96,7 @@ public class VolcanoTopCutsceneManager : MonoBehaviour
                 // appears there.
                 if (PlayerS.transform.position.x < transform.position.x)
                 {
-                    if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploration_States.Exploring)
+                    if (Explorer.Over_State == Explore_Movement.Player_States.Exploring && Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
                     {
                         Explorer.Over_State = Explore_Movement.Player_States.Interacting;
                         transform.position = PlayerS.transform.position;

@@ -212,7 +212,7 @@ public class VolcanoidShotFabScr : MonoBehaviour
     {
         if (transform.rotation == Quaternion.Euler(Vector3.zero))
         {
-            if (Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.ObjectInteracting)
+            if (Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Ducking || Explorer.CurrBattleState == Explore_Movement.PlayerBattleStates.Grounded)
             {
                 DamageItM();
             }

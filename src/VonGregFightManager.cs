@@ -552,7 +552,7 @@ public class VonGregFightManager : MonoBehaviour
             bool EnumColision = false;
             if (Explorer.Over_State == Explore_Movement.Player_States.Fighting)
             {
-                if (Explorer.Fight_States == Explore_Movement.FightStates.Waiting)
+                if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     EnumColision = true;
                 }
@@ -707,7 +707,7 @@ public class VonGregFightManager : MonoBehaviour
                 bool EnumColision = false;
                 if (Explorer.Over_State == Explore_Movement.Player_States.Fighting)
                 {
-                    if (Explorer.Fight_States == Explore_Movement.FightStates.Waiting)
+                    if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
                     {
                         EnumColision = true;
                     }
@@ -910,7 +910,7 @@ public class VonGregFightManager : MonoBehaviour
             bool EnumColision = false;
             if (Explorer.Over_State == Explore_Movement.Player_States.Fighting)
             {
-                if (Explorer.Fight_States == Explore_Movement.FightStates.Waiting)
+                if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
                 {
                     EnumColision = true;
                 }

@@ -23,7 +23,7 @@ public class WaterSplashScript : MonoBehaviour {
 			if(Torigger.gameObject.GetComponent<Explore_Movement>()){
 				switch(SplashType){
 				case SplasherTypes.Standard:
-					if(Torigger.gameObject.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.Moveing){
+					if(Torigger.gameObject.GetComponent<Explore_Movement>().Over_State==Explore_Movement.Player_States.Exploring){
 						SplashM();
 					}
 				break;

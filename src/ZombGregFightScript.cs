@@ -676,7 +676,7 @@ public class ZombGregFightScript : MonoBehaviour
             {
                 if (Explorer.IsAttacking && TempCAnim == Anims[6].Text
                     && Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking
-                    && Explorer.Attack_HUD_Select != Explore_Movement.Fight_Specialties.Jump)
+                    && Explorer.Attack_HUD_Select != Explore_Movement.Attack_HUD_Objects.None)
                 {
                     DamageMaker();
                 }
@@ -1163,7 +1163,7 @@ public class ZombGregFightScript : MonoBehaviour
             {
                 MakeAnimPlay(Anims[3].Text);
             }
-            if(Explorer.Fight_States == Explore_Movement.Fighting_States.Idle)
+            if(Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
             {
                 Explorer.Over_State = Explore_Movement.Player_States.Interacting;
                 CurrGregState = ZombieGregStates.Tired;
