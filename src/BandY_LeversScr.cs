@@ -171,7 +171,7 @@ public class BandY_LeversScr : MonoBehaviour {
         if (PlatSwitches.Count > 0) {
             foreach (MovingPlatSwitchScr Sitcher in PlatSwitches) {
                 if (Sitcher != null) {
-                    if (Sitcher.PlatsState == MovingPlatSwitchScr.Staters.PlatMoving) {
+                    if (Sitcher.PlatsState == MovingPlatSwitchScr.PlatStates.Active) {
                         Sitcher.StopPlatsM();
                     }
                 }

@@ -340,7 +340,7 @@ public class BossHealthPointsScript : MonoBehaviour
 					{
 						Trackingtong.MakeDamageNumbers(base.gameObject, (CompareHp - CurrentHp).ToString());
 					}
-					else if (Defending && GetComponent<MrStitchesSackFigthScr>().Phase == MrStitchesSackFigthScr.Phases.One)
+					else if (Defending && GetComponent<MrStitchesSackFigthScr>().Phase == MrStitchesSackFigthScr.Phases.FirstPhase)
 					{
 						Trackingtong.MakeShieldNumbers(base.gameObject, (CompareHp - CurrentHp).ToString());
 					}
@@ -375,7 +375,7 @@ public class BossHealthPointsScript : MonoBehaviour
 				if ((bool)GetComponent<MrStitchesSackFigthScr>())
 				{
 					MrStitchesSackFigthScr component = GetComponent<MrStitchesSackFigthScr>();
-					if (component.Phase == MrStitchesSackFigthScr.Phases.One && component.CurrAttackState == MrStitchesSackFigthScr.AttackStaters.Vulnerable)
+					if (component.Phase == MrStitchesSackFigthScr.Phases.FirstPhase && component.CurrAttackState == MrStitchesSackFigthScr.AttackStaters.Vulnerable)
 					{
 						component.PlayDamageDroppingSoundM();
 						component.CurrAttackState = MrStitchesSackFigthScr.AttackStaters.Damaged;

@@ -103,7 +103,7 @@ public class CameraCountDownScr : MonoBehaviour {
                 else {
                     // Time only drains while the player is in the Playable state; every other
                     // state freezes the countdown.
-                    if (Exper.CurrState == PlayerExperienceTracker.States.Playable) {
+                    if (Exper.CurrState == PlayerExperienceTracker.Staters.Idle) {
                         TimeRenmant -= Time.deltaTime;
                         // Saved every frame so that OnEnable can pick up the latest value.
                         PlayerPrefs.SetFloat("CameraCountdownVal", TimeRenmant);

@@ -28,7 +28,7 @@ public class CandlePlatScr : MonoBehaviour
 
     void LateUpdate()
     {
-        if(LampScr.CurrLampState == GhostLampScript.LanternStates.AFIRE)
+        if(LampScr.CurrLampState == GhostLampScript.LampStates.On)
         {
             GetComponent<Rigidbody>().constraints = Constraints;
             PlatScr.Active = true;

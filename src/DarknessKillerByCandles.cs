@@ -27,7 +27,7 @@ public class DarknessKillerByCandles : MonoBehaviour
                 break;
             }
 
-            if (i == Lamps.Length - 1 && Lamps[i].CurrLampState == GhostLampScript.LampStates.Healthy)
+            if (i == Lamps.Length - 1 && Lamps[i].CurrLampState == GhostLampScript.LampStates.On)
             {
                 IsDark = false;
             }

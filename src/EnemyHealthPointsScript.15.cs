@@ -415,7 +415,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 		// then stops it from applying twice.
 		if (EnemyAnimator.CurrentFrame == Attacks[AttackNumber].AnimDamageFrame) {
 			switch (Attacks[AttackNumber].TypeOfAttack) {
-			case EnemyAttacksBuilder.TypesOfAttack.Normal:
+			case EnemyAttacksBuilder.TypesOfAttack.NormalAttack:
 				if (Explor.Countering) {
 					ShieldCounterPartsM (Attacks[AttackNumber].StaminaRegenOnMiss);
 					// A counter stuns the enemy until a random time within StunTimes.
@@ -610,7 +610,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			AttackLimiter = 1;
 			PlayerHeatlhScript Stater = Player.GetComponent <PlayerHeatlhScript> ();
 			Stater.CurrentHealth -= Attacks[AttackNumber].Damage;
-			if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.EnemyStatus.None) {
+			if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.Statuses.Normal) {
 				// Range(0, 100) with ints returns 0–99, so a StatusChance of 0 still applies the
 				// status 1% of the time and 99 or more always does.
 				if (UnityEngine.Random.Range (0, 100) <= Attacks[AttackNumber].StatusChance)
@@ -630,7 +630,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 	void ComplexDamageM2 () {
 		PlayerHeatlhScript Stater = Player.GetComponent <PlayerHeatlhScript> ();
 		Stater.CurrentHealth -= Attacks[AttackNumber].Damage;
-		if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.EnemyStatus.None) {
+		if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.Statuses.Normal) {
 			if (UnityEngine.Random.Range (0, 100) <= Attacks[AttackNumber].StatusChance)
 				Stater.CurrStatus = Attacks[AttackNumber].AttackType;
 		}

@@ -181,7 +181,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
     {
         switch (InteractionType)
         {
-            case TypeOfEnemyInteraction.Partying:
+            case TypeOfEnemyInteraction.PartyGhostInteracting:
                 {
                     // Colliders are turned off while partying, so the carry cannot be stopped by
                     // collisions with the player.

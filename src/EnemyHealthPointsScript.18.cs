@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public partial class EnemyHealthPointsScript : MonoBehaviour 
 {
 	public enum CombatStates {Friendly, Responding, Prepping, Hinting, Attacking, Stunned, Tired, OtherAttacking, Hurting, MovingIn, MovingOut,
-		SecondMoveIn, SecondMoveOut, SecondaryIdle, SecondResponding, ManualCOntrol, AuxStateN1};
+		SecondMoveIn, SecondMoveOut, SecondaryIdle, SecondResponding, ManualCOntrol, AuxStateN1, Recovering};
 	
 	//this will determine the enemy's state of being in the ground, airbone, or whatever.
 	public enum EnemyStates {Grounded, Airborne, Hiding};
@@ -32,6 +32,8 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 	public enum TacklingStates {StandingBy, Tackling, Waiting, Returning};
 	
 	public enum TypeOfEnemyInteraction {PartyGhostInteracting};
+	//Entries of Anims read by name: the attack clips that HintingAnimDelgator plays when there is no attack list.
+	public enum AnimTypes {AttackingRight = 2, AttackingLeft = 3};
 	
 	//In this methodes I perform the behavior of hiders, which is basically that of waiting and attacking. Not much quicvtimes or anything like that.
 	private void NonCombatHideAndSeekEnemy()

@@ -107,7 +107,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 					BurstHp = HP;
 				}
 			}
-			else if (BurstHp != HP && Player.GetComponent<Explore_Movement>().Fight_States == Third_Person_Movement.MoveModes.PlayingCombat)
+			else if (BurstHp != HP && Player.GetComponent<Explore_Movement>().Fight_States == Explore_Movement.Fighting_States.Selecting)
 			{
 				BurstHp = HP;
 			}
@@ -120,7 +120,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 				BurstHp = HP;
 			}
 		}
-		else if (BurstHp != HP && Player.GetComponent<Explore_Movement>().Fight_States == Third_Person_Movement.MoveModes.PlayingCombat)
+		else if (BurstHp != HP && Player.GetComponent<Explore_Movement>().Fight_States == Explore_Movement.Fighting_States.Selecting)
 		{
 			BurstHp = HP;
 		}
@@ -381,7 +381,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 		// For Aminowanas, Mothys and AntRovers, FirstAttack is cleared here once their start
 		// succeeds. For every other type it is left set, so this setup runs again on each call
 		// while the state stays Hovering, unless the type's own prep method clears it.
-		if (FirstAttack && CurrCombatState == CombatStates.Hovering)
+		if (FirstAttack && CurrCombatState == CombatStates.Friendly)
 		{
 			bool flag = false;
 			switch (TypeOfEnemy)

@@ -283,7 +283,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
         {
             // A stun from the idle state restarts prep, one from Hinting resumes the approach at
             // the attack position, and any other state is resumed as it was.
-            if (PreCombatState == CombatStates.None) { MakePartyGhostPrepM(true); }
+            if (PreCombatState == CombatStates.Friendly) { MakePartyGhostPrepM(true); }
             else if (PreCombatState == CombatStates.Hinting) { PartyGhostArrivedAtAttackPosM(); }
             else { CurrCombatState = PreCombatState; }
         }
@@ -297,7 +297,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
     {
         if (Time.time > Values[0].ParamValue)
         {
-            if (PreCombatState == CombatStates.None) { MakeCombatBlowiePrepM(true); }
+            if (PreCombatState == CombatStates.Friendly) { MakeCombatBlowiePrepM(true); }
             else { CurrCombatState = PreCombatState; }
         }
         else
@@ -312,13 +312,13 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
         {
             // Stuns taken during the ground-attack cycle go back to a fresh Prepping. A stun taken
             // during a flip phase resumes the state that was saved.
-            if (PreCombatState == CombatStates.None || PreCombatState == CombatStates.Prepping || PreCombatState == CombatStates.Hinting || PreCombatState == CombatStates.Attacking)
+            if (PreCombatState == CombatStates.Friendly || PreCombatState == CombatStates.Prepping || PreCombatState == CombatStates.Hinting || PreCombatState == CombatStates.Attacking)
             { MakeCombatVolcanoidPrepM(true); }
             else { CurrCombatState = PreCombatState; }
         }
         else
         {
-            if (PreCombatState == CombatStates.None || PreCombatState == CombatStates.Prepping || PreCombatState == CombatStates.Hinting || PreCombatState == CombatStates.Attacking)
+            if (PreCombatState == CombatStates.Friendly || PreCombatState == CombatStates.Prepping || PreCombatState == CombatStates.Hinting || PreCombatState == CombatStates.Attacking)
             {
                 if (PlayerRight) { Trackington.MakeAnimPlay(EnemyAnimator, Anims[17].Text); }
                 else { Trackington.MakeAnimPlay(EnemyAnimator, Anims[16].Text); }
@@ -396,7 +396,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
                 Checker = true;
                 break;
             case TypesOfEnemies.PartyGhost:
-                if (CurrCombatState != CombatStates.Attacking && CurrCombatState != CombatStates.OtherAttacking && CurrCombatState != CombatStates.None)
+                if (CurrCombatState != CombatStates.Attacking && CurrCombatState != CombatStates.OtherAttacking && CurrCombatState != CombatStates.Friendly)
                 { Checker = true; }
                 break;
             case TypesOfEnemies.DavidBlowie:
@@ -406,7 +406,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
                 // Zompos can be hit while prepping, hinting, idle, or moving out only when fully
                 // outside.
                 if (CurrCombatState == CombatStates.Prepping || CurrCombatState == CombatStates.Hinting ||
-                    (CurrCombatState == CombatStates.MovingOut && CurrHideState == HideStates.Outside) || CurrCombatState == CombatStates.None)
+                    (CurrCombatState == CombatStates.MovingOut && CurrHideState == HideStates.Outside) || CurrCombatState == CombatStates.Friendly)
                 { Checker = true; }
                 break;
             case TypesOfEnemies.Volcanoid:

@@ -298,7 +298,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             }
             else if (Player.GetComponent<Explore_Movement>().Over_State != Explore_Movement.Player_States.Fighting || (Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Fighting && Player.GetComponent<Explore_Movement>().TouchedEnemy == null || Player.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Fighting && Player.GetComponent<Explore_Movement>().TouchedEnemy == gameObject))
             {
-                if (TypeOfEnemy == TypesOfEnemies.ItzySpider && CurrCombatState == CombatStates.Idle)
+                if (TypeOfEnemy == TypesOfEnemies.ItzySpider && CurrCombatState == CombatStates.Friendly)
                 {
                     AttackingAll = false;
                     GeneralCombatStarter();
@@ -649,7 +649,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 
                 if (TypeOfEnemy == TypesOfEnemies.AntRovers)
                 {
-                    if (CurrCombatState == CombatStates.Idle)
+                    if (CurrCombatState == CombatStates.Friendly)
                     {
                         CombatStartPos = transform.position;
                     }
@@ -823,7 +823,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
     {
         if (InCombat)
         {
-            if (CurrCombatState != CombatStates.Idle)
+            if (CurrCombatState != CombatStates.Friendly)
             {
                 SpawnTheShieldM();
             }
@@ -1099,7 +1099,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
                                 AttackLimiter = 1;
                                 PlayerHeatlhScript PlayHer = Player.GetComponent<PlayerHeatlhScript>();
                                 PlayHer.CurrentHealth -= Attacks[AttackNumber].Damage;
-                                if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.Statuses.None)
+                                if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.Statuses.Normal)
                                 {
                                     // Random.Range on ints leaves out the upper bound, giving
                                     // 0–99; because the check is <=, a StatusChance of 0 still

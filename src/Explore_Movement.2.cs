@@ -854,7 +854,7 @@ public partial class Explore_Movement : MonoBehaviour
             var GrayController = TouchedEnemy.GetComponent<GrayKidFightScript>();
 
 
-            if (GrayController.CurrMode != GrayKidFightScript.AttackModes.Dead)
+            if (GrayController.CurrMode != GrayKidFightScript.AttackModes.Inactive)
             {
 
                 if (GrayController.CurrMode != GrayKidFightScript.AttackModes.InCombat)

@@ -307,7 +307,7 @@ public class FifthTutorialManagerScr : MonoBehaviour
 
     private void HammerAppearingM()
     {
-        if (LimitersManager.CurrState == CombatLimitersManagerScr.ChangeMe.Active)
+        if (LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle)
         {
             Trackingtong.TutArrowPointAtM(LimitersManager.HammerAbler.TargetObjt, ArrowPosOffset);
             Dialogger.Dialogs = Dialogs[1].Dialogs;

@@ -44,7 +44,7 @@ public class FiltersChangerScr : MonoBehaviour
         {
             for (int I = 0; I < Scripters.Length; I++)
             {
-               if (Scripters[I].CurrState == SameSceneDoorScript.Staters.Off)
+               if (Scripters[I].CurrState == SameSceneDoorScript.TeleporterStates.Idling)
                 {
                     Scripters[I].BlackFilter = FIltor;
                 }

@@ -439,7 +439,7 @@ public class FirstTutorialManagerScr : MonoBehaviour
     private void DuckAppearingM()
     {
         // Waits until the limiter's icon has stopped moving before pointing the arrow at it.
-        if(LimitersManager.CurrState == CombatLimitersManagerScr.MovingStates.Idling)
+        if(LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle)
         {
             Explorer.CanSwordUse = false;
             Explorer.CanJumpUse = false;
@@ -549,7 +549,7 @@ public class FirstTutorialManagerScr : MonoBehaviour
 
     private void JumpAppearingM()
     {
-        if(LimitersManager.CurrState == CombatLimitersManagerScr.MovingStates.Idling)
+        if(LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle)
         {
             Dialogger.Dialogs = Dialogs[3].Dialogs;
             Dialogger.enabled = true;
@@ -671,7 +671,7 @@ public class FirstTutorialManagerScr : MonoBehaviour
     }
     private void SwordAppearingM()
     {
-        if(LimitersManager.CurrState == CombatLimitersManagerScr.MovingStates.Idling)
+        if(LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle)
         {
             DialogObjt.transform.position = PlayerS.transform.position;
             Dialogger.Dialogs = Dialogs[1].Dialogs;

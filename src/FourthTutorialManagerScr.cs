@@ -485,7 +485,7 @@ public class FourthTutorialManagerScr : MonoBehaviour {
 	}
 
 	void ShieldAppearingM(){
-		if (LimitersManager.CurrState == CombatLimitersManagerScr.StaterStates.DoneWOrking) {
+		if (LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle) {
 			Trackingtong.PlayOneShotOnSecondary (Explorer.CharacterSounds [4].Clip);
 			ShieldAddCheckM ();
 			PlayerS.GetComponent<PotionHandlerScript> ().SetOverheadSprite (43);

@@ -95,7 +95,7 @@ public class GameOverPlayerScript : MonoBehaviour
             switch (GamePlayerPrefList.Database.CurrentFile)
             {
                 case 1:
-                    if (GamePlayerPrefList.Database.File1Lists.GeneralList[(int)GamePlayerPrefList.Database.GeneralFileCounterLists.TotalGameSaves].PrefValue > 0)
+                    if (GamePlayerPrefList.Database.File1Lists.GeneralList[(int)GamePlayerPrefList.GeneralFileCounterLists.TotalGameSaves].PrefValue > 0)
                     {
                         
                             CheckMade = true;
@@ -103,7 +103,7 @@ public class GameOverPlayerScript : MonoBehaviour
                     }
                     break;
                 case 2:
-                    if (GamePlayerPrefList.Database.File2Lists.GeneralList[(int)GamePlayerPrefList.Database.GeneralFileCounterLists.TotalGameSaves].PrefValue > 0)
+                    if (GamePlayerPrefList.Database.File2Lists.GeneralList[(int)GamePlayerPrefList.GeneralFileCounterLists.TotalGameSaves].PrefValue > 0)
                     {
                         
                             CheckMade = true;
@@ -111,7 +111,7 @@ public class GameOverPlayerScript : MonoBehaviour
                     }
                     break;
                 case 3:
-                    if (GamePlayerPrefList.Database.File3Lists.GeneralList[(int)GamePlayerPrefList.Database.GeneralFileCounterLists.TotalGameSaves].PrefValue > 0)
+                    if (GamePlayerPrefList.Database.File3Lists.GeneralList[(int)GamePlayerPrefList.GeneralFileCounterLists.TotalGameSaves].PrefValue > 0)
                     {
                         
                             CheckMade = true;

@@ -47,6 +47,14 @@ public class GranGregLeg : MonoBehaviour {
         StandingWalk
 
     }
+    // Index enums of Values, Anims and AuClips. Values 0-2 follow the other pieces (current speed drawn
+    // between low and high); Anims pairs sit at even indices with the flipped clip after (ChooseAnimAndPlay),
+    // Anims[4] is the unflipped tired idle; the raw Values 3, 4, 6, 11 and 17 are left free.
+    public static class LegFloats { public enum FloatBuilder { CurrSpeed = 0, LowSpeed = 1, HighSpeed = 2, DamageNumbah = 5, FollowerPos = 7,
+        MinHeight = 8, MaxHeight = 9, AtLeftEndLimitX = 10, AtRightEndLimitX = 12, RiseToPlatRange = 13, DashSpeed = 14, MaxSpeed = 15,
+        DusterHeightOffset = 16 } }
+    public static class LegStrings { public enum StringBuilder { Walking = 0, DashDown = 2, TiredIdleFlip = 5, TiredDamage = 6 } }
+    public static class LegAudios { public enum AudioBuilder { Stomp, WalkLoop, Vulner } }
 
     /// <summary>
     /// Contact damage and landing are only handled while Attacking, in SingleStomp or PowerWalk.

@@ -13,6 +13,33 @@ public class GrayKidFightScript : MonoBehaviour
     public List<FloatsBuilder> Values = new List<FloatsBuilder>();
     public List<AudioClipsBuilder> AuClips = new List<AudioClipsBuilder>();
 
+    /// <summary>
+    /// Entries of Values, Anims and AuClips read by name; each value is the entry's index in its list.
+    /// The entries read by raw index (Values 1, 2, 8, 11, 19, 45; Anims 7, 10, 14, 15) are left free.
+    /// </summary>
+    public enum Floats
+    {
+        TimeChecker = 0, HorizontalThrustTopSpeed = 3, AirThrustTopSpeed = 4, SlownessThreshX = 5, HighJumpSpeed = 6, SkyDiveSpeed = 7,
+        ProjectileSpeed = 9, ChargeUnityTime = 10, BossRestTime = 12, AttackAmMin = 13, ChargeUpper = 14, CombatLeaveUpper = 15,
+        AdditionalTimeToCombatLeave = 16, CombatRepelTimer = 17, TickedTime = 18, DoNothing = 20, UpperWaitReduction = 21,
+        SlownessThresholdIncrease = 22, AirThrustMultiplier = 23, CutStopperReducer = 24, BouncesAuger = 25, UpperBouncesAuger = 26,
+        HealthDivider = 27, RandomChargeDivider = 28, PogoMinJump = 29, PogoPlusJump = 30, PogoEndYerLess = 31, HighJumpMin = 32,
+        HighJumpPlus = 33, FixedPushForce = 34, ThrustingDamage = 35, PogoThrustDamage = 36, SkyDiveDamage = 37, AttackDamage = 38,
+        ProjectileDamage = 39, CloseCombatFighterFrame = 40, LayedAttackFrame = 41, CounterStaminaRegen = 42, MinChargeStunT = 43,
+        MaxStunTime = 44, MAxAnger = 51, AngrySmokeMax = 52, AngerLosterSpeed = 53
+    }
+    public enum Audios
+    {
+        PogoJumping, BossFall, BlockingSound, PlayerAttackedSound, RunningSound, PreTacklingSound, ThrustingDash, PreAirborneSound,
+        ShootingSound, BossSkyDive, OWWSound, BossJumping
+    }
+    public enum Moves
+    {
+        Idle = 0, Horz_Blocking1 = 1, Horz_Blocking2 = 2, Horz_Blocking3 = 3, Counter_Action = 4, Big_Flinch = 5, Stun_Idle = 6,
+        Airborne_Setting = 8, Airborne_Attack = 9, Fly_South = 11, Tackle_Attack = 12, Plain_Trouncing = 13, Close_Combat_Attack = 16,
+        Layed_Attack = 17, Close_Combat_Hint = 18, Layed_Hinting = 19, Cut_Attack_Prep = 20, Shooting_North = 21, Cutting_North = 22
+    }
+
     private GameObject PlayerS;
     private Explore_Movement Explorer;
     private PlayerHeatlhScript PlayerHealth;

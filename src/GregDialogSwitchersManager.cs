@@ -32,7 +32,7 @@ public class GregDialogSwitchersManager : MonoBehaviour{
 	/// turning one of them off is overridden on the next frame.
 	/// </summary>
 	private void FightDiagsManager (){
-		if (GregManagerScr.CurrFightState == VonGregFightManager.FightStates.PreFight){
+		if (GregManagerScr.CurrFightState == VonGregFightManager.FightStates.Waiting){
 			PreFight.SetActive (true);
 			ZombiePhase.SetActive (false);
 			GhostPhase.SetActive (false);

@@ -7,26 +7,26 @@ using UnityEngine;
 public class InputClassListHolderScriptable : ScriptableObject
 {
     [SerializeField]
-    public List<Input> InputsList = new List<Input>();
+    public List<InputAndBindingBaseBuilderScr> InputsList = new List<InputAndBindingBaseBuilderScr>();
 
     public InputClassListHolderScriptable()
     {
-        InputsList = new List<Input>();
+        InputsList = new List<InputAndBindingBaseBuilderScr>();
     }
 
     /// <summary>
     /// ScriptableObjects are normally made through CreateInstance, which runs only the
     /// parameterless constructor, so these overloads apply only when called directly.
     /// </summary>
-    public InputClassListHolderScriptable(List<Input> AddList)
+    public InputClassListHolderScriptable(List<InputAndBindingBaseBuilderScr> AddList)
     {
-        InputsList = new List<Input>();
+        InputsList = new List<InputAndBindingBaseBuilderScr>();
         InputsList.AddRange(AddList);
     }
 
-    public InputClassListHolderScriptable(Input[] AddList)
+    public InputClassListHolderScriptable(InputAndBindingBaseBuilderScr[] AddList)
     {
-        InputsList = new List<Input>();
+        InputsList = new List<InputAndBindingBaseBuilderScr>();
         // A null array throws here; an empty one leaves the list empty.
         InputsList.AddRange(AddList.ToList());
     }

@@ -75,7 +75,7 @@ public class LavaTimedUpperDowner : MonoBehaviour
 			}
 			break;
 		case LavaTimedUpperDowner.Staters.Moving:
-			if (this.Manager.CurrSalsaState == LocalLavaManager.SalsaStates.Standing)
+			if (this.Manager.CurrSalsaState == LocalLavaManager.SalsaStates.Idle)
 			{
 				this.TargetTime = Time.time + this.WaitTime;
 				this.CurrState = LavaTimedUpperDowner.Staters.Choosing;

@@ -55,7 +55,7 @@ public class LittleNickyAnchorScr : MonoBehaviour
 		}
 
 		// Direction changes are only used outside the BaseTreat and FirstPhase2 damage levels.
-		if(Manager.CurrDamageLevel != TBurFightManager.DamageLevels.BaseTreat && Manager.CurrDamageLevel != TBurFightManager.DamageLevels.FirstPhase2)
+		if(Manager.CurrDamageLevel != TBurFightManager.DamageLevels.FirstPhase1 && Manager.CurrDamageLevel != TBurFightManager.DamageLevels.FirstPhase2)
 		{
 			Turns = true;
 		}

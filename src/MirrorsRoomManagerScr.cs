@@ -153,7 +153,7 @@ public class MirrorsRoomManagerScr : MonoBehaviour
             bool DoneSearching = true;
             for(int i = 0; i < LampScrs.Length; i++)
             {
-                if(LampScrs[i].CurrLampState != GhostLampScript.LampStates.Lit)
+                if(LampScrs[i].CurrLampState != GhostLampScript.LampStates.On)
                 {
                     DoneSearching = false;
                     break;
@@ -373,7 +373,7 @@ public class MirrorsRoomManagerScr : MonoBehaviour
             int AmountOfActivesSoFar = 0;
             for(int i = 0; i < LampScrs.Length; i++)
             {
-                if(LampScrs[i].CurrLampState == GhostLampScript.LampStates.Lit)
+                if(LampScrs[i].CurrLampState == GhostLampScript.LampStates.On)
                 {
                     AmountOfActivesSoFar++;
                 }
@@ -462,7 +462,7 @@ public class MirrorsRoomManagerScr : MonoBehaviour
 
             for(int i = 0; i < LampScrs.Length; i++)
             {
-                if(LampScrs[i].CurrLampState == GhostLampScript.LampStates.Lit)
+                if(LampScrs[i].CurrLampState == GhostLampScript.LampStates.On)
                 {
                     AmountOfActivesSoFar++;
                 }
@@ -499,7 +499,7 @@ public class MirrorsRoomManagerScr : MonoBehaviour
         bool ObjectInOutOfBounds = false;
         for(int i = 0; i < LampScrs.Length; i++)
         {
-            if(LampScrs[i].CurrLampState == GhostLampScript.LampStates.Lit && ToCheck.activeInHierarchy && ToCheck.GetComponent<Collider>().enabled)
+            if(LampScrs[i].CurrLampState == GhostLampScript.LampStates.On && ToCheck.activeInHierarchy && ToCheck.GetComponent<Collider>().enabled)
             {
                 Vector3 LaughCheckOrigin = LampObjts[i].transform.position;
                 LaughCheckOrigin.z = ToCheck.transform.position.z;

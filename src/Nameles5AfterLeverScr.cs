@@ -159,7 +159,7 @@ public class Nameles5AfterLeverScr : MonoBehaviour{
 		if(MachacaScrs.Length > 0){
 			for(int i = 0; i < MachacaScrs.Length; i++){
 				if(MachacaScrs[i] != null){
-					if(MachacaScrs[i].CurrState == MachacabolaScr.Staters.Moving && MachacaScrs[i].enabled){
+					if(MachacaScrs[i].CurrState == MachacabolaScr.Staters.Waiting && MachacaScrs[i].enabled){
 						MachacaScrs[i].WaterException = false;
 						MachacaScrs[i].StopAllCoroutines();
 						MachacaScrs[i].enabled = false;

@@ -136,7 +136,7 @@ public class PartyGhostHatsManagerScr : MonoBehaviour
 
     void DropppedHatM()
     {
-        if (PickUpGhostScr.CurrState == PickUpGhostScr.Staters.Inactive)
+        if (PickUpGhostScr.CurrState == PickUpGhostScr.Staters.FarIdle)
             CurrState = Staters.AllOk;
     }
 

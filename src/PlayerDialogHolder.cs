@@ -270,7 +270,7 @@ public class PlayerDialogHolder : MonoBehaviour {
 						if (Explorer.TouchedEnemy.GetComponent<BossHealthPointsScript>().Boss == 
 						    BossHealthPointsScript.TypesOfBosses.TheBoss) {
 							if (Explorer.TouchedEnemy.GetComponent<MrStitchesSackFigthScr>().Phase == 
-							    MrStitchesSackFigthScr.SackPhases.Awakening) {
+							    MrStitchesSackFigthScr.Phases.FirstPhase) {
 								Counter = 0;
 							} else {
 								Counter = 1;

@@ -1080,7 +1080,7 @@ public class PlayerTriPosHandler : MonoBehaviour
     /// </summary>
     void CheckVisualManagerState()
     {
-        if (GetComponent<GlitchGuiScr>() && GetComponent<GlitchGuiScr>().VisualState == GlitchGuiScr.VisualStates.OutOfScreen)
+        if (GetComponent<GlitchGuiScr>() && GetComponent<GlitchGuiScr>().VisualState == GlitchGuiScr.VisualStates.Faded)
         {
 
             if (FirstTurnDialogger != null)

@@ -16,6 +16,9 @@ public class PortalArrivingManagerScr : MonoBehaviour
         PlayerFloating,
         Done
     }
+    // Index enums of Values and Sounds: the timer trio (Current, Start, Max), the two waits and the float curve.
+    public enum Valuers { Current, Start, Max, WaitForAppear, FloatTime, CurveVal, FinalPos }
+    public enum SoundsL { Appear }
     public PrefsBuilderScript PortalUsedPref;
     public ScenePlayerSpawner SpawnerScr;
     public GameObject CameraAnchorObjt;

@@ -770,7 +770,7 @@ public class QuizzManagerScr : MonoBehaviour
 	}
 	void InactiveM()
 	{
-		if (PlayerStall.CurrState != QuizzStallScr.States.Asleep)
+		if (PlayerStall.CurrState != QuizzStallScr.Staters.Inactive)
 		{
 			CameraMan = GameObject.FindWithTag("MainCamera").GetComponent<Character_Follow>();
 			AnchorObjt.transform.position = Vector3.Lerp(PuzzleManStand.transform.position, PlayerStall.transform.position, .5f);

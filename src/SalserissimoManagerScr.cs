@@ -706,7 +706,7 @@ public class SalserissimoManagerScr : MonoBehaviour
         bool Holder = false;
         if (CanLower)
         {
-            if (LavaManager.CurrSalsaState == LocalLavaManager.SalsaStates.Inactive)
+            if (LavaManager.CurrSalsaState == LocalLavaManager.SalsaStates.Idle)
             {
                 // Lava is lowered one level at a time, and only when the lava manager is idle.
                 // From level 1, the last drop waits until the player is left of the win marker.
@@ -728,7 +728,7 @@ public class SalserissimoManagerScr : MonoBehaviour
             }
         }
         // The return checks the current lava level, so it can be true even when CanLower is false.
-        if (LavaManager.CurrSalsaLevel <= 0 && LavaManager.CurrSalsaState == LocalLavaManager.SalsaStates.Inactive)
+        if (LavaManager.CurrSalsaLevel <= 0 && LavaManager.CurrSalsaState == LocalLavaManager.SalsaStates.Idle)
         {
             Holder = true;
         }
@@ -978,7 +978,7 @@ public class SalserissimoManagerScr : MonoBehaviour
         }
         // Once the door is inactive again, the damage level rises only if the player cut health
         // past that phase's threshold while inside.
-        if (EnterDoorScr.CurrState == SalserisimoEnterDoorScr.TeleporterStates.Inactive)
+        if (EnterDoorScr.CurrState == SalserisimoEnterDoorScr.TeleporterStates.Idling)
         {
             if (SalserissimoHealth > 0)
             {
@@ -2434,7 +2434,7 @@ public class SalserissimoManagerScr : MonoBehaviour
     {
         if (LavaManager.CurrSalsaLevel == 1)
         {
-            if (LavaManager.CurrSalsaState == LocalLavaManager.SalsaStates.Inactive)
+            if (LavaManager.CurrSalsaState == LocalLavaManager.SalsaStates.Idle)
             {
                 Dialogger.ProgressType = DialogScript.DialogProgressTypes.AutoDialog;
                 Dialogger.Dialogs = Dialogs[5].Dialogs;

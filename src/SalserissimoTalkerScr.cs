@@ -48,7 +48,7 @@ public class SalserissimoTalkerScr : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if(Manager.CurrNonCombatState == SalserissimoManagerScr.NonCombatStates.WaitingForCombat){
+		if(Manager.CurrNonCombatState == SalserissimoManagerScr.NonCombatStates.NonCombatIdle){
 		Trackingtong.ActionIconEnabler(TalkIcon, PlayerHere);
 
 		if(Explorer != null){

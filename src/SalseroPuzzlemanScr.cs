@@ -108,7 +108,7 @@ public class SalseroPuzzlemanScr : MonoBehaviour {
             }
         }
 
-        else if(DoorManager.CurrState == SalserisimoEnterDoorScr.TeleporterStates.Inactive) {
+        else if(DoorManager.CurrState == SalserisimoEnterDoorScr.TeleporterStates.Idling) {
             
             Explorer.Over_State = Explore_Movement.Player_States.Interacting;
 

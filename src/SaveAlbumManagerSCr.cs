@@ -198,7 +198,7 @@ public class SaveAlbumManagerSCr : MonoBehaviour {
         if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0") ||
             NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2")) {
             if (NewInputListenerTaltezoScr.Instance.UniversalAcceptLimiter == false && NewInputListenerTaltezoScr.Instance.UniversalInteractLimiter == false) {
-                if (TaperScr.CasetteMode == SaveAlbumPerTapeManagerScr.CasetteModes.Empty) {
+                if (TaperScr.CasetteMode == SaveAlbumPerTapeManagerScr.TextStates.Inactive) {
                     PlaySoundM(Sounds[3].Clip);
                 }
                 else {
@@ -428,7 +428,7 @@ public class SaveAlbumManagerSCr : MonoBehaviour {
 
     public void MakeHighlightM(GameObject BaseObjt, Vector3 Offset, SaveAlbumPerTapeManagerScr TaperScr, MusicAlbumSelectionsBuilder Builder) {
         HighLightObjt.transform.position = BaseObjt.transform.position + Offset;
-        if (TaperScr.CasetteMode == SaveAlbumPerTapeManagerScr.CasetteModes.Empty) {
+        if (TaperScr.CasetteMode == SaveAlbumPerTapeManagerScr.TextStates.Inactive) {
             MakeHighSPrite(PauseSprite);//pause when empty
         }
         else {

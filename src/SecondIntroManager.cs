@@ -325,7 +325,7 @@ public class SecondIntroManager : MonoBehaviour {
 
             // Everything in this block repeats every frame while the screen stays dark. Jaded2
             // makes sure the coroutine starts only once.
-            if (CameraMan.CurrentStates != Character_Follow.CameraStates.Nothing)
+            if (CameraMan.CurrentStates != Character_Follow.CameraStates.CutScene)
             {
                 CameraMan.CurrentStates = Character_Follow.CameraStates.FollowingPlayer;
 

@@ -743,7 +743,7 @@ public class SecondTutorialManagerScr : MonoBehaviour {
 	{
 
 
-		if (LimitersManager.CurrState == CombatLimitersManagerScr.Stares.StandBy) {
+		if (LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle) {
 
             Trackingtong.TutArrowPointAtM(LimitersManager.PotionAbler.TargetObjt, ArrowPosOffsets[1]);
 			Dialogger.Dialogs = Dialogs[2].Dialogs;
@@ -866,7 +866,7 @@ public class SecondTutorialManagerScr : MonoBehaviour {
 	/// </summary>
 	private void TalkAppearingM()
 	{
-		if (LimitersManager.CurrState == CombatLimitersManagerScr.Stares.StandBy) {
+		if (LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle) {
 
             Trackingtong.TutArrowPointAtM(LimitersManager.TalkAbler.TargetObjt, ArrowPosOffsets[0]);
 

@@ -383,7 +383,7 @@ public class ShieldIntroManagerScr : MonoBehaviour
     {
         // Waits until the limiter manager has finished its transition and every limiter is
         // inactive before showing the duck dialog.
-        if (LimitersManager.CurrState == CombatLimitersManagerScr.LimitState.AllalInactive)
+        if (LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle)
         {
             Explorer.CanSwordUse = false;
             Explorer.CanJumpUse = false;
@@ -566,7 +566,7 @@ public class ShieldIntroManagerScr : MonoBehaviour
 
     private void JumpAppearingM ()
     {
-        if (LimitersManager.CurrState == CombatLimitersManagerScr.LimitState.AllalInactive)
+        if (LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle)
         {
             Dialogger.Dialogs = Dialogs[3].Dialogs;
             Dialogger.enabled = true;
@@ -748,7 +748,7 @@ public class ShieldIntroManagerScr : MonoBehaviour
 
     private void SwordAppearingM ()
     {
-        if (LimitersManager.CurrState == CombatLimitersManagerScr.LimitState.AllalInactive)
+        if (LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle)
         {
 
             DialogObjt.transform.position = PlayerS.transform.position;

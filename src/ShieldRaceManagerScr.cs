@@ -236,7 +236,7 @@ public class ShieldRaceManagerScr : MonoBehaviour {
 
 			// The award dialogue also needs the player tracker to report Won. Until it does, the
 			// state stays InCombat and this check repeats every frame.
-			if (PlayerS.GetComponent<PlayerExperienceTracker>().CurrState == PlayerExperienceTracker.States.Won)
+			if (PlayerS.GetComponent<PlayerExperienceTracker>().CurrState == PlayerExperienceTracker.Staters.Idle)
 			{
 				Explorer.Over_State = Explore_Movement.Player_States.Interacting;
 				DialogObjt.transform.position = PlayerS.transform.position;

@@ -201,7 +201,7 @@ public class StatusCameraHighlighterScr : MonoBehaviour
 
     private void DisablingM()
     {
-        if(LiferScr.CurrStatus == PlayerHeatlhScript.Statuses.Healthy)
+        if(LiferScr.CurrStatus == PlayerHeatlhScript.Statuses.Normal)
         {
             switch (CurrState)
             {
@@ -238,11 +238,11 @@ public class StatusCameraHighlighterScr : MonoBehaviour
 
     private void HiddenM()
     {
-        if (LiferScr.CurrStatus != PlayerHeatlhScript.Statuses.Healthy)
+        if (LiferScr.CurrStatus != PlayerHeatlhScript.Statuses.Normal)
         {
             switch (LiferScr.CurrStatus)
             {
-                case PlayerHeatlhScript.Statuses.Healthy:
+                case PlayerHeatlhScript.Statuses.Normal:
                     break;
                 case PlayerHeatlhScript.Statuses.Poisoned:
 

@@ -415,7 +415,7 @@ public class StitchesSecondPhaseCerezaScr : MonoBehaviour
         }
         else
         {
-            if (ShadowManager.StalkMode != MrShadowManagerScr.StalkModes.None)
+            if (ShadowManager.StalkMode != MrShadowManagerScr.StalkingModes.BackIdling)
             { ShadowManager.StalkResetM(); }
         }
     }

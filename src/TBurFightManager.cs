@@ -722,7 +722,7 @@ public class TBurFightManager : MonoBehaviour {
                 // ground.
                 if (Time.time > FailSafeTimer)
                 {
-                    if (WaterManager.CurrFluidState == FactoryWorldWaterManager.FluidStates.Float)
+                    if (WaterManager.CurrFluidState == FactoryWorldWaterManager.SalsaStates.Idle)
                     {
                         if (WaterManager.CurrFluidLevel >= (WaterManager.FluidLevelsPref.Count - 1))
                         {
@@ -805,7 +805,7 @@ public class TBurFightManager : MonoBehaviour {
     {
         for (int Routine = 0; Routine < ToHide.Length; Routine++)
         {
-            if (ToHide[Routine].CurrState != TburSwitchesAnchorScr.Staters.Inactive && ToHide[Routine].CurrState != TburSwitchesAnchorScr.Staters.Hidding)
+            if (ToHide[Routine].CurrState != TburSwitchesAnchorScr.Staters.Hidden && ToHide[Routine].CurrState != TburSwitchesAnchorScr.Staters.Hidding)
                 ToHide[Routine].CurrState = TburSwitchesAnchorScr.Staters.Hidding;
         }
     }
@@ -859,7 +859,7 @@ public class TBurFightManager : MonoBehaviour {
             }
         }
 
-        if (MajorLazer.CurrTurretState != MajorLazerScr.States.Inactive)
+        if (MajorLazer.CurrTurretState != MajorLazerScr.TurretStates.StandBy)
             Checker = true;
 
         if (TburScr.CurrState == TburFightScr.Staters.Crashing)

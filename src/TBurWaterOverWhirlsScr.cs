@@ -103,7 +103,7 @@ public class TBurWaterOverWhirlsScr : MonoBehaviour
                             // Idling, no ElecRays object active, and a damage level other than
                             // StartingDamage and FirstPhase2. Meanwhile, the chosen anchor is
                             // re-sent MakeActiveM every frame.
-                            if (WaterManager.CurrFluidLevel >= 3 && WaterManager.CurrFluidState == FactoryWorldWaterManager.FluidStates.Idling && !CheckElecRaysM() && FightScr.CurrDamageLevel != TBurFightManager.DamageLevels.StartingDamage && FightScr.CurrDamageLevel != TBurFightManager.DamageLevels.FirstPhase2)
+                            if (WaterManager.CurrFluidLevel >= 3 && WaterManager.CurrFluidState == FactoryWorldWaterManager.SalsaStates.Idle && !CheckElecRaysM() && FightScr.CurrDamageLevel != TBurFightManager.DamageLevels.FirstPhase1 && FightScr.CurrDamageLevel != TBurFightManager.DamageLevels.FirstPhase2)
                             {
                                 MakeAllWhirlsButM(TBurWaterWhirlsAnchorScr.Staters.Inactive, CurrWhirl, TBurWaterWhirlsAnchorScr.Staters.Active);
                             }

@@ -428,7 +428,7 @@ public class TburFightScr : MonoBehaviour
     {
       this.Minator.Play(this.ManagerM.Anims[3].Text);
       this.transform.Translate(Vector3.up * (this.WaterManager.Vals[1].ParamValue * 0.85f) * Time.deltaTime);
-      if (this.WaterManager.CurrFluidState != FactoryWorldWaterManager.FluidStates.Inactive)
+      if (this.WaterManager.CurrFluidState != FactoryWorldWaterManager.SalsaStates.Idle)
         return;
       this.CurrState = TburFightScr.Staters.AtPos;
     }

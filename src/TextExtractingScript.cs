@@ -101,7 +101,7 @@ public class TextExtractingScript : MonoBehaviour
 
         // Writes nothing and returns false for NoShaking. Otherwise it appends the prefix followed
         // directly by the mode's enum name.
-        if (Shaker != DialogScript.CameraLineShakeModes.NoShaking)
+        if (Shaker != DialogScript.CameraLineShakeModes.None)
         {
 
             ChangersLine = Shaker.ToString();

@@ -476,7 +476,7 @@ public class ThirdTutorialManagerScr : MonoBehaviour
     /// </summary>
     private void SlingAppearingM()
     {
-        if(LimitersManager.CurrState == CombatLimitersManagerScr.States.Freezin)
+        if(LimitersManager.CurrState == CombatLimitersManagerScr.Staters.Idle)
         {
             Trackingtong.TutArrowPointAtM(LimitersManager.SlingAbler.TargetObjt, ArrowPosOffset);
 

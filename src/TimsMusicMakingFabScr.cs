@@ -199,7 +199,7 @@ public class TimsMusicMakingFabScr : MonoBehaviour {
 	void DoneTalkAfterNumberM(){
 		// The Timber state ends the sequence at once. Otherwise, either dialogue passing
 		// EndDialogNumber ends it.
-		if(TimsScr.CurrOverState == TheTimsAnimsScr.TheTims.Timber){
+		if(TimsScr.CurrOverState == TheTimsAnimsScr.OverStaters.NonTalkingIdle){
 			Trackingtong.MakeSceneTypeM(SceneHolder);
 			CurrState = Staters.FinalLeaving;
 		}else{
@@ -288,7 +288,7 @@ public class TimsMusicMakingFabScr : MonoBehaviour {
 	}
 
 	void TimTalkingM(){
-		if(TimsScr.CurrOverState == TheTimsAnimsScr.TheTims.Timber){
+		if(TimsScr.CurrOverState == TheTimsAnimsScr.OverStaters.NonTalkingIdle){
 			Trackingtong.MakeSceneTypeM(SceneHolder);
 			CurrState = Staters.FinalLeaving;
 		}

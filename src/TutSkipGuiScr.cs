@@ -246,7 +246,7 @@ public class TutSkipGuiScr : MonoBehaviour
 
         // Fades in once the tutorial leaves its waiting and combat-awaiting states; the same rule
         // repeats for each manager type below.
-        if (Tuttron.CurrState != SixthTutorialManagerScr.Staters.Waiting &&
+        if (Tuttron.CurrState != SixthTutorialManagerScr.Staters.FindingPlayer &&
             Tuttron.CurrState != SixthTutorialManagerScr.Staters.AwaitingCombat &&
             Tuttron.CurrState != SixthTutorialManagerScr.Staters.AwaitingInCombat &&
             CurrState == Staters.Inactive)
@@ -259,7 +259,7 @@ public class TutSkipGuiScr : MonoBehaviour
     {
         FifthTutorialManagerScr Tuttron = TutObjt.GetComponent<FifthTutorialManagerScr>();
 
-        if (Tuttron.CurrState != FifthTutorialManagerScr.Staters.Waiting &&
+        if (Tuttron.CurrState != FifthTutorialManagerScr.Staters.FindingPlayer &&
             Tuttron.CurrState != FifthTutorialManagerScr.Staters.AwaitingCombat &&
             Tuttron.CurrState != FifthTutorialManagerScr.Staters.AwaitingInCombat &&
             CurrState == Staters.Inactive)
@@ -272,7 +272,7 @@ public class TutSkipGuiScr : MonoBehaviour
     {
         FourthTutorialManagerScr Tuttron = TutObjt.GetComponent<FourthTutorialManagerScr>();
 
-        if (Tuttron.CurrState != FourthTutorialManagerScr.Staters.Waiting &&
+        if (Tuttron.CurrState != FourthTutorialManagerScr.Staters.FindingPlayer &&
             Tuttron.CurrState != FourthTutorialManagerScr.Staters.AwaitingCombat &&
             Tuttron.CurrState != FourthTutorialManagerScr.Staters.AwaitingInCombat &&
             CurrState == Staters.Inactive)
@@ -285,7 +285,7 @@ public class TutSkipGuiScr : MonoBehaviour
     {
         ThirdTutorialManagerScr Tuttron = TutObjt.GetComponent<ThirdTutorialManagerScr>();
 
-        if (Tuttron.CurrState != ThirdTutorialManagerScr.Staters.Waiting &&
+        if (Tuttron.CurrState != ThirdTutorialManagerScr.Staters.FindingPlayer &&
             Tuttron.CurrState != ThirdTutorialManagerScr.Staters.AwaitingCombat &&
             Tuttron.CurrState != ThirdTutorialManagerScr.Staters.AwaitingInCombat &&
             CurrState == Staters.Inactive)
@@ -298,7 +298,7 @@ public class TutSkipGuiScr : MonoBehaviour
     {
         SecondTutorialManagerScr Tuttron = TutObjt.GetComponent<SecondTutorialManagerScr>();
 
-        if (Tuttron.CurrState != SecondTutorialManagerScr.Staters.Waiting &&
+        if (Tuttron.CurrState != SecondTutorialManagerScr.Staters.FindingPlayer &&
             Tuttron.CurrState != SecondTutorialManagerScr.Staters.AwaitingCombat &&
             Tuttron.CurrState != SecondTutorialManagerScr.Staters.AwaitingInCombat &&
             CurrState == Staters.Inactive)
@@ -311,7 +311,7 @@ public class TutSkipGuiScr : MonoBehaviour
     {
         FirstTutorialManagerScr Tuttron = TutObjt.GetComponent<FirstTutorialManagerScr>();
 
-        if (Tuttron.CurrState != FirstTutorialManagerScr.Staters.Waiting &&
+        if (Tuttron.CurrState != FirstTutorialManagerScr.Staters.FindingPlayer &&
             Tuttron.CurrState != FirstTutorialManagerScr.Staters.AwaitingCombat &&
             Tuttron.CurrState != FirstTutorialManagerScr.Staters.AwaitingInCombat &&
             CurrState == Staters.Inactive)

@@ -35,6 +35,11 @@ namespace UnityEngine
 			return a < b ? a : b;
 		}
 
+		public static float Max(float a, float b)
+		{
+			return a > b ? a : b;
+		}
+
 		public static float Round(float f)
 		{
 			return (float)Math.Round(f);

@@ -1,6 +1,5 @@
-// Stand-in only (no Unity counterpart): the host and the tests set keys and mouse buttons here in
-// place of a device, e.g. StandIn.Keys.Press(Keyboard.current.enterKey); per-frame flags clear at the
-// end of each frame.
+// Stand-in only (no Unity counterpart): the host and the tests set keys, mouse and gamepad here in
+// place of a device, e.g. StandIn.Keys.Press(Key.Enter); per-frame flags clear at the end of each frame.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine.InputSystem;
@@ -23,10 +22,20 @@ namespace UnityEngine
 				flagged.Add(control);
 			}
 
+			public static void Press(Key key)
+			{
+				Press(Keyboard.current[key]);
+			}
+
 			// Held, without a press this frame.
 			public static void Hold(ButtonControl control)
 			{
 				control.held = true;
+			}
+
+			public static void Hold(Key key)
+			{
+				Hold(Keyboard.current[key]);
 			}
 
 			// Goes up this frame.
@@ -37,9 +46,53 @@ namespace UnityEngine
 				flagged.Add(control);
 			}
 
+			public static void Release(Key key)
+			{
+				Release(Keyboard.current[key]);
+			}
+
 			public static void MoveMouse(Vector2 position)
 			{
 				Mouse.current.position.value = position;
+			}
+
+			// Plugs in a pad with nothing pressed: it becomes Gamepad.current.
+			public static Gamepad ConnectGamepad()
+			{
+				return Gamepad.Connect();
+			}
+
+			// Unplugs the pad: Gamepad.current is null again.
+			public static void DisconnectGamepad()
+			{
+				Gamepad.Disconnect();
+			}
+
+			// Tilts a stick (each axis -1 to 1); a direction's button is held while the tilt that way
+			// reaches the press point, and goes down or up this frame as it crosses it.
+			public static void Tilt(StickControl stick, Vector2 value)
+			{
+				stick.value = value;
+				SetDirection(stick.up, value.y);
+				SetDirection(stick.down, -value.y);
+				SetDirection(stick.left, -value.x);
+				SetDirection(stick.right, value.x);
+			}
+
+			// The Input System's default press point for buttons read from an axis.
+			const float PressPoint = 0.5f;
+
+			static void SetDirection(ButtonControl button, float amount)
+			{
+				bool down = amount >= PressPoint;
+				if (down && !button.held)
+				{
+					Press(button);
+				}
+				else if (!down && button.held)
+				{
+					Release(button);
+				}
 			}
 
 			// Runs when the stand-in is loaded, so the hooks are there before the first frame.
@@ -67,6 +120,7 @@ namespace UnityEngine
 				flagged.Clear();
 				Keyboard.Replace();
 				Mouse.Replace();
+				Gamepad.Disconnect();
 			}
 		}
 	}
