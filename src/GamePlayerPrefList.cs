@@ -1394,12 +1394,12 @@ public class GamePlayerPrefList : MonoBehaviour
 
     void ListFillWithBaseM(ref SaveFileBuilderClass ToFill)
     {
-        ToFill.StringsList = new List<StringsBuilder>(StringsList); //0
-        ToFill.FloatsList = new List<FloatsBuilder>(FloatsList); //1
-        ToFill.GeneralList = new List<PrefsBuilderScript>(PrefList); //2
-        ToFill.EnemyList = new List<PrefsBuilderScript>(EnemiesList); //3
-        ToFill.BribeList = new List<PrefsBuilderScript>(EnemiesBribeList); //4
-        ToFill.CoinList = new List<PrefsBuilderScript>(CoinsList); //5
+        ToFill.StringsList = StringsList.ConvertAll(Entry => new StringsBuilder(Entry)); //0
+        ToFill.FloatsList = FloatsList.ConvertAll(Entry => new FloatsBuilder(Entry)); //1
+        ToFill.GeneralList = PrefList.ConvertAll(Entry => new PrefsBuilderScript(Entry)); //2
+        ToFill.EnemyList = EnemiesList.ConvertAll(Entry => new PrefsBuilderScript(Entry)); //3
+        ToFill.BribeList = EnemiesBribeList.ConvertAll(Entry => new PrefsBuilderScript(Entry)); //4
+        ToFill.CoinList = CoinsList.ConvertAll(Entry => new PrefsBuilderScript(Entry)); //5
     }
 
     void FloatsListBuildingM()

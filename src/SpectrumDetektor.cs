@@ -1,13 +1,14 @@
 /*
  * Beat detector that sits on a beat source (the music box's BeatSoul, tagged BeatBox, or a
  * minigame's music box). Beated turns true on each beat of the source's playing clip and stays
- * true for BeatDuration seconds, unless a caller clears it first (KillBeat, a music switch).
+ * true for BeatDuration seconds, unless a caller clears it first (KillBeat).
  * On this build the audio source gives no samples, so the spectrum is not read: the beat clip is
  * taken as the metronome it is, with its click at the clip's start, so a beat falls each time the
  * playing clip starts or comes round again (one beat per clip length, looped). NumberOfBands,
  * ComplexCompuation and Allegrante tune the spectrum reading and are kept for the callers, but do
  * not move the beats here. Mute and volume don't matter: the muted lead source of the skating
- * minigame is read like any other. While the source is not playing, nothing changes.
+ * minigame is read like any other. While the source is not playing no beat falls, and one already
+ * falling still ends after BeatDuration.
  */
 using UnityEngine;
 
@@ -49,6 +50,10 @@ public class SpectrumDetektor : MonoBehaviour
 		if (Souler == null || Souler.clip == null || !Souler.isPlaying)
 		{
 			WasPlaying = false;
+			if (Beated && Time.time >= BeatEndTime)
+			{
+				Beated = false;
+			}
 			return;
 		}
 
