@@ -10,23 +10,6 @@ public class FightTests : StandInTest
 {
 	const int EnemyLayer = 9;
 
-	// Scene objects are built switched off and woken together, as a loaded scene wakes.
-	static GameObject Root(string Name, string Tag = "Untagged")
-	{
-		GameObject Objt = new GameObject(Name);
-		Objt.SetActive(false);
-		Objt.tag = Tag;
-		return Objt;
-	}
-
-	static void Wake(params GameObject[] Roots)
-	{
-		foreach (GameObject Objt in Roots)
-		{
-			Objt.SetActive(true);
-		}
-	}
-
 	static Texture2D Texture(string Name)
 	{
 		return new Texture2D(64, 64) { name = Name };
@@ -101,13 +84,6 @@ public class FightTests : StandInTest
 		// What the player's frame finds by the BeatBox tag.
 		Explorer.BeatBox = Beat;
 		return Explorer;
-	}
-
-	static GameObject Child(GameObject Parent, string Name)
-	{
-		GameObject Objt = new GameObject(Name);
-		Objt.transform.SetParent(Parent.transform);
-		return Objt;
 	}
 
 	// A grounded enemy on the enemy layer, a unit to the player's right; its own frame is off.

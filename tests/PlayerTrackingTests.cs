@@ -197,30 +197,6 @@ public class PlayerTrackingTests : StandInTest
 
 	// Scene objects --------------------------------------------------------------------------------
 
-	// A scene root, kept inactive until Wake, so that its scripts wake with their fields set.
-	static GameObject Root(string Name, string Tag = "Untagged")
-	{
-		GameObject Objt = new GameObject(Name);
-		Objt.SetActive(false);
-		Objt.tag = Tag;
-		return Objt;
-	}
-
-	static GameObject Child(GameObject Parent, string Name)
-	{
-		GameObject Objt = new GameObject(Name);
-		Objt.transform.SetParent(Parent.transform);
-		return Objt;
-	}
-
-	static void Wake(params GameObject[] Objts)
-	{
-		foreach (GameObject Objt in Objts)
-		{
-			Objt.SetActive(true);
-		}
-	}
-
 	// The Item Database: the floating numbers' spawner and the secondary sound source.
 	static GameObject Database()
 	{

@@ -17,4 +17,28 @@ public abstract class StandInTest
 			StandIn.Step(1f / 60f);
 		}
 	}
+
+	// A scene root, kept switched off until Wake, so that its scripts wake with their fields set, as a loaded scene's do.
+	protected static GameObject Root(string Name, string Tag = "Untagged")
+	{
+		GameObject Objt = new GameObject(Name);
+		Objt.SetActive(false);
+		Objt.tag = Tag;
+		return Objt;
+	}
+
+	protected static GameObject Child(GameObject Parent, string Name)
+	{
+		GameObject Objt = new GameObject(Name);
+		Objt.transform.SetParent(Parent.transform);
+		return Objt;
+	}
+
+	protected static void Wake(params GameObject[] Roots)
+	{
+		foreach (GameObject Objt in Roots)
+		{
+			Objt.SetActive(true);
+		}
+	}
 }
