@@ -1,0 +1,231 @@
+// The boss jobs: a boss fight's manager moving on as its boss is beaten. The fight of the gray kid:
+// its manager (GrayKidFightManager) opens the talk, starts the fight, and once the boss's health
+// (BossHealthPointsScript) reaches zero and has switched its fight script off, runs the closing
+// talk and writes the defeated prefs.
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+public class BossTests : StandInTest
+{
+	// A conversation as a scene holds it: the builder has no empty constructor, so, as a loaded
+	// scene's serializer does, it is made without one.
+	static DialogPrefChooserScript Talk(string Line)
+	{
+		DialogBuilder Said = (DialogBuilder)RuntimeHelpers.GetUninitializedObject(typeof(DialogBuilder));
+		Said.Name = "Gray Kid";
+		Said.Line1 = Line;
+		Said.Line2 = "";
+		Said.Line3 = "";
+		DialogPrefChooserScript Chooser = new DialogPrefChooserScript();
+		Chooser.Dialogs.Add(Said);
+		return Chooser;
+	}
+
+	static List<FloatsBuilder> Floats(int Count)
+	{
+		List<FloatsBuilder> Values = new List<FloatsBuilder>();
+		for (int i = 0; i < Count; i++)
+		{
+			Values.Add(new FloatsBuilder("Value " + i, 0f));
+		}
+		return Values;
+	}
+
+	// The scene around the fight: the camera and its follower, the Item Database the dialogs read,
+	// the music box (switched on by the fight) and the player, whose movement, health and
+	// experience frames are held off, as only their fields are read and written here.
+	static GameObject Surroundings()
+	{
+		GameObject Cam = Root("Main Camera", "MainCamera");
+		Cam.AddComponent<Character_Follow>().enabled = false;
+		GameObject Data = Root("Item Database", "Item Database");
+		Data.AddComponent<AudioSource>();
+		Data.AddComponent<DialogCurveHolder>().BounceCurve = new AnimationCurve();
+		Data.AddComponent<DialogStringsVariantsScr>();
+		GameObject Box = Root("Music Box", "MusicBox");
+		Box.AddComponent<AudioSource>();
+		MusicBoxScript Music = Box.AddComponent<MusicBoxScript>();
+		Music.enabled = false;
+		Music.BattleSoul = Child(Box, "Battle Soul").AddComponent<AudioSource>();
+		GameObject Beat = Child(Box, "Beat Soul");
+		Music.BeatSoul = Beat.AddComponent<AudioSource>();
+		Beat.AddComponent<SpectrumDetektor>();
+		GameObject Player = Root("Main Character(Clone)", "Player");
+		Player.AddComponent<BoxCollider>();
+		Player.AddComponent<Rigidbody>();
+		Player.AddComponent<tk2dSpriteAnimator>();
+		Player.AddComponent<Explore_Movement>().enabled = false;
+		PlayerHeatlhScript Health = Player.AddComponent<PlayerHeatlhScript>();
+		Health.enabled = false;
+		Health.CurrentHealth = 10;
+		Player.AddComponent<PlayerExperienceTracker>().enabled = false;
+		Player.AddComponent<PlayerBurstEnergyManagerScr>();
+		Wake(Cam, Data, Box, Player);
+		return Player;
+	}
+
+	// The boss, held off until its manager brings it in: 3 HP, worth 50 XP; its health bar is
+	// switched on when the fight starts.
+	static GameObject GrayKid()
+	{
+		GameObject Kid = Root("Gray Kid", "Enemy");
+		Kid.AddComponent<Rigidbody>();
+		Kid.AddComponent<BoxCollider>();
+		Kid.AddComponent<AudioSource>();
+		Kid.AddComponent<tk2dSprite>();
+		Kid.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation();
+		BossHealthPointsScript Life = Kid.AddComponent<BossHealthPointsScript>();
+		Life.Boss = BossHealthPointsScript.TypesOfBosses.GrayKid;
+		Life.MaxHp = 3;
+		Life.XpAmount = 50;
+		GrayKidFightScript Fighter = Kid.AddComponent<GrayKidFightScript>();
+		Fighter.Values = Floats(54);
+		Fighter.Values[(int)GrayKidFightScript.Floats.HealthDivider].ParamValue = 4f;
+		Fighter.Values[(int)GrayKidFightScript.Floats.RandomChargeDivider].ParamValue = 5f;
+		for (int i = 0; i < 23; i++)
+		{
+			Fighter.Anims.Add(new StringsBuilder("Anim " + i, "Gray Kid " + i));
+		}
+		Fighter.CapsColl = Kid.AddComponent<CapsuleCollider>();
+		Fighter.NonCaps = Kid.AddComponent<CapsuleCollider>();
+		Fighter.MinX = -5f;
+		Fighter.MaxX = 5f;
+		Fighter.Projectiles = new Component[0];
+		Fighter.DoubleJumpFab = StandIn.NewPrefab("Double Jump Fab").transform;
+		Fighter.BlockEffects = Child(Kid, "Block Effects");
+		Fighter.BlockEffects.AddComponent<Light>();
+		Fighter.BlockEffects.AddComponent<ParticleSystem>();
+		Fighter.AngryParticler = Child(Kid, "Angry Smoke").AddComponent<ParticleSystem>();
+		Fighter.VulnerableBalloon = Child(Kid, "Vulnerable Balloon");
+		Fighter.AngryBalloon = Child(Kid, "Angry Balloon");
+		Fighter.TrailerRenderer = Child(Kid, "Trail");
+		AlexandriaHealthGuiScr Bar = Kid.AddComponent<AlexandriaHealthGuiScr>();
+		Bar.enabled = false;
+		Bar.Values = Floats(11);
+		Bar.Icons.Add(new IconAndRectBuild { Texturer = new Texture2D(), Recter = new Rect(0, 0, 400, 40) });
+		Bar.Icons.Add(new IconAndRectBuild { Texturer = new Texture2D(), Recter = new Rect(0, 0, 400, 40) });
+		return Kid;
+	}
+
+	// The manager as the arena holds it: its trigger, the talk (opening and closing), the four
+	// platforms switched off during the fight, the walls, the title and the camera targets.
+	static GrayKidFightManager Manager(GameObject Kid)
+	{
+		GameObject Objt = Root("Gray Kid Fight Manager");
+		Objt.AddComponent<BoxCollider>().isTrigger = true;
+		Objt.AddComponent<DialogIconScript>().enabled = false;
+		Objt.AddComponent<DialogBoxScript>().enabled = false;
+		Objt.AddComponent<DialogScript>().enabled = false;
+		GrayKidFightManager Manager = Objt.AddComponent<GrayKidFightManager>();
+		Manager.GrayKid = Kid;
+		Manager.GrayKneeAnim = "Gray Kid Knee";
+		Manager.Dialogs.Add(Talk("Who goes there?"));
+		Manager.Dialogs.Add(Talk("You win."));
+		Manager.PrefOnDefeat.Add(new PrefsBuilderScript("GrayKidDefeated", 1));
+		Manager.TitleObjt = Child(Objt, "Title");
+		Manager.TitleObjt.SetActive(false);
+		Manager.FollowingOthers = new GameObject[5];
+		for (int i = 0; i < 5; i++)
+		{
+			Manager.FollowingOthers[i] = Child(Objt, "Follow " + i);
+		}
+		Manager.Platforms = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			Manager.Platforms[i] = Child(Objt, "Platform " + i);
+			Manager.Platforms[i].AddComponent<BoxCollider>();
+			Manager.Platforms[i].AddComponent<PlatformScript>();
+		}
+		Manager.PlatformScripts = new PlatformScript[4];
+		Manager.PlatformsColls = new BoxCollider[4];
+		Manager.NoEscapeCubes = Child(Objt, "No Escape Cubes");
+		Manager.NoEscapeCubes.SetActive(false);
+		Manager.FollowDialogNumbers = new[] { 5, 6, 7 };
+		Manager.EndDialogNumbers = new[] { 1, 2, 3 };
+		Manager.LosTerrybles = new GameObject[0];
+		Manager.NonCombatEliDialogSwitch = Child(Objt, "Eli Dialog");
+		Manager.InCombatEliDialogSwitch = Child(Objt, "Eli Combat Dialog");
+		return Manager;
+	}
+
+	// The arena woken, the player walked in and the opening talk over (the dialog switching itself
+	// off, as its last line does): the fight is on.
+	static GrayKidFightManager FightStarted(out GameObject Player, out GameObject Kid)
+	{
+		Player = Surroundings();
+		Kid = GrayKid();
+		GrayKidFightManager Fight = Manager(Kid);
+		Wake(Fight.gameObject);
+		Run(0.1f);
+		Assert.True(Kid.activeSelf);
+		StandIn.SendMessage(Fight.gameObject, "OnTriggerEnter", Player.GetComponent<Collider>());
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.FirstTalk, Fight.CurrManage);
+		Fight.GetComponent<DialogScript>().enabled = false;
+		Run(0.05f);
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.Figting, Fight.CurrManage);
+		return Fight;
+	}
+
+	[Fact]
+	public void TheFinishingBlowEndsTheFightAndTheClosingTalkWritesTheDefeatedPref()
+	{
+		GrayKidFightManager Fight = FightStarted(out GameObject Player, out GameObject Kid);
+		DialogScript Dialogger = Fight.GetComponent<DialogScript>();
+		Assert.True(Fight.NoEscapeCubes.activeSelf);
+
+		// The finishing blow: the boss gives its XP, switches its fight off, and the closing talk opens.
+		Kid.GetComponent<BossHealthPointsScript>().CurrentHp -= 3;
+		StandIn.Step(1f / 60f);
+		Assert.False(Kid.GetComponent<GrayKidFightScript>().enabled);
+		Assert.Equal(50, Player.GetComponent<PlayerExperienceTracker>().TotalEXP);
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.SecondTalk, Fight.CurrManage);
+		Assert.True(Dialogger.enabled);
+		Assert.Equal(0, PlayerPrefs.GetInt("GrayKidDefeated"));
+
+		// The closing talk (its own frames are not this job) reaches its last line and ends: the
+		// defeated pref, the walls down; three seconds on, the boss is gone and the manager stops.
+		Dialogger.CurrentDialog = 3;
+		Dialogger.enabled = false;
+		Run(0.05f);
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.Done, Fight.CurrManage);
+		Assert.Equal(1, PlayerPrefs.GetInt("GrayKidDefeated"));
+		Assert.False(Fight.NoEscapeCubes.activeSelf);
+		Run(3.1f);
+		Assert.False(Kid.activeSelf);
+		Assert.False(Fight.enabled);
+		Assert.Equal(50, Player.GetComponent<PlayerExperienceTracker>().TotalEXP);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void AHitShortOfZeroFeedsTheBurstMeterAndTheFightGoesOnUntilTheLastPoint()
+	{
+		GrayKidFightManager Fight = FightStarted(out GameObject Player, out GameObject Kid);
+		Explore_Movement Explorer = Player.GetComponent<Explore_Movement>();
+		Explorer.MaxBurstEnergy = 30f;
+		PlayerBurstEnergyManagerScr Burst = Player.GetComponent<PlayerBurstEnergyManagerScr>();
+		Burst.DamageOnEnemyMult = 1f;
+		Burst.BurstAddingSpeed = 1f;
+		BossHealthPointsScript Life = Kid.GetComponent<BossHealthPointsScript>();
+
+		// One point of three: a third of the meter; the boss fights on and gives no XP yet.
+		Life.CurrentHp -= 1;
+		Run(0.25f);
+		Assert.Equal(10f, Explorer.CurrBurstEnergy, 3);
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.Figting, Fight.CurrManage);
+		Assert.True(Kid.GetComponent<GrayKidFightScript>().enabled);
+		Assert.Equal(0, Player.GetComponent<PlayerExperienceTracker>().TotalEXP);
+
+		// One point left standing still fights; the last one ends it.
+		Life.CurrentHp -= 1;
+		StandIn.Step(1f / 60f);
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.Figting, Fight.CurrManage);
+		Life.CurrentHp -= 1;
+		StandIn.Step(1f / 60f);
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.SecondTalk, Fight.CurrManage);
+		Assert.Equal(50, Player.GetComponent<PlayerExperienceTracker>().TotalEXP);
+		Assert.Empty(StandIn.Errors);
+	}
+}

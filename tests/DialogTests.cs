@@ -1,0 +1,247 @@
+// Dialogs and the store as the game joins them: a talking NPC (NpcConversationScript) hands its lines to
+// the DialogScript beside it, which OnGUI types entry by entry, advances on accept and closes, giving the
+// player back; the merchant (BachaqueroManagerScr) greets through its dialog object, opens its store
+// (BachaqueroStoreScr), where buying takes the money and gives the item, and thanks the buyer.
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using Xunit;
+
+public class DialogTests : StandInTest
+{
+	[Fact]
+	public void TalkingToAnNpcTypesEachEntryAdvancesOnAcceptAndGivesThePlayerBack()
+	{
+		Explore_Movement Explorer = Level(out _);
+		GameObject Npc = Talker(new DialogPrefChooserScript(Entries(("Tito", "Hello there."), ("Tito", "Bye now."))));
+		TalkTo(Npc);
+		DialogScript Dialog = Npc.GetComponent<DialogScript>();
+		Assert.True(Dialog.enabled);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+
+		Run(2f);
+		Assert.Contains("Hello there.", Labels());
+		Assert.Contains("Tito", Labels());
+		Press(Key.Enter);
+		Run(1.5f);
+		Assert.Contains("Bye now.", Labels());
+		Assert.DoesNotContain("Hello there.", Labels());
+		Press(Key.Enter);
+		Run(1f);
+		Assert.False(Dialog.enabled);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void BuyingAtTheStoreTakesThePriceGivesTheItemAndEndsWithTheThanks()
+	{
+		Explore_Movement Explorer = Level(out GameObject Player);
+		PlayerPurseScript Purse = Player.GetComponent<PlayerPurseScript>();
+		PlayerInventory Inventory = Player.GetComponent<PlayerInventory>();
+		Purse.PlayerMoney = 100;
+		BachaqueroManagerScr Manager = Merchant();
+		TalkTo(Manager.gameObject);
+		Assert.Equal(BachaqueroManagerScr.Staters.PreStoreTalking, Manager.CurrState);
+		Run(2f);
+		Assert.Contains("Psst, want to buy?", Labels());
+		Press(Key.Enter);
+		Run(1.5f);
+		Assert.Equal(BachaqueroStoreScr.Staters.Selecting, Manager.StoreScr.CurrState);
+		Assert.Contains("Lucky Key", Labels());
+		Assert.Contains("30", Labels());
+
+		// The second offer is more than the purse holds: the press takes and gives nothing.
+		Press(Key.RightArrow);
+		Press(Key.Enter);
+		Assert.Equal(100, Purse.PlayerMoney);
+		Assert.Equal(0, Inventory.CheckHowManyOfId(2));
+		Press(Key.RightArrow);
+		Press(Key.Enter);
+		Assert.Equal(70, Purse.PlayerMoney);
+		Assert.Equal(1, Inventory.CheckHowManyOfId(1));
+		Assert.Equal("Cha-ching", StandIn.SoundsStarted.Last().Clip);
+		Assert.Contains("70", Labels());
+
+		Press(Key.Backspace);
+		Run(2f);
+		Assert.False(Manager.StoreScr.enabled);
+		Assert.Contains("Come back soon.", Labels());
+		Press(Key.Enter);
+		Run(1f);
+		Assert.Equal(BachaqueroManagerScr.Staters.Idle, Manager.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void TheHighestSetFlagPicksTheLinesAPressFinishesTypingOnlyAndAtEndObjectsWaitForTheClose()
+	{
+		// The speaker "Yo" is the player, shown by the name of the save file in use.
+		PlayerPrefs.SetInt("CurrentFilePref", 2);
+		PlayerPrefs.SetString("FileName2", "Rosa");
+		PlayerPrefs.SetInt("MetTito", 1);
+		PlayerPrefs.SetInt("HelpedTito", 1);
+		Level(out _);
+		GameObject Reward = Root("Reward");
+		DialogPrefChooserScript Thanks = new DialogPrefChooserScript(Entries(("Yo", "You are welcome, Tito.")));
+		Thanks.EnableObjts = new[] { Reward };
+		Thanks.EnableDetect = DialogScript.SoundDetectTypes.AtEnd;
+		GameObject Npc = Talker(new DialogPrefChooserScript(Entries(("Tito", "Who are you?"))),
+			new DialogPrefChooserScript(Entries(("Tito", "Hello again."))), Thanks);
+		Npc.GetComponent<NpcConversationScript>().PrefListToCheck = new[] { "MetTito", "Nobody", "HelpedTito" };
+		TalkTo(Npc);
+
+		// Past the slide-in, one press shows the whole line at once, and that same press does not advance.
+		Run(0.5f);
+		Assert.DoesNotContain("You are welcome, Tito.", Labels());
+		Press(Key.Enter);
+		Assert.Contains("You are welcome, Tito.", Labels());
+		Assert.Contains("Rosa", Labels());
+		Run(0.5f);
+		Assert.True(Npc.GetComponent<DialogScript>().enabled);
+		Assert.False(Reward.activeSelf);
+
+		Press(Key.Enter);
+		Run(1f);
+		Assert.False(Npc.GetComponent<DialogScript>().enabled);
+		Assert.True(Reward.activeSelf);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// Setup ----------------------------------------------------------------------------------------
+
+	// The level's camera, the input listener (accept Enter, back Backspace, interact E, right arrow),
+	// the "Item Database" object and the spawned player, its movement's own frame not run; awake.
+	static Explore_Movement Level(out GameObject Player)
+	{
+		GameObject Cam = Root("Main Camera", "MainCamera");
+		Cam.AddComponent<Character_Follow>().enabled = false;
+		KeyBindingListBuilder Bindings = ScriptableObject.CreateInstance<KeyBindingListBuilder>();
+		Bindings.InputsList.AddRange(new[] { ("joystick button 0", "Enter", 2, 0), ("joystick button 1", "Backspace", 5, 0),
+			("joystick button 2", "E", 11, 0), ("Secondary Axis", "RightArrow", 1, 4) }.Select(b => new InputAndBindingBaseBuilderScr
+			{ BindingName = b.Item1, KeyboardDefault = b.Item2, OverBindIndex = b.Item3, SpecificBindIndex = b.Item4 }));
+		GameObject Listener = Root("New Input Listener");
+		Listener.AddComponent<NewInputListenerTaltezoScr>().InputsBase = Bindings;
+
+		GameObject Databases = Root("Databases");
+		GameObject Database = Child(Databases, "Item Database");
+		Database.tag = "Item Database";
+		foreach (System.Type Part in new[] { typeof(ItemDatabase), typeof(PickUpLinersHolderScr), typeof(AudioSource), typeof(DialogStringsVariantsScr) })
+		{
+			Database.AddComponent(Part);
+		}
+		Database.AddComponent<DialogCurveHolder>().BounceTime = 0.4f;
+
+		Player = Root("Main Character(Clone)", "Player");
+		Player.AddComponent<BoxCollider>();
+		Player.AddComponent<PlayerPurseScript>();
+		Player.AddComponent<PauseMenuScript>().enabled = false;
+		PlayerInventory Inventory = Player.AddComponent<PlayerInventory>();
+		Inventory.WhiteScreen = Player.AddComponent<MenuBlackScreenScript>();
+		Inventory.WhiteScreen.enabled = false;
+		Inventory.BounceVals.AddRange(Enumerable.Range(0, 14).Select(i => new FloatsBuilder("Bounce " + i, 0f)));
+		Explore_Movement Explorer = Player.AddComponent<Explore_Movement>();
+		Explorer.enabled = false;
+		Explorer.GroundBelow = true;
+		Wake(Cam, Listener, Databases, Player);
+		return Explorer;
+	}
+
+	// A talking NPC: trigger, talk icon, its conversation picking one of the sets, and the dialog beside it.
+	static GameObject Talker(params DialogPrefChooserScript[] Sets)
+	{
+		GameObject Npc = Root("Tito");
+		Npc.AddComponent<BoxCollider>().isTrigger = true;
+		GameObject Icon = Child(Npc, "Talk Icon");
+		Icon.AddComponent<tk2dSprite>();
+		Icon.AddComponent<ActionIconChangerOnInput>().CurrState = ActionIconChangerOnInput.Staters.Simple;
+		DialogBox(Npc);
+		NpcConversationScript Conversation = Npc.AddComponent<NpcConversationScript>();
+		Conversation.TalkIcon = Icon;
+		Conversation.DialogsArray.AddRange(Sets);
+		return Npc;
+	}
+
+	// The dialog with its box and portrait, switched off until someone starts it.
+	static void DialogBox(GameObject Objt)
+	{
+		Objt.AddComponent<DialogIconScript>();
+		Objt.AddComponent<DialogBoxScript>();
+		Objt.AddComponent<DialogScript>().enabled = false;
+	}
+
+	// Entries as a scene holds them: the fields at their inspector values, no list or array left null.
+	static List<DialogBuilder> Entries(params (string Name, string Line)[] Lines)
+	{
+		return Lines.Select(l =>
+		{
+			DialogBuilder Entry = (DialogBuilder)RuntimeHelpers.GetUninitializedObject(typeof(DialogBuilder));
+			(Entry.FirstLineColorChangers, Entry.SecondLineColorChangers, Entry.ThirdLineColorChangers) = (new(), new(), new());
+			(Entry.AblingObjts, Entry.DisablingObjts, Entry.Sounds) = (new GameObject[0], new GameObject[0], new AudioClip[0]);
+			(Entry.Name, Entry.Line1, Entry.Line2, Entry.Line3) = (l.Name, l.Line, "", "");
+			return Entry;
+		}).ToList();
+	}
+
+	// The merchant with its greeting dialog object and its store of two offers: a key for 30, a run-away for 500.
+	static BachaqueroManagerScr Merchant()
+	{
+		GameObject DialogObjt = Root("Merchant Dialog");
+		DialogBox(DialogObjt);
+		GameObject Merchant = Root("Bachaquero");
+		Merchant.AddComponent<BoxCollider>().isTrigger = true;
+		Merchant.AddComponent<tk2dSprite>();
+		BachaqueroManagerScr Manager = Merchant.AddComponent<BachaqueroManagerScr>();
+		(Manager.Bachaco, Manager.DialogObjt) = (Merchant, DialogObjt);
+		(Manager.TalkIcon, Manager.TransTalkIcon) = (Child(Merchant, "Talk Icon"), Child(Merchant, "Faded Talk Icon"));
+		Manager.FirstTalkPref = new PrefsBuilderScript("MetBachaquero", 1);
+		Manager.Dialogs.AddRange(new[] { "Psst, want to buy?", "You again?", "Come back soon." }
+			.Select(Line => new DialogPrefChooserScript(Entries(("Bachaquero", Line)))));
+
+		BachaqueroStoreScr Store = Merchant.AddComponent<BachaqueroStoreScr>();
+		(Store.ManagerScr, Manager.StoreScr) = (Manager, Store);
+		float[] Values = { 0f, -10f, 0f, 0f, 0f, 0.2f, 0.6f, 4f, 0f, 0.4f };
+		Store.Values.AddRange(Values.Select((v, i) => new FloatsBuilder("Value " + i, v)));
+		Store.DrawObjts.AddRange(Enumerable.Range(0, 9).Select(i => Icon("Store " + i)));
+		Store.Texters.AddRange(new[] { "Lucky Key", "Run Away", "", "Opens", "doors", "Takes", "you back", "", "" }.Select(Text));
+		Store.CoinIcons.Add(Icon("Coin"));
+		Store.CoinStyles.AddRange(new[] { Text(""), Text("") });
+		Store.Sounds.AddRange(new[] { "Move", "Unused", "Close", "Cha-ching" }.Select(n => new AudioClipsBuilder { ClipName = n, Clip = new AudioClip(n, 0.3f) }));
+		(Store.MaskIcon, Store.PlayerMoneyStyle, Store.BgFilter) = (Icon("Mask"), Text(""), new Texture2D(8, 8) { name = "Filter" });
+		Store.OptionsAmount = BachaqueroStoreScr.AvailableOptions.Two;
+		Store.FirstSelectionAction = Store.SecondSelectionAction = BachaqueroStoreScr.SelectionActions.ItemPurchase;
+		(Store.FirstSelectionId, Store.FirstSelectionPrice, Store.SecondSelectionId, Store.SecondSelectionPrice) = (1, 30, 2, 500);
+		Store.enabled = false;
+		Wake(DialogObjt);
+		return Manager;
+	}
+
+	static IconAndRectBuild Icon(string Name) =>
+		new IconAndRectBuild { Name = Name, Texturer = new Texture2D(8, 8) { name = Name }, Recter = new Rect(500, 300, 80, 80) };
+
+	static TextAndRectBuilder Text(string Line) =>
+		new TextAndRectBuilder { ParamText = Line, TextStyle = new GUIStyle(), DrawRect = new Rect(500, 500, 200, 40) };
+
+	// Wakes the one to talk to, walks the player into its trigger and presses interact.
+	static void TalkTo(GameObject Objt)
+	{
+		Wake(Objt);
+		Run(0.1f);
+		StandIn.SendMessage(Objt, "OnTriggerEnter", GameObject.FindWithTag("Player").GetComponent<Collider>());
+		Press(Key.E);
+	}
+
+	static List<string> Labels() => StandIn.Gui.Drawn.Where(d => d.Kind == StandIn.GuiKind.Label).Select(d => d.Text).ToList();
+
+	// Down for one frame, up the next.
+	static void Press(Key Pressed)
+	{
+		StandIn.Keys.Press(Pressed);
+		StandIn.Step(1f / 60f);
+		StandIn.Keys.Release(Pressed);
+		StandIn.Step(1f / 60f);
+	}
+}

@@ -1,0 +1,180 @@
+// Exploring: the player's own frame (Explore_Movement) on the keys read through the input listener:
+// a direction key held on the ground runs the player that way; then the speed rules and the ground.
+using UnityEngine;
+using UnityEngine.InputSystem;
+using Xunit;
+
+public class ExploringTests : StandInTest
+{
+	[Fact]
+	public void HoldingADirectionKeyRunsThePlayerThatWay()
+	{
+		Explore_Movement Explorer = Level("Floor");
+		Rigidbody Body = Explorer.GetComponent<Rigidbody>();
+		Run(0.1f);
+		Assert.Equal(Explore_Movement.Exploring_States.Grounded, Explorer.Exp_State);
+		Assert.Equal(0f, Body.velocity.x);
+
+		StandIn.Keys.Hold(Key.D);
+		Run(0.25f);
+		Assert.True(Body.velocity.x > 0f);
+		Assert.True(Explorer.Animatrix.IsPlaying("Run Right"));
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void RunningIsCappedTheWalkButtonWalksAtItsShareAndLettingGoBrakesToAStop()
+	{
+		Explore_Movement Explorer = Level("Floor");
+		Rigidbody Body = Explorer.GetComponent<Rigidbody>();
+		StandIn.Keys.Hold(Key.A);
+		Run(1.5f);
+		// The cap comes before the frame's gain, so the run stays one frame's gain past it.
+		Assert.Equal(-8f - 8f / 60f, Body.velocity.x, 3);
+
+		// A stop first, then a walk: the walk's own clip, at half the run.
+		StandIn.Keys.Release(Key.A);
+		Run(1f);
+		Assert.Equal(0f, Body.velocity.x);
+		StandIn.Keys.Hold(Key.LeftShift);
+		StandIn.Keys.Hold(Key.D);
+		Run(1.5f);
+		Assert.Equal(4f + 4f / 60f, Body.velocity.x, 3);
+		Assert.True(Explorer.Animatrix.IsPlaying("Walk Right"));
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void OnlyFloorTaggedGroundHoldsThePlayerUpAndItLandsOnItWithASound()
+	{
+		Explore_Movement Explorer = Level("Untagged");
+		Rigidbody Body = Explorer.GetComponent<Rigidbody>();
+		Run(2.5f);
+		Assert.Equal(Explore_Movement.Exploring_States.Airborne, Explorer.Exp_State);
+		// Falling at the terminal speed: gravity times AvityMult, itself gravity's size times Values[60].
+		Assert.Equal(-9.81f * 9.81f * 0.1f, Body.velocity.y, 3);
+		Assert.DoesNotContain(StandIn.SoundsStarted, Sound => Sound.Clip == "Landing");
+
+		GameObject.Find("Floor").tag = "Floor";
+		Run(0.1f);
+		Assert.Equal(Explore_Movement.Exploring_States.Grounded, Explorer.Exp_State);
+		Assert.Single(StandIn.SoundsStarted, Sound => Sound.Clip == "Landing");
+		Assert.Equal(-9.81f, Body.velocity.y, 3);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// Scene objects --------------------------------------------------------------------------------
+
+	// A level with the input listener, the camera, the Item Database's sound source, a floor (of the
+	// given tag) and the player standing on it.
+	static Explore_Movement Level(string FloorTag)
+	{
+		GameObject Listener = InputListener();
+		GameObject Cam = Root("Main Camera", "MainCamera");
+		Cam.AddComponent<Camera>();
+		Cam.AddComponent<Character_Follow>().enabled = false;
+		GameObject Data = Root("Item Database", "Item Database");
+		Data.AddComponent<AudioSource>();
+		GameObject Floor = Root("Floor", FloorTag);
+		Floor.transform.position = new Vector3(0f, -0.5f, 0f);
+		Floor.transform.localScale = new Vector3(40f, 1f, 4f);
+		Floor.AddComponent<BoxCollider>();
+		Explore_Movement Explorer = Player(out GameObject PlayerObjt);
+		Wake(Listener, Cam, Data, Floor, PlayerObjt);
+		return Explorer;
+	}
+
+	// The listener with the primary movement axis on W S A D and the walk button on Left Shift.
+	static GameObject InputListener()
+	{
+		KeyBindingListBuilder Bindings = ScriptableObject.CreateInstance<KeyBindingListBuilder>();
+		string[] Keys = { "W", "S", "A", "D" };
+		for (int Part = 1; Part <= 4; Part++)
+		{
+			Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr
+			{
+				BindingName = "Primary Movement Axis", KeyboardDefault = Keys[Part - 1], OverBindIndex = 0, SpecificBindIndex = Part
+			});
+		}
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "Walk", KeyboardDefault = "LeftShift", OverBindIndex = 21 });
+		GameObject Listener = Root("New Input Listener");
+		Listener.AddComponent<NewInputListenerTaltezoScr>().InputsBase = Bindings;
+		return Listener;
+	}
+
+	// The player standing half a unit above the floor, with what its frame reads.
+	static Explore_Movement Player(out GameObject PlayerObjt)
+	{
+		PlayerObjt = Root("Main Character", "Player");
+		PlayerObjt.transform.position = new Vector3(0f, 0.5f, 0f);
+		PlayerObjt.AddComponent<CapsuleCollider>();
+		PlayerObjt.AddComponent<Rigidbody>();
+		PlayerObjt.AddComponent<tk2dSprite>();
+		PlayerObjt.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation();
+		PlayerObjt.AddComponent<AudioSource>();
+		PlayerObjt.AddComponent<AudioSource>();
+		PlayerObjt.AddComponent<MeshRenderer>();
+		// The inventory and the health are read, not run: both closed and at full health.
+		PlayerInventory Inventory = PlayerObjt.AddComponent<PlayerInventory>();
+		for (int i = 0; i <= 13; i++)
+		{
+			Inventory.BounceVals.Add(new FloatsBuilder("Bounce " + i, 0f));
+		}
+		Inventory.enabled = false;
+		Explore_Movement Explorer = PlayerObjt.AddComponent<Explore_Movement>();
+		PlayerHeatlhScript Health = PlayerObjt.AddComponent<PlayerHeatlhScript>();
+		Health.CurrentHealth = Health.MaxHealth;
+		Health.enabled = false;
+		for (int i = 0; i <= 107; i++)
+		{
+			Explorer.Values.Add(new FloatsBuilder("Value " + i, 0f));
+		}
+		// The stick's dead zone, the walk's share of the run, the fall's gravity and terminal speed.
+		Explorer.Values[74].ParamValue = 0.5f;
+		Explorer.Values[76].ParamValue = 0.5f;
+		Explorer.Values[55].ParamValue = 1f;
+		Explorer.Values[60].ParamValue = 0.1f;
+		// A run of 8 a second, gained at 8 a second (a quarter of it at once) and lost at 20.
+		Explorer.MoveFracAddMult = 1f;
+		Explorer.GroundBrakes = 20f;
+		Explorer.GroundZeroBrakeOffset = 0.5f;
+		for (int i = 0; i <= 137; i++)
+		{
+			Explorer.Anims.Add(new StringsBuilder("Anim " + i, "Clip " + i));
+		}
+		Explorer.Anims[19].Text = "Run Right";
+		Explorer.Anims[107].Text = "Walk Right";
+		for (int i = 0; i <= 60; i++)
+		{
+			Explorer.CharacterSounds.Add(new MainCharacterSounds { ClipName = "Sound " + i, Clip = new AudioClip("Sound " + i, 0.2f) });
+		}
+		Explorer.CharacterSounds[2].Clip = new AudioClip("Landing", 0.2f);
+		Explorer.GroundMask = ~0;
+		Explorer.GroundDiff = 0.6f;
+		Explorer.LeftDust = Child(PlayerObjt, "Left Dust");
+		Explorer.LeftDust.AddComponent<tk2dSpriteAnimator>();
+		Explorer.RightDust = Child(PlayerObjt, "Right Dust");
+		Explorer.RightDust.AddComponent<tk2dSpriteAnimator>();
+		Explorer.LeftDuster = StandIn.NewPrefab("Left Dust Fab").transform;
+		Explorer.RightDuster = StandIn.NewPrefab("Right Dust Fab").transform;
+		Explorer.PlayerShield = Child(PlayerObjt, "Player Shield");
+		Explorer.PlayerShield.AddComponent<PlayerShieldScr>().enabled = false;
+		Explorer.PlayerShield.SetActive(false);
+		Explorer.LightObject = Child(PlayerObjt, "Hit Light");
+		Explorer.LightObject.AddComponent<Light>();
+		Explorer.SparksEffect = Child(PlayerObjt, "Sparks");
+		Explorer.SparksEffect.AddComponent<ParticleSystem>();
+		Explorer.SparksEffect.AddComponent<Light>();
+		Explorer.Notes1Objt = Child(PlayerObjt, "Notes 1");
+		Explorer.Notes1Objt.AddComponent<ParticleSystem>();
+		Explorer.Notes2Objt = Child(PlayerObjt, "Notes 2");
+		Explorer.Notes2Objt.AddComponent<ParticleSystem>();
+		Explorer.Poisontier = Child(PlayerObjt, "Potions Getter");
+		Explorer.Poisontier.AddComponent<AmountOfPotionsGetter>();
+		Explorer.Battle_HUD = Child(PlayerObjt, "Battle HUD");
+		Explorer.Battle_Attack_HUD = Child(PlayerObjt, "Battle Attack HUD");
+		Explorer.SlingObjts = Child(PlayerObjt, "Sling");
+		Explorer.BeatMultNumbers = new GameObject[0];
+		return Explorer;
+	}
+}
