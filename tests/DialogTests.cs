@@ -235,13 +235,4 @@ public class DialogTests : StandInTest
 	}
 
 	static List<string> Labels() => StandIn.Gui.Drawn.Where(d => d.Kind == StandIn.GuiKind.Label).Select(d => d.Text).ToList();
-
-	// Down for one frame, up the next.
-	static void Press(Key Pressed)
-	{
-		StandIn.Keys.Press(Pressed);
-		StandIn.Step(1f / 60f);
-		StandIn.Keys.Release(Pressed);
-		StandIn.Step(1f / 60f);
-	}
 }

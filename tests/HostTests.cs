@@ -91,24 +91,6 @@ public class HostTests : StandInTest, IDisposable
 		return SceneManager.GetActiveScene().name;
 	}
 
-	// Down for one frame, up the next.
-	static void Press(Key Pressed)
-	{
-		StandIn.Keys.Press(Pressed);
-		StandIn.Step(1f / 60f);
-		StandIn.Keys.Release(Pressed);
-		StandIn.Step(1f / 60f);
-	}
-
-	static bool RunUntil(Func<bool> Done, float Seconds)
-	{
-		for (float t = 0f; t < Seconds && !Done(); t += 1f / 60f)
-		{
-			StandIn.Step(1f / 60f);
-		}
-		return Done();
-	}
-
 	// A text or picture the last OnGUI pass drew visibly.
 	static bool Shows(string What)
 	{

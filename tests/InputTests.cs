@@ -379,22 +379,4 @@ public class InputTests : StandInTest, IDisposable
 		Assert.Equal(X, Actual.x, 3);
 		Assert.Equal(Y, Actual.y, 3);
 	}
-
-	static bool RunUntil(Func<bool> Done, float Seconds)
-	{
-		for (float t = 0f; t < Seconds && !Done(); t += 1f / 60f)
-		{
-			StandIn.Step(1f / 60f);
-		}
-		return Done();
-	}
-
-	// Down for one frame, up the next.
-	static void Press(Key Pressed)
-	{
-		StandIn.Keys.Press(Pressed);
-		StandIn.Step(1f / 60f);
-		StandIn.Keys.Release(Pressed);
-		StandIn.Step(1f / 60f);
-	}
 }

@@ -317,21 +317,4 @@ public class SavingTests : StandInTest, IDisposable
 		}
 		return Anim;
 	}
-
-	static void Press(Key Pressed)
-	{
-		StandIn.Keys.Press(Pressed);
-		StandIn.Step(1f / 60f);
-		StandIn.Keys.Release(Pressed);
-		StandIn.Step(1f / 60f);
-	}
-
-	static bool RunUntil(Func<bool> Done, float Seconds)
-	{
-		for (float t = 0f; t < Seconds && !Done(); t += 1f / 60f)
-		{
-			StandIn.Step(1f / 60f);
-		}
-		return Done();
-	}
 }

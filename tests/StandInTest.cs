@@ -1,5 +1,7 @@
 // Each test starts from a fresh stand-in engine, with PlayerPrefs kept in memory only.
+using System;
 using UnityEngine;
+using UnityEngine.InputSystem;
 
 public abstract class StandInTest
 {
@@ -40,5 +42,24 @@ public abstract class StandInTest
 		{
 			Objt.SetActive(true);
 		}
+	}
+
+	// Down for one frame, up the next.
+	protected static void Press(Key Pressed)
+	{
+		StandIn.Keys.Press(Pressed);
+		StandIn.Step(1f / 60f);
+		StandIn.Keys.Release(Pressed);
+		StandIn.Step(1f / 60f);
+	}
+
+	// Runs frames until Done holds or the time is up; whether Done holds.
+	protected static bool RunUntil(Func<bool> Done, float Seconds)
+	{
+		for (float t = 0f; t < Seconds && !Done(); t += 1f / 60f)
+		{
+			StandIn.Step(1f / 60f);
+		}
+		return Done();
 	}
 }
