@@ -1,8 +1,10 @@
 // The boss jobs: a boss fight's manager moving on as its boss is beaten. The fight of the gray kid:
 // its manager (GrayKidFightManager) opens the talk, starts the fight, and once the boss's health
 // (BossHealthPointsScript) reaches zero and has switched its fight script off, runs the closing
-// talk and writes the defeated prefs.
+// talk and writes the defeated prefs; in the fight, the boss's jump (GrayKidFightScript) comes
+// down and lands on the floor by the stand-in's physics.
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -10,10 +12,12 @@ using Xunit;
 public class BossTests : StandInTest
 {
 	// A conversation as a scene holds it: the builder has no empty constructor, so, as a loaded
-	// scene's serializer does, it is made without one.
+	// scene's serializer does, it is made without one, no list or array left null.
 	static DialogPrefChooserScript Talk(string Line)
 	{
 		DialogBuilder Said = (DialogBuilder)RuntimeHelpers.GetUninitializedObject(typeof(DialogBuilder));
+		(Said.FirstLineColorChangers, Said.SecondLineColorChangers, Said.ThirdLineColorChangers) = (new(), new(), new());
+		(Said.AblingObjts, Said.DisablingObjts, Said.Sounds) = (new GameObject[0], new GameObject[0], new AudioClip[0]);
 		Said.Name = "Gray Kid";
 		Said.Line1 = Line;
 		Said.Line2 = "";
@@ -34,8 +38,9 @@ public class BossTests : StandInTest
 	}
 
 	// The scene around the fight: the camera and its follower, the Item Database the dialogs read,
-	// the music box (switched on by the fight) and the player, whose movement, health and
-	// experience frames are held off, as only their fields are read and written here.
+	// the music box (switched on by the fight), the arena's floor and the player standing on it
+	// short of the fight's trigger, whose movement, health and experience frames are held off, as
+	// only their fields are read and written here.
 	static GameObject Surroundings()
 	{
 		GameObject Cam = Root("Main Camera", "MainCamera");
@@ -52,7 +57,12 @@ public class BossTests : StandInTest
 		GameObject Beat = Child(Box, "Beat Soul");
 		Music.BeatSoul = Beat.AddComponent<AudioSource>();
 		Beat.AddComponent<SpectrumDetektor>();
+		GameObject Floor = Root("Floor", "Floor");
+		Floor.transform.position = new Vector3(0f, -0.5f, 0f);
+		Floor.transform.localScale = new Vector3(40f, 1f, 4f);
+		Floor.AddComponent<BoxCollider>();
 		GameObject Player = Root("Main Character(Clone)", "Player");
+		Player.transform.position = new Vector3(4f, 0.5f, 0f);
 		Player.AddComponent<BoxCollider>();
 		Player.AddComponent<Rigidbody>();
 		Player.AddComponent<tk2dSpriteAnimator>();
@@ -62,20 +72,27 @@ public class BossTests : StandInTest
 		Health.CurrentHealth = 10;
 		Player.AddComponent<PlayerExperienceTracker>().enabled = false;
 		Player.AddComponent<PlayerBurstEnergyManagerScr>();
-		Wake(Cam, Data, Box, Player);
+		Wake(Cam, Data, Box, Floor, Player);
 		return Player;
 	}
 
-	// The boss, held off until its manager brings it in: 3 HP, worth 50 XP; its health bar is
-	// switched on when the fight starts.
+	// The boss, held off until its manager brings it in, standing on the floor: 3 HP, worth 50 XP;
+	// its health bar is switched on when the fight starts.
 	static GameObject GrayKid()
 	{
 		GameObject Kid = Root("Gray Kid", "Enemy");
+		Kid.transform.position = new Vector3(-2f, 1f, 0f);
 		Kid.AddComponent<Rigidbody>();
 		Kid.AddComponent<BoxCollider>();
 		Kid.AddComponent<AudioSource>();
 		Kid.AddComponent<tk2dSprite>();
-		Kid.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation();
+		// The clips that loop in the scene's library: standing, stunned, jumping, diving and running.
+		tk2dSpriteAnimation Library = new tk2dSpriteAnimation();
+		Library.clips = new[] { 0, 6, 7, 9, 10 }.Select(i => new tk2dSpriteAnimationClip
+		{
+			name = "Gray Kid " + i, frames = new[] { new tk2dSpriteAnimationFrame() }
+		}).ToArray();
+		Kid.AddComponent<tk2dSpriteAnimator>().Library = Library;
 		BossHealthPointsScript Life = Kid.AddComponent<BossHealthPointsScript>();
 		Life.Boss = BossHealthPointsScript.TypesOfBosses.GrayKid;
 		Life.MaxHp = 3;
@@ -88,12 +105,18 @@ public class BossTests : StandInTest
 		{
 			Fighter.Anims.Add(new StringsBuilder("Anim " + i, "Gray Kid " + i));
 		}
+		for (int i = 0; i < 12; i++)
+		{
+			Fighter.AuClips.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = new AudioClip("Gray Kid Sound " + i, 0.2f) });
+		}
 		Fighter.CapsColl = Kid.AddComponent<CapsuleCollider>();
 		Fighter.NonCaps = Kid.AddComponent<CapsuleCollider>();
 		Fighter.MinX = -5f;
 		Fighter.MaxX = 5f;
 		Fighter.Projectiles = new Component[0];
 		Fighter.DoubleJumpFab = StandIn.NewPrefab("Double Jump Fab").transform;
+		Fighter.Explosion = Child(Kid, "Landing Boom");
+		Fighter.Explosion.SetActive(false);
 		Fighter.BlockEffects = Child(Kid, "Block Effects");
 		Fighter.BlockEffects.AddComponent<Light>();
 		Fighter.BlockEffects.AddComponent<ParticleSystem>();
@@ -109,11 +132,12 @@ public class BossTests : StandInTest
 		return Kid;
 	}
 
-	// The manager as the arena holds it: its trigger, the talk (opening and closing), the four
-	// platforms switched off during the fight, the walls, the title and the camera targets.
+	// The manager as the arena holds it: its trigger on the floor, the talk (opening and closing),
+	// the four platforms above switched off during the fight, the walls, the title and the camera targets.
 	static GrayKidFightManager Manager(GameObject Kid)
 	{
 		GameObject Objt = Root("Gray Kid Fight Manager");
+		Objt.transform.position = new Vector3(2f, 0.5f, 0f);
 		Objt.AddComponent<BoxCollider>().isTrigger = true;
 		Objt.AddComponent<DialogIconScript>().enabled = false;
 		Objt.AddComponent<DialogBoxScript>().enabled = false;
@@ -135,6 +159,7 @@ public class BossTests : StandInTest
 		for (int i = 0; i < 4; i++)
 		{
 			Manager.Platforms[i] = Child(Objt, "Platform " + i);
+			Manager.Platforms[i].transform.position = new Vector3(-6f + 4f * i, 4f, 0f);
 			Manager.Platforms[i].AddComponent<BoxCollider>();
 			Manager.Platforms[i].AddComponent<PlatformScript>();
 		}
@@ -150,8 +175,8 @@ public class BossTests : StandInTest
 		return Manager;
 	}
 
-	// The arena woken, the player walked in and the opening talk over (the dialog switching itself
-	// off, as its last line does): the fight is on.
+	// The arena woken, the player walked into its trigger and the opening talk over (the dialog
+	// switching itself off, as its last line does): the fight is on.
 	static GrayKidFightManager FightStarted(out GameObject Player, out GameObject Kid)
 	{
 		Player = Surroundings();
@@ -160,7 +185,9 @@ public class BossTests : StandInTest
 		Wake(Fight.gameObject);
 		Run(0.1f);
 		Assert.True(Kid.activeSelf);
-		StandIn.SendMessage(Fight.gameObject, "OnTriggerEnter", Player.GetComponent<Collider>());
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.Waiting, Fight.CurrManage);
+		Player.transform.position = Fight.transform.position;
+		Run(0.05f);
 		Assert.Equal(GrayKidFightManager.GrayManagerStates.FirstTalk, Fight.CurrManage);
 		Fight.GetComponent<DialogScript>().enabled = false;
 		Run(0.05f);
@@ -196,6 +223,40 @@ public class BossTests : StandInTest
 		Assert.False(Kid.activeSelf);
 		Assert.False(Fight.enabled);
 		Assert.Equal(50, Player.GetComponent<PlayerExperienceTracker>().TotalEXP);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void TheGrayKidsJumpComesDownOnThePlayerAndLandsOnTheFloorByItselfAndTheFightGoesOn()
+	{
+		GrayKidFightManager Fight = FightStarted(out GameObject Player, out GameObject Kid);
+		GrayKidFightScript Fighter = Kid.GetComponent<GrayKidFightScript>();
+		// A run of 4 to the arena's left edge, no wait there, a jump 3 high at 8 a second, a dive
+		// at 8 that tosses the player aside at 3, and half a second stuck after landing.
+		Fighter.Values[1].ParamValue = 4f;
+		Fighter.Values[(int)GrayKidFightScript.Floats.HighJumpMin].ParamValue = 3f;
+		Fighter.Values[(int)GrayKidFightScript.Floats.HighJumpSpeed].ParamValue = 8f;
+		Fighter.Values[(int)GrayKidFightScript.Floats.SkyDiveSpeed].ParamValue = 8f;
+		Fighter.Values[(int)GrayKidFightScript.Floats.FixedPushForce].ParamValue = 3f;
+		Fighter.Values[8].ParamValue = 0.5f;
+
+		Assert.True(RunUntil(() => Fighter.CurrMode == GrayKidFightScript.AttackModes.HighJump, 3f));
+		Assert.True(Kid.transform.position.x <= -5f);
+		Assert.True(RunUntil(() => Fighter.CurrMode == GrayKidFightScript.AttackModes.SkyDive, 1f));
+		Assert.True(Kid.transform.position.y >= 4f);
+
+		// The dive, over the player, tosses it aside and comes down on the floor: stuck, at the
+		// height it jumped from; one landing (one fall sound, its sound 1), and on it fights.
+		Assert.True(RunUntil(() => Fighter.CurrMode == GrayKidFightScript.AttackModes.Stuck, 2f));
+		Assert.Equal(3f, Player.GetComponent<Rigidbody>().velocity.x, 3);
+		Assert.Equal(0.5f, Player.transform.position.y, 3);
+		Assert.Equal(1f, Kid.transform.position.y, 3);
+		Assert.True(Fighter.Explosion.activeSelf);
+		Run(0.6f);
+		Assert.Equal(GrayKidFightScript.AttackModes.Moving, Fighter.CurrMode);
+		Assert.Equal(1f, Kid.transform.position.y, 3);
+		Assert.Single(StandIn.SoundsStarted, Sound => Sound.Clip == "Gray Kid Sound 1");
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.Figting, Fight.CurrManage);
 		Assert.Empty(StandIn.Errors);
 	}
 

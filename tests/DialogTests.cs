@@ -114,7 +114,8 @@ public class DialogTests : StandInTest
 	// Setup ----------------------------------------------------------------------------------------
 
 	// The level's camera, the input listener (accept Enter, back Backspace, interact E, right arrow),
-	// the "Item Database" object and the spawned player, its movement's own frame not run; awake.
+	// the "Item Database" object, the floor and the spawned player standing on it, its movement's own
+	// frame not run; awake.
 	static Explore_Movement Level(out GameObject Player)
 	{
 		GameObject Cam = Root("Main Camera", "MainCamera");
@@ -135,8 +136,15 @@ public class DialogTests : StandInTest
 		}
 		Database.AddComponent<DialogCurveHolder>().BounceTime = 0.4f;
 
+		GameObject Floor = Root("Floor", "Floor");
+		Floor.transform.position = new Vector3(0f, -0.5f, 0f);
+		Floor.transform.localScale = new Vector3(20f, 1f, 1f);
+		Floor.AddComponent<BoxCollider>();
+
 		Player = Root("Main Character(Clone)", "Player");
+		Player.transform.position = new Vector3(0f, 0.5f, 0f);
 		Player.AddComponent<BoxCollider>();
+		Player.AddComponent<Rigidbody>();
 		Player.AddComponent<PlayerPurseScript>();
 		Player.AddComponent<PauseMenuScript>().enabled = false;
 		PlayerInventory Inventory = Player.AddComponent<PlayerInventory>();
@@ -146,14 +154,16 @@ public class DialogTests : StandInTest
 		Explore_Movement Explorer = Player.AddComponent<Explore_Movement>();
 		Explorer.enabled = false;
 		Explorer.GroundBelow = true;
-		Wake(Cam, Listener, Databases, Player);
+		Wake(Cam, Listener, Databases, Floor, Player);
 		return Explorer;
 	}
 
-	// A talking NPC: trigger, talk icon, its conversation picking one of the sets, and the dialog beside it.
+	// A talking NPC a few steps from the player: trigger, talk icon, its conversation picking one of
+	// the sets, and the dialog beside it.
 	static GameObject Talker(params DialogPrefChooserScript[] Sets)
 	{
 		GameObject Npc = Root("Tito");
+		Npc.transform.position = new Vector3(3f, 0.5f, 0f);
 		Npc.AddComponent<BoxCollider>().isTrigger = true;
 		GameObject Icon = Child(Npc, "Talk Icon");
 		Icon.AddComponent<tk2dSprite>();
@@ -186,12 +196,14 @@ public class DialogTests : StandInTest
 		}).ToList();
 	}
 
-	// The merchant with its greeting dialog object and its store of two offers: a key for 30, a run-away for 500.
+	// The merchant a few steps from the player, with its greeting dialog object and its store of two
+	// offers: a key for 30, a run-away for 500.
 	static BachaqueroManagerScr Merchant()
 	{
 		GameObject DialogObjt = Root("Merchant Dialog");
 		DialogBox(DialogObjt);
 		GameObject Merchant = Root("Bachaquero");
+		Merchant.transform.position = new Vector3(3f, 0.5f, 0f);
 		Merchant.AddComponent<BoxCollider>().isTrigger = true;
 		Merchant.AddComponent<tk2dSprite>();
 		BachaqueroManagerScr Manager = Merchant.AddComponent<BachaqueroManagerScr>();
@@ -230,7 +242,8 @@ public class DialogTests : StandInTest
 	{
 		Wake(Objt);
 		Run(0.1f);
-		StandIn.SendMessage(Objt, "OnTriggerEnter", GameObject.FindWithTag("Player").GetComponent<Collider>());
+		GameObject.FindWithTag("Player").transform.position = Objt.transform.position;
+		Run(0.1f);
 		Press(Key.E);
 	}
 

@@ -1,5 +1,6 @@
 // Exploring: the player's own frame (Explore_Movement) on the keys read through the input listener:
 // a direction key held on the ground runs the player that way; then the speed rules and the ground.
+// The level around it: a door's trigger met and left on the run, a prop falling onto the floor.
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
@@ -45,21 +46,75 @@ public class ExploringTests : StandInTest
 	}
 
 	[Fact]
-	public void OnlyFloorTaggedGroundHoldsThePlayerUpAndItLandsOnItWithASound()
+	public void OnlyFloorTaggedGroundIsGroundAndThePlayerLandsOnItWithASound()
 	{
+		// Dropped from high above a floor that is not tagged Floor.
 		Explore_Movement Explorer = Level("Untagged");
-		Rigidbody Body = Explorer.GetComponent<Rigidbody>();
+		Explorer.transform.position = new Vector3(0f, 30f, 0f);
 		Run(2.5f);
 		Assert.Equal(Explore_Movement.Exploring_States.Airborne, Explorer.Exp_State);
-		// Falling at the terminal speed: gravity times AvityMult, itself gravity's size times Values[60].
-		Assert.Equal(-9.81f * 9.81f * 0.1f, Body.velocity.y, 3);
+		// Its frame gives the body the terminal speed: gravity times AvityMult, itself gravity's size
+		// times Values[60].
+		Assert.Equal(-9.81f * 9.81f * 0.1f, Explorer.MovementVector.y, 3);
+
+		// Standing on it, the player is still airborne to its own frame: no landing.
+		Run(3f);
+		Assert.Equal(0.5f, Explorer.transform.position.y, 3);
+		Assert.Equal(Explore_Movement.Exploring_States.Airborne, Explorer.Exp_State);
 		Assert.DoesNotContain(StandIn.SoundsStarted, Sound => Sound.Clip == "Landing");
 
 		GameObject.Find("Floor").tag = "Floor";
 		Run(0.1f);
 		Assert.Equal(Explore_Movement.Exploring_States.Grounded, Explorer.Exp_State);
 		Assert.Single(StandIn.SoundsStarted, Sound => Sound.Clip == "Landing");
-		Assert.Equal(-9.81f, Body.velocity.y, 3);
+		Assert.Equal(-9.81f, Explorer.MovementVector.y, 3);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void WalkingPastADoorShowsItsActionIconOnceWhileInsideAndHidesItOnLeaving()
+	{
+		Explore_Movement Explorer = Level("Floor");
+		EnterableDoorScript Door = Root("Locked Door").AddComponent<EnterableDoorScript>();
+		Door.transform.position = new Vector3(3f, 0.5f, 0f);
+		Door.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		Door.TypeOfDoor = EnterableDoorScript.DoorTypes.PlotLocked;
+		GameObject Icon = Child(Door.gameObject, "Action Icon");
+		PlaySoundOnEnableScr Pop = Icon.AddComponent<PlaySoundOnEnableScr>();
+		Pop.Sounder = new AudioClip("Icon Pop", 0.2f);
+		Pop.Type = PlaySoundOnEnableScr.Typers.PlayOnSecondary;
+		Icon.SetActive(false);
+		Door.ActionIcon = Icon;
+		Wake(Door.gameObject);
+		Run(0.1f);
+		Assert.False(Icon.activeSelf);
+
+		// In by its own run, and out the other side: one entry, one leaving.
+		StandIn.Keys.Hold(Key.D);
+		Assert.True(RunUntil(() => Icon.activeSelf, 2f));
+		Assert.True(RunUntil(() => !Icon.activeSelf, 2f));
+		Assert.True(Explorer.transform.position.x > 4f);
+		Run(0.5f);
+		Assert.False(Icon.activeSelf);
+		Assert.Single(StandIn.SoundsStarted, Sound => Sound.Clip == "Icon Pop");
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void AFallingPropComesToRestOnTheFloorWithOneImpact()
+	{
+		Level("Floor");
+		GameObject Vase = Root("Vase");
+		Vase.transform.position = new Vector3(2f, 5f, 0f);
+		Vase.AddComponent<BoxCollider>();
+		Vase.AddComponent<Rigidbody>();
+		Vase.AddComponent<AudioSource>();
+		Vase.AddComponent<PropSoundOnFloor>().ImpactSound = new AudioClip("Impact", 0.2f);
+		Wake(Vase);
+		Run(2f);
+		Assert.Equal(0.5f, Vase.transform.position.y, 3);
+		Assert.Equal(Vector3.zero, Vase.GetComponent<Rigidbody>().velocity);
+		Assert.Single(StandIn.SoundsStarted, Sound => Sound.Clip == "Impact");
 		Assert.Empty(StandIn.Errors);
 	}
 
@@ -107,7 +162,7 @@ public class ExploringTests : StandInTest
 	{
 		PlayerObjt = Root("Main Character", "Player");
 		PlayerObjt.transform.position = new Vector3(0f, 0.5f, 0f);
-		PlayerObjt.AddComponent<CapsuleCollider>();
+		PlayerObjt.AddComponent<CapsuleCollider>().height = 1f;
 		PlayerObjt.AddComponent<Rigidbody>();
 		PlayerObjt.AddComponent<tk2dSprite>();
 		PlayerObjt.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation();

@@ -24,6 +24,18 @@ public class FightTests : StandInTest
 		return Cam;
 	}
 
+	// The ground, and the player's body standing on it half a unit up at the given X.
+	static GameObject Floor(GameObject PlayerObjt, float X)
+	{
+		GameObject Ground = Root("Floor", "Floor");
+		Ground.transform.position = new Vector3(0f, -0.5f, 0f);
+		Ground.transform.localScale = new Vector3(20f, 1f, 1f);
+		Ground.AddComponent<BoxCollider>();
+		PlayerObjt.transform.position = new Vector3(X, 0.5f, 0f);
+		PlayerObjt.AddComponent<Rigidbody>();
+		return Ground;
+	}
+
 	// The player with its movement script; its frame (input, ground checks, HUD) is not run.
 	static Explore_Movement Player(out GameObject PlayerObjt)
 	{
@@ -248,21 +260,23 @@ public class FightTests : StandInTest
 		Lifer.enabled = false;
 		Lifer.CurrentHealth = 30;
 		PlayerObjt.AddComponent<PlayerExperienceTracker>().enabled = false;
-		Collider PlayerColl = PlayerObjt.GetComponent<Collider>();
+		GameObject Ground = Floor(PlayerObjt, 0f);
+		// The salsa's pool, the player standing in it.
 		GameObject Salsa = Root("Killer Salsa");
+		Salsa.transform.position = new Vector3(0f, 0.5f, 0f);
+		Salsa.transform.localScale = new Vector3(4f, 1f, 1f);
 		Salsa.AddComponent<BoxCollider>().isTrigger = true;
 		KillerSalsaScr Killer = Salsa.AddComponent<KillerSalsaScr>();
 		Killer.RiseSpeed = 1f;
 		GameObject Clock = Root("Volcano Countdown");
 		CameraCountDownScr Countdown = Clock.AddComponent<CameraCountDownScr>();
 		Countdown.Styler = new GUIStyle();
-		Wake(CameraObjt(), PlayerObjt, Salsa, Clock);
+		Wake(CameraObjt(), Ground, PlayerObjt, Salsa, Clock);
 
 		// Idle while time is left: it stays put and touches harmlessly.
 		Run(0.1f);
-		StandIn.SendMessage(Salsa, "OnTriggerEnter", PlayerColl);
 		Assert.Equal(KillerSalsaScr.Staters.Idle, Killer.CurrState);
-		Assert.Equal(0f, Salsa.transform.position.y);
+		Assert.Equal(0.5f, Salsa.transform.position.y);
 		Assert.Equal(30, Lifer.CurrentHealth);
 
 		Run(0.3f);
@@ -271,8 +285,6 @@ public class FightTests : StandInTest
 		float Risen = Salsa.transform.position.y;
 		Run(0.5f);
 		Assert.True(Salsa.transform.position.y > Risen);
-
-		StandIn.SendMessage(Salsa, "OnTriggerEnter", PlayerColl);
 		Assert.Equal(0, Lifer.CurrentHealth);
 		Assert.Empty(StandIn.Errors);
 	}
@@ -292,13 +304,15 @@ public class FightTests : StandInTest
 		SceneTitleManagerScr Manager = Trigger.AddComponent<SceneTitleManagerScr>();
 		Manager.TitleScr = Title;
 		GameObject PlayerObjt = Root("Main Character", "Player");
-		Collider PlayerColl = PlayerObjt.AddComponent<BoxCollider>();
-		Wake(TitleObjt, Trigger, PlayerObjt);
+		PlayerObjt.AddComponent<BoxCollider>();
+		GameObject Ground = Floor(PlayerObjt, -3f);
+		Trigger.transform.position = new Vector3(0f, 0.5f, 0f);
+		Wake(TitleObjt, Trigger, Ground, PlayerObjt);
 
 		StandIn.Step(1f / 60f);
 		Assert.DoesNotContain(StandIn.Gui.Drawn, d => d.Texture == Title.TitleTexture);
 
-		StandIn.SendMessage(Trigger, "OnTriggerEnter", PlayerColl);
+		PlayerObjt.transform.position = new Vector3(0f, 0.5f, 0f);
 		Run(0.3f);
 		Assert.Contains(StandIn.Gui.Drawn, d => d.Texture == Title.TitleTexture && d.Color.a == 1f);
 		Run(0.5f);
@@ -306,13 +320,13 @@ public class FightTests : StandInTest
 		Assert.DoesNotContain(StandIn.Gui.Drawn, d => d.Texture == Title.TitleTexture);
 
 		// Staying inside shows it no more; leaving and coming back does.
-		StandIn.SendMessage(Trigger, "OnTriggerStay", PlayerColl);
+		Run(0.5f);
 		Assert.False(Title.enabled);
-		StandIn.SendMessage(Trigger, "OnTriggerExit", PlayerColl);
-		StandIn.Step(1f / 60f);
-		StandIn.SendMessage(Trigger, "OnTriggerEnter", PlayerColl);
-		Assert.True(Title.enabled);
+		PlayerObjt.transform.position = new Vector3(-3f, 0.5f, 0f);
 		Run(0.1f);
+		PlayerObjt.transform.position = new Vector3(0f, 0.5f, 0f);
+		Run(0.1f);
+		Assert.True(Title.enabled);
 		Assert.Contains(StandIn.Gui.Drawn, d => d.Texture == Title.TitleTexture);
 		Assert.Empty(StandIn.Errors);
 	}

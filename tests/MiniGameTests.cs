@@ -35,16 +35,23 @@ public class MiniGameTests : StandInTest
 		return new QuizzAnswersBuilder { Answer = Which, AnswerString = Which.ToString() };
 	}
 
-	// The scene: camera, player, the database (dialog curves, shared sound source), the input
-	// listener with the interact button on E, the stall, the hidden host and the quiz manager.
+	// The scene: camera, the floor, the player falling onto the stall, the database (dialog curves,
+	// shared sound source), the input listener with the interact button on E, the stall on the
+	// floor, the hidden host and the quiz manager.
 	void Build(QuizzQuestionsBuilder.Answers Correct)
 	{
 		GameObject Cam = Root("Main Camera", "MainCamera");
 		Cam.AddComponent<Character_Follow>().enabled = false;
 
+		GameObject Floor = Root("Floor", "Floor");
+		Floor.transform.position = new Vector3(0f, -1f, 0f);
+		Floor.transform.localScale = new Vector3(20f, 1f, 1f);
+		Floor.AddComponent<BoxCollider>();
+
 		PlayerObjt = Root("Main Character(Clone)", "Player");
-		PlayerObjt.transform.position = new Vector3(0f, 1f, 0f);
+		PlayerObjt.transform.position = new Vector3(0f, 2f, 0f);
 		PlayerObjt.AddComponent<BoxCollider>();
+		PlayerObjt.AddComponent<Rigidbody>();
 		PlayerObjt.AddComponent<AudioSource>();
 		Explorer = PlayerObjt.AddComponent<Explore_Movement>();
 		Explorer.enabled = false;
@@ -143,15 +150,8 @@ public class MiniGameTests : StandInTest
 			AnswerDialogC = Lines("C it is"), AnswerDialogD = Lines("D it is")
 		});
 
-		Wake(Cam, PlayerObjt, Database, Listener, StallObjt, DialogObjt, QuizObjt);
+		Wake(Cam, Floor, PlayerObjt, Database, Listener, StallObjt, DialogObjt, QuizObjt);
 		StandIn.Step(1f / 60f);
-	}
-
-	// The player's body touching the stall, at a contact point on its top.
-	void Touch(float ContactY)
-	{
-		StandIn.SendMessage(Stall.gameObject, "OnCollisionEnter",
-			new Collision(PlayerObjt.GetComponent<Collider>(), new ContactPoint(new Vector3(0f, ContactY, 0f), Vector3.up)));
 	}
 
 	// Runs until the quiz opens its next talk, closes it and gives back what it said.
@@ -182,7 +182,6 @@ public class MiniGameTests : StandInTest
 	public void ARightAnswerWinsTheQuestionsCoins()
 	{
 		Build(QuizzQuestionsBuilder.Answers.AnswerA);
-		Touch(0.5f);
 		Assert.Equal("Welcome", NextTalk());
 		Assert.Equal("First question", NextTalk());
 		Run(1f);
@@ -205,7 +204,6 @@ public class MiniGameTests : StandInTest
 	public void WhenTheTimeRunsOutTheCursorsAnswerIsTakenAndAWrongOneWinsNothing()
 	{
 		Build(QuizzQuestionsBuilder.Answers.AnswerB);
-		Touch(0.5f);
 		NextTalk();
 		NextTalk();
 
@@ -227,20 +225,22 @@ public class MiniGameTests : StandInTest
 	public void TheStallCatchesOnlyAnExploringPlayerLandingOnItsTop()
 	{
 		Build(QuizzQuestionsBuilder.Answers.AnswerA);
-		PlayerObjt.transform.position = new Vector3(0.2f, 1.2f, 0f);
 
-		// A bump on the side: the contact is below the top.
-		Touch(0.2f);
+		// A bump on the side, standing on the floor beside it: the contact is below the top.
+		PlayerObjt.transform.position = new Vector3(-1f, 0f, 0f);
+		Run(0.5f);
 		Assert.Equal(QuizzStallScr.Staters.Inactive, Stall.CurrState);
 
 		// A landing while the player is busy elsewhere.
 		Explorer.Over_State = Explore_Movement.Player_States.Interacting;
-		Touch(0.5f);
+		PlayerObjt.transform.position = new Vector3(0.2f, 2f, 0f);
+		Run(1f);
+		Assert.Equal(1f, PlayerObjt.transform.position.y, 3);
 		Assert.Equal(QuizzStallScr.Staters.Inactive, Stall.CurrState);
 
 		Explorer.Over_State = Explore_Movement.Player_States.Exploring;
-		Touch(0.5f);
-		Assert.Equal(QuizzStallScr.Staters.SettingPlayer, Stall.CurrState);
+		PlayerObjt.transform.position = new Vector3(0.2f, 2f, 0f);
+		Assert.True(RunUntil(() => Stall.CurrState == QuizzStallScr.Staters.SettingPlayer, 1f));
 		Assert.True(Stall.NameObjt.activeSelf);
 		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
 		Assert.Equal(new Vector3(0f, 1f, 0f), PlayerObjt.transform.position);

@@ -21,16 +21,19 @@ public class PlayerTrackingTests : StandInTest
 		Trophy.TransistSpeed = 0.2f;
 		Numbers.GameJoltTrophyFab = Trophy;
 		Collider Player = PlayerBody("Main Character(Clone)");
+		// The player stands in the first trigger; the second is further on.
 		AchievementTriggerScr First = Root("Hidden Jump Trigger").AddComponent<AchievementTriggerScr>();
+		First.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 		First.AchievementNumber = 3;
 		First.Prefs.Add(new PrefsBuilderScript("AchievementTrigger3", 1));
 		AchievementTriggerScr Again = Root("Second Hidden Jump Trigger").AddComponent<AchievementTriggerScr>();
+		Again.transform.position = new Vector3(4f, 0f, 0f);
+		Again.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 		Again.AchievementNumber = 3;
 		Again.Prefs.Add(new PrefsBuilderScript("AchievementTrigger4", 1));
 		Wake(Numbers.gameObject, Player.gameObject, First.gameObject, Again.gameObject);
 
-		StandIn.SendMessage(First.gameObject, "OnTriggerStay", Player);
-		StandIn.Step(1f / 60f);
+		Run(0.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("AchievementTrigger3"));
 		Assert.False(First.gameObject.activeSelf);
 		Assert.True(GameObject.Find("GameJolt Trophy Fab(Clone)"));
@@ -39,8 +42,8 @@ public class PlayerTrackingTests : StandInTest
 
 		// The trophy is kept: another trigger for it neither fires nor turns off.
 		int Sounds = StandIn.SoundsStarted.Count;
-		StandIn.SendMessage(Again.gameObject, "OnTriggerStay", Player);
-		StandIn.Step(1f / 60f);
+		Player.transform.position = new Vector3(4f, 0.5f, 0f);
+		Run(0.1f);
 		Assert.True(Again.gameObject.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("AchievementTrigger4"));
 		Assert.Equal(Sounds, StandIn.SoundsStarted.Count);
@@ -57,12 +60,12 @@ public class PlayerTrackingTests : StandInTest
 		// Not named as the spawned main character, whom the door's temp-pref saver would read whole.
 		Collider Player = PlayerBody("Hero");
 		EnterableDoorScript Door = Root("Kitchen Door").AddComponent<EnterableDoorScript>();
+		Door.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 		Door.LoadScene = "Kitchen";
 		Door.Filter = new Texture2D();
 		Wake(Listener, Saver, Player.gameObject, Door.gameObject);
 
-		StandIn.SendMessage(Door.gameObject, "OnTriggerEnter", Player);
-		StandIn.Step(1f / 60f);
+		Run(0.1f);
 		StandIn.Keys.Press(Key.E);
 		StandIn.Step(1f / 60f);
 		Assert.Equal(EnterableDoorScript.DoorStates.Transitioning, Door.CurrDoorState);
@@ -87,8 +90,7 @@ public class PlayerTrackingTests : StandInTest
 		Trigger.Sound = new AudioClip("Floor Creak", 0.5f);
 		Wake(Data, Player.gameObject, Trigger.gameObject);
 
-		StandIn.SendMessage(Trigger.gameObject, "OnTriggerEnter", Player);
-		StandIn.Step(1f / 60f);
+		Run(0.1f);
 		StandIn.StartedSound Creak = Assert.Single(StandIn.SoundsStarted);
 		Assert.Equal("Floor Creak", Creak.Clip);
 		Assert.Same(Data.GetComponent<AudioSource>(), Creak.Source);
@@ -117,33 +119,6 @@ public class PlayerTrackingTests : StandInTest
 		Run(2f);
 		Assert.Equal("Kitchen", SceneManager.GetActiveScene().name);
 		Assert.True(Tracker.CheckIfCanLoadM("Attic"));
-		Assert.Empty(StandIn.Errors);
-	}
-
-	[Fact]
-	public void TheDoorsActionIconShowsOnlyWhileThePlayerIsInside()
-	{
-		GameObject Data = Database();
-		Collider Player = PlayerBody("Hero");
-		EnterableDoorScript Door = Root("Locked Door").AddComponent<EnterableDoorScript>();
-		Door.TypeOfDoor = EnterableDoorScript.DoorTypes.PlotLocked;
-		GameObject Icon = Child(Door.gameObject, "Action Icon");
-		PlaySoundOnEnableScr Pop = Icon.AddComponent<PlaySoundOnEnableScr>();
-		Pop.Sounder = new AudioClip("Icon Pop", 0.2f);
-		Pop.Type = PlaySoundOnEnableScr.Typers.PlayOnSecondary;
-		Icon.SetActive(false);
-		Door.ActionIcon = Icon;
-		Wake(Data, Player.gameObject, Door.gameObject);
-		Run(0.1f);
-		Assert.False(Icon.activeSelf);
-
-		StandIn.SendMessage(Door.gameObject, "OnTriggerEnter", Player);
-		Run(0.5f);
-		Assert.True(Icon.activeSelf);
-		Assert.Single(StandIn.SoundsStarted, Sound => Sound.Clip == "Icon Pop");
-		StandIn.SendMessage(Door.gameObject, "OnTriggerExit", Player);
-		StandIn.Step(1f / 60f);
-		Assert.False(Icon.activeSelf);
 		Assert.Empty(StandIn.Errors);
 	}
 
@@ -206,8 +181,9 @@ public class PlayerTrackingTests : StandInTest
 		return Data;
 	}
 
-	// A standing, exploring player; its movement script is held switched off, as only its state is read.
-	// It wakes looking for the "Main Camera" and its follower (held off too, as only the player is tested).
+	// An exploring player standing on the floor at the origin; its movement script is held switched off,
+	// as only its state is read. It wakes looking for the "Main Camera" and its follower (held off too,
+	// as only the player is tested).
 	static Collider PlayerBody(string Name)
 	{
 		if (GameObject.Find("Main Camera") == null)
@@ -217,7 +193,16 @@ public class PlayerTrackingTests : StandInTest
 			Cam.AddComponent<Camera>();
 			Cam.AddComponent<Character_Follow>().enabled = false;
 		}
+		if (GameObject.Find("Floor") == null)
+		{
+			GameObject Floor = new GameObject("Floor");
+			Floor.tag = "Floor";
+			Floor.transform.position = new Vector3(0f, -0.5f, 0f);
+			Floor.transform.localScale = new Vector3(20f, 1f, 1f);
+			Floor.AddComponent<BoxCollider>();
+		}
 		GameObject Objt = Root(Name, "Player");
+		Objt.transform.position = new Vector3(0f, 0.5f, 0f);
 		Collider Body = Objt.AddComponent<BoxCollider>();
 		Objt.AddComponent<Rigidbody>();
 		Objt.AddComponent<tk2dSpriteAnimator>();

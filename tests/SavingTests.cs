@@ -60,14 +60,15 @@ public class SavingTests : StandInTest, IDisposable
 	public void TheStationSavesOnlyWithThePlayerInItAndNotWhileASaveRuns()
 	{
 		Station Hall1 = EnterHall();
-		StandIn.SendMessage(Hall1.Objt, "OnTriggerExit", Hall1.Player);
+		Hall1.Player.transform.position = new Vector3(3f, 0.5f, 0f);
+		Run(0.1f);
 		Press(Key.E);
 		Run(1f);
 		Assert.False(File.Exists(SaveFile));
 		Assert.False(Hall1.Icon.activeSelf);
 
-		StandIn.SendMessage(Hall1.Objt, "OnTriggerEnter", Hall1.Player);
-		StandIn.Step(1f / 60f);
+		Hall1.Player.transform.position = new Vector3(0f, 0.5f, 0f);
+		Run(0.1f);
 		Assert.True(Hall1.Icon.activeSelf);
 		Press(Key.E);
 		Press(Key.E);
@@ -195,8 +196,8 @@ public class SavingTests : StandInTest, IDisposable
 		public Collider Player;
 	}
 
-	// The data manager and the listener (kept from the menu), then the hall with a save station and the
-	// player standing in its trigger.
+	// The data manager and the listener (kept from the menu), then the hall with its floor, a save
+	// station and the player standing in its trigger.
 	Station EnterHall()
 	{
 		Listener();
@@ -209,10 +210,18 @@ public class SavingTests : StandInTest, IDisposable
 			Cam.AddComponent<Camera>();
 			Cam.AddComponent<Character_Follow>().enabled = false;
 
+			GameObject Floor = new GameObject("Floor");
+			Floor.tag = "Floor";
+			Floor.transform.position = new Vector3(0f, -0.5f, 0f);
+			Floor.transform.localScale = new Vector3(20f, 1f, 1f);
+			Floor.AddComponent<BoxCollider>();
+
 			GameObject Player = new GameObject("Main Character(Clone)");
 			Player.SetActive(false);
 			Player.tag = "Player";
+			Player.transform.position = new Vector3(0f, 0.5f, 0f);
 			Built.Player = Player.AddComponent<BoxCollider>();
+			Player.AddComponent<Rigidbody>();
 			Explore_Movement Explorer = Player.AddComponent<Explore_Movement>();
 			Explorer.enabled = false;
 			Explorer.GroundBelow = true;
@@ -222,6 +231,7 @@ public class SavingTests : StandInTest, IDisposable
 
 			Built.Objt = new GameObject("Save Station");
 			Built.Objt.SetActive(false);
+			Built.Objt.transform.position = new Vector3(0f, 0.5f, 0f);
 			Built.Objt.AddComponent<BoxCollider>().isTrigger = true;
 			Built.Objt.AddComponent<AudioSource>();
 			Built.Objt.AddComponent<tk2dSprite>();
@@ -238,7 +248,6 @@ public class SavingTests : StandInTest, IDisposable
 		SceneManager.LoadScene(Hall);
 		StandIn.Step(1f / 60f);
 		StandIn.Step(1f / 60f);
-		StandIn.SendMessage(Built.Objt, "OnTriggerEnter", Built.Player);
 		StandIn.Step(1f / 60f);
 		return Built;
 	}

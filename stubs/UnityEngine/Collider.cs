@@ -1,5 +1,5 @@
 // Stand-in for Unity's colliders: they hold their shape and flags and report their world bounds
-// (an axis-aligned box from the transform); no contacts are computed. Physics queries test them.
+// (an axis-aligned box from the transform). Physics queries and the physics step (PhysicsStep.cs) test them.
 using System;
 using System.Collections.Generic;
 

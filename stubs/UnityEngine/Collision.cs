@@ -1,5 +1,5 @@
-// Stand-in for Unity's Collision and ContactPoint: what a collision message carries. No contacts
-// are computed here; the host makes them (stand-in-only constructors) when it sends the message.
+// Stand-in for Unity's Collision and ContactPoint: what a collision message carries. The physics
+// step (PhysicsStep.cs) makes them (stand-in-only constructors) when it sends the message.
 namespace UnityEngine
 {
 	public struct ContactPoint
@@ -8,7 +8,7 @@ namespace UnityEngine
 		private Vector3 m_Normal;
 
 		// Stand-in only: a contact at a point, with the surface normal there.
-		public ContactPoint(Vector3 point, Vector3 normal)
+		internal ContactPoint(Vector3 point, Vector3 normal)
 		{
 			m_Point = point;
 			m_Normal = normal;
@@ -24,7 +24,7 @@ namespace UnityEngine
 		private readonly ContactPoint[] m_Contacts;
 
 		// Stand-in only: a collision with the other object's collider, touching at the given contacts.
-		public Collision(Collider collider, params ContactPoint[] contacts)
+		internal Collision(Collider collider, params ContactPoint[] contacts)
 		{
 			m_Collider = collider;
 			m_Contacts = contacts ?? new ContactPoint[0];

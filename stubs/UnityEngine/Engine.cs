@@ -114,6 +114,7 @@ namespace UnityEngine
 				try
 				{
 					Pass(Message.FixedUpdate);
+					PhysicsStep.Simulate();
 				}
 				finally
 				{

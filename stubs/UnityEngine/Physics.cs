@@ -1,5 +1,6 @@
-// Stand-in for Unity's Physics and RaycastHit: no simulation; ray, line and sphere queries test the
-// live, enabled colliders' world bounds (axis-aligned boxes), nearest first, under the layer mask.
+// Stand-in for Unity's Physics and RaycastHit: ray, line and sphere queries test the live, enabled
+// colliders' world bounds (axis-aligned boxes), nearest first, under the layer mask. The simulation
+// is the physics step's (PhysicsStep.cs).
 using System;
 using System.Collections.Generic;
 
@@ -40,7 +41,7 @@ namespace UnityEngine
 			s_SolverIterations = DefaultSolverIterations;
 		}
 
-		// Held only: nothing falls.
+		// Added to the bodies that use gravity by the physics step.
 		public static Vector3 gravity
 		{
 			get { return s_Gravity; }
@@ -174,7 +175,7 @@ namespace UnityEngine
 		// The registered colliders that can be hit: not destroyed, enabled, on an active scene object and
 		// on a layer of the mask. Destroyed ones leave the registry here. Triggers are hit too, as
 		// with Unity's default (queries hit triggers).
-		private static List<Collider> LiveColliders(int layerMask)
+		internal static List<Collider> LiveColliders(int layerMask)
 		{
 			List<Collider> live = new List<Collider>();
 			Collider.all.RemoveAll(collider => collider == null);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Rigidbody: holds the body's state; forces change its velocity at once (as
-// one physics step of 0.02 s would, mass and inertia of 1), but nothing moves it: no solver runs.
+// one physics step of 0.02 s would, mass and inertia of 1); the physics step (PhysicsStep.cs) moves it.
 using System;
 
 namespace UnityEngine

@@ -80,13 +80,6 @@ namespace UnityEngine
 			return new GameObject(name, true);
 		}
 
-		// Calls the named method (with value as its one argument, or none) on each component of the object,
-		// as Unity sends OnTriggerEnter, OnCollisionEnter...; true when one had it.
-		public static bool SendMessage(GameObject target, string methodName, object value)
-		{
-			return Engine.SendMessage(target, methodName, value);
-		}
-
 		internal static void RaiseFrameStarting()
 		{
 			FrameStarting?.Invoke();
