@@ -1480,7 +1480,7 @@ public class PlayerTrackingFunctions
 
 	public void MakeTotalMusicBoxPlay(AudioClip Clip, bool Main, bool Battle)
 	{
-		MakeTotalMusicBoxPlay(Clip, Clip, Clip, Main, Battle, false);
+		MakeTotalMusicBoxPlay(Clip, Clip, Clip, Main, Battle, false, true);
 	}
 
 	// The song on the main and battle tracks and its metronome on the beat track.
@@ -1489,7 +1489,10 @@ public class PlayerTrackingFunctions
 		MakeTotalMusicBoxPlay(Song, Song, Metronome, Main, Battle, Beat);
 	}
 
-	public void MakeTotalMusicBoxPlay(AudioClip MainClip, AudioClip BattleClip, AudioClip BeatClip, bool Main, bool Battle, bool Beat)
+	// A song started with its beat (metronome) track loops; one started without it plays once, as
+	// an intro waited out (the moth queen's victory), unless Loop asks for a loop: the call without a
+	// beat flag loops (the finale stops that loop itself).
+	public void MakeTotalMusicBoxPlay(AudioClip MainClip, AudioClip BattleClip, AudioClip BeatClip, bool Main, bool Battle, bool Beat, bool Loop = false)
 	{
 		MusicBoxScript Box = MusicBoxFinder();
 		if (Box == null)
@@ -1498,26 +1501,26 @@ public class PlayerTrackingFunctions
 		}
 		if (Main)
 		{
-			SwapTrackM(Box.GetComponent<AudioSource>(), MainClip);
+			SwapTrackM(Box.GetComponent<AudioSource>(), MainClip, Beat || Loop);
 		}
 		if (Battle)
 		{
-			SwapTrackM(Box.BattleSoul, BattleClip);
+			SwapTrackM(Box.BattleSoul, BattleClip, Beat || Loop);
 		}
 		if (Beat)
 		{
-			SwapTrackM(Box.BeatSoul, BeatClip);
+			SwapTrackM(Box.BeatSoul, BeatClip, Beat || Loop);
 		}
 		Box.MusicState = MusicBoxScript.MusicPauseModes.Playing;
 	}
 
-	private void SwapTrackM(AudioSource Track, AudioClip Clip)
+	private void SwapTrackM(AudioSource Track, AudioClip Clip, bool Loop)
 	{
 		if (Track != null)
 		{
 			Track.Stop();
 			Track.clip = Clip;
-			Track.loop = true;
+			Track.loop = Loop;
 			Track.Play();
 		}
 	}

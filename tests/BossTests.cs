@@ -1,7 +1,8 @@
 // The boss jobs: a boss fight's manager moving on as its boss is beaten. The fight of the gray kid:
 // its manager (GrayKidFightManager) opens the talk, starts the fight, and once the boss's health
 // (BossHealthPointsScript) reaches zero and has switched its fight script off, runs the closing
-// talk and writes the defeated prefs.
+// talk and writes the defeated prefs. The moth queen's end: her manager (MoothQueenFightManager),
+// once she is beaten, plays the victory intro once on the music box, then the victory loop.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -34,8 +35,8 @@ public class BossTests : StandInTest
 	}
 
 	// The scene around the fight: the camera and its follower, the Item Database the dialogs read,
-	// the music box (switched on by the fight) and the player, whose movement, health and
-	// experience frames are held off, as only their fields are read and written here.
+	// the music box (switched on by the fight) and the player, whose movement, health, experience
+	// and dialog frames are held off, as only their fields are read and written here.
 	static GameObject Surroundings()
 	{
 		GameObject Cam = Root("Main Camera", "MainCamera");
@@ -62,6 +63,7 @@ public class BossTests : StandInTest
 		Health.CurrentHealth = 10;
 		Player.AddComponent<PlayerExperienceTracker>().enabled = false;
 		Player.AddComponent<PlayerBurstEnergyManagerScr>();
+		Player.AddComponent<DialogScript>().enabled = false;
 		Wake(Cam, Data, Box, Player);
 		return Player;
 	}
@@ -226,6 +228,93 @@ public class BossTests : StandInTest
 		StandIn.Step(1f / 60f);
 		Assert.Equal(GrayKidFightManager.GrayManagerStates.SecondTalk, Fight.CurrManage);
 		Assert.Equal(50, Player.GetComponent<PlayerExperienceTracker>().TotalEXP);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// The moth queen's arena as the scene holds it: the surroundings with the music box on (music
+	// volume 7) and the player fighting, and her manager with its bodies, shadows, dust, explosions
+	// and larvae pools; she has landed from a stomp at her final place and lies there, tired.
+	static MoothQueenFightManager MothQueenArena()
+	{
+		PlayerPrefs.SetFloat("MusicVolume", 7f);
+		GameObject Player = Surroundings();
+		Explore_Movement Explorer = Player.GetComponent<Explore_Movement>();
+		Explorer.Over_State = Explore_Movement.Player_States.Fighting;
+		Explorer.Fight_States = Explore_Movement.Fighting_States.Selecting;
+		MusicBoxScript Music = GameObject.FindWithTag("MusicBox").GetComponent<MusicBoxScript>();
+		Music.PitchLerper = 0.1f;
+		Music.enabled = true;
+
+		GameObject Objt = Root("Moth Queen Fight Manager");
+		MoothQueenFightManager Fight = Objt.AddComponent<MoothQueenFightManager>();
+		Fight.FinalVector = new Vector3(0f, 1f, 0f);
+		Fight.SpeedToCenter = 2f;
+		Fight.BattleTrack = new AudioClip("Moth Queen Battle", 6f);
+		Fight.BattleMetron = new AudioClip("Moth Queen Metronome", 6f);
+		Fight.StartVictoryLoop = new AudioClip("Victory Intro", 4f);
+		Fight.VictoryLoop = new AudioClip("Victory Loop", 4f);
+		Fight.MissileLarvies = StandIn.NewPrefab("Missile Larvie").transform;
+		Fight.LarviesLifeDropFab = StandIn.NewPrefab("Life Drop").transform;
+		Fight.LandingFab = StandIn.NewPrefab("Landing Dust").transform;
+		Fight.FlyingQueen = Child(Objt, "Flying Queen");
+		Fight.FlyingQueen.transform.position = Fight.FinalVector;
+		Fight.FlyingQueen.AddComponent<BoxCollider>();
+		Fight.FlyingQueen.AddComponent<Rigidbody>().useGravity = false;
+		Fight.FlyingQueen.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation();
+		BossHealthPointsScript Life = Fight.FlyingQueen.AddComponent<BossHealthPointsScript>();
+		Life.Boss = BossHealthPointsScript.TypesOfBosses.MothQueen;
+		Life.MaxHp = 40;
+		Life.Values = Floats(7);
+		Fight.KillableQueen = Child(Objt, "Killable Queen");
+		Fight.KillableQueen.SetActive(false);
+		Fight.KillableQueen.AddComponent<BoxCollider>().enabled = false;
+		Fight.KillableQueen.AddComponent<tk2dSprite>();
+		Fight.FlyingQueenShadow = Child(Objt, "Flying Shadow");
+		Fight.IniShadow = Child(Objt, "Initial Shadow");
+		Fight.FloorShadow = Child(Objt, "Floor Shadow");
+		Fight.TiredBallon = Child(Objt, "Tired Balloon");
+		Fight.LeftDust = Child(Objt, "Left Dust").AddComponent<tk2dSpriteAnimator>();
+		Fight.RightDust = Child(Objt, "Right Dust").AddComponent<tk2dSpriteAnimator>();
+		Fight.Shadow = Child(Objt, "Shadow");
+		Fight.Shadow.AddComponent<MothQueenShadowFollow>().Queen = Fight.FlyingQueen;
+		Fight.ExplosionsManager = Child(Objt, "Explosions Manager");
+		Fight.ExplosionsManager.SetActive(false);
+		BossExplosionsManager Booms = Fight.ExplosionsManager.AddComponent<BossExplosionsManager>();
+		Booms.Boss = Fight.FlyingQueen;
+		Booms.Explosion = StandIn.NewPrefab("Explosion").transform;
+		Booms.WaitTimer = 0.5f;
+		Booms.ExplosionAtOnce = 1;
+		Fight.CurrentState = MoothQueenFightManager.MothQueenFightState.Grounded;
+		Wake(Objt);
+		return Fight;
+	}
+
+	[Fact]
+	public void TheBeatenMothQueenPlaysTheVictoryIntroOnceThenItsLoopAndHerManagerStops()
+	{
+		MoothQueenFightManager Fight = MothQueenArena();
+		AudioSource Main = GameObject.FindWithTag("MusicBox").GetComponent<AudioSource>();
+		Run(0.5f);
+		Assert.Equal("Moth Queen Battle", Main.clip.name);
+
+		// The last point: she is beaten; the box fades out and the intro plays, and 2.5 s on she lies
+		// there as the killable body.
+		Fight.FlyingQueen.GetComponent<BossHealthPointsScript>().CurrentHp = 0;
+		Assert.True(RunUntil(() => Main.clip.name == "Victory Intro", 5f));
+		Assert.Equal(MoothQueenFightManager.MothQueenFightState.Defeated, Fight.CurrentState);
+		float IntroStart = Time.time;
+		Assert.True(RunUntil(() => !Fight.enabled, 10f));
+
+		// The intro sounded once and was waited out; the loop plays on, the pref for the next scene
+		// is written and the killable body can be hit.
+		Assert.Single(StandIn.SoundsStarted.FindAll(Sound => Sound.Source == Main && Sound.Clip == "Victory Intro"));
+		Assert.True(Time.time - IntroStart >= 4f);
+		Assert.Equal("Victory Loop", Main.clip.name);
+		Assert.Equal(1, PlayerPrefs.GetInt("NextSceneSpecialSong"));
+		Assert.True(Fight.KillableQueen.GetComponent<BoxCollider>().enabled);
+		Run(5f);
+		Assert.True(Main.isPlaying);
+		Assert.Equal("Victory Loop", Main.clip.name);
 		Assert.Empty(StandIn.Errors);
 	}
 }
