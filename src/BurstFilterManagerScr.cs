@@ -98,8 +98,8 @@ public class BurstFilterManagerScr : MonoBehaviour
                 else
                 {
                     // In the normal case a fade-in starts only when a burst begins, that is, while
-                    // Fight_States is Starting.
-                    if (Explorer.Fight_States == Explore_Movement.Fighting_States.Starting)
+                    // Fight_States is PreppingSword.
+                    if (Explorer.Fight_States == Explore_Movement.Fighting_States.PreppingSword)
                     {
                         if (CurrState != Staters.FadingIn && CurrState != Staters.Holding)
                         {

@@ -793,7 +793,7 @@ public partial class Explore_Movement : MonoBehaviour
     }
     /// <summary>
     /// In a fight the companion may talk at any time. When exploring, the player must be
-    /// grounded-airborne state and close to rest (|vx|, |vy| ≤ 0.1). Intro scenes are always
+    /// grounded and close to rest (|vx|, |vy| ≤ 0.1). Intro scenes are always
     /// silent.
     /// </summary>
     void TalkToElizabethM()
@@ -807,7 +807,7 @@ public partial class Explore_Movement : MonoBehaviour
         }
         else
         {
-            if (!LizaRetained && Exp_State == Exploring_States.Airborne)
+            if (!LizaRetained && Exp_State == Exploring_States.Grounded)
             {
                 if (GetComponent<Rigidbody>().velocity.y <= 0.1f && GetComponent<Rigidbody>().velocity.y >= -0.1f)
                 {

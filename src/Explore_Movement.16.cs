@@ -69,7 +69,7 @@ public partial class Explore_Movement : MonoBehaviour
     /// </summary>
     public enum FloatValVariables
     {
-        DusterTimer = 93, StaminaInitalizer = 19, HammerDusterX = 27, HammerDusterY = 28, HammerDusterZ = 29, HammerDusterXOff = 30,
+        DusterTimer = 63, StaminaInitalizer = 20, HammerDusterX = 27, HammerDusterY = 28, HammerDusterZ = 29, HammerDusterXOff = 30,
         DeathTimer = 42, DeathTimerMax = 43, ChuteTimer = 56, SwimmingJumpingReductor = 64, SwimmingJumpingExtender = 65,
         SteamBump = 66, JumpingSpeed = 68, SwimmingJumpingSpeed = 69, CombatSpasmR = 70, CombatSpasmL = 71
     }

@@ -46,7 +46,7 @@ public class GamePlayerPrefList : MonoBehaviour
 
     public enum Fillers { Stringies, Floaties, Generalies, Enemies, Bribies, Coinies, Inventies};
     public enum FabbingStates { NewGame, Loading, QuickLoading, CheckpointLoad };
-    // Entries of a file's GeneralList read by name: the file's level, above 0 once the file is saved.
+    // Entries of a file's GeneralList read by name: 15 is TempPlayerLevel, the file's level, 1 from a new game on.
     public enum GeneralFileCounterLists { TotalGameSaves = 15 };
 
     private bool EnabledCreator;

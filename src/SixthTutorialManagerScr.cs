@@ -541,7 +541,7 @@ public class SixthTutorialManagerScr : MonoBehaviour
         KeepEnemyStateM(EnemyHealthPointsScript.CombatStates.ManualCOntrol);
         EnemMinator.Play(EnemScr.Anims[0].Text);
 
-        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking)
+        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Starting)
         {
             Trackingtong.RestorePlayerDialogAndLizaM();
             Explorer.CastHitM(Vector3.right);

@@ -174,7 +174,7 @@ public class DialogTests : StandInTest
 	}
 
 	// Entries as a scene holds them: the fields at their inspector values, no list or array left null.
-	static List<DialogBuilder> Entries(params (string Name, string Line)[] Lines)
+	internal static List<DialogBuilder> Entries(params (string Name, string Line)[] Lines)
 	{
 		return Lines.Select(l =>
 		{

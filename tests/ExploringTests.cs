@@ -1,5 +1,6 @@
 // Exploring: the player's own frame (Explore_Movement) on the keys read through the input listener:
-// a direction key held on the ground runs the player that way; then the speed rules and the ground.
+// a direction key held on the ground runs the player that way; then the speed rules and the ground;
+// Liza's talk on T.
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
@@ -63,6 +64,35 @@ public class ExploringTests : StandInTest
 		Assert.Empty(StandIn.Errors);
 	}
 
+	[Fact]
+	public void TPressedStandingStillOnTheGroundStartsLizasTalkAndInTheAirDoesNot()
+	{
+		// The player stands where a ramp's trigger is (its message sent by hand): standing still there it
+		// is not pushed into the ground, so its body is at rest whether or not a contact stops that push.
+		Explore_Movement Explorer = Level("Untagged");
+		GameObject Ramp = Root("Ramp Trigger");
+		Ramp.transform.position = new Vector3(0f, 0.5f, 0f);
+		Ramp.transform.localScale = new Vector3(2f, 1f, 2f);
+		Ramp.AddComponent<BoxCollider>().isTrigger = true;
+		Ramp.AddComponent<RampTriggerScript>();
+		Wake(Ramp);
+		DialogScript Dialog = Explorer.GetComponent<DialogScript>();
+		Run(0.5f);
+		Assert.Equal(Explore_Movement.Exploring_States.Airborne, Explorer.Exp_State);
+		Press(Key.T);
+		Assert.False(Dialog.enabled);
+
+		StandIn.SendMessage(Ramp, "OnTriggerEnter", Explorer.GetComponent<Collider>());
+		GameObject.Find("Floor").tag = "Floor";
+		Run(0.5f);
+		Assert.Equal(Explore_Movement.Exploring_States.Grounded, Explorer.Exp_State);
+		Press(Key.T);
+		Assert.True(Dialog.enabled);
+		Run(2f);
+		Assert.Contains(StandIn.Gui.Drawn, d => d.Kind == StandIn.GuiKind.Label && d.Text == "Are we there yet?");
+		Assert.Empty(StandIn.Errors);
+	}
+
 	// Scene objects --------------------------------------------------------------------------------
 
 	// A level with the input listener, the camera, the Item Database's sound source, a floor (of the
@@ -75,6 +105,7 @@ public class ExploringTests : StandInTest
 		Cam.AddComponent<Character_Follow>().enabled = false;
 		GameObject Data = Root("Item Database", "Item Database");
 		Data.AddComponent<AudioSource>();
+		Data.AddComponent<DialogCurveHolder>().BounceTime = 0.4f;
 		GameObject Floor = Root("Floor", FloorTag);
 		Floor.transform.position = new Vector3(0f, -0.5f, 0f);
 		Floor.transform.localScale = new Vector3(40f, 1f, 4f);
@@ -97,6 +128,7 @@ public class ExploringTests : StandInTest
 			});
 		}
 		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "Walk", KeyboardDefault = "LeftShift", OverBindIndex = 21 });
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "LT axis", KeyboardDefault = "T", OverBindIndex = 9 });
 		GameObject Listener = Root("New Input Listener");
 		Listener.AddComponent<NewInputListenerTaltezoScr>().InputsBase = Bindings;
 		return Listener;
@@ -105,7 +137,7 @@ public class ExploringTests : StandInTest
 	// The player standing half a unit above the floor, with what its frame reads.
 	static Explore_Movement Player(out GameObject PlayerObjt)
 	{
-		PlayerObjt = Root("Main Character", "Player");
+		PlayerObjt = Root("Main Character(Clone)", "Player");
 		PlayerObjt.transform.position = new Vector3(0f, 0.5f, 0f);
 		PlayerObjt.AddComponent<CapsuleCollider>();
 		PlayerObjt.AddComponent<Rigidbody>();
@@ -175,6 +207,14 @@ public class ExploringTests : StandInTest
 		Explorer.Battle_Attack_HUD = Child(PlayerObjt, "Battle Attack HUD");
 		Explorer.SlingObjts = Child(PlayerObjt, "Sling");
 		Explorer.BeatMultNumbers = new GameObject[0];
+		// Liza's talk: her lines, handed to the player's own dialog, off until she talks.
+		DialogPrefChooserScript Lines = new DialogPrefChooserScript(DialogTests.Entries(("Liza", "Are we there yet?")));
+		PlayerObjt.AddComponent<PlayerDialogHolder>().Dialogs.Add(Lines);
+		PlayerObjt.AddComponent<DialogIconScript>();
+		PlayerObjt.AddComponent<DialogBoxScript>();
+		DialogScript Dialog = PlayerObjt.AddComponent<DialogScript>();
+		Dialog.Dialogs = Lines.Dialogs;
+		Dialog.enabled = false;
 		return Explorer;
 	}
 }

@@ -1,6 +1,6 @@
 // The fight and scene-start jobs that cross the names issue 6 mended and the classes issue 7 wrote:
 // the beat bonus of a sword hit (SpectrumDetektor), the Gamestarter's full health, the tutorial
-// skip icon, the escape countdown's killer salsa and the boss title card.
+// skip icon, the escape countdown's killer salsa, the boss title card and the burst's filter.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -196,6 +196,35 @@ public class FightTests : StandInTest
 		Assert.Equal(20, Lifer.CurrentHealth);
 		Assert.Equal(Explore_Movement.Fighting_States.Attacking, Explorer.Fight_States);
 		Assert.True(Explorer.Battle_HUD.activeSelf);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void TheBurstFilterFadesInAsABurstBegins()
+	{
+		Explore_Movement Explorer = Player(out GameObject PlayerObjt);
+		Explorer.Over_State = Explore_Movement.Player_States.Fighting;
+		GameObject SecondCam = Root("Secondary Camera", "SecondaryCamera");
+		SecondCam.AddComponent<Camera>().enabled = false;
+		GameObject Manager = Root("Burst Filter Manager");
+		BurstFilterManagerScr Burst = Manager.AddComponent<BurstFilterManagerScr>();
+		Burst.Filter = Child(Manager, "Burst Filter").AddComponent<tk2dSprite>();
+		Burst.Filter.gameObject.SetActive(false);
+		(Burst.TargetOppacity, Burst.LerpSpeed, Burst.ThreshDetect) = (0.6f, 0.2f, 0.01f);
+		// Idle as the scene holds it: its OnStart is no message Unity sends.
+		Burst.CurrState = BurstFilterManagerScr.Staters.Idle;
+		Wake(CameraObjt(), PlayerObjt, SecondCam, Manager);
+		Run(0.2f);
+		Assert.Equal(BurstFilterManagerScr.Staters.Idle, Burst.CurrState);
+
+		// As a successful burst press leaves the player: bursting, the burst's sword prepping.
+		Explorer.CurrBattleState = Explore_Movement.PlayerBattleStates.Bursting;
+		Explorer.Fight_States = Explore_Movement.Fighting_States.PreppingSword;
+		Run(0.5f);
+		Assert.Equal(BurstFilterManagerScr.Staters.Holding, Burst.CurrState);
+		Assert.True(Burst.Filter.gameObject.activeSelf);
+		Assert.Equal(0.6f, Burst.Filter.color.a, 1);
+		Assert.True(SecondCam.GetComponent<Camera>().enabled);
 		Assert.Empty(StandIn.Errors);
 	}
 
