@@ -1,13 +1,13 @@
 /*
  * Beat detector that sits on a beat source (the music box's BeatSoul, tagged BeatBox, or a
- * minigame's music box). Beated turns true on each beat of the source's playing clip and stays
- * true for BeatDuration seconds, unless a caller clears it first (KillBeat).
- * On this build the audio source gives no samples, so the spectrum is not read: the beat clip is
- * taken as the metronome it is, with its click at the clip's start, so a beat falls each time the
- * playing clip starts or comes round again (one beat per clip length, looped). NumberOfBands,
- * ComplexCompuation and Allegrante tune the spectrum reading and are kept for the callers, but do
- * not move the beats here. Mute and volume don't matter: the muted lead source of the skating
- * minigame is read like any other. While the source is not playing no beat falls, and one already
+ * minigame's music box). Each frame it reads the source's spectrum and splits it into
+ * NumberOfBands equal bands; a beat falls when a band's energy rises above its average over the
+ * last HistoryLength frames (about a second) times a sensitivity: Allegrante as given, or, with
+ * ComplexCompuation, one worked out from the variance of those energies (steady music asks for
+ * a bigger jump than busy music). A beat falls as the energy rises above that line, not again
+ * until it has dropped below. Beated then stays true for BeatDuration seconds, unless a caller
+ * clears it first (KillBeat). Mute and volume don't matter: the muted lead source of the skating
+ * minigame is read like any other. A stopped or silent source makes no beats, and one already
  * falling still ends after BeatDuration.
  */
 using UnityEngine;
@@ -25,9 +25,16 @@ public class SpectrumDetektor : MonoBehaviour
 	/// </summary>
 	public bool KillBeat;
 
+	private const int HistoryLength = 60;
+
 	private AudioSource Souler;
-	private bool WasPlaying;
-	private float LastPos;
+	// 512 bins come from the last 1024 samples, 23 ms at 44.1 kHz: longer than a frame, so no click
+	// slips between two reads.
+	private float[] Spectrum = new float[512];
+	// Each band's energies of the last HistoryLength frames, written round at HistoryPos.
+	private float[,] History;
+	private int HistoryPos;
+	private bool WasAbove;
 	private float BeatEndTime;
 
 	void Awake()
@@ -42,42 +49,54 @@ public class SpectrumDetektor : MonoBehaviour
 
 	void BeatCheckM()
 	{
-		if (Souler == null)
+		Souler.GetSpectrumData(Spectrum, 0, FFTWindow.Rectangular);
+
+		// The callers set the bands per song, so the history starts over when they change.
+		if (History == null || History.GetLength(0) != NumberOfBands)
 		{
-			Souler = GetComponent<AudioSource>();
+			History = new float[NumberOfBands, HistoryLength];
+			HistoryPos = 0;
 		}
 
-		if (Souler == null || Souler.clip == null || !Souler.isPlaying)
+		bool Above = false;
+		for (int Band = 0; Band < NumberOfBands; Band++)
 		{
-			WasPlaying = false;
-			if (Beated && Time.time >= BeatEndTime)
+			int Width = Spectrum.Length / NumberOfBands;
+			float Energy = 0f;
+			for (int i = Band * Width; i < (Band + 1) * Width; i++)
 			{
-				Beated = false;
+				Energy += Spectrum[i] * Spectrum[i];
 			}
-			return;
-		}
 
-		float Pos = Souler.time;
-
-		// The click sits at the clip's start: a fresh start hears it while still inside the beat
-		// window, and a loop (or a rewind) hears it when the position jumps back.
-		bool Clicked = false;
-		if (!WasPlaying)
-		{
-			if (Pos <= BeatDuration)
+			float Average = 0f;
+			for (int h = 0; h < HistoryLength; h++)
 			{
-				Clicked = true;
+				Average += History[Band, h];
 			}
-		}
-		else if (Pos < LastPos)
-		{
-			Clicked = true;
-		}
+			Average /= HistoryLength;
 
-		WasPlaying = true;
-		LastPos = Pos;
+			float Sensitivity = Allegrante;
+			if (ComplexCompuation)
+			{
+				float Variance = 0f;
+				for (int h = 0; h < HistoryLength; h++)
+				{
+					Variance += (History[Band, h] - Average) * (History[Band, h] - Average);
+				}
+				Variance /= HistoryLength;
+				// 1.51 for steady energies, lower as they vary more.
+				Sensitivity = -0.0025714f * Variance + 1.5142857f;
+			}
 
-		if (Clicked)
+			if (Energy > Sensitivity * Average)
+			{
+				Above = true;
+			}
+			History[Band, HistoryPos] = Energy;
+		}
+		HistoryPos = (HistoryPos + 1) % HistoryLength;
+
+		if (Above && !WasAbove)
 		{
 			Beated = true;
 			BeatEndTime = Time.time + BeatDuration;
@@ -86,5 +105,6 @@ public class SpectrumDetektor : MonoBehaviour
 		{
 			Beated = false;
 		}
+		WasAbove = Above;
 	}
 }

@@ -1,6 +1,7 @@
 // The fight and scene-start jobs that cross the names issue 6 mended and the classes issue 7 wrote:
-// the beat bonus of a sword hit (SpectrumDetektor), the Gamestarter's full health, the tutorial
-// skip icon, the escape countdown's killer salsa and the boss title card.
+// the beats of the music box's beat track (SpectrumDetektor) and the beat bonus of a sword hit, the
+// Gamestarter's full health, the tutorial skip icon, the escape countdown's killer salsa and the
+// boss title card.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -34,14 +35,32 @@ public class FightTests : StandInTest
 		return Explorer;
 	}
 
-	// The beat source: a looping metronome clip, one click at each start of the clip.
+	// A one-second clip made in code: ClicksPerSecond short clicks (10 ms of a fading tone) evenly
+	// over silence; none, a silent clip.
+	static AudioClip Clicks(string Name, int ClicksPerSecond)
+	{
+		AudioClip Clip = AudioClip.Create(Name, 44100, 1, 44100, false);
+		float[] Samples = new float[44100];
+		for (int Click = 0; Click < ClicksPerSecond; Click++)
+		{
+			for (int i = 0; i < 441; i++)
+			{
+				Samples[Click * 44100 / ClicksPerSecond + i] = Mathf.Sin(i * 0.15f) * (1f - i / 441f);
+			}
+		}
+		Clip.SetData(Samples, 0);
+		return Clip;
+	}
+
+	// The beat source: a looping clip of four clicks a second, read in the music box's 32 bands.
 	static SpectrumDetektor BeatBox(out GameObject Box)
 	{
 		Box = Root("Beat Soul", "BeatBox");
 		AudioSource Soul = Box.AddComponent<AudioSource>();
-		Soul.clip = new AudioClip("Metronome 120", 0.5f);
+		Soul.clip = Clicks("Clicks 240", 4);
 		Soul.loop = true;
 		SpectrumDetektor Beat = Box.AddComponent<SpectrumDetektor>();
+		Beat.NumberOfBands = 32;
 		Beat.BeatDuration = 0.1f;
 		return Beat;
 	}
@@ -108,6 +127,43 @@ public class FightTests : StandInTest
 		return Before - Enemy.HP;
 	}
 
+	// The music box as a scene holds it, its Beat Soul playing the beat track that the detector reads;
+	// the box starts its tracks once it finds the player.
+	[Theory]
+	[InlineData(4, 8)]
+	[InlineData(0, 0)]
+	public void TheMusicBoxBeatTrackBeatsOnEachClickAndASilentOneNever(int ClicksPerSecond, int Beats)
+	{
+		GameObject Box = Root("Music Box", "MusicBox");
+		Box.AddComponent<AudioSource>().clip = new AudioClip("Theme", 120f);
+		MusicBoxScript Music = Box.AddComponent<MusicBoxScript>();
+		Music.BattleSoul = Child(Box, "Battle Soul").AddComponent<AudioSource>();
+		Music.BattleSoul.playOnAwake = false;
+		GameObject Soul = Child(Box, "Beat Soul");
+		Soul.tag = "BeatBox";
+		Music.BeatSoul = Soul.AddComponent<AudioSource>();
+		Music.BeatSoul.playOnAwake = false;
+		Music.BeatSoul.clip = Clicks("Theme (beat)", ClicksPerSecond);
+		SpectrumDetektor Beat = Soul.AddComponent<SpectrumDetektor>();
+		Player(out GameObject PlayerObjt);
+		Wake(CameraObjt(), Box, PlayerObjt);
+
+		// Two seconds: each beat turns Beated on, and it is off again before the next.
+		int Rises = 0;
+		bool Was = false;
+		for (int Frame = 0; Frame < 120; Frame++)
+		{
+			StandIn.Step(1f / 60f);
+			if (Beat.Beated && !Was)
+			{
+				Rises++;
+			}
+			Was = Beat.Beated;
+		}
+		Assert.Equal(Beats, Rises);
+		Assert.Empty(StandIn.Errors);
+	}
+
 	[Fact]
 	public void ASwordHitOnTheBeatDoesMoreDamageThanOneOffIt()
 	{
@@ -127,7 +183,7 @@ public class FightTests : StandInTest
 	}
 
 	[Fact]
-	public void TheMetronomeBeatsAgainOnEachLoopAndAKilledBeatServesOneNote()
+	public void TheNextClickBeatsAgainAndAKilledBeatServesOneNote()
 	{
 		SpectrumDetektor Beat = BeatBox(out GameObject Box);
 		Beat.KillBeat = true;
@@ -140,15 +196,15 @@ public class FightTests : StandInTest
 		Assert.False(Beat.Beated);
 		Assert.Equal(4, Swing(Explorer, Aminowana));
 
-		// No beat between the clicks; the clip coming round clicks again.
-		Run(0.3f);
-		Assert.False(Beat.Beated);
+		// No beat between the clicks; the next click, a quarter second on, beats again.
 		Run(0.2f);
+		Assert.False(Beat.Beated);
+		Run(0.05f);
 		Assert.True(Beat.Beated);
 		Assert.Equal(5, Swing(Explorer, Aminowana));
 
 		// A song stopped on a beat ends that beat and clicks no more.
-		Run(0.5f);
+		Run(0.25f);
 		Assert.True(Beat.Beated);
 		Box.GetComponent<AudioSource>().Stop();
 		Run(0.2f);

@@ -1,5 +1,6 @@
 // Stand-in for Unity's AudioSource: holds its settings; a clip "plays" for its length in game time
 // (scaled by pitch, looped until stopped) and every sound started goes to StandIn.SoundsStarted; no sound is made.
+// GetSpectrumData reads the clip's samples at the play position (a plain DFT) instead of what is heard.
 using System;
 
 namespace UnityEngine
@@ -9,6 +10,11 @@ namespace UnityEngine
 		Logarithmic,
 		Linear,
 		Custom
+	}
+
+	public enum FFTWindow
+	{
+		Rectangular
 	}
 
 	public class AudioSource : Behaviour
@@ -87,8 +93,52 @@ namespace UnityEngine
 
 		public int timeSamples
 		{
-			get { return (int)(time * AudioClip.Frequency); }
-			set { time = (float)value / AudioClip.Frequency; }
+			get { return clip != null ? (int)(time * clip.frequency) : 0; }
+			set { time = clip != null ? (float)value / clip.frequency : 0f; }
+		}
+
+		// Unity: the magnitude spectrum of what the source plays now, in samples.Length bins. Here: a plain
+		// DFT of the 2 * samples.Length sample frames of the clip's channel centred on the play position
+		// (wrapping round the clip's ends), each bin's magnitude times 2 / that window's size. All zeros while
+		// nothing sounds (stopped, paused, or waiting on PlayDelayed) or when the clip holds no samples;
+		// volume and mute don't change it.
+		public void GetSpectrumData(float[] samples, int channel, FFTWindow window)
+		{
+			Array.Clear(samples, 0, samples.Length);
+			Advance();
+			if (!playing || paused || delay > 0f || clip == null)
+			{
+				return;
+			}
+			int size = samples.Length * 2;
+			int start = ((int)(position * clip.frequency) - samples.Length) % clip.samples;
+			float[] frames = new float[size * clip.channels];
+			if (!clip.GetData(frames, start < 0 ? start + clip.samples : start))
+			{
+				return;
+			}
+			double[] cos = new double[size];
+			double[] sin = new double[size];
+			for (int m = 0; m < size; m++)
+			{
+				cos[m] = Math.Cos(2.0 * Math.PI * m / size);
+				sin[m] = Math.Sin(2.0 * Math.PI * m / size);
+			}
+			for (int k = 0; k < samples.Length; k++)
+			{
+				double re = 0.0;
+				double im = 0.0;
+				// The angle of frame n at bin k is 2 pi k n / size, its step k.
+				int turn = 0;
+				for (int n = 0; n < size; n++)
+				{
+					float x = frames[n * clip.channels + channel];
+					re += x * cos[turn];
+					im -= x * sin[turn];
+					turn = (turn + k) & (size - 1);
+				}
+				samples[k] = (float)(Math.Sqrt(re * re + im * im) * 2.0 / size);
+			}
 		}
 
 		public void Play()
