@@ -2,7 +2,8 @@
  * The start: does for the game what Unity's player would. It builds the first scene, runs the loop at
  * the game's 60 frames a second in real time, presses the keys read from standard input (one key name
  * a line, each held for one frame) and prints what the game shows: the scene loaded, what OnGUI draws
- * (once it has stayed a fifth of a second, or each second while it keeps changing), the sounds started. It stops when the game quits or, once the input has
+ * and the UI texts on screen (once they have stayed a fifth of a second, or each second while they keep
+ * changing), the sounds started. It stops when the game quits or, once the input has
  * ended, when the game has gone quiet. PlayerPrefs and the save file are kept in --data DIR (default:
  * the working directory), so a second run goes on from the first.
  */
@@ -15,6 +16,7 @@ using System.Threading;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public static class Program
 {
@@ -201,8 +203,9 @@ public static class Program
 	}
 
 	// What the last OnGUI pass drew and can be seen (not fully transparent): texts, and pictures by name
-	// in brackets; the outline copies of a text are shown once.
-	static string Shown()
+	// in brackets; the outline copies of a text are shown once. Then the texts of the active UI Text
+	// components that can be seen.
+	public static string Shown()
 	{
 		List<string> Items = new List<string>();
 		foreach (StandIn.GuiDraw Draw in StandIn.Gui.Drawn)
@@ -215,6 +218,13 @@ public static class Program
 			if (!string.IsNullOrWhiteSpace(Item) && !Items.Contains(Item))
 			{
 				Items.Add(Item);
+			}
+		}
+		foreach (Text Label in UnityEngine.Object.FindObjectsOfType(typeof(Text)))
+		{
+			if (Label.enabled && Label.color.a > 0f && !string.IsNullOrWhiteSpace(Label.text) && !Items.Contains(Label.text))
+			{
+				Items.Add(Label.text);
 			}
 		}
 		return string.Join(" | ", Items);

@@ -2,7 +2,8 @@
  * The scenes the game starts with, built in code as the scene files would hold them: the splash, the
  * controls splash, the main menu and the prologue, each object with the real scripts and the values the
  * scene gives them. Art and sounds are blank placeholders named after what they stand for; timings are
- * chosen to keep the splashes to a few seconds. A scene with no builder here loads empty.
+ * chosen to keep the splashes to a few seconds. A scene with no builder here loads empty but for its
+ * main camera, which every scene of the game has.
  */
 using System;
 using System.Collections.Generic;
@@ -19,7 +20,7 @@ public static class Scenes
 	public const string MainMenu = "Main Menu";
 	public const string Prologue = "Prologue Scene";
 
-	// Where the slides lead; no builder, so it loads empty.
+	// Where the slides lead; no builder, so it loads empty but for its camera.
 	public const string AfterPrologue = "Castle Intro Hallway";
 
 	/// <summary>
@@ -37,6 +38,7 @@ public static class Scenes
 		StandIn.RegisterScene(ControlsSplash, BuildControlsSplash);
 		StandIn.RegisterScene(MainMenu, BuildMainMenu);
 		StandIn.RegisterScene(Prologue, BuildPrologue);
+		StandIn.RegisterEmptyScene(() => Wake(CameraObjt()));
 		StandIn.RegisterResource("Prefabs/Misc Prefabs/Screen Overlayer Fab", ScreenOverlayerFab());
 	}
 
@@ -119,7 +121,13 @@ public static class Scenes
 		BindManager.OverInputScriptable = Bindings;
 		GameObject BindCanvas = Child(Binder, "Key Binding Canvas");
 		BindCanvas.AddComponent<Canvas>();
-		BindCanvas.AddComponent<KeyBindingCanvasManagerScr>().DefaultSound = Sound("Defaults Restored", 0.5f);
+		KeyBindingCanvasManagerScr BindScreen = BindCanvas.AddComponent<KeyBindingCanvasManagerScr>();
+		BindScreen.DefaultSound = Sound("Defaults Restored", 0.5f);
+		BindScreen.ModeRow = BindingRow(BindCanvas, "Mode Row");
+		for (int i = 0; i < Bindings.InputsList.Count; i++)
+		{
+			BindScreen.Rows.Add(BindingRow(BindCanvas, "Binding Row " + (i + 1)));
+		}
 		BindManager.CanvasObjt = BindCanvas;
 
 		GameObject Data = DataManager();
@@ -129,10 +137,8 @@ public static class Scenes
 		Follow.OtherDistance = 5f;
 		Follow.ZoomSpeed = 0.1f;
 
-		// The menu's music is a plain source the menu fades; a MusicBoxScript here would follow the menu
-		// character (tagged Player) and read its Explore_Movement, which it has not.
-		GameObject Box = Root("Music Box");
-		Source(Box, Sound("Main Menu Theme", 120f), true).loop = true;
+		// The menu's music: the source the menu fades, on the music box whose volume the options set.
+		GameObject Box = MusicBox("Main Menu Theme");
 
 		GameObject LogoAnchor = Root("Logo Anchor");
 		LogoAnchor.transform.position = new Vector3(0f, 1f, 0f);
@@ -245,8 +251,9 @@ public static class Scenes
 		GameObject Cam = CameraObjt();
 		GameObject Box = MusicBox("Prologue Theme");
 
-		// The player stands in the cutscene with its movement switched off; the slides only read its input type.
-		GameObject PlayerObjt = Root("Main Character", "Player");
+		// The player (named as the spawned main character) stands in the cutscene with its movement switched
+		// off; the slides only read its input type.
+		GameObject PlayerObjt = Root("Main Character(Clone)", "Player");
 		PlayerObjt.AddComponent<tk2dSprite>();
 		PlayerObjt.AddComponent<tk2dSpriteAnimator>();
 		Explore_Movement Explorer = PlayerObjt.AddComponent<Explore_Movement>();
@@ -352,6 +359,19 @@ public static class Scenes
 		Music.BeatSoul = Source(Beat, Sound(Theme + " (beat)", 120f), false);
 		Beat.AddComponent<SpectrumDetektor>();
 		return Box;
+	}
+
+	// A row of the binding screen: its text between a left and a right arrow, white when active, grey when not.
+	static KeyBindingArrowsAndTextScr BindingRow(GameObject Canvas, string Name)
+	{
+		GameObject Row = Child(Canvas, Name);
+		KeyBindingArrowsAndTextScr Texter = Row.AddComponent<KeyBindingArrowsAndTextScr>();
+		Texter.TextActiveColor = Texter.ArrowActiveColor = Color.white;
+		Texter.TextInactiveColor = Texter.ArrowInactiveColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+		Texter.CentralText = Child(Row, "Text").AddComponent<Text>();
+		Texter.LeftArrow = Child(Row, "Left Arrow").AddComponent<Image>();
+		Texter.RightArrow = Child(Row, "Right Arrow").AddComponent<Image>();
+		return Texter;
 	}
 
 	// The overlay GamePlayerPrefList spawns from Resources: the brightness filter the options set.

@@ -4,7 +4,8 @@
  * spawn numbers, letters and effects, to hurt or upgrade the player and to save, load and unlock.
  * It holds no scene state of its own beyond a few values one instance must carry from one call to
  * the next (the speeds it raised while saving); the work goes to the objects that own it:
- * - the player is "Main Character(Clone)", else the object tagged Player;
+ * - the player is "Main Character(Clone)", the spawned character (an object merely tagged Player,
+ *   such as the main menu's character, is not the player);
  * - the "Item Database" object holds the NumberersSpawnerScr, the ItemDatabase and the secondary
  *   AudioSource, the shared source for one-shots and short loops;
  * - the music is the MusicBoxScript tagged MusicBox, the camera the Character_Follow tagged
@@ -39,12 +40,7 @@ public class PlayerTrackingFunctions
 
 	public GameObject PlayerFindingMethod3()
 	{
-		GameObject Player = GameObject.Find(PlayerCloneName);
-		if (Player == null)
-		{
-			Player = GameObject.FindWithTag("Player");
-		}
-		return Player;
+		return GameObject.Find(PlayerCloneName);
 	}
 
 	// Keeps the given player, and only looks when there is none yet.

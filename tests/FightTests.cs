@@ -27,7 +27,7 @@ public class FightTests : StandInTest
 	// The player with its movement script; its frame (input, ground checks, HUD) is not run.
 	static Explore_Movement Player(out GameObject PlayerObjt)
 	{
-		PlayerObjt = Root("Main Character", "Player");
+		PlayerObjt = Root("Main Character(Clone)", "Player");
 		PlayerObjt.AddComponent<BoxCollider>();
 		Explore_Movement Explorer = PlayerObjt.AddComponent<Explore_Movement>();
 		Explorer.enabled = false;

@@ -1,6 +1,7 @@
 // The start through the host's own scene builders: the splashes pass by themselves, the main menu
 // answers keys, New Game on slot 1 with a typed name reaches the prologue with the slot written, and a
-// second start from the same data folder shows the saved slot.
+// second start from the same data folder shows the saved slot; in the options, the music volume reaches
+// the menu's music box, and the controls screen shows (as the host prints it) and rebinds the keys.
 using System;
 using System.IO;
 using System.Linq;
@@ -74,6 +75,68 @@ public class HostTests : StandInTest, IDisposable
 		Press(Key.Enter);
 		Assert.True(RunUntil(() => StandIn.QuitRequested, 3f));
 		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void TheMusicVolumeOptionSavesTheVolumeAndHandsItToTheMenusMusicBox()
+	{
+		Scenes.Register(Data);
+		Scenes.LoadFirst();
+		MainMenuScript Menu = ReachOptions();
+		MusicBoxScript Music = GameObject.Find("Music Box").GetComponent<MusicBoxScript>();
+		Assert.Same(Menu.MusicSource, Music.GetComponent<AudioSource>());
+
+		Press(Key.DownArrow);
+		Assert.Equal(MainMenuScript.OptionsState.Music, Menu.SelectedOption);
+		Press(Key.LeftArrow);
+		Assert.Equal(4f, PlayerPrefs.GetFloat("MusicVolume"));
+		Assert.Equal(0.4f, Music.MuscVol, 3);
+		Press(Key.RightArrow);
+		Press(Key.RightArrow);
+		Assert.Equal(6f, PlayerPrefs.GetFloat("MusicVolume"));
+		Assert.Equal(0.6f, Music.MuscVol, 3);
+		// No player in the menu: the menu character, tagged Player, is not the player the box follows.
+		Run(0.5f);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void TheControlsScreenShowsTheBindingsAndARebindAndGoesBackToTheOptions()
+	{
+		Scenes.Register(Data);
+		Scenes.LoadFirst();
+		MainMenuScript Menu = ReachOptions();
+		Press(Key.UpArrow);
+		Assert.Equal(MainMenuScript.OptionsState.AtControls, Menu.SelectedOption);
+		Press(Key.Enter);
+		Run(0.2f);
+		Assert.Contains("Keyboard", Program.Shown().Split(" | "));
+		Assert.Contains("Move Down: S", Program.Shown().Split(" | "));
+
+		Press(Key.DownArrow);
+		Press(Key.Enter);
+		Assert.Contains("Move Down: ...", Program.Shown().Split(" | "));
+		Press(Key.P);
+		Assert.Contains("Move Down: P", Program.Shown().Split(" | "));
+		Assert.Equal("P", PlayerPrefs.GetString("InputOverrideKeyboard_0_2"));
+
+		Press(Key.Backspace);
+		Run(0.2f);
+		Assert.Equal(MainMenuScript.MenuStates.AtOptions, Menu.CurrentMenuState);
+		Assert.DoesNotContain("Move Down: P", Program.Shown().Split(" | "));
+		Assert.True(Shows("Music Volume"));
+		Assert.Empty(StandIn.Errors);
+	}
+
+	MainMenuScript ReachOptions()
+	{
+		MainMenuScript Menu = ReachMainMenu();
+		Press(Key.DownArrow);
+		Press(Key.DownArrow);
+		Press(Key.DownArrow);
+		Press(Key.Enter);
+		Assert.Equal(MainMenuScript.MenuStates.AtOptions, Menu.CurrentMenuState);
+		return Menu;
 	}
 
 	MainMenuScript ReachMainMenu()

@@ -54,9 +54,12 @@ public class PlayerTrackingTests : StandInTest
 		PlayerPrefs.SetInt("CanLoadScenes", 1);
 		GameObject Listener = InputListener();
 		GameObject Saver = SaveFabs();
-		// Not named as the spawned main character, whom the door's temp-pref saver would read whole.
+		// Not named as the spawned main character, whom the door's temp-pref saver would read whole, so
+		// the door is handed the player it would otherwise find by that name.
 		Collider Player = PlayerBody("Hero");
 		EnterableDoorScript Door = Root("Kitchen Door").AddComponent<EnterableDoorScript>();
+		Door.PlayerS = Player.gameObject;
+		Door.Inputter = Player.GetComponent<Explore_Movement>();
 		Door.LoadScene = "Kitchen";
 		Door.Filter = new Texture2D();
 		Wake(Listener, Saver, Player.gameObject, Door.gameObject);
@@ -148,7 +151,7 @@ public class PlayerTrackingTests : StandInTest
 	}
 
 	[Fact]
-	public void ThePlayerIsTheMainCharacterCloneElseTheObjectTaggedPlayer()
+	public void ThePlayerIsTheMainCharacterCloneNotAnyObjectTaggedPlayer()
 	{
 		PlayerTrackingFunctions Tracker = new PlayerTrackingFunctions();
 		Assert.Null(Tracker.PlayerFindingMethod3());
@@ -156,7 +159,7 @@ public class PlayerTrackingTests : StandInTest
 
 		GameObject MenuHero = PlayerBody("Menu Hero").gameObject;
 		Wake(MenuHero);
-		Assert.Same(MenuHero, Tracker.PlayerFindingMethod3());
+		Assert.Null(Tracker.PlayerFindingMethod3());
 		GameObject Clone = PlayerBody("Main Character(Clone)").gameObject;
 		Wake(Clone);
 		Assert.Same(Clone, Tracker.PlayerFindingMethod3());

@@ -32,6 +32,8 @@ namespace UnityEngine
 
 		internal static readonly List<string> sceneNames = new List<string>();
 		internal static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
+		// Builds a scene that has no builder of its own (none: it loads with no objects).
+		internal static Action emptySceneBuilder;
 		internal static string activeSceneName = "";
 		static string pendingScene;
 
@@ -95,6 +97,7 @@ namespace UnityEngine
 			destroyQueue.Clear();
 			sceneNames.Clear();
 			sceneBuilders.Clear();
+			emptySceneBuilder = null;
 			activeSceneName = "";
 			pendingScene = null;
 			inFixedUpdate = false;
@@ -679,6 +682,10 @@ namespace UnityEngine
 			if (sceneBuilders.TryGetValue(name, out Action build) && build != null)
 			{
 				build();
+			}
+			else
+			{
+				emptySceneBuilder?.Invoke();
 			}
 		}
 	}

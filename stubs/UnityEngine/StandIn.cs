@@ -68,6 +68,12 @@ namespace UnityEngine
 			Engine.sceneBuilders[name] = build;
 		}
 
+		// What a scene with no builder of its own gets (none: it loads with no objects).
+		public static void RegisterEmptyScene(Action build)
+		{
+			Engine.emptySceneBuilder = build;
+		}
+
 		// What Resources.Load returns for the path (a path under Resources, without extension).
 		public static void RegisterResource(string path, Object asset)
 		{
