@@ -334,10 +334,27 @@ public static class Scenes
 		Visual.BorderOffsetY = 2f;
 		Fabs.VisualSavingFab = Visual;
 
+		// A save in play (a station, a checkpoint) spawns the saver, a commiter set to save: it copies the
+		// running prefs to the slot, puts the slot in the lists and the database's file, and spawns the
+		// file saver, which writes the prefs' save file.
+		RunningListCommiterFabScr Saver = StandIn.NewPrefab("Saver").AddComponent<RunningListCommiterFabScr>();
+		Saver.DoBlocksEveryFrames = 2;
+		Saver.PrefAmountPerFrame = 64;
+		Saver.SlowerPrefAmountPerFrame = 32;
+		Saver.FasterPrefAmountPerFrame = 128;
+		Saver.ListSplitterAmount = 4;
+		Saver.Saving = true;
+		Fabs.SaverFab = Saver;
+		FileGameSaverFabScr FileSaver = StandIn.NewPrefab("File Saver").AddComponent<FileGameSaverFabScr>();
+		FileSaver.DoBlocksEveryFrames = 2;
+		FileSaver.PrefAmountPerFrame = 64;
+		FileSaver.SlowerPrefAmountPerFrame = 32;
+		FileSaver.FasterPrefAmountPerFrame = 128;
+		FileSaver.ListSplitterAmount = 4;
+		Fabs.FileSaverFab = FileSaver;
+
 		// Not spawned on the way from the menu to the prologue.
-		Fabs.SaverFab = StandIn.NewPrefab("Saver").transform;
 		Fabs.JournalFab = StandIn.NewPrefab("Journal").transform;
-		Fabs.FileSaverFab = StandIn.NewPrefab("File Saver").transform;
 		return Data;
 	}
 

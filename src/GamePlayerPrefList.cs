@@ -2909,6 +2909,58 @@ public class GamePlayerPrefList : MonoBehaviour
         Trackingtong.SpawnSaveFab();
     }
 
+    // The saver is done: a hard save fills its file's lists from the file's prefs it wrote, a checkpoint
+    // the checkpoint lists and its file's lists (which then continue from it) from the running prefs;
+    // the running list follows, and both save files are written.
+    public void SavingPrefabEnderM(RunningListCommiterFabScr.Modes Mode)
+    {
+        string FileSuffix = "File" + CurrentFile;
+
+        if (Mode == RunningListCommiterFabScr.Modes.Checkpoint)
+        {
+            FileSuffix = "";
+            CheckpointLists = ListFillWithPrefsM(FileSuffix);
+        }
+
+        switch (CurrentFile)
+        {
+            case 1:
+                File1Lists = ListFillWithPrefsM(FileSuffix);
+                break;
+            case 2:
+                File2Lists = ListFillWithPrefsM(FileSuffix);
+                break;
+            case 3:
+                File3Lists = ListFillWithPrefsM(FileSuffix);
+                break;
+            default:
+                break;
+        }
+
+        MakeRunningListM(ListFillWithPrefsM(FileSuffix));
+        GameFileSavingM();
+        Trackingtong.SpawnFileSaverFab();
+    }
+
+    SaveFileBuilderClass ListFillWithPrefsM(string FileSuffix)
+    {
+        SaveFileBuilderClass Filled = new SaveFileBuilderClass();
+
+        Filled.StringsList = StringsList.ConvertAll(Entry => new StringsBuilder(Entry.Title, PlayerPrefs.GetString(Entry.Title.Replace("___", CurrentFile.ToString()))));
+        Filled.FloatsList = FloatsList.ConvertAll(Entry => new FloatsBuilder(Entry.ParamName, PlayerPrefs.GetFloat(Entry.ParamName.Replace("___", CurrentFile.ToString()))));
+        Filled.GeneralList = PrefList.ConvertAll(Entry => new PrefsBuilderScript(Entry.PrefName, PlayerPrefs.GetInt(Entry.PrefName + FileSuffix)));
+        Filled.EnemyList = EnemiesList.ConvertAll(Entry => new PrefsBuilderScript(Entry.PrefName, PlayerPrefs.GetInt(Entry.PrefName + FileSuffix)));
+        Filled.BribeList = EnemiesBribeList.ConvertAll(Entry => new PrefsBuilderScript(Entry.PrefName, PlayerPrefs.GetInt(Entry.PrefName + FileSuffix)));
+        Filled.CoinList = CoinsList.ConvertAll(Entry => new PrefsBuilderScript(Entry.PrefName, PlayerPrefs.GetInt(Entry.PrefName + FileSuffix)));
+
+        for (int i = 0; i < PlayerPrefs.GetInt("TempInventorySlots" + FileSuffix); i++)
+        {
+            Filled.InventList.Add(new PrefsBuilderScript("TempInventorySlot" + i, PlayerPrefs.GetInt("TempInventorySlot" + i + FileSuffix)));
+        }
+
+        return Filled;
+    }
+
     public void CheckpointLoadFunction()
     {
         PlayerPrefs.SetInt("CanLoadScenes", 0);

@@ -2097,6 +2097,15 @@ public class PlayerTrackingFunctions
 		}
 	}
 
+	public void SpawnFileSaverFab()
+	{
+		SaveObjtsFabsScr Fabs = SaveFabsM();
+		if (Fabs != null)
+		{
+			Fabs.SpawnFileSaver();
+		}
+	}
+
 	public void SpawnJournalFab()
 	{
 		SaveObjtsFabsScr Fabs = SaveFabsM();

@@ -4,7 +4,9 @@
  * int lists into ListSplitterAmount sublists. Every DoBlocksEveryFrames frames, LateUpdate
  * advances one category in a fixed order (general, enemy, bribe, coins, strings, floats), writing
  * entries up to a budget set by the frame rate. Once all categories are done it stores the
- * inventory, finishes through NewDoneCallM and recycles itself to the object pool.
+ * inventory, finishes through NewDoneCallM and recycles itself to the object pool. The saver's copy
+ * (Saving set) instead copies each running int pref to the slot, general, enemy, bribe and coins in
+ * turn, and finishes through DoneCallM.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -85,6 +87,8 @@ public class RunningListCommiterFabScr : MonoBehaviour{
 	}
 
 	public Modes CurrMode;
+
+	public bool Saving;
 
 	/// <summary>
 	/// Every counter and done flag is reset here, so a pooled copy starts a fresh save each time it
@@ -222,7 +226,27 @@ public class RunningListCommiterFabScr : MonoBehaviour{
 
 			// Only one category is worked on per tick, and a category begins only after every
 			// earlier one has reported done.
-			if(!DoneGeneralList){
+			if(Saving && !DoneGeneralList){
+
+				RunListPrefM(GamePlayerPrefList.Database.RunningLists.GeneralList,ref GeneralListCounter,ref DoneGeneralList);
+
+			}else if(Saving && !DoneEnemyList){
+
+				RunListPrefM(GamePlayerPrefList.Database.RunningLists.EnemyList,ref EnemyListCounter,ref DoneEnemyList);
+
+			}else if(Saving && !DoneBribeList){
+
+				RunListPrefM(GamePlayerPrefList.Database.RunningLists.BribeList,ref BribeListCounter,ref DoneBribeList);
+
+			}else if(Saving && !DoneCoinsList){
+
+				RunListPrefM(GamePlayerPrefList.Database.RunningLists.CoinList,ref CoinsListCounter,ref DoneCoinsList);
+
+			}else if(Saving){
+
+				DoneCallM();
+
+			}else if(!DoneGeneralList){
 
 				RunListPrefM(GeneralSubLists,ref DoneGeneralListBoolers,ref GeneralListCounter,ref DoneGeneralList);
 
@@ -446,8 +470,8 @@ public class RunningListCommiterFabScr : MonoBehaviour{
 
 	/// <summary>
 	/// Writes the player's state under keys suffixed with the CurrentFilePref number: burst energy,
-	/// health, status, money and inventory. It then writes the scene name and checkpoint flags, and
-	/// recycles the object.
+	/// health, status, money and inventory. It then writes the scene name and checkpoint flags, has
+	/// the database take the saved slot into its lists and files, and recycles the object.
 	/// </summary>
 	void DoneCallM(){
 
@@ -558,6 +582,8 @@ public class RunningListCommiterFabScr : MonoBehaviour{
 		PlayerPrefs.SetInt("ActiveCheckPhone",0);
 		PlayerPrefs.SetInt("NextSceneSpecialSong",0);
 		PlayerPrefs.SetInt("CanLoadScenes",1);
+
+		GamePlayerPrefList.Database.SavingPrefabEnderM(CurrMode);
 
 		ObjectPool.Recycle<Transform>(transform);
 

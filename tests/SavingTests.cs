@@ -1,5 +1,7 @@
-// Saving and loading: the save station's save written to the save file by the saver fab and read back
-// by the file loader on a fresh start; the data manager's own file (slots, fall-backs, deleting a slot).
+// Saving and loading: a save in play (the save station, a checkpoint totem) put in its slot's lists, the
+// data manager's file and the save file, and given back by Load, Continue and the game over's Continue;
+// the save file read back by the file loader on a fresh start; the data manager's own file (slots,
+// fall-backs, deleting a slot).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,6 +14,7 @@ using Xunit;
 public class SavingTests : StandInTest, IDisposable
 {
 	const string Hall = "Castle Hall";
+	const string Cave = "Forest Cave 2";
 	static readonly string DefaultDataPath = StandIn.PersistentDataPath;
 	readonly string Data = Path.Combine(Path.GetTempPath(), "saving-test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 
@@ -37,7 +40,7 @@ public class SavingTests : StandInTest, IDisposable
 	{
 		PlayerPrefs.SetInt("CurrentFilePref", 1);
 		PlayerPrefs.SetString("FileName1", "TOM");
-		PlayerPrefs.SetInt("TempPlayerLevelFile1", 4);
+		PlayerPrefs.SetInt("TempPlayerLevel", 4);
 		EnterHall();
 
 		Press(Key.E);
@@ -71,7 +74,7 @@ public class SavingTests : StandInTest, IDisposable
 		Assert.True(Hall1.Icon.activeSelf);
 		Press(Key.E);
 		Press(Key.E);
-		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(FileGameSaverFabScr)));
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(RunningListCommiterFabScr)));
 		Assert.False(Hall1.Icon.activeSelf);
 		Assert.True(RunUntil(() => File.Exists(SaveFile), 10f));
 
@@ -88,12 +91,12 @@ public class SavingTests : StandInTest, IDisposable
 	{
 		GamePlayerPrefList Database = DataManager();
 		Assert.True(new FileInfo(DatabaseFile).Length > 124);
-		BlankSlots(Database);
+		BlankSlots(Database.File1Lists, Database.File2Lists, Database.File3Lists);
 
 		StandIn.Reset();
 		File.WriteAllBytes(DatabaseFile, new byte[100]);
 		Database = DataManager();
-		BlankSlots(Database);
+		BlankSlots(Database.File1Lists, Database.File2Lists, Database.File3Lists);
 		Assert.True(new FileInfo(DatabaseFile).Length > 124);
 		Assert.Empty(StandIn.Errors);
 	}
@@ -101,18 +104,7 @@ public class SavingTests : StandInTest, IDisposable
 	[Fact]
 	public void ANewGameNamesOnlyItsOwnSlot()
 	{
-		Scenes.Register(Data);
-		Scenes.LoadFirst();
-		ReachMainMenu();
-		// New Game, slot 1, use it, "TOM".
-		Press(Key.Enter);
-		Press(Key.Enter);
-		Press(Key.Enter);
-		Press(Key.T);
-		Press(Key.O);
-		Press(Key.M);
-		Press(Key.Enter);
-		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == Scenes.Prologue, 15f));
+		NewGameOnSlot1();
 		PlayerPrefs.Save();
 
 		Scenes.Register(Data);
@@ -122,6 +114,85 @@ public class SavingTests : StandInTest, IDisposable
 		Assert.Equal("TOM", Database.File1Lists.StringsList[0].Text);
 		Assert.Equal("", Database.File2Lists.StringsList[0].Text);
 		Assert.Equal("", Database.File3Lists.StringsList[0].Text);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void AStationSaveIsWhatLoadAndContinueGiveBackAfterARestart()
+	{
+		Station Hall1 = NewGameOnSlot1();
+		WalkIn(Hall1);
+		// Level 5, the sword, enemy 7 beaten, 120 coins and the sword in the bag.
+		PlayerPrefs.SetInt("TempPlayerLevel", 5);
+		PlayerPrefs.SetInt("CanUseSword", 1);
+		PlayerPrefs.SetInt("WorldEnemy7", 0);
+		Hall1.Player.GetComponent<PlayerPurseScript>().PlayerMoney = 120;
+		Hall1.Player.GetComponent<PlayerInventory>().Inventory.Add(new ItemAspects { ItemID = 45 });
+		Press(Key.E);
+		Assert.True(RunUntil(() => File.Exists(SaveFile), 15f));
+		Assert.Equal(Hall, GamePlayerPrefList.Database.File1Lists.StringsList[1].Text);
+		BlankSlots(GamePlayerPrefList.Database.File2Lists, GamePlayerPrefList.Database.File3Lists);
+		// Played on after the save, then quit.
+		PlayerPrefs.SetInt("TempPlayerLevel", 6);
+		PlayerPrefs.SetInt("CanUseSword", 0);
+		PlayerPrefs.SetInt("WorldEnemy7", 1);
+		PlayerPrefs.SetInt("TempPlayerMoney", 7);
+		PlayerPrefs.SetInt("TempInventorySlot0", 62);
+		PlayerPrefs.Save();
+
+		// Load, slot 1, yes; then, after another restart, Continue.
+		foreach (Key[] Keys in new[] { new[] { Key.DownArrow, Key.Enter, Key.Enter, Key.Enter }, new[] { Key.Enter } })
+		{
+			Scenes.Register(Data);
+			RegisterHall();
+			Scenes.LoadFirst();
+			ReachMainMenu();
+			foreach (Key Pressed in Keys)
+			{
+				Press(Pressed);
+			}
+			Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == Hall, 15f));
+			Assert.Equal(5, PlayerPrefs.GetInt("TempPlayerLevel"));
+			Assert.Equal(1, PlayerPrefs.GetInt("CanUseSword"));
+			Assert.Equal(0, PlayerPrefs.GetInt("WorldEnemy7"));
+			Assert.Equal(120, PlayerPrefs.GetInt("TempPlayerMoney"));
+			Assert.Equal(1, PlayerPrefs.GetInt("TempInventorySlots"));
+			Assert.Equal(45, PlayerPrefs.GetInt("TempInventorySlot0"));
+			BlankSlots(GamePlayerPrefList.Database.File2Lists, GamePlayerPrefList.Database.File3Lists);
+			Assert.Empty(StandIn.Errors);
+		}
+	}
+
+	[Fact]
+	public void ACheckpointTouchedIsWhereTheGameOversContinueGoesBack()
+	{
+		NewGameOnSlot1();
+		GameObject Totem = EnterCave();
+		PlayerPrefs.SetInt("TempPlayerLevel", 3);
+		PlayerPrefs.SetInt("WorldEnemy7", 0);
+		// Touched by the player walking in (sent by hand).
+		StandIn.SendMessage(Totem, "OnTriggerEnter", GameObject.FindWithTag("Player").GetComponent<Collider>());
+		Assert.True(RunUntil(() => File.Exists(SaveFile), 15f));
+
+		// On to another scene, level 4 and enemy 7 back; there the player dies, and the game over's
+		// Continue (its WaitToCheck, called here) asks for the checkpoint.
+		StandIn.RegisterScene("Forest Cave 3", () => MainCamera());
+		SceneManager.LoadScene("Forest Cave 3");
+		PlayerPrefs.SetInt("TempPlayerLevel", 4);
+		PlayerPrefs.SetInt("WorldEnemy7", 1);
+		StandIn.Step(1f / 60f);
+		GamePlayerPrefList.Database.CheckpointLoadFunction();
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == Cave, 15f));
+		Assert.Equal("Totem A", PlayerPrefs.GetString("PastScene"));
+		Assert.Equal(Cave, PlayerPrefs.GetString("CheckPointScene"));
+		Assert.Equal(3, PlayerPrefs.GetInt("TempPlayerLevel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("WorldEnemy7"));
+		Assert.Equal(8, PlayerPrefs.GetInt("CheckPlayerLevel"));
+		Assert.Equal(55, PlayerPrefs.GetInt("CheckPlayerMoney"));
+		// Slot 1 now goes on from the checkpoint (its ActiveCheckpoint), the others are as they were.
+		GamePlayerPrefList Database = GamePlayerPrefList.Database;
+		Assert.Equal(1, Database.File1Lists.GeneralList[69].PrefValue);
+		BlankSlots(Database.File2Lists, Database.File3Lists);
 		Assert.Empty(StandIn.Errors);
 	}
 
@@ -157,10 +228,10 @@ public class SavingTests : StandInTest, IDisposable
 		Assert.Empty(StandIn.Errors);
 	}
 
-	// Every slot as a new game finds it: no name, no saved scene, level 1.
-	static void BlankSlots(GamePlayerPrefList Database)
+	// Each slot as a new game finds it: no name, no saved scene, level 1.
+	static void BlankSlots(params SaveFileBuilderClass[] Slots)
 	{
-		foreach (SaveFileBuilderClass Slot in new[] { Database.File1Lists, Database.File2Lists, Database.File3Lists })
+		foreach (SaveFileBuilderClass Slot in Slots)
 		{
 			Assert.Equal("", Slot.StringsList[0].Text);
 			Assert.Equal("", Slot.StringsList[1].Text);
@@ -174,6 +245,24 @@ public class SavingTests : StandInTest, IDisposable
 		StandIn.RegisterScene("Main Menu", () => { });
 		SceneManager.LoadScene("Main Menu");
 		StandIn.Step(1f / 60f);
+	}
+
+	// From the start: New Game, slot 1, use it, "TOM", to the prologue; the hall is in the build.
+	Station NewGameOnSlot1()
+	{
+		Scenes.Register(Data);
+		Station Hall1 = RegisterHall();
+		Scenes.LoadFirst();
+		ReachMainMenu();
+		Press(Key.Enter);
+		Press(Key.Enter);
+		Press(Key.Enter);
+		Press(Key.T);
+		Press(Key.O);
+		Press(Key.M);
+		Press(Key.Enter);
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == Scenes.Prologue, 15f));
+		return Hall1;
 	}
 
 	static MainMenuScript ReachMainMenu()
@@ -195,19 +284,32 @@ public class SavingTests : StandInTest, IDisposable
 		public Collider Player;
 	}
 
-	// The data manager and the listener (kept from the menu), then the hall with a save station and the
-	// player standing in its trigger.
+	// The data manager and the listener (kept from the menu), then the hall.
 	Station EnterHall()
 	{
 		Listener();
 		DataManager();
+		return WalkIn(RegisterHall());
+	}
+
+	// The hall loaded, the player standing in the station's trigger.
+	static Station WalkIn(Station Built)
+	{
+		SceneManager.LoadScene(Hall);
+		StandIn.Step(1f / 60f);
+		StandIn.Step(1f / 60f);
+		StandIn.SendMessage(Built.Objt, "OnTriggerEnter", Built.Player);
+		StandIn.Step(1f / 60f);
+		return Built;
+	}
+
+	// The hall with a save station and the player; the station holds what its last load built.
+	static Station RegisterHall()
+	{
 		Station Built = new Station();
 		StandIn.RegisterScene(Hall, () =>
 		{
-			GameObject Cam = new GameObject("Main Camera");
-			Cam.tag = "MainCamera";
-			Cam.AddComponent<Camera>();
-			Cam.AddComponent<Character_Follow>().enabled = false;
+			MainCamera();
 
 			GameObject Player = new GameObject("Main Character(Clone)");
 			Player.SetActive(false);
@@ -218,6 +320,7 @@ public class SavingTests : StandInTest, IDisposable
 			Explorer.GroundBelow = true;
 			Player.AddComponent<PlayerHeatlhScript>().enabled = false;
 			Player.AddComponent<PlayerPurseScript>().enabled = false;
+			Bag(Player);
 			Player.SetActive(true);
 
 			Built.Objt = new GameObject("Save Station");
@@ -235,16 +338,89 @@ public class SavingTests : StandInTest, IDisposable
 			Saver.BatuqueoCaja = new AudioClip("Save Box", 0.5f);
 			Built.Objt.SetActive(true);
 		});
-		SceneManager.LoadScene(Hall);
-		StandIn.Step(1f / 60f);
-		StandIn.Step(1f / 60f);
-		StandIn.SendMessage(Built.Objt, "OnTriggerEnter", Built.Player);
-		StandIn.Step(1f / 60f);
 		return Built;
 	}
 
+	// The cave with a checkpoint totem beside the player (level 8, 55 coins) and the helper's manager.
+	static GameObject EnterCave()
+	{
+		GameObject Totem = null;
+		StandIn.RegisterScene(Cave, () =>
+		{
+			MainCamera();
+			GameObject Player = new GameObject("Main Character(Clone)");
+			Player.SetActive(false);
+			Player.tag = "Player";
+			Player.AddComponent<BoxCollider>();
+			Explore_Movement Explorer = Player.AddComponent<Explore_Movement>();
+			Explorer.enabled = false;
+			Explorer.PlayerShield = new GameObject("Player Shield");
+			Explorer.PlayerShield.SetActive(false);
+			Explorer.PlayerShield.AddComponent<PlayerShieldScr>();
+			Explorer.LightObject = new GameObject("Hit Light");
+			Explorer.SparksEffect = new GameObject("Sparks");
+			Player.AddComponent<PlayerExperienceTracker>().enabled = false;
+			Player.GetComponent<PlayerExperienceTracker>().PlayerLevel = 8;
+			Player.AddComponent<PlayerHeatlhScript>().enabled = false;
+			Player.AddComponent<PotionHandlerScript>().enabled = false;
+			Player.AddComponent<PlayerPurseScript>().enabled = false;
+			Player.GetComponent<PlayerPurseScript>().PlayerMoney = 55;
+			Bag(Player);
+			Player.SetActive(true);
+
+			GameObject Handy = new GameObject("Mr Handy Manager");
+			Handy.SetActive(false);
+			MrHandyManagerScript Manager = Handy.AddComponent<MrHandyManagerScript>();
+			Manager.enabled = false;
+			Manager.MrHandy = new GameObject("Mr Handy");
+			Manager.MrHandy.SetActive(false);
+			Manager.HandyManScript = Manager.MrHandy.AddComponent<MrHandyCharacterScript>();
+			Handy.SetActive(true);
+
+			Totem = new GameObject("Checkpoint Totem");
+			Totem.SetActive(false);
+			Totem.transform.position = new Vector3(4f, 0f, 0f);
+			Totem.AddComponent<BoxCollider>().isTrigger = true;
+			Totem.AddComponent<AudioSource>();
+			CheckpointScript Checkpoint = Totem.AddComponent<CheckpointScript>();
+			Checkpoint.TypeOf = CheckpointScript.CheckpointsTypes.MultiUse;
+			Checkpoint.SpawnPointString = "Totem A";
+			GameObject Anim = new GameObject("Totem Sprite");
+			Anim.transform.SetParent(Totem.transform);
+			Anim.AddComponent<tk2dSprite>();
+			Checkpoint.Amminator = Anim.AddComponent<tk2dSpriteAnimator>();
+			Checkpoint.Amminator.Library = new tk2dSpriteAnimation { clips = new[] { Clip("Totem Off", 1), Clip("Totem On", 1) } };
+			Checkpoint.OffAnim = "Totem Off";
+			Checkpoint.OnAnim = "Totem On";
+			Checkpoint.ActivateSound = new AudioClip("Totem Activate", 1f);
+			Checkpoint.WoomSound = new AudioClip("Totem Hum", 2f);
+			Totem.SetActive(true);
+		});
+		SceneManager.LoadScene(Cave);
+		StandIn.Step(1f / 60f);
+		StandIn.Step(1f / 60f);
+		return Totem;
+	}
+
+	static void MainCamera()
+	{
+		GameObject Cam = new GameObject("Main Camera");
+		Cam.tag = "MainCamera";
+		Cam.AddComponent<Camera>();
+		Cam.AddComponent<Character_Follow>().enabled = false;
+	}
+
+	// The bag, read and not run.
+	static void Bag(GameObject Player)
+	{
+		PlayerInventory Inventory = Player.AddComponent<PlayerInventory>();
+		Inventory.BounceVals.AddRange(Enumerable.Range(0, 14).Select(i => new FloatsBuilder("Bounce " + i, 0f)));
+		Inventory.enabled = false;
+	}
+
 	// The save database, with the fabs its helper spawns: the save the station asks for is the saver fab,
-	// which copies every slot's prefs into the save file and lets scenes load again.
+	// a commiter set to save, which copies the running prefs to the slot, puts it in the lists and lets
+	// scenes load again, then the file saver, which copies every slot's prefs into the save file.
 	static GamePlayerPrefList DataManager()
 	{
 		GameObject Manager = new GameObject("Game Data Manager");
@@ -252,13 +428,22 @@ public class SavingTests : StandInTest, IDisposable
 		GamePlayerPrefList Database = Manager.AddComponent<GamePlayerPrefList>();
 		SaveObjtsFabsScr Fabs = Manager.AddComponent<SaveObjtsFabsScr>();
 
+		RunningListCommiterFabScr Commiter = StandIn.NewPrefab("Saver").AddComponent<RunningListCommiterFabScr>();
+		Commiter.DoBlocksEveryFrames = 2;
+		Commiter.PrefAmountPerFrame = 64;
+		Commiter.SlowerPrefAmountPerFrame = 32;
+		Commiter.FasterPrefAmountPerFrame = 128;
+		Commiter.ListSplitterAmount = 4;
+		Commiter.Saving = true;
+		Fabs.SaverFab = Commiter;
+
 		FileGameSaverFabScr Saver = StandIn.NewPrefab("File Saver").AddComponent<FileGameSaverFabScr>();
 		Saver.DoBlocksEveryFrames = 2;
 		Saver.PrefAmountPerFrame = 64;
 		Saver.SlowerPrefAmountPerFrame = 32;
 		Saver.FasterPrefAmountPerFrame = 128;
 		Saver.ListSplitterAmount = 4;
-		Fabs.SaverFab = Saver;
+		Fabs.FileSaverFab = Saver;
 
 		SavingGameVisualFabScr Visual = StandIn.NewPrefab("Saving Visual").AddComponent<SavingGameVisualFabScr>();
 		Visual.Textures.Add(new IconAndRectBuild { Name = "Saving Icon", Texturer = new Texture2D(64, 64), Recter = new Rect(960f, 700f, 64f, 64f) });
@@ -270,7 +455,6 @@ public class SavingTests : StandInTest, IDisposable
 		Fabs.LaggedLoaderFab = StandIn.NewPrefab("Lagged Scene Loader").transform;
 		Fabs.RunningCommiterFab = StandIn.NewPrefab("Running List Commiter").transform;
 		Fabs.JournalFab = StandIn.NewPrefab("Journal").transform;
-		Fabs.FileSaverFab = StandIn.NewPrefab("Other File Saver").transform;
 		Manager.SetActive(true);
 		return Database;
 	}
