@@ -41,6 +41,9 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
                         case CombatStates.Prepping:
                             EnemyPreppingAnimsM();
                             break;
+                        case CombatStates.Responding:
+                            EnemyAnimator.AnimationCompleted = AttackInKindDelegate;
+                            break;
                         case CombatStates.Hinting:
                             // Assigning the callback each frame while Hinting keeps it pointing at
                             // the hint handler even if some other path replaced it. Assigning the

@@ -728,7 +728,7 @@ public partial class Explore_Movement : MonoBehaviour
     {
         // An OtherFigthing battle is ended only while the player is in the BloodSucked state; in
         // any other OtherFigthing state this returns straight away.
-        if (Fight_States == Fighting_States.Starting || Fight_States == Fighting_States.OtherFigthing)
+        if (Over_State == Player_States.Fighting)
         {
             if (Fight_States == Fighting_States.OtherFigthing)
             {

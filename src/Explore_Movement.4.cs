@@ -178,8 +178,9 @@ public partial class Explore_Movement : MonoBehaviour
             }
             else
             {
-                // While bursting, the button stays visible even though energy is draining.
-                if (CurrBattleState != PlayerBattleStates.Bursting)
+                // While bursting, or held in manual control (as a tutorial shows the burst), the
+                // button stays visible even though energy is not full.
+                if (CurrBattleState != PlayerBattleStates.Bursting && CurrBattleState != PlayerBattleStates.ManualControl)
                 {
                     if (BurstInputObjt.activeInHierarchy == true)
                     {

@@ -1,9 +1,12 @@
 // The fight and scene-start jobs that cross the names issue 6 mended and the classes issue 7 wrote:
 // the beat bonus of a sword hit (SpectrumDetektor), the Gamestarter's full health, the tutorial
-// skip icon, the escape countdown's killer salsa and the boss title card.
+// skip icon, the escape countdown's killer salsa and the boss title card. Then fights run by the
+// player's and the enemy's own frames: a won fight ending (the arena's next round, the level-up),
+// a struck Aminowana attacking back, and the burst tutorial.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.InputSystem;
 using Xunit;
 
 public class FightTests : StandInTest
@@ -314,6 +317,429 @@ public class FightTests : StandInTest
 		Assert.True(Title.enabled);
 		Run(0.1f);
 		Assert.Contains(StandIn.Gui.Drawn, d => d.Texture == Title.TitleTexture);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// Fights run by the player's and the enemy's own frames ---------------------------------------
+
+	// The listener: W S A D move, J is the sword (button 2), K and L the burst's two buttons (4, 5).
+	static GameObject FightListener()
+	{
+		KeyBindingListBuilder Bindings = ScriptableObject.CreateInstance<KeyBindingListBuilder>();
+		string[] Keys = { "W", "S", "A", "D" };
+		for (int Part = 1; Part <= 4; Part++)
+		{
+			Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr
+			{
+				BindingName = "Primary Movement Axis", KeyboardDefault = Keys[Part - 1], OverBindIndex = 0, SpecificBindIndex = Part
+			});
+		}
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 2", KeyboardDefault = "J", OverBindIndex = 11, SpecificBindIndex = 1 });
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 4", KeyboardDefault = "K", OverBindIndex = 12, SpecificBindIndex = 1 });
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 5", KeyboardDefault = "L", OverBindIndex = 13 });
+		GameObject Listener = Root("New Input Listener");
+		Listener.AddComponent<NewInputListenerTaltezoScr>().InputsBase = Bindings;
+		return Listener;
+	}
+
+	// A level to fight in, the sword unlocked, awake: the listener, the camera (its follower, its
+	// end-of-fight banner of one word and no slide, its burst filter, whose fades are not part of
+	// these jobs), the Item Database, the music and beat boxes and a long floor.
+	static void FightLevel()
+	{
+		PlayerPrefs.SetInt("CanUseSword", 1);
+		GameObject Cam = Root("Main Camera", "MainCamera");
+		Cam.AddComponent<Camera>();
+		Cam.AddComponent<Character_Follow>();
+		Cam.AddComponent<BurstFilterManagerScr>().enabled = false;
+		CombatEnderEffectScr Banner = Cam.AddComponent<CombatEnderEffectScr>();
+		Banner.enabled = false;
+		Banner.Values.AddRange(Enumerable.Range(0, 13).Select(i => new FloatsBuilder("Value " + i, 0f)));
+		Banner.WordsArray.Add(new Textures2DListBuilder
+		{
+			Words = "Win", UpperTextures = new[] { Texture("Win Top") }, LowerTextures = new[] { Texture("Win Bottom") }, WordSizeRect = new Rect(0f, 0f, 200f, 50f)
+		});
+		GameObject Data = Root("Item Database", "Item Database");
+		Data.AddComponent<AudioSource>();
+		Data.AddComponent<DialogCurveHolder>().BounceCurve = new AnimationCurve();
+		GameObject Music = Root("Music Box", "MusicBox");
+		Music.AddComponent<MusicBoxScript>().enabled = false;
+		BeatBox(out GameObject Beat);
+		GameObject Floor = Root("Floor", "Floor");
+		Floor.transform.position = new Vector3(0f, -0.5f, 0f);
+		Floor.transform.localScale = new Vector3(40f, 1f, 4f);
+		Floor.AddComponent<BoxCollider>();
+		Wake(FightListener(), Cam, Data, Music, Beat, Floor);
+	}
+
+	// The player as the level spawns it, standing on the floor at X, its own frame running, with a
+	// sword of 5, 50 health and 20 XP to its next level; awake.
+	static Explore_Movement Hero(float X)
+	{
+		GameObject PlayerObjt = Root("Main Character(Clone)", "Player");
+		PlayerObjt.transform.position = new Vector3(X, 1f, 0f);
+		PlayerObjt.AddComponent<CapsuleCollider>();
+		PlayerObjt.AddComponent<Rigidbody>();
+		PlayerObjt.AddComponent<tk2dSprite>();
+		// The stances (Anims 0 and 1, and 85 in a burst) loop, as in the game's library; the other
+		// clips are one-frame blanks.
+		PlayerObjt.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation
+		{
+			clips = new[] { 0, 1, 85 }.Select(i => new tk2dSpriteAnimationClip { name = "Clip " + i, frames = new[] { new tk2dSpriteAnimationFrame(), new tk2dSpriteAnimationFrame() } }).ToArray()
+		};
+		PlayerObjt.AddComponent<AudioSource>();
+		PlayerObjt.AddComponent<AudioSource>();
+		PlayerObjt.AddComponent<MeshRenderer>();
+		PlayerInventory Inventory = PlayerObjt.AddComponent<PlayerInventory>();
+		Inventory.BounceVals.AddRange(Enumerable.Range(0, 14).Select(i => new FloatsBuilder("Bounce " + i, 0f)));
+		Inventory.enabled = false;
+		DialogBox(PlayerObjt);
+		PlayerObjt.AddComponent<PlayerDialogHolder>();
+		HudAlphaManager Hud = PlayerObjt.AddComponent<HudAlphaManager>();
+		Hud.enabled = false;
+		Hud.Values.AddRange(Enumerable.Range(0, 5).Select(i => new FloatsBuilder("Hud " + i, 0f)));
+		PlayerObjt.AddComponent<MultiVolumeSetter>();
+		PlayerExperienceTracker Tracker = PlayerObjt.AddComponent<PlayerExperienceTracker>();
+		Tracker.RequiredEXP = 20;
+		Tracker.LevelUpPrefab = StandIn.NewPrefab("Level Up Fab").transform;
+		Tracker.Sourcer = PlayerObjt.AddComponent<AudioSource>();
+		Tracker.VictorySound = new AudioClip("Victory", 0.5f);
+		Tracker.LevelUpLoopStartSound = new AudioClip("Level Up", 0.5f);
+		PlayerHeatlhScript Health = PlayerObjt.AddComponent<PlayerHeatlhScript>();
+		Health.MaxHealth = 50;
+		Health.CurrentHealth = 50;
+		Health.enabled = false;
+		PlayerObjt.AddComponent<PlayerBurstEnergyManagerScr>().MeterObjt = Child(PlayerObjt, "Burst Meter");
+		Explore_Movement Explorer = PlayerObjt.AddComponent<Explore_Movement>();
+		Explorer.Values.AddRange(Enumerable.Range(0, 108).Select(i => new FloatsBuilder("Value " + i, 0f)));
+		// The stick's dead zone, the fall's gravity, the sword's reach, the approach's end (3 from
+		// the enemy) and leash, and the probe ahead on the way.
+		Explorer.Values[74].ParamValue = 0.5f;
+		Explorer.Values[60].ParamValue = 0.1f;
+		Explorer.Values[41].ParamValue = 4f;
+		Explorer.Values[40].ParamValue = 3f;
+		Explorer.Values[81].ParamValue = 6f;
+		Explorer.Values[72].ParamValue = 0.5f;
+		Explorer.BattleEndDistance = 4f;
+		Explorer.PlayerPower = 5;
+		Explorer.MaxBurstEnergy = 100f;
+		Explorer.GroundMask = ~0;
+		Explorer.GroundDiff = 1.1f;
+		Explorer.EnemMask = 1 << EnemyLayer;
+		Explorer.Anims.AddRange(Enumerable.Range(0, 138).Select(i => new StringsBuilder("Anim " + i, "Clip " + i)));
+		Explorer.CharacterSounds.AddRange(Enumerable.Range(0, 61).Select(i => new MainCharacterSounds { ClipName = "Sound " + i, Clip = new AudioClip("Sound " + i, 0.2f) }));
+		Explorer.NoteSounds = new[] { new AudioClip("Note 1", 0.2f) };
+		Explorer.NoteColors = new[] { Color.cyan };
+		foreach (string Part in new[] { "Left Dust", "Right Dust" })
+		{
+			Child(PlayerObjt, Part).AddComponent<tk2dSpriteAnimator>();
+		}
+		Explorer.LeftDust = PlayerObjt.transform.Find("Left Dust").gameObject;
+		Explorer.RightDust = PlayerObjt.transform.Find("Right Dust").gameObject;
+		Explorer.PlayerShield = Child(PlayerObjt, "Player Shield");
+		Explorer.PlayerShield.AddComponent<PlayerShieldScr>().enabled = false;
+		Explorer.PlayerShield.SetActive(false);
+		Explorer.LightObject = Child(PlayerObjt, "Hit Light");
+		Explorer.LightObject.AddComponent<Light>();
+		Explorer.SparksEffect = Child(PlayerObjt, "Sparks");
+		Explorer.SparksEffect.AddComponent<ParticleSystem>();
+		Explorer.SparksEffect.AddComponent<Light>();
+		Explorer.Notes1Objt = Child(PlayerObjt, "Notes 1");
+		Explorer.Notes1Objt.AddComponent<ParticleSystem>();
+		Explorer.Notes2Objt = Child(PlayerObjt, "Notes 2");
+		Explorer.Notes2Objt.AddComponent<ParticleSystem>();
+		Explorer.SwordParticleObjt = Child(PlayerObjt, "Sword Particles");
+		Explorer.SwordParticleObjt.AddComponent<ParticleSystem>();
+		Explorer.Poisontier = Child(PlayerObjt, "Potions Getter");
+		Explorer.Poisontier.AddComponent<TextMesh>();
+		Explorer.Poisontier.AddComponent<AmountOfPotionsGetter>();
+		Explorer.RunnersText = Child(PlayerObjt, "Runners").AddComponent<TextMesh>();
+		// The battle HUD with its pieces: the talk icon, the tap prompt and the burst prompt, which
+		// slides in from below.
+		Explorer.Battle_HUD = Child(PlayerObjt, "Battle HUD");
+		Explorer.Battle_HUD.AddComponent<FixInY>();
+		Explorer.Battle_Attack_HUD = Child(PlayerObjt, "Battle Attack HUD");
+		Explorer.SlingObjts = Child(PlayerObjt, "Sling");
+		Explorer.Dialog = Child(Explorer.Battle_HUD, "Combat Talk Icon");
+		Explorer.Dialog.AddComponent<tk2dSpriteAnimator>();
+		Explorer.Dialog.AddComponent<CombatTalkIconScr>();
+		Explorer.StickedTapPresser = Child(Explorer.Battle_HUD, "Tap Presser");
+		Explorer.BurstInputObjt = Child(Explorer.Battle_HUD, "Burst Input");
+		Explorer.BurstInputObjt.AddComponent<tk2dSprite>();
+		Explorer.BurstInputObjt.AddComponent<BurstInputOppacityScr>();
+		CombatHudPieceMoverScr Mover = Explorer.BurstInputObjt.AddComponent<CombatHudPieceMoverScr>();
+		(Mover.Explorer, Mover.StartPos, Mover.EndPos, Mover.Speed) = (Explorer, new Vector3(0.5f, -3f, 0f), new Vector3(0.5f, -2f, 0f), 0.2f);
+		Explorer.BeatMultNumbers = new GameObject[0];
+		Explorer.BurstStartFab = StandIn.NewPrefab("Burst Start Fab").transform;
+		Explorer.BurstParticlesFab = StandIn.NewPrefab("Burst Particles Fab").transform;
+		Explorer.RushSlashFab = StandIn.NewPrefab("Rush Slash Fab").transform;
+		Wake(PlayerObjt);
+		return Explorer;
+	}
+
+	// An Aminowana standing on the floor at X, 30 HP, worth 10 XP; one attack of 5 every 0.2 to 0.3
+	// s when Armed. Its box is what the player bumps into, its capsule what the sword hits.
+	static EnemyHealthPointsScript Aminowana(GameObject EnemyObjt, float X, bool Armed = false)
+	{
+		EnemyObjt.tag = "Enemy";
+		EnemyObjt.layer = EnemyLayer;
+		EnemyObjt.transform.position = new Vector3(X, 0.5f, 0f);
+		EnemyObjt.AddComponent<CapsuleCollider>().height = 1f;
+		EnemyObjt.AddComponent<BoxCollider>();
+		EnemyObjt.AddComponent<Rigidbody>();
+		EnemyObjt.AddComponent<AudioSource>();
+		EnemyObjt.AddComponent<tk2dSprite>();
+		EnemyObjt.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation();
+		EnemyObjt.AddComponent<DialogScript>().enabled = false;
+		EnemyObjt.AddComponent<BonusValues>();
+		EnemyHealthPointsScript Enemy = EnemyObjt.AddComponent<EnemyHealthPointsScript>();
+		Enemy.TypeOfEnemy = EnemyHealthPointsScript.TypesOfEnemies.Aminowanas;
+		Enemy.HP = 30;
+		Enemy.AttackPower = 5;
+		Enemy.ShieldPrefab = StandIn.NewPrefab("Shield Fab").transform;
+		Enemy.Anims.AddRange(Enumerable.Range(0, 16).Select(i => new StringsBuilder("Anim " + i, "Aminowana " + i)));
+		Enemy.Values.AddRange(Enumerable.Range(0, 5).Select(i => new FloatsBuilder("Value " + i, 0f)));
+		Enemy.AttackTimes = new[] { 0.2f, 0.3f };
+		if (Armed)
+		{
+			Enemy.MaxStamina = 10;
+			Enemy.Attacks.Add(new EnemyAttacksBuilder
+			{
+				AttackName = "Bite", PreAttackAnimLeft = "Bite Hint L", PreAttackAnimRight = "Bite Hint R", AttackAnimLeft = "Bite L", AttackAnimRight = "Bite R",
+				HintSound = new AudioClip("Bite Hint", 0.2f), AttackSound = new AudioClip("Bite", 0.2f), Damage = 5,
+				AreasOfHit = new[] { Explore_Movement.PlayerBattleStates.Grounded },
+				CancellingAttacks = new Explore_Movement.Attack_HUD_Objects[0], NegatingAttacks = new Explore_Movement.Attack_HUD_Objects[0]
+			});
+		}
+		DeadEnemyScript Dead = EnemyObjt.AddComponent<DeadEnemyScript>();
+		Dead.enabled = false;
+		Dead.GivenEXP = 10;
+		return Enemy;
+	}
+
+	static void DialogBox(GameObject Objt)
+	{
+		Objt.AddComponent<DialogIconScript>().enabled = false;
+		Objt.AddComponent<DialogBoxScript>().enabled = false;
+		Objt.AddComponent<DialogScript>().enabled = false;
+	}
+
+	// Talks of one line each, as the inspector holds them: no list or array left null.
+	static List<DialogPrefChooserScript> Talks(params string[] Lines)
+	{
+		return Lines.Select(Line =>
+		{
+			DialogBuilder Said = (DialogBuilder)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(DialogBuilder));
+			(Said.FirstLineColorChangers, Said.SecondLineColorChangers, Said.ThirdLineColorChangers) = (new(), new(), new());
+			(Said.AblingObjts, Said.DisablingObjts, Said.Sounds) = (new GameObject[0], new GameObject[0], new AudioClip[0]);
+			(Said.Name, Said.Line1, Said.Line2, Said.Line3) = ("Host", Line, "", "");
+			return new DialogPrefChooserScript(new List<DialogBuilder> { Said });
+		}).ToList();
+	}
+
+	// Runs until the talk opens, then closes it as a press through it would.
+	static void NextTalk(DialogScript Talk)
+	{
+		Assert.True(RunUntil(() => Talk.enabled, 3f));
+		Talk.EndItM();
+	}
+
+	// The two bodies touching, as when the player walks into the enemy; both start the fight.
+	static void Touch(Explore_Movement Explorer, EnemyHealthPointsScript Enemy)
+	{
+		StandIn.SendMessage(Explorer.gameObject, "OnCollisionEnter", new Collision(Enemy.GetComponent<BoxCollider>()));
+		StandIn.SendMessage(Enemy.gameObject, "OnCollisionEnter", new Collision(Explorer.GetComponent<Collider>()));
+	}
+
+	// A touch, the approach to the fighting distance and a killing swing of the sword (J); then
+	// up to 2 s for the fight to end, and a moment more.
+	static void Win(Explore_Movement Explorer, EnemyHealthPointsScript Enemy)
+	{
+		Touch(Explorer, Enemy);
+		Assert.True(RunUntil(() => Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting, 2f));
+		Press(Key.J);
+		Assert.True(RunUntil(() => Enemy.HP <= 0, 1f));
+		RunUntil(() => Explorer.Over_State != Explore_Movement.Player_States.Fighting, 2f);
+		Run(0.1f);
+	}
+
+	// The arena as a level holds it, round its centre (x 0, 3 each way): its trigger and talks, the
+	// lift, the castle and three rounds, an Aminowana at x 2 in the first and at x -2 in the second.
+	static ArenaFirstScript ArenaScene(out EnemyHealthPointsScript First, out EnemyHealthPointsScript Second)
+	{
+		GameObject Objt = Root("Arena");
+		Objt.transform.localScale = new Vector3(6f, 4f, 4f);
+		Objt.AddComponent<BoxCollider>().isTrigger = true;
+		DialogBox(Objt);
+		ArenaFirstScript Arena = Objt.AddComponent<ArenaFirstScript>();
+		Arena.Dialogs = Talks("Round one!", "Round two!", "Round three!", "You won!");
+		// 0 and 1: the lift's top and bottom, 2 its speed, 3 the arena's half-width.
+		float[] Values = { 0f, -0.5f, 5f, 3f, 0f, 0f, 0f };
+		Arena.Values.AddRange(Values.Select(v => new FloatsBuilder("Value", v)));
+		Arena.AuClips.AddRange(Enumerable.Range(0, 4).Select(i => new AudioClipsBuilder { ClipName = "Arena " + i, Clip = new AudioClip("Arena " + i, 0.2f) }));
+		Arena.Platform = Root("Lift");
+		Arena.PlatAuSource = Arena.Platform.AddComponent<AudioSource>();
+		Arena.LeavingCastle = Root("Leaving Castle");
+		Arena.LeavingCastle.AddComponent<tk2dSprite>();
+		Arena.YanoPapiTalker = Root("Yano Papi");
+		Arena.FinalDialogCameraMover = Root("Final Talk Camera");
+		Arena.Enemies = new GameObject[3];
+		EnemyHealthPointsScript[] Foes = new EnemyHealthPointsScript[2];
+		for (int Round = 0; Round < 3; Round++)
+		{
+			// Each group waits in the pit below the lift until its round.
+			Arena.Enemies[Round] = Root("Round " + (Round + 1));
+			Arena.Enemies[Round].transform.position = new Vector3(0f, -0.5f, 0f);
+			Arena.Enemies[Round].AddComponent<ArenaRoundScript>().ArenaScr = Arena;
+			if (Round < 2)
+			{
+				Foes[Round] = Aminowana(Child(Arena.Enemies[Round], "Aminowana"), Round == 0 ? 2f : -2f);
+				Foes[Round].transform.localPosition = new Vector3(Foes[Round].transform.localPosition.x, 0.5f, 0f);
+				Foes[Round].HP = 5;
+			}
+		}
+		(First, Second) = (Foes[0], Foes[1]);
+		Wake(Objt, Arena.Platform, Arena.LeavingCastle, Arena.YanoPapiTalker);
+		return Arena;
+	}
+
+	// Closes the arena's talk for the next round, then waits until the round's foes stand ready.
+	static void NextRound(ArenaFirstScript Arena)
+	{
+		NextTalk(Arena.GetComponent<DialogScript>());
+		Assert.True(RunUntil(() => Arena.CurrState == ArenaFirstScript.ArenaStates.Fighting, 2f));
+	}
+
+	[Fact]
+	public void AWonFightEndsTheArenaCallsItsNextRoundAndTheWinThatFillsTheLevelStartsTheLevelUp()
+	{
+		FightLevel();
+		ArenaFirstScript Arena = ArenaScene(out EnemyHealthPointsScript First, out EnemyHealthPointsScript Second);
+		Explore_Movement Explorer = Hero(0f);
+		PlayerExperienceTracker Tracker = Explorer.GetComponent<PlayerExperienceTracker>();
+		Run(0.1f);
+		StandIn.SendMessage(Arena.gameObject, "OnTriggerEnter", Explorer.GetComponent<Collider>());
+		NextRound(Arena);
+
+		// The first win (10 of the 20 XP the level needs) ends the fight.
+		Win(Explorer, First);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.False(Explorer.Battle_HUD.activeSelf);
+		Assert.Equal(10, Tracker.LevelEXP);
+		Assert.Equal(ArenaFirstScript.ArenaStates.AfterFight, Arena.CurrState);
+
+		// The player out of the arena (walked off to the left) calls round 2; its win fills the
+		// level, and the level-up starts.
+		Explorer.transform.position = new Vector3(-4f, 1f, 0f);
+		NextRound(Arena);
+		Assert.Equal(1, Arena.RoundCounter);
+		Win(Explorer, Second);
+		Assert.True(RunUntil(() => Tracker.CurrState == PlayerExperienceTracker.Staters.IntroMaking, 2f));
+		Assert.Equal(Explore_Movement.Player_States.Other, Explorer.Over_State);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void AStruckAminowanaAnswersAndThenGoesBackToItsOwnAttacks()
+	{
+		FightLevel();
+		GameObject EnemyObjt = Root("Aminowana");
+		EnemyHealthPointsScript Amino = Aminowana(EnemyObjt, 2f, true);
+		Wake(EnemyObjt);
+		Explore_Movement Explorer = Hero(0f);
+		PlayerHeatlhScript Health = Explorer.GetComponent<PlayerHeatlhScript>();
+		Touch(Explorer, Amino);
+		Assert.True(RunUntil(() => Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting, 2f));
+
+		// Struck once while friendly, it answers in kind at once.
+		Press(Key.J);
+		Assert.True(RunUntil(() => Amino.CurrCombatState == EnemyHealthPointsScript.CombatStates.Responding, 1f));
+		Assert.Equal(45, Health.CurrentHealth);
+
+		// Then it takes up its own cycle again, up to a bite that lands.
+		List<EnemyHealthPointsScript.CombatStates> Seen = new List<EnemyHealthPointsScript.CombatStates> { Amino.CurrCombatState };
+		for (float t = 0f; t < 3f && Health.CurrentHealth == 45; t += 1f / 60f)
+		{
+			StandIn.Step(1f / 60f);
+			if (Seen.Last() != Amino.CurrCombatState)
+			{
+				Seen.Add(Amino.CurrCombatState);
+			}
+		}
+		Assert.Equal(new[] { EnemyHealthPointsScript.CombatStates.Responding, EnemyHealthPointsScript.CombatStates.Prepping,
+			EnemyHealthPointsScript.CombatStates.Hinting, EnemyHealthPointsScript.CombatStates.Attacking }, Seen);
+		Assert.True(Health.CurrentHealth < 45);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// The burst tutorial as its level holds it, for the fight with Enemy: its six talks, its
+	// tunings (the prompt's arrival margin 0.05, the meter shown 0.2 s later, 0.3 s to press the
+	// two burst buttons together, one burst swing, 0.2 s before the last talk), the camera anchor,
+	// the talk box and the sword target; awake.
+	static SixthTutorialManagerScr BurstTutorial(EnemyHealthPointsScript Enemy)
+	{
+		GameObject Objt = Root("Sixth Tutorial Manager");
+		SixthTutorialManagerScr Tut = Objt.AddComponent<SixthTutorialManagerScr>();
+		Tut.EnablingPref = "SixthTutorial";
+		Tut.Dialogs = Talks("Watch this!", "Your burst!", "Your meter!", "Now strike!", "Well done!", "Off you go!");
+		float[] Values = { 0f, 0f, 0f, 0.05f, 0.2f, 0f, 0f, 0.3f, 0f, 0f, 0.2f };
+		Tut.Values.AddRange(Values.Select(v => new FloatsBuilder("Value", v)));
+		Tut.ArrowPosOffsets = new Vector2[3];
+		Tut.TutorialEnemy = Enemy.gameObject;
+		Tut.AnchorObjt = Child(Objt, "Camera Anchor");
+		Tut.DialogObjt = Root("Tutorial Dialog");
+		DialogBox(Tut.DialogObjt);
+		GameObject Limiters = Root("Combat Limiters");
+		Tut.LimitersManager = Limiters.AddComponent<CombatLimitersManagerScr>();
+		Tut.LimitersManager.enabled = false;
+		Tut.LimitersManager.SwordAbler = Child(Limiters, "Sword Abler").AddComponent<CombatObjtAblerScr>();
+		Tut.LimitersManager.SwordAbler.enabled = false;
+		Tut.LimitersManager.SwordAbler.TargetObjt = Child(Limiters, "Sword Target");
+		Wake(Objt, Tut.DialogObjt, Limiters);
+		return Tut;
+	}
+
+	[Fact]
+	public void TheBurstTutorialRunsFromTheFightToItsEndWithAnEmptyMeterAtTheStart()
+	{
+		PlayerPrefs.SetInt("SixthTutorial", 1);
+		FightLevel();
+		GameObject EnemyObjt = Root("Aminowana");
+		EnemyHealthPointsScript Amino = Aminowana(EnemyObjt, 2f);
+		Wake(EnemyObjt);
+		Explore_Movement Explorer = Hero(0f);
+		SixthTutorialManagerScr Tut = BurstTutorial(Amino);
+		DialogScript Talk = Tut.DialogObjt.GetComponent<DialogScript>();
+		Run(0.1f);
+		Assert.Equal(0f, Explorer.CurrBurstEnergy);
+
+		// The tutorial takes the fight over as the player goes for the enemy (on the approach or
+		// the first swing), and talks.
+		Touch(Explorer, Amino);
+		RunUntil(() => Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting, 2f);
+		Press(Key.J);
+		NextTalk(Talk);
+		// The burst prompt slides in and the meter is shown, each with its talk; then the meter fills.
+		NextTalk(Talk);
+		NextTalk(Talk);
+		Assert.True(RunUntil(() => Tut.CurrState == SixthTutorialManagerScr.Staters.AwaitingBurstInput, 1f));
+		Assert.Equal(Explorer.MaxBurstEnergy, Explorer.CurrBurstEnergy);
+
+		// The two burst buttons together enter the burst; one burst swing, then the last two talks.
+		StandIn.Keys.Press(Key.K);
+		StandIn.Keys.Press(Key.L);
+		StandIn.Step(1f / 60f);
+		StandIn.Keys.Release(Key.K);
+		StandIn.Keys.Release(Key.L);
+		NextTalk(Talk);
+		Assert.True(RunUntil(() => Tut.CurrState == SixthTutorialManagerScr.Staters.InBurstInput, 1f));
+		Press(Key.J);
+		NextTalk(Talk);
+		NextTalk(Talk);
+		Assert.True(RunUntil(() => !Tut.gameObject.activeSelf, 1f));
+		Assert.Equal(0, PlayerPrefs.GetInt("SixthTutorial"));
+		Assert.Equal(Explore_Movement.PlayerBattleStates.Grounded, Explorer.CurrBattleState);
+		Assert.Equal(EnemyHealthPointsScript.CombatStates.Prepping, Amino.CurrCombatState);
 		Assert.Empty(StandIn.Errors);
 	}
 }
