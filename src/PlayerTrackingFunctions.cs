@@ -4,7 +4,8 @@
  * spawn numbers, letters and effects, to hurt or upgrade the player and to save, load and unlock.
  * It holds no scene state of its own beyond a few values one instance must carry from one call to
  * the next (the speeds it raised while saving); the work goes to the objects that own it:
- * - the player is "Main Character(Clone)", else the object tagged Player;
+ * - the player is "Main Character(Clone)", the spawned character (an object merely tagged Player,
+ *   such as the main menu's character, is not the player);
  * - the "Item Database" object holds the NumberersSpawnerScr, the ItemDatabase and the secondary
  *   AudioSource, the shared source for one-shots and short loops;
  * - the music is the MusicBoxScript tagged MusicBox, the camera the Character_Follow tagged
@@ -39,12 +40,7 @@ public class PlayerTrackingFunctions
 
 	public GameObject PlayerFindingMethod3()
 	{
-		GameObject Player = GameObject.Find(PlayerCloneName);
-		if (Player == null)
-		{
-			Player = GameObject.FindWithTag("Player");
-		}
-		return Player;
+		return GameObject.Find(PlayerCloneName);
 	}
 
 	// Keeps the given player, and only looks when there is none yet.
@@ -1480,7 +1476,7 @@ public class PlayerTrackingFunctions
 
 	public void MakeTotalMusicBoxPlay(AudioClip Clip, bool Main, bool Battle)
 	{
-		MakeTotalMusicBoxPlay(Clip, Clip, Clip, Main, Battle, false);
+		MakeTotalMusicBoxPlay(Clip, Clip, Clip, Main, Battle, false, true);
 	}
 
 	// The song on the main and battle tracks and its metronome on the beat track.
@@ -1489,7 +1485,10 @@ public class PlayerTrackingFunctions
 		MakeTotalMusicBoxPlay(Song, Song, Metronome, Main, Battle, Beat);
 	}
 
-	public void MakeTotalMusicBoxPlay(AudioClip MainClip, AudioClip BattleClip, AudioClip BeatClip, bool Main, bool Battle, bool Beat)
+	// A song started with its beat (metronome) track loops; one started without it plays once, as
+	// an intro waited out (the moth queen's victory), unless Loop asks for a loop: the call without a
+	// beat flag loops (the finale stops that loop itself).
+	public void MakeTotalMusicBoxPlay(AudioClip MainClip, AudioClip BattleClip, AudioClip BeatClip, bool Main, bool Battle, bool Beat, bool Loop = false)
 	{
 		MusicBoxScript Box = MusicBoxFinder();
 		if (Box == null)
@@ -1498,26 +1497,26 @@ public class PlayerTrackingFunctions
 		}
 		if (Main)
 		{
-			SwapTrackM(Box.GetComponent<AudioSource>(), MainClip);
+			SwapTrackM(Box.GetComponent<AudioSource>(), MainClip, Beat || Loop);
 		}
 		if (Battle)
 		{
-			SwapTrackM(Box.BattleSoul, BattleClip);
+			SwapTrackM(Box.BattleSoul, BattleClip, Beat || Loop);
 		}
 		if (Beat)
 		{
-			SwapTrackM(Box.BeatSoul, BeatClip);
+			SwapTrackM(Box.BeatSoul, BeatClip, Beat || Loop);
 		}
 		Box.MusicState = MusicBoxScript.MusicPauseModes.Playing;
 	}
 
-	private void SwapTrackM(AudioSource Track, AudioClip Clip)
+	private void SwapTrackM(AudioSource Track, AudioClip Clip, bool Loop)
 	{
 		if (Track != null)
 		{
 			Track.Stop();
 			Track.clip = Clip;
-			Track.loop = true;
+			Track.loop = Loop;
 			Track.Play();
 		}
 	}
@@ -2094,6 +2093,15 @@ public class PlayerTrackingFunctions
 		if (Fabs != null)
 		{
 			Fabs.SpawnVisualSaveFab();
+		}
+	}
+
+	public void SpawnFileSaverFab()
+	{
+		SaveObjtsFabsScr Fabs = SaveFabsM();
+		if (Fabs != null)
+		{
+			Fabs.SpawnFileSaver();
 		}
 	}
 

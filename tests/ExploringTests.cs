@@ -1,6 +1,7 @@
 // Exploring: the player's own frame (Explore_Movement) on the keys read through the input listener:
-// a direction key held on the ground runs the player that way; then the speed rules and the ground.
-// The level around it: a door's trigger met and left on the run, a prop falling onto the floor.
+// a direction key held on the ground runs the player that way; then the speed rules and the ground;
+// Liza's talk on T. The level around it: a door's trigger met and left on the run, a prop falling
+// onto the floor.
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
@@ -118,6 +119,27 @@ public class ExploringTests : StandInTest
 		Assert.Empty(StandIn.Errors);
 	}
 
+	[Fact]
+	public void TPressedStandingStillOnTheGroundStartsLizasTalkAndInTheAirDoesNot()
+	{
+		// Over a floor not tagged Floor the player is airborne to its own frame.
+		Explore_Movement Explorer = Level("Untagged");
+		DialogScript Dialog = Explorer.GetComponent<DialogScript>();
+		Run(0.5f);
+		Assert.Equal(Explore_Movement.Exploring_States.Airborne, Explorer.Exp_State);
+		Press(Key.T);
+		Assert.False(Dialog.enabled);
+
+		GameObject.Find("Floor").tag = "Floor";
+		Run(0.5f);
+		Assert.Equal(Explore_Movement.Exploring_States.Grounded, Explorer.Exp_State);
+		Press(Key.T);
+		Assert.True(Dialog.enabled);
+		Run(2f);
+		Assert.Contains(StandIn.Gui.Drawn, d => d.Kind == StandIn.GuiKind.Label && d.Text == "Are we there yet?");
+		Assert.Empty(StandIn.Errors);
+	}
+
 	// Scene objects --------------------------------------------------------------------------------
 
 	// A level with the input listener, the camera, the Item Database's sound source, a floor (of the
@@ -130,6 +152,7 @@ public class ExploringTests : StandInTest
 		Cam.AddComponent<Character_Follow>().enabled = false;
 		GameObject Data = Root("Item Database", "Item Database");
 		Data.AddComponent<AudioSource>();
+		Data.AddComponent<DialogCurveHolder>().BounceTime = 0.4f;
 		GameObject Floor = Root("Floor", FloorTag);
 		Floor.transform.position = new Vector3(0f, -0.5f, 0f);
 		Floor.transform.localScale = new Vector3(40f, 1f, 4f);
@@ -152,6 +175,7 @@ public class ExploringTests : StandInTest
 			});
 		}
 		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "Walk", KeyboardDefault = "LeftShift", OverBindIndex = 21 });
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "LT axis", KeyboardDefault = "T", OverBindIndex = 9 });
 		GameObject Listener = Root("New Input Listener");
 		Listener.AddComponent<NewInputListenerTaltezoScr>().InputsBase = Bindings;
 		return Listener;
@@ -160,7 +184,7 @@ public class ExploringTests : StandInTest
 	// The player standing half a unit above the floor, with what its frame reads.
 	static Explore_Movement Player(out GameObject PlayerObjt)
 	{
-		PlayerObjt = Root("Main Character", "Player");
+		PlayerObjt = Root("Main Character(Clone)", "Player");
 		PlayerObjt.transform.position = new Vector3(0f, 0.5f, 0f);
 		PlayerObjt.AddComponent<CapsuleCollider>().height = 1f;
 		PlayerObjt.AddComponent<Rigidbody>();
@@ -230,6 +254,14 @@ public class ExploringTests : StandInTest
 		Explorer.Battle_Attack_HUD = Child(PlayerObjt, "Battle Attack HUD");
 		Explorer.SlingObjts = Child(PlayerObjt, "Sling");
 		Explorer.BeatMultNumbers = new GameObject[0];
+		// Liza's talk: her lines, handed to the player's own dialog, off until she talks.
+		DialogPrefChooserScript Lines = new DialogPrefChooserScript(DialogTests.Entries(("Liza", "Are we there yet?")));
+		PlayerObjt.AddComponent<PlayerDialogHolder>().Dialogs.Add(Lines);
+		PlayerObjt.AddComponent<DialogIconScript>();
+		PlayerObjt.AddComponent<DialogBoxScript>();
+		DialogScript Dialog = PlayerObjt.AddComponent<DialogScript>();
+		Dialog.Dialogs = Lines.Dialogs;
+		Dialog.enabled = false;
 		return Explorer;
 	}
 }
