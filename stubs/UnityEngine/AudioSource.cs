@@ -99,9 +99,9 @@ namespace UnityEngine
 
 		// Unity: the magnitude spectrum of what the source plays now, in samples.Length bins. Here: a plain
 		// DFT of the 2 * samples.Length sample frames of the clip's channel centred on the play position
-		// (wrapping round the clip's ends), each bin's magnitude times 2 / that window's size. All zeros while
-		// nothing sounds (stopped, paused, or waiting on PlayDelayed) or when the clip holds no samples;
-		// volume and mute don't change it.
+		// (wrapping round the clip's ends when it loops, silent past them when not), each bin's magnitude
+		// times 2 / that window's size. All zeros while nothing sounds (stopped, paused, or waiting on
+		// PlayDelayed) or when the clip holds no samples; volume and mute don't change it.
 		public void GetSpectrumData(float[] samples, int channel, FFTWindow window)
 		{
 			Array.Clear(samples, 0, samples.Length);
@@ -111,7 +111,8 @@ namespace UnityEngine
 				return;
 			}
 			int size = samples.Length * 2;
-			int start = ((int)(position * clip.frequency) - samples.Length) % clip.samples;
+			int first = (int)(position * clip.frequency) - samples.Length;
+			int start = first % clip.samples;
 			float[] frames = new float[size * clip.channels];
 			if (!clip.GetData(frames, start < 0 ? start + clip.samples : start))
 			{
@@ -132,7 +133,7 @@ namespace UnityEngine
 				int turn = 0;
 				for (int n = 0; n < size; n++)
 				{
-					float x = frames[n * clip.channels + channel];
+					float x = loop || (first + n >= 0 && first + n < clip.samples) ? frames[n * clip.channels + channel] : 0f;
 					re += x * cos[turn];
 					im -= x * sin[turn];
 					turn = (turn + k) & (size - 1);
