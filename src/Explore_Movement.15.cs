@@ -96,7 +96,7 @@ public partial class Explore_Movement : MonoBehaviour
         {
             // Jump button released: slow the rise by JumpReductor per second, but never below
             // gravity * AvityMult. This gives variable jump height.
-            if(NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 1) || NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 3))
+            if(NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 1) && NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 3))
             {
                 if (MovementVector.y > Physics.gravity.y * AvityMult)
                 {

@@ -387,7 +387,7 @@ public partial class Explore_Movement : MonoBehaviour
 
                             MovementVector.y = Values[54].ParamValue * blahw;
 
-                            if (NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 1) || NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 3))
+                            if (NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 1) && NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 3))
                             {
                                 MovementVector.y = 0f;
                             }
@@ -400,7 +400,7 @@ public partial class Explore_Movement : MonoBehaviour
                         // a timer from Values[95], stored in Values[94].
                         if (Over_State != Player_States.LavaBoarding && Over_State != Player_States.LavaBoardingDamage && GroundBelow == false)
                         {
-                            if (NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 1) || NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 3))
+                            if (NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 1) && NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 3))
                             {
                                 MovementVector.y = 0f;
                                 Values[94].ParamValue = Time.time + Values[95].ParamValue;

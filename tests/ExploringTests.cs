@@ -1,7 +1,8 @@
 // Exploring: the player's own frame (Explore_Movement) on the keys read through the input listener:
-// a direction key held on the ground runs the player that way; then the speed rules and the ground;
-// Liza's talk on T. The level around it: a door's trigger met and left on the run, a prop falling
-// onto the floor.
+// a direction key held on the ground runs the player that way, and Space held jumps higher than Space
+// tapped; then the speed rules and the ground; Liza's talk on T. The level around it: a door's
+// trigger met and left on the run, a prop falling onto the floor.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
@@ -44,6 +45,36 @@ public class ExploringTests : StandInTest
 		Assert.Equal(4f + 4f / 60f, Body.velocity.x, 3);
 		Assert.True(Explorer.Animatrix.IsPlaying("Walk Right"));
 		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void SpaceHeldJumpsHigherThanSpaceTappedAndBothLeaveTheFloor()
+	{
+		Explore_Movement Explorer = Level("Floor");
+		Run(0.1f);
+		float Held = JumpPeak(Explorer, 2f);
+		float Tapped = JumpPeak(Explorer, 0.1f);
+		Assert.True(Tapped > 1.5f);
+		Assert.True(Held > Tapped + 1f);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// Space pressed and let go after the given time; the top of the jump, the player back on the floor.
+	static float JumpPeak(Explore_Movement Explorer, float HeldFor)
+	{
+		float Peak = 0f;
+		StandIn.Keys.Press(Key.Space);
+		for (float t = 0f; t < 2f; t += 1f / 60f)
+		{
+			if (t >= HeldFor && Keyboard.current[Key.Space].isPressed)
+			{
+				StandIn.Keys.Release(Key.Space);
+			}
+			StandIn.Step(1f / 60f);
+			Peak = Mathf.Max(Peak, Explorer.transform.position.y);
+		}
+		Assert.Equal(Explore_Movement.Exploring_States.Grounded, Explorer.Exp_State);
+		return Peak;
 	}
 
 	[Fact]
@@ -162,7 +193,8 @@ public class ExploringTests : StandInTest
 		return Explorer;
 	}
 
-	// The listener with the primary movement axis on W S A D and the walk button on Left Shift.
+	// The listener with the primary movement axis on W S A D, the walk button on Left Shift and the jump
+	// on Space or Up Arrow.
 	static GameObject InputListener()
 	{
 		KeyBindingListBuilder Bindings = ScriptableObject.CreateInstance<KeyBindingListBuilder>();
@@ -175,6 +207,8 @@ public class ExploringTests : StandInTest
 			});
 		}
 		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "Walk", KeyboardDefault = "LeftShift", OverBindIndex = 21 });
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 0", KeyboardDefault = "Space", OverBindIndex = 13, SpecificBindIndex = 1 });
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 0", KeyboardDefault = "UpArrow", OverBindIndex = 17, SpecificBindIndex = 3 });
 		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "LT axis", KeyboardDefault = "T", OverBindIndex = 9 });
 		GameObject Listener = Root("New Input Listener");
 		Listener.AddComponent<NewInputListenerTaltezoScr>().InputsBase = Bindings;
@@ -189,7 +223,11 @@ public class ExploringTests : StandInTest
 		PlayerObjt.AddComponent<CapsuleCollider>().height = 1f;
 		PlayerObjt.AddComponent<Rigidbody>();
 		PlayerObjt.AddComponent<tk2dSprite>();
-		PlayerObjt.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation();
+		// The takeoff clips (Anims 24 and 25) loop through the rise; the other clips are one-frame blanks.
+		PlayerObjt.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation
+		{
+			clips = new[] { 24, 25 }.Select(i => new tk2dSpriteAnimationClip { name = "Clip " + i, frames = new[] { new tk2dSpriteAnimationFrame(), new tk2dSpriteAnimationFrame() } }).ToArray()
+		};
 		PlayerObjt.AddComponent<AudioSource>();
 		PlayerObjt.AddComponent<AudioSource>();
 		PlayerObjt.AddComponent<MeshRenderer>();
@@ -213,6 +251,10 @@ public class ExploringTests : StandInTest
 		Explorer.Values[76].ParamValue = 0.5f;
 		Explorer.Values[55].ParamValue = 1f;
 		Explorer.Values[60].ParamValue = 0.1f;
+		// A jump at 8 a second, kept at half on an early release, and slowed at gravity once over.
+		Explorer.Values[54].ParamValue = 8f;
+		Explorer.Values[57].ParamValue = 0.5f;
+		Explorer.Values[59].ParamValue = 1f;
 		// A run of 8 a second, gained at 8 a second (a quarter of it at once) and lost at 20.
 		Explorer.MoveFracAddMult = 1f;
 		Explorer.GroundBrakes = 20f;
