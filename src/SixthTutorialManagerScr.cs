@@ -532,8 +532,8 @@ public class SixthTutorialManagerScr : MonoBehaviour
     }
 
     /// <summary>
-    /// Keeps the camera on the midpoint and the enemy idle until the player starts moving toward a
-    /// target, then takes over that approach and opens the intro dialog beside the player.
+    /// Keeps the camera on the midpoint and the enemy idle until the approach is done and the fight
+    /// is in Selecting, as in the other tutorials, then opens the intro dialog beside the player.
     /// </summary>
     private void AwaitingInCombatM()
     {
@@ -541,7 +541,7 @@ public class SixthTutorialManagerScr : MonoBehaviour
         KeepEnemyStateM(EnemyHealthPointsScript.CombatStates.ManualCOntrol);
         EnemMinator.Play(EnemScr.Anims[0].Text);
 
-        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Starting)
+        if (Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting)
         {
             Trackingtong.RestorePlayerDialogAndLizaM();
             Explorer.CastHitM(Vector3.right);

@@ -421,7 +421,7 @@ public class FightTests : StandInTest
 
 	// Fights run by the player's and the enemy's own frames ---------------------------------------
 
-	// The listener: W S A D move, J is the sword (button 2), K and L the burst's two buttons (4, 5).
+	// The listener: W S A D move, J is the sword (button 2), Z and C the burst's two buttons (4, 5).
 	static GameObject FightListener()
 	{
 		KeyBindingListBuilder Bindings = ScriptableObject.CreateInstance<KeyBindingListBuilder>();
@@ -434,8 +434,8 @@ public class FightTests : StandInTest
 			});
 		}
 		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 2", KeyboardDefault = "J", OverBindIndex = 11, SpecificBindIndex = 1 });
-		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 4", KeyboardDefault = "K", OverBindIndex = 12, SpecificBindIndex = 1 });
-		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 5", KeyboardDefault = "L", OverBindIndex = 13 });
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 4", KeyboardDefault = "Z", OverBindIndex = 12, SpecificBindIndex = 1 });
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 5", KeyboardDefault = "C", OverBindIndex = 13 });
 		GameObject Listener = Root("New Input Listener");
 		Listener.AddComponent<NewInputListenerTaltezoScr>().InputsBase = Bindings;
 		return Listener;
@@ -511,9 +511,10 @@ public class FightTests : StandInTest
 		PlayerObjt.AddComponent<PlayerBurstEnergyManagerScr>().MeterObjt = Child(PlayerObjt, "Burst Meter");
 		Explore_Movement Explorer = PlayerObjt.AddComponent<Explore_Movement>();
 		Explorer.Values.AddRange(Enumerable.Range(0, 108).Select(i => new FloatsBuilder("Value " + i, 0f)));
-		// The stick's dead zone, the fall's gravity, the sword's reach, the approach's end (3 from
-		// the enemy) and leash, and the probe ahead on the way.
+		// The stick's dead zone, the fall's gravity and terminal speed, the sword's reach, the
+		// approach's end (3 from the enemy) and leash, and the probe ahead on the way.
 		Explorer.Values[74].ParamValue = 0.5f;
+		Explorer.Values[55].ParamValue = 1f;
 		Explorer.Values[60].ParamValue = 0.1f;
 		Explorer.Values[41].ParamValue = 4f;
 		Explorer.Values[40].ParamValue = 3f;
@@ -535,6 +536,8 @@ public class FightTests : StandInTest
 		}
 		Explorer.LeftDust = PlayerObjt.transform.Find("Left Dust").gameObject;
 		Explorer.RightDust = PlayerObjt.transform.Find("Right Dust").gameObject;
+		Explorer.LeftDuster = StandIn.NewPrefab("Left Dust Fab").transform;
+		Explorer.RightDuster = StandIn.NewPrefab("Right Dust Fab").transform;
 		Explorer.PlayerShield = Child(PlayerObjt, "Player Shield");
 		Explorer.PlayerShield.AddComponent<PlayerShieldScr>().enabled = false;
 		Explorer.PlayerShield.SetActive(false);
@@ -636,10 +639,11 @@ public class FightTests : StandInTest
 		}).ToList();
 	}
 
-	// Runs until the talk opens, then closes it as a press through it would.
-	static void NextTalk(DialogScript Talk)
+	// Runs until the talk opens, reads it for Reading seconds, then closes it as a press would.
+	static void NextTalk(DialogScript Talk, float Reading = 0f)
 	{
 		Assert.True(RunUntil(() => Talk.enabled, 3f));
+		Run(Reading);
 		Talk.EndItM();
 	}
 
@@ -774,7 +778,7 @@ public class FightTests : StandInTest
 
 	// The burst tutorial as its level holds it, for the fight with Enemy: its six talks, its
 	// tunings (the prompt's arrival margin 0.05, the meter shown 0.2 s later, 0.3 s to press the
-	// two burst buttons together, one burst swing, 0.2 s before the last talk), the camera anchor,
+	// two burst buttons together, two burst swings, 0.2 s before the last talk), the camera anchor,
 	// the talk box and the sword target; awake.
 	static SixthTutorialManagerScr BurstTutorial(EnemyHealthPointsScript Enemy)
 	{
@@ -782,7 +786,7 @@ public class FightTests : StandInTest
 		SixthTutorialManagerScr Tut = Objt.AddComponent<SixthTutorialManagerScr>();
 		Tut.EnablingPref = "SixthTutorial";
 		Tut.Dialogs = Talks("Watch this!", "Your burst!", "Your meter!", "Now strike!", "Well done!", "Off you go!");
-		float[] Values = { 0f, 0f, 0f, 0.05f, 0.2f, 0f, 0f, 0.3f, 0f, 0f, 0.2f };
+		float[] Values = { 0f, 0f, 0f, 0.05f, 0.2f, 0f, 0f, 0.3f, 0f, 1f, 0.2f };
 		Tut.Values.AddRange(Values.Select(v => new FloatsBuilder("Value", v)));
 		Tut.ArrowPosOffsets = new Vector2[3];
 		Tut.TutorialEnemy = Enemy.gameObject;
@@ -813,31 +817,43 @@ public class FightTests : StandInTest
 		Run(0.1f);
 		Assert.Equal(0f, Explorer.CurrBurstEnergy);
 
-		// The tutorial takes the fight over as the player goes for the enemy (on the approach or
-		// the first swing), and talks.
-		Touch(Explorer, Amino);
-		RunUntil(() => Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting, 2f);
-		Press(Key.J);
-		NextTalk(Talk);
+		// D held walks the player into the enemy and the fight starts; once the approach is done
+		// the tutorial takes the fight over and talks, each talk read for 6 s.
+		StandIn.Keys.Hold(Key.D);
+		Assert.True(RunUntil(() => Explorer.Over_State == Explore_Movement.Player_States.Fighting, 2f));
+		StandIn.Keys.Release(Key.D);
+		Assert.True(RunUntil(() => Tut.CurrState == SixthTutorialManagerScr.Staters.IntroductionDialog, 2f));
+		Assert.Equal(Explore_Movement.Fighting_States.Selecting, Explorer.Fight_States);
+		float Start = Time.time;
+		NextTalk(Talk, 6f);
 		// The burst prompt slides in and the meter is shown, each with its talk; then the meter fills.
-		NextTalk(Talk);
-		NextTalk(Talk);
+		NextTalk(Talk, 6f);
+		NextTalk(Talk, 6f);
 		Assert.True(RunUntil(() => Tut.CurrState == SixthTutorialManagerScr.Staters.AwaitingBurstInput, 1f));
 		Assert.Equal(Explorer.MaxBurstEnergy, Explorer.CurrBurstEnergy);
 
-		// The two burst buttons together enter the burst; one burst swing, then the last two talks.
-		StandIn.Keys.Press(Key.K);
-		StandIn.Keys.Press(Key.L);
+		// Z and C together enter the burst; each J is a rush slash that hits the enemy, then the last
+		// two talks.
+		StandIn.Keys.Press(Key.Z);
+		StandIn.Keys.Press(Key.C);
 		StandIn.Step(1f / 60f);
-		StandIn.Keys.Release(Key.K);
-		StandIn.Keys.Release(Key.L);
-		NextTalk(Talk);
-		Assert.True(RunUntil(() => Tut.CurrState == SixthTutorialManagerScr.Staters.InBurstInput, 1f));
-		Press(Key.J);
-		NextTalk(Talk);
-		NextTalk(Talk);
+		StandIn.Keys.Release(Key.Z);
+		StandIn.Keys.Release(Key.C);
+		NextTalk(Talk, 6f);
+		for (int Slash = 0; Slash < 2; Slash++)
+		{
+			int HP = Amino.HP;
+			Assert.True(RunUntil(() => Tut.CurrState == SixthTutorialManagerScr.Staters.InBurstInput, 1f));
+			Press(Key.J);
+			Assert.True(Amino.HP < HP);
+		}
+		NextTalk(Talk, 6f);
+		NextTalk(Talk, 6f);
 		Assert.True(RunUntil(() => !Tut.gameObject.activeSelf, 1f));
+		Assert.True(Time.time - Start >= 30f);
+		Assert.Equal(1f, Explorer.transform.position.y, 3);
 		Assert.Equal(0, PlayerPrefs.GetInt("SixthTutorial"));
+		Assert.Equal(Explore_Movement.Fighting_States.Selecting, Explorer.Fight_States);
 		Assert.Equal(Explore_Movement.PlayerBattleStates.Grounded, Explorer.CurrBattleState);
 		Assert.Equal(EnemyHealthPointsScript.CombatStates.Prepping, Amino.CurrCombatState);
 		Assert.Empty(StandIn.Errors);
