@@ -2910,8 +2910,9 @@ public class GamePlayerPrefList : MonoBehaviour
     }
 
     // The saver is done: a hard save fills its file's lists from the file's prefs it wrote, a checkpoint
-    // the checkpoint lists and its file's lists (which then continue from it) from the running prefs;
-    // the running list follows, and both save files are written.
+    // the checkpoint lists and its file's lists (which then continue from it) from the running prefs
+    // it copied, with the player's health, status, money and bag from the file's prefs it wrote; the
+    // running list follows, both save files are written, and scenes stay closed till the file saver is done.
     public void SavingPrefabEnderM(RunningListCommiterFabScr.Modes Mode)
     {
         string FileSuffix = "File" + CurrentFile;
@@ -2939,6 +2940,7 @@ public class GamePlayerPrefList : MonoBehaviour
 
         MakeRunningListM(ListFillWithPrefsM(FileSuffix));
         GameFileSavingM();
+        PlayerPrefs.SetInt("CanLoadScenes", 0);
         Trackingtong.SpawnFileSaverFab();
     }
 
@@ -2953,9 +2955,14 @@ public class GamePlayerPrefList : MonoBehaviour
         Filled.BribeList = EnemiesBribeList.ConvertAll(Entry => new PrefsBuilderScript(Entry.PrefName, PlayerPrefs.GetInt(Entry.PrefName + FileSuffix)));
         Filled.CoinList = CoinsList.ConvertAll(Entry => new PrefsBuilderScript(Entry.PrefName, PlayerPrefs.GetInt(Entry.PrefName + FileSuffix)));
 
-        for (int i = 0; i < PlayerPrefs.GetInt("TempInventorySlots" + FileSuffix); i++)
+        foreach (int Entry in new int[] { 17, 18, 21, 25 }) //Health, status, money and bag: the saver writes them to the file's prefs in both modes
         {
-            Filled.InventList.Add(new PrefsBuilderScript("TempInventorySlot" + i, PlayerPrefs.GetInt("TempInventorySlot" + i + FileSuffix)));
+            Filled.GeneralList[Entry].PrefValue = PlayerPrefs.GetInt(PrefList[Entry].PrefName + "File" + CurrentFile);
+        }
+
+        for (int i = 0; i < PlayerPrefs.GetInt("TempInventorySlotsFile" + CurrentFile); i++)
+        {
+            Filled.InventList.Add(new PrefsBuilderScript("TempInventorySlot" + i, PlayerPrefs.GetInt("TempInventorySlot" + i + "File" + CurrentFile)));
         }
 
         return Filled;

@@ -130,9 +130,17 @@ public class SavingTests : StandInTest, IDisposable
 		Hall1.Player.GetComponent<PlayerPurseScript>().PlayerMoney = 120;
 		Hall1.Player.GetComponent<PlayerInventory>().Inventory.Add(new ItemAspects { ItemID = 45 });
 		Press(Key.E);
-		Assert.True(RunUntil(() => File.Exists(SaveFile), 15f));
+		// Out through the door as soon as the station lets the player go; the yard waits for the save file.
+		Explore_Movement Explorer = Hall1.Player.GetComponent<Explore_Movement>();
+		Assert.True(RunUntil(() => Explorer.Over_State == Explore_Movement.Player_States.Exploring, 5f));
+		Hall1.Player.transform.position = new Vector3(6f, 0.5f, 0f);
+		Run(0.1f);
+		Press(Key.E);
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Castle Yard", 15f));
+		Assert.True(File.Exists(SaveFile));
 		Assert.Equal(Hall, GamePlayerPrefList.Database.File1Lists.StringsList[1].Text);
 		BlankSlots(GamePlayerPrefList.Database.File2Lists, GamePlayerPrefList.Database.File3Lists);
+		Assert.Empty(StandIn.Errors);
 		// Played on after the save, then quit.
 		PlayerPrefs.SetInt("TempPlayerLevel", 6);
 		PlayerPrefs.SetInt("CanUseSword", 0);
@@ -171,8 +179,18 @@ public class SavingTests : StandInTest, IDisposable
 		GameObject Totem = EnterCave();
 		PlayerPrefs.SetInt("TempPlayerLevel", 3);
 		PlayerPrefs.SetInt("WorldEnemy7", 0);
+		// The running prefs hold 10 of 60 health, 130 coins and three items; the player has 55 coins,
+		// the three items and item 1 picked up since.
+		PlayerPrefs.SetInt("TempCurrHealth", 10);
+		PlayerPrefs.SetInt("TempMaxHealth", 60);
+		PlayerPrefs.SetInt("TempPlayerMoney", 130);
+		PlayerPrefs.SetInt("TempInventorySlots", 3);
+		GameObject Player = GameObject.FindWithTag("Player");
+		Player.GetComponent<PlayerHeatlhScript>().MaxHealth = 60;
+		Player.GetComponent<PlayerHeatlhScript>().CurrentHealth = 10;
+		Player.GetComponent<PlayerInventory>().Inventory.AddRange(new[] { 62, 41, 42, 1 }.Select(Id => new ItemAspects { ItemID = Id }));
 		// Touched by the player walking in.
-		GameObject.FindWithTag("Player").transform.position = Totem.transform.position;
+		Player.transform.position = Totem.transform.position;
 		Assert.True(RunUntil(() => File.Exists(SaveFile), 15f));
 
 		// On to another scene, level 4 and enemy 7 back; there the player dies, and the game over's
@@ -190,6 +208,11 @@ public class SavingTests : StandInTest, IDisposable
 		Assert.Equal(0, PlayerPrefs.GetInt("WorldEnemy7"));
 		Assert.Equal(8, PlayerPrefs.GetInt("CheckPlayerLevel"));
 		Assert.Equal(55, PlayerPrefs.GetInt("CheckPlayerMoney"));
+		// The player as the checkpoint found them, at full health.
+		Assert.Equal(55, PlayerPrefs.GetInt("TempPlayerMoney"));
+		Assert.Equal(4, PlayerPrefs.GetInt("TempInventorySlots"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TempInventorySlot3"));
+		Assert.Equal(60, PlayerPrefs.GetInt("TempCurrHealth"));
 		// Slot 1 now goes on from the checkpoint (its ActiveCheckpoint), the others are as they were.
 		GamePlayerPrefList Database = GamePlayerPrefList.Database;
 		Assert.Equal(1, Database.File1Lists.GeneralList[69].PrefValue);
@@ -303,8 +326,8 @@ public class SavingTests : StandInTest, IDisposable
 		return Built;
 	}
 
-	// The hall with its floor, a save station and the player standing in its trigger; the station holds
-	// what its last load built.
+	// The hall with its floor, a save station and the player standing in its trigger, and a door out to
+	// the yard; the station holds what its last load built.
 	static Station RegisterHall()
 	{
 		Station Built = new Station();
@@ -318,19 +341,7 @@ public class SavingTests : StandInTest, IDisposable
 			Floor.transform.localScale = new Vector3(20f, 1f, 1f);
 			Floor.AddComponent<BoxCollider>();
 
-			GameObject Player = new GameObject("Main Character(Clone)");
-			Player.SetActive(false);
-			Player.tag = "Player";
-			Player.transform.position = new Vector3(0f, 0.5f, 0f);
-			Built.Player = Player.AddComponent<BoxCollider>();
-			Player.AddComponent<Rigidbody>();
-			Explore_Movement Explorer = Player.AddComponent<Explore_Movement>();
-			Explorer.enabled = false;
-			Explorer.GroundBelow = true;
-			Player.AddComponent<PlayerHeatlhScript>().enabled = false;
-			Player.AddComponent<PlayerPurseScript>().enabled = false;
-			Bag(Player);
-			Player.SetActive(true);
+			Built.Player = MainCharacter().GetComponent<Collider>();
 
 			Built.Objt = new GameObject("Save Station");
 			Built.Objt.SetActive(false);
@@ -347,6 +358,13 @@ public class SavingTests : StandInTest, IDisposable
 			Saver.Tiling = new AudioClip("Save Chime", 1f);
 			Saver.BatuqueoCaja = new AudioClip("Save Box", 0.5f);
 			Built.Objt.SetActive(true);
+
+			EnterableDoorScript Door = Root("Yard Door").AddComponent<EnterableDoorScript>();
+			Door.transform.position = new Vector3(6f, 0.5f, 0f);
+			Door.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			Door.LoadScene = "Castle Yard";
+			Door.Filter = new Texture2D(4, 4);
+			Wake(Door.gameObject);
 		});
 		return Built;
 	}
@@ -365,36 +383,9 @@ public class SavingTests : StandInTest, IDisposable
 			Floor.transform.localScale = new Vector3(20f, 1f, 1f);
 			Floor.AddComponent<BoxCollider>();
 
-			GameObject Player = new GameObject("Main Character(Clone)");
-			Player.SetActive(false);
-			Player.tag = "Player";
-			Player.transform.position = new Vector3(0f, 0.5f, 0f);
-			Player.AddComponent<BoxCollider>();
-			Player.AddComponent<Rigidbody>();
-			Explore_Movement Explorer = Player.AddComponent<Explore_Movement>();
-			Explorer.enabled = false;
-			Explorer.PlayerShield = new GameObject("Player Shield");
-			Explorer.PlayerShield.SetActive(false);
-			Explorer.PlayerShield.AddComponent<PlayerShieldScr>();
-			Explorer.LightObject = new GameObject("Hit Light");
-			Explorer.SparksEffect = new GameObject("Sparks");
-			Player.AddComponent<PlayerExperienceTracker>().enabled = false;
+			GameObject Player = MainCharacter();
 			Player.GetComponent<PlayerExperienceTracker>().PlayerLevel = 8;
-			Player.AddComponent<PlayerHeatlhScript>().enabled = false;
-			Player.AddComponent<PotionHandlerScript>().enabled = false;
-			Player.AddComponent<PlayerPurseScript>().enabled = false;
 			Player.GetComponent<PlayerPurseScript>().PlayerMoney = 55;
-			Bag(Player);
-			Player.SetActive(true);
-
-			GameObject Handy = new GameObject("Mr Handy Manager");
-			Handy.SetActive(false);
-			MrHandyManagerScript Manager = Handy.AddComponent<MrHandyManagerScript>();
-			Manager.enabled = false;
-			Manager.MrHandy = new GameObject("Mr Handy");
-			Manager.MrHandy.SetActive(false);
-			Manager.HandyManScript = Manager.MrHandy.AddComponent<MrHandyCharacterScript>();
-			Handy.SetActive(true);
 
 			Totem = new GameObject("Checkpoint Totem");
 			Totem.SetActive(false);
@@ -419,6 +410,37 @@ public class SavingTests : StandInTest, IDisposable
 		StandIn.Step(1f / 60f);
 		StandIn.Step(1f / 60f);
 		return Totem;
+	}
+
+	// The player standing on the floor, with what a checkpoint and a door read of him, and the helper's
+	// manager.
+	static GameObject MainCharacter()
+	{
+		GameObject Player = Root("Main Character(Clone)", "Player");
+		Player.transform.position = new Vector3(0f, 0.5f, 0f);
+		Player.AddComponent<BoxCollider>();
+		Player.AddComponent<Rigidbody>();
+		Player.AddComponent<tk2dSpriteAnimator>();
+		Explore_Movement Explorer = Player.AddComponent<Explore_Movement>();
+		Explorer.enabled = false;
+		Explorer.GroundBelow = true;
+		Explorer.PlayerShield = Root("Player Shield");
+		Explorer.Shielder = Explorer.PlayerShield.AddComponent<PlayerShieldScr>();
+		Explorer.LightObject = new GameObject("Hit Light");
+		Explorer.SparksEffect = new GameObject("Sparks");
+		Player.AddComponent<PlayerExperienceTracker>().enabled = false;
+		Player.AddComponent<PlayerHeatlhScript>().enabled = false;
+		Player.AddComponent<PotionHandlerScript>().enabled = false;
+		Player.AddComponent<PlayerPurseScript>().enabled = false;
+		Bag(Player);
+
+		GameObject Handy = Root("Mr Handy Manager");
+		MrHandyManagerScript Manager = Handy.AddComponent<MrHandyManagerScript>();
+		Manager.enabled = false;
+		Manager.MrHandy = Root("Mr Handy");
+		Manager.HandyManScript = Manager.MrHandy.AddComponent<MrHandyCharacterScript>();
+		Wake(Player, Handy);
+		return Player;
 	}
 
 	static void MainCamera()
