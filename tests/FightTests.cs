@@ -2,8 +2,8 @@
 // the beats of the music box's beat track (SpectrumDetektor) and the beat bonus of a sword hit, the
 // Gamestarter's full health, the tutorial skip icon, the escape countdown's killer salsa, the boss
 // title card and the burst's filter. Then fights run by the player's and the enemy's own frames: a
-// won fight ending (the arena's next round, the level-up), a struck Aminowana attacking back, and
-// the burst tutorial.
+// won fight ending (the arena's next round, the level-up), a struck Aminowana attacking back, a
+// Masked Kid walking along the floor to the player, and the burst tutorial.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -769,6 +769,30 @@ public class FightTests : StandInTest
 		Assert.Equal(new[] { EnemyHealthPointsScript.CombatStates.Responding, EnemyHealthPointsScript.CombatStates.Prepping,
 			EnemyHealthPointsScript.CombatStates.Hinting, EnemyHealthPointsScript.CombatStates.Attacking }, Seen);
 		Assert.True(Health.CurrentHealth < 45);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// A Masked Kid chasing within 4 of its spot on the floor, 3 to the player's right: its walk clip
+	// (Anims 5) freezes its Y and Z, and it walks by its own velocity along the floor until its box
+	// meets the player, which starts the fight.
+	[Fact]
+	public void AWalkingMaskedKidWalksAlongTheFloorToThePlayerAndItsTouchStartsTheFight()
+	{
+		FightLevel();
+		GameObject EnemyObjt = Root("Masked Kid");
+		EnemyHealthPointsScript Kid = Aminowana(EnemyObjt, 3f);
+		Kid.TypeOfEnemy = EnemyHealthPointsScript.TypesOfEnemies.MaskedKid;
+		(Kid.CanChase, Kid.DistanceDiff, Kid.HeighDiff, Kid.ChaseSpeed) = (true, 4f, 2f, 2f);
+		Kid.Values.AddRange(Enumerable.Range(5, 12).Select(i => new FloatsBuilder("Value " + i, 0f)));
+		EnemyObjt.GetComponent<tk2dSpriteAnimator>().Library.clips = new[] { new tk2dSpriteAnimationClip { name = Kid.Anims[5].Text, frames = new[] { new tk2dSpriteAnimationFrame(), new tk2dSpriteAnimationFrame() } } };
+		Wake(EnemyObjt);
+		Explore_Movement Explorer = Hero(0f);
+
+		Assert.True(RunUntil(() => Explorer.Over_State == Explore_Movement.Player_States.Fighting, 2f));
+		Assert.Same(EnemyObjt, Explorer.TouchedEnemy);
+		Assert.True(Kid.InCombat);
+		Assert.Equal(1f, EnemyObjt.transform.position.x, 2);
+		Assert.Equal(0.5f, EnemyObjt.transform.position.y, 3);
 		Assert.Empty(StandIn.Errors);
 	}
 

@@ -3,7 +3,8 @@
 // and its frozen axes kept (no rotation); a solid collider it ends up in pushes it out along the axis
 // of least overlap and stops its velocity into that surface. Colliders' world boxes (their bounds)
 // that begin, stay or stop touching get OnTriggerEnter/Stay/Exit or OnCollisionEnter/Stay/Exit, as
-// Unity sends them. No mass, friction, bounce, rotation or continuous detection.
+// Unity sends them. A body frozen on its axis of least overlap is not pushed (it stays put). No mass,
+// friction, bounce, rotation or continuous detection.
 using System;
 using System.Collections.Generic;
 
@@ -66,7 +67,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Out of the solid collider the body is deepest in (by its least overlap on a free axis); false when in none.
+		// Out of the solid collider the body is deepest in (by its least overlap, when that axis is free); false when there is none.
 		private static bool PushOut(Rigidbody body, List<Collider> live)
 		{
 			int bestAxis = -1;
@@ -237,7 +238,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		// The axis (of the body's free ones) by which the box leaves the other the shortest way, how far and which way.
+		// The axis by which the box leaves the other the shortest way, how far and which way; -1 when the body holds it frozen.
 		private static int LeastAxis(Bounds mine, Bounds theirs, Rigidbody body, out float depth, out float sign)
 		{
 			int axis = -1;
@@ -247,14 +248,14 @@ namespace UnityEngine
 			{
 				float s;
 				float d = Depth(mine, theirs, a, out s);
-				if ((body == null || !Frozen(body, a)) && (axis < 0 || d < depth))
+				if (axis < 0 || d < depth)
 				{
 					axis = a;
 					depth = d;
 					sign = s;
 				}
 			}
-			return axis;
+			return body != null && Frozen(body, axis) ? -1 : axis;
 		}
 
 		// How far the box must move along the axis to leave the other, and which way (+1 or -1).
