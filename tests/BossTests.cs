@@ -4,7 +4,8 @@
 // talk and writes the defeated prefs; in the fight, the boss's jump (GrayKidFightScript) comes
 // down and lands on the floor by the stand-in's physics. The moth queen's end: her manager
 // (MoothQueenFightManager), once she is beaten, plays the victory intro once on the music box, then
-// the victory loop.
+// the victory loop. Von Greg's zombie (ZombGregFightScript) walking away from the player: the player
+// coming up behind it touches its back, which is left open.
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -377,6 +378,84 @@ public class BossTests : StandInTest
 		Run(5f);
 		Assert.True(Main.isPlaying);
 		Assert.Equal("Victory Loop", Main.clip.name);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// Von Greg's zombie as his arena holds it, standing on the floor at X, an Enemy: its capsule
+	// and box, its health (a Zombie Knight, 30 HP), its sprite and clips, its blade platform
+	// (up out of the way: its setter, which pins it to the lance, is not part of this job), its
+	// sign and dust; a walk of 1.5 a second that stops on no frame shown here, a turn 2 s after
+	// the player gets behind it, and a second in combat before it answers.
+	static ZombGregFightScript ZombieGreg(float X)
+	{
+		GameObject Zombie = Root("Zombie Greg", "Enemy");
+		Zombie.transform.position = new Vector3(X, 1f, 0f);
+		Zombie.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
+		Zombie.AddComponent<CapsuleCollider>();
+		Zombie.AddComponent<BoxCollider>();
+		Zombie.AddComponent<AudioSource>();
+		Zombie.AddComponent<tk2dSprite>();
+		Zombie.AddComponent<tk2dSpriteAnimator>().Library = new tk2dSpriteAnimation();
+		BossHealthPointsScript Life = Zombie.AddComponent<BossHealthPointsScript>();
+		Life.Boss = BossHealthPointsScript.TypesOfBosses.ZombieKnight;
+		Life.MaxHp = 30;
+		ZombGregFightScript Greg = Zombie.AddComponent<ZombGregFightScript>();
+		Greg.Values = Floats(17);
+		Greg.Values[0].ParamValue = 1.5f;
+		Greg.Values[1].ParamValue = 2f;
+		(Greg.Values[2].ParamValue, Greg.Values[6].ParamValue) = (1f, 1f);
+		for (int i = 0; i < 9; i++)
+		{
+			Greg.Anims.Add(new StringsBuilder("Anim " + i, "Varon Von Gregory " + i));
+		}
+		for (int i = 0; i < 3; i++)
+		{
+			Greg.AuClips.Add(new AudioClipsBuilder { ClipName = "Sound " + i, Clip = new AudioClip("Zombie Greg Sound " + i, 0.2f) });
+		}
+		Greg.StopingPrits = new[] { "Varon Von Gregory Stop" };
+		Greg.PlatformObject = Child(Zombie, "Blade Platform");
+		Greg.PlatformObject.tag = "Platform";
+		Greg.PlatformObject.transform.position = new Vector3(X, 6f, 0f);
+		Greg.PlatformObject.AddComponent<BoxCollider>();
+		Greg.PlatformObject.AddComponent<PlatformScript>();
+		Greg.ExclamationSign = Child(Zombie, "Exclamation Sign");
+		Greg.ExclamationSign.SetActive(false);
+		Greg.DustObjects = new[] { Child(Zombie, "Left Dust"), Child(Zombie, "Right Dust") };
+		foreach (GameObject Dust in Greg.DustObjects)
+		{
+			Dust.AddComponent<tk2dSpriteAnimator>();
+		}
+		return Greg;
+	}
+
+	// The fight on (walking, as its manager sets it) with the zombie turned left, away from the
+	// player behind it, still on its guard from a block of its front; the player comes up a hair
+	// (0.03) into its back, as a step of its walk after it leaves it. Its touch, in the next step,
+	// leaves the back open: not defending, in combat, the player behind it in the fight with it.
+	// (The player's body, made first, moves first in a step: it is put out flush against the back,
+	// which then walks on, 0.03 away.)
+	[Fact]
+	public void APlayerComingUpBehindVonGregsZombieAsItWalksAwayFindsItsBackOpen()
+	{
+		FightTests.FightLevel();
+		Explore_Movement Explorer = FightTests.Hero(2.5f);
+		ZombGregFightScript Greg = ZombieGreg(0f);
+		BossHealthPointsScript Life = Greg.GetComponent<BossHealthPointsScript>();
+		Wake(Greg.gameObject);
+		Run(0.2f);
+		Greg.CurrGregState = ZombGregFightScript.ZombieGregStates.Walking;
+		Greg.GetComponent<tk2dSprite>().FlipX = false;
+		Life.Defending = true;
+		Run(0.2f);
+		Assert.True(Greg.transform.position.x < -0.2f);
+
+		Explorer.transform.position = new Vector3(Greg.transform.position.x + 0.97f, 1f, 0f);
+		Assert.True(RunUntil(() => Greg.CurrGregState != ZombGregFightScript.ZombieGregStates.Walking, 0.05f));
+		Assert.Equal(ZombGregFightScript.ZombieGregStates.InCombat, Greg.CurrGregState);
+		Assert.False(Life.Defending);
+		Assert.False(Greg.GetComponent<tk2dSprite>().FlipX);
+		Assert.True(Explorer.transform.position.x > Greg.transform.position.x);
+		Assert.Same(Greg.gameObject, Explorer.TouchedEnemy);
 		Assert.Empty(StandIn.Errors);
 	}
 }

@@ -444,7 +444,7 @@ public class FightTests : StandInTest
 	// A level to fight in, the sword unlocked, awake: the listener, the camera (its follower, its
 	// end-of-fight banner of one word and no slide, its burst filter, whose fades are not part of
 	// these jobs), the Item Database, the music and beat boxes and a long floor.
-	static void FightLevel()
+	internal static void FightLevel()
 	{
 		PlayerPrefs.SetInt("CanUseSword", 1);
 		GameObject Cam = Root("Main Camera", "MainCamera");
@@ -473,7 +473,7 @@ public class FightTests : StandInTest
 
 	// The player as the level spawns it, standing on the floor at X, its own frame running, with a
 	// sword of 5, 50 health and 20 XP to its next level; awake.
-	static Explore_Movement Hero(float X)
+	internal static Explore_Movement Hero(float X)
 	{
 		GameObject PlayerObjt = Root("Main Character(Clone)", "Player");
 		PlayerObjt.transform.position = new Vector3(X, 1f, 0f);

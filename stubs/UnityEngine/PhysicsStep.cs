@@ -3,8 +3,9 @@
 // and its frozen axes kept (no rotation); a solid collider it ends up in pushes it out along the axis
 // of least overlap and stops its velocity into that surface. Colliders' world boxes (their bounds)
 // that begin, stay or stop touching get OnTriggerEnter/Stay/Exit or OnCollisionEnter/Stay/Exit, as
-// Unity sends them. A body frozen on its axis of least overlap is not pushed (it stays put). No mass,
-// friction, bounce, rotation or continuous detection.
+// Unity sends them; a pair pushed apart in a step touched in that step. A body frozen on its axis of
+// least overlap is not pushed (it stays put). No mass, friction, bounce, rotation or continuous
+// detection.
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +22,8 @@ namespace UnityEngine
 
 		// The pairs of colliders touching after the last step, and whether each touches as a trigger.
 		private static readonly List<(Collider, Collider, bool)> s_Touching = new List<(Collider, Collider, bool)>();
+		// The pairs of colliders pushed apart in this step, both ways round.
+		private static readonly HashSet<(Collider, Collider)> s_Met = new HashSet<(Collider, Collider)>();
 
 		static PhysicsStep()
 		{
@@ -31,6 +34,7 @@ namespace UnityEngine
 		{
 			float step = Time.fixedDeltaTime;
 			List<Collider> live = Physics.LiveColliders(-1);
+			s_Met.Clear();
 			foreach (Object found in Engine.FindObjects(typeof(Rigidbody)))
 			{
 				Rigidbody body = (Rigidbody)found;
@@ -73,6 +77,7 @@ namespace UnityEngine
 			int bestAxis = -1;
 			float bestDepth = 0f;
 			float bestSign = 0f;
+			(Collider, Collider) bestPair = (null, null);
 			foreach (Collider own in live)
 			{
 				if (own.isTrigger || BodyOf(own) != body)
@@ -99,6 +104,7 @@ namespace UnityEngine
 						bestAxis = axis;
 						bestDepth = depth;
 						bestSign = sign;
+						bestPair = (own, other);
 					}
 				}
 			}
@@ -107,6 +113,8 @@ namespace UnityEngine
 				return false;
 			}
 			body.transform.position += With(Vector3.zero, bestAxis, bestSign * bestDepth);
+			s_Met.Add(bestPair);
+			s_Met.Add((bestPair.Item2, bestPair.Item1));
 			if (Get(body.velocity, bestAxis) * bestSign < 0f)
 			{
 				body.velocity = With(body.velocity, bestAxis, 0f);
@@ -114,8 +122,9 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Exit for the pairs that stopped touching (both colliders still live: one switched off, gone or
-		// out of the scene sends none, as in Unity), then Enter or Stay for the touching ones.
+		// Exit for the pairs that stopped touching and were not pushed apart in this step (both colliders
+		// still live: one switched off, gone or out of the scene sends none, as in Unity), then Enter or
+		// Stay for the touching ones.
 		private static void SendContacts(List<Collider> live)
 		{
 			List<(Collider, Collider, bool)> touching = new List<(Collider, Collider, bool)>();
@@ -123,7 +132,7 @@ namespace UnityEngine
 			{
 				for (int j = i + 1; j < live.Count; j++)
 				{
-					if (Counts(live[i], live[j]) && Touching(live[i].bounds, live[j].bounds, TouchGap))
+					if (Counts(live[i], live[j]) && (Touching(live[i].bounds, live[j].bounds, TouchGap) || s_Met.Contains((live[i], live[j]))))
 					{
 						touching.Add((live[i], live[j], live[i].isTrigger || live[j].isTrigger));
 					}
