@@ -126,7 +126,9 @@ public class ActionIconChangerOnInput : MonoBehaviour
         {
             // This frame only looks up the player, by its exact object name, so the icon starts
             // reacting on the next Update.
-            PlayerInput = GameObject.Find("Main Character(Clone)").GetComponent<Explore_Movement>();
+            GameObject PlayerObject = GameObject.Find("Main Character(Clone)");
+            if (PlayerObject != null)
+                PlayerInput = PlayerObject.GetComponent<Explore_Movement>();
             return;
         }
         //choose between states
