@@ -205,9 +205,14 @@ public class AngryMobManager : MonoBehaviour
             {
                 PlayerS.GetComponent<tk2dSprite>().FlipX = true;
             }
-            // Once picked, this branch only holds the player on the carry point with the Planting
-            // animation and a flipped sprite.
+            // Once picked, this branch holds the player on the carry point with the Planting
+            // animation and a flipped sprite, then starts the second dialog and moves to Leaving.
             PlayerS.transform.position = AnchorSetter;
+            Dialogger.Dialogs = Dialogs[1].Dialogs;
+            Dialogger.enabled = true;
+            MakeMobsAnim(IslandPortalMobScr.MoveStates.Idle);
+            MakeMobsLookAt(IslandPortalMobScr.Directions.LookingAtLeft);
+            CurrState = StatesKidn.Leaving;
         }
     }
 
