@@ -92,6 +92,7 @@ public class AnimExplosionOnEnable : MonoBehaviour {
 				ExMove.Fight_States = Explore_Movement.Fighting_States.Hurting;
 				ExMove.CurrBattleState = Explore_Movement.PlayerBattleStates.Damaged;
 			}
+			RestoredPlayer = true;
 		} else {
 
 			if(Tosses){
