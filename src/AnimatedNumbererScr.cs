@@ -35,8 +35,8 @@ public class AnimatedNumbererScr : MonoBehaviour {
 
 	void OnEnable(){
 		if (SpecialColor) {
-			// This local shadows the Colorer field, so the special case is always opaque white.
-			Color Colorer = Color.white;
+			// This local copies the Colorer field, so the special case is the chosen colour, made opaque.
+			Color Colorer = this.Colorer;
 			Colorer.a = 1f;
 			GetComponent<tk2dSprite> ().color = Colorer;
 		} else {
