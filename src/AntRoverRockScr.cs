@@ -108,8 +108,8 @@ public class AntRoverRockScr : MonoBehaviour {
 		}
 		transform.localScale = new Vector3 (Random.Range (MinSizer.x, MaxSizer.x), Random.Range (MinSizer.y, MaxSizer.y), Random.Range (MinSizer.z, MaxSizer.z));
 		// Integer Random.Range excludes its upper bound, so this yields 0 to PossibleVects.Length
-		// - 2.
-		VectChooser = Random.Range (0, PossibleVects.Length - 1);
+		// - 1.
+		VectChooser = Random.Range (0, PossibleVects.Length);
 		HitAreas = new Explore_Movement.PlayerBattleStates[2];
 		// Indices 0 and 2 hit ducking or grounded players; all other indices hit airborne or
 		// grounded ones.
