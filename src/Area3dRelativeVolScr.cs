@@ -81,7 +81,7 @@ public class Area3dRelativeVolScr : MonoBehaviour {
 	void StateSetterM(){
 		if (PlayerS == null) {
 			PlayerS = Trackingtong.PlayerFindingMethod3 ().transform;
-		} else {
+		} else if (CurrState != Staters.FailCatching) {
 			if (Trackingtong.IfObjectInBounds (false, PlayerS.position, GetComponent <Collider> ().bounds.min.x, GetComponent <Collider> ().bounds.max.x, GetComponent <Collider> ().bounds.min.y, GetComponent <Collider> ().bounds.max.y, GetComponent <Collider> ().bounds.min.z, GetComponent <Collider> ().bounds.max.z)) {
 				CurrState = Staters.Active;
 			} else {
