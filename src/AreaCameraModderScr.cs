@@ -83,7 +83,7 @@ public class AreaCameraModderScr : MonoBehaviour
 
             // Restores what was captured at the first application, so with nested zones the camera
             // returns to the values it had before this zone ever acted.
-            if (CameraMan.Explore_Distance != ExpSizeHolder)
+            if (Setted && CameraMan.Explore_Distance != ExpSizeHolder)
             {
                 CameraMan.MakeHeighHolder1(ExpHeighHolder);
                 CameraMan.Explore_Distance = ExpSizeHolder;
