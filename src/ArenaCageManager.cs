@@ -118,9 +118,9 @@ public class ArenaCageManager : MonoBehaviour
     void PreCountingM()
     {
 
-        // Counting can begin while the first dialogue is still open, because CountingM waits for
-        // the dialogue to close anyway.
-        if (!OtherToCheck.activeInHierarchy)
+        // Counting begins only after the first dialogue has closed and the player has been
+        // switched to FacePlanting.
+        if (!OtherToCheck.activeInHierarchy && Setted)
         {
             CurrState = ScriptStates.Counting;
         }
