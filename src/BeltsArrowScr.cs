@@ -15,6 +15,7 @@ public class BeltsArrowScr : MonoBehaviour {
 
     public float TurnTime;
     float StartTime, MaxTime;
+    bool Turning;
     
 
     // Start is called before the first frame update
@@ -34,9 +35,11 @@ public class BeltsArrowScr : MonoBehaviour {
             StartTime = Time.time;
             MaxTime = StartTime + TurnTime;
             CompareSpeed = BeltScr.MoveSpeed;
+            Turning = true;
         } else {
-            if (MaxTime > Time.time) {
-                float Lerpster = Mathf.InverseLerp(StartTime, MaxTime, Time.time);
+            if (MaxTime > Time.time || Turning) {
+                Turning = MaxTime > Time.time;
+                float Lerpster = Turning ? Mathf.InverseLerp(StartTime, MaxTime, Time.time) : 1f;
                 if (CompareSpeed > 0) {
                     // The turn always starts from the opposite pose, so a speed change in mid-turn
                     // jumps to that pose before turning again.
