@@ -182,7 +182,7 @@ public class BeltsPalancaScr : MonoBehaviour
         for (int a = 0; a < BeltManagers.Length; a++)
         {
             // Raises Switcher on every cached manager in one pass.
-            BeltManagers[a].Switcher = true;
+            if (BeltManagers[a] != null) BeltManagers[a].Switcher = true;
         }
     }
 
