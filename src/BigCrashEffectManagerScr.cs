@@ -51,7 +51,7 @@ public class BigCrashEffectManagerScr : MonoBehaviour
         {
             for (int a = 0; a < Particlers.Length; a++)
             {
-                if (Particlers[a].IsAlive())
+                if (Particlers[a] != null && Particlers[a].IsAlive())
                 {
                     Done = false;
                 }
