@@ -305,7 +305,10 @@ public class BoomFishScript : MonoBehaviour
 
                     // The chosen vector has |x|+|y| = 1 and isn't normalized, so diagonal picks
                     // move slower than axis-aligned ones.
-                    MoveVector = Dirs[Random.Range(0, Dirs.Count - 1)];
+                    if(Dirs.Count > 0)
+                    {
+                        MoveVector = Dirs[Random.Range(0, Dirs.Count)];
+                    }
 
                     // Restarting the timer and freeing the state means the next re-aim needs a new
                     // contact and another full delay.
