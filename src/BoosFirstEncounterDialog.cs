@@ -103,7 +103,11 @@ public class BoosFirstEncounterDialog : MonoBehaviour
         {
             // The player is looked up by its spawned object name on every frame until the lookup
             // succeeds.
-            Player = GameObject.Find("Main Character(Clone)").GetComponent<Explore_Movement>();
+            GameObject PlayerObject = GameObject.Find("Main Character(Clone)");
+            if(PlayerObject != null)
+            {
+                Player = PlayerObject.GetComponent<Explore_Movement>();
+            }
         }
 
         if(FinishedTalking && GetComponent<DialogScript>().enabled == false)
