@@ -60,7 +60,7 @@ public class BreadCrumbSwitchScr : MonoBehaviour {
                 if (Used) {
                     Explore_Movement Scrt = Detektor.gameObject.GetComponent<Explore_Movement>();
                     if (Detektor.gameObject.transform.position.y > GetComponent<Collider>().bounds.max.y) {
-                        if (Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y) {
+                        if (Detektor.contacts.Length == 0 || Detektor.contacts[0].point.y >= GetComponent<Collider>().bounds.max.y) {
                             if (Scrt.Over_State == Explore_Movement.Player_States.Exploring) {
                                 if ((Scrt.Exp_State == Explore_Movement.Exploring_States.Airborne && Scrt.Falling) ||
                                     (Scrt.Exp_State == Explore_Movement.Exploring_States.Grounded ||
