@@ -305,14 +305,14 @@ public class BribeGuiManagerScr : MonoBehaviour {
     void FadingOutM() {
         if (GuiColor2.a > 0f) {
             GuiColor2.a -= Values[1].ParamValue;
-            // Any frame that is back in a fight stops the fade-out and restarts the standby
-            // fade-in.
-            SwitToStateIfFighting(Staters.StandByFadeIn);
+            // Any frame that is back in a fight stops the fade-out and hands back to the inactive
+            // state, which binds the current enemy before the standby fade-in.
+            SwitToStateIfFighting(Staters.Inactive);
         } else {
             // GuiColor2 goes fully out before GuiColor1 starts to fade.
             if (GuiColor1.a > 0f) {
                 GuiColor1.a -= Values[1].ParamValue;
-                SwitToStateIfFighting(Staters.StandByFadeIn);
+                SwitToStateIfFighting(Staters.Inactive);
             } else {
                 GuiColor1.a = 0;
                 GuiColor2.a = 0;
