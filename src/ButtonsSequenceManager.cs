@@ -195,6 +195,11 @@ public class ButtonsSequenceManager : MonoBehaviour
         Setted = false;
         ValuesSet = false;
 
+        SongBeats = 0;
+        AccumulatedBeats = 0;
+        HitAmount = 0;
+        AccumulatedTricks = 0;
+
         StartedRutine = false;
 
         BlankerMethod(0);
@@ -852,6 +857,8 @@ public class ButtonsSequenceManager : MonoBehaviour
                 PlayerAmminator.Play(PlayerAnims[1]);
                 break;
         }
+
+        Minator.AnimationCompleted = null;
        
         CurrPlayerState = PlayerStates.Skating;
     }
