@@ -157,6 +157,10 @@ public class CameraCountDownScr : MonoBehaviour {
                 }
             }
             SecondsRemaniing = Mathf.RoundToInt(TimeRenmant - Holder);
+            if (SecondsRemaniing == 60) {
+                MinutesRemaining += 1;
+                SecondsRemaniing = 0;
+            }
         }
         else {
             MinutesRemaining = 0;
