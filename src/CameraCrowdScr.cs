@@ -173,7 +173,7 @@ public class CameraCrowdScr : MonoBehaviour {
 
     private void IdleM() {
         // Pressing the keyboard's 9 key starts an excited burst from Idle.
-        if (Keyboard.current.digit9Key.wasPressedThisFrame) {
+        if (Keyboard.current != null && Keyboard.current.digit9Key.wasPressedThisFrame) {
             MakeExcitedM();
         }
         switch (OverMode) {
