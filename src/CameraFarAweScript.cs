@@ -17,6 +17,7 @@ public class CameraFarAweScript : MonoBehaviour {
     private float NormalDist;
     public float TempSpeed;
     private float NormalSpeed;
+    private bool SpeedSwitched;
     public float WaitTime;
     public float InBetweenHeigh;
     private float NormalHeigh;
@@ -36,7 +37,10 @@ public class CameraFarAweScript : MonoBehaviour {
                 // Comparing with the target makes each switch happen once per crossing, because
                 // the distance equals the target afterwards.
                 if(CameraMan.Explore_Distance != InBetweenDist) {
-                    NormalSpeed = CameraMan.ZoomSpeed;
+                    if (!SpeedSwitched) {
+                        NormalSpeed = CameraMan.ZoomSpeed;
+                        SpeedSwitched = true;
+                    }
                     CameraMan.ZoomSpeed = TempSpeed;
                     StartCoroutine(WaitToNormalizeSpeed());
                     CameraMan.Explore_Distance = InBetweenDist;
@@ -48,7 +52,10 @@ public class CameraFarAweScript : MonoBehaviour {
             }
             else {
                 if (CameraMan.Explore_Distance != NormalDist) {
-                    NormalSpeed = CameraMan.ZoomSpeed;
+                    if (!SpeedSwitched) {
+                        NormalSpeed = CameraMan.ZoomSpeed;
+                        SpeedSwitched = true;
+                    }
                     CameraMan.ZoomSpeed = TempSpeed;
                     StartCoroutine(WaitToNormalizeSpeed());
                     CameraMan.Explore_Distance = NormalDist;
@@ -61,10 +68,11 @@ public class CameraFarAweScript : MonoBehaviour {
         }
     }
     /// <summary>
-    /// NormalSpeed is read when the wait ends, so it uses the value saved by the latest crossing.
+    /// NormalSpeed is read when the wait ends, so it uses the speed saved before TempSpeed was applied.
     /// </summary>
     IEnumerator WaitToNormalizeSpeed() {
         yield return new WaitForSeconds(WaitTime);
         CameraMan.ZoomSpeed = NormalSpeed;
+        SpeedSwitched = false;
     }
 }
