@@ -18,6 +18,7 @@ public class CameraFillColorChangerScript : MonoBehaviour {
     public float TimeAtColor;
     private bool AtColor;
     private float ColorOffset;
+    private bool Waiting;
 
     private void Start() {
         AtColor = false;
@@ -63,11 +64,12 @@ public class CameraFillColorChangerScript : MonoBehaviour {
             else if (CurrColor.b > TargetColor.b + ChangeSpeed) {
                 CurrColor = new Color(CurrColor.r, CurrColor.g, CurrColor.b - ChangeSpeed);
             }
-            // Alpha is forced to 0 after stepping, and the arrival check compares it with the
-            // target's alpha as well.
-            CurrColor.a = 0;
+            // Alpha is set to the target's alpha after stepping, and the arrival check compares it
+            // with the target's alpha as well.
+            CurrColor.a = TargetColor.a;
         }
-        else if (AtColor == true) {
+        else if (AtColor == true && Waiting == false) {
+            Waiting = true;
             StartCoroutine(TargetColorWaiter());
             AtColor = false;
         }
@@ -81,5 +83,6 @@ public class CameraFillColorChangerScript : MonoBehaviour {
             TargetColor = Colors[Random.Range(0, Colors.Length)];
         }
         AtColor = false;
+        Waiting = false;
     }
 }
