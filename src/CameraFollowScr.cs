@@ -13,10 +13,13 @@ public class CameraFollowScr : MonoBehaviour {
     public FollowTyper Follow;
     public enum Addits { None, Offset};
     public Addits Addit;
+    private Vector3 AppliedOffset;
     private void Start() {
         CamrObjt = GameObject.FindGameObjectWithTag("MainCamera");
     }
     private void Update() {
+        this.transform.position -= AppliedOffset;
+        AppliedOffset = Vector3.zero;
         // Only the Instant type fills PoseHolder; for any other type it stays zero, so the object
         // goes to the origin, plus Offset when that is on.
         Vector3 PoseHolder = Vector3.zero;
@@ -45,6 +48,7 @@ public class CameraFollowScr : MonoBehaviour {
             case Addits.Offset:
                 // Offset is added after the axis choice, so it also shifts z.
                 PoseHolder += Offset;
+                AppliedOffset = Offset;
                 break;
             default:
                 break;
