@@ -13,6 +13,7 @@ public class CameraShakerScript : MonoBehaviour {
     public List<FloatsBuilder> Values = new List<FloatsBuilder>();
     private Character_Follow CameraMan;
     private IEnumerator Rutiner;
+    private bool Shaking;
 
     void Start() {
         CameraMan = GameObject.Find("Main Camera").GetComponent<Character_Follow>();
@@ -20,7 +21,11 @@ public class CameraShakerScript : MonoBehaviour {
     }
 
     public void StartShakeM() {
-        Values[0].ParamValue = CameraMan.Heigh_for_Explore;
+        StopAllCoroutines();
+        if (!Shaking) {
+            Values[0].ParamValue = CameraMan.Heigh_for_Explore;
+        }
+        Shaking = true;
         Values[1].ParamValue = 1;
         StartCoroutine(ShakerShaker());
     }
@@ -38,6 +43,7 @@ public class CameraShakerScript : MonoBehaviour {
         }
         else {
             CameraMan.Heigh_for_Explore = Values[0].ParamValue;
+            Shaking = false;
         }
     }
 }
