@@ -440,6 +440,7 @@ public class CastleSideDoorScr : MonoBehaviour
 				// The camera follows OtherToFollow at speed 80 with the explore distance and
 				// height until ClosingOtherDelgator restores it.
 				CameraMan.MakeHeighHolder2(HeighHolder);
+				TempCameraManSpeed = CameraMan.spped;
 				CameraMan.spped = 80;
 				CameraMan.OtherDistance = CameraMan.Explore_Distance;
 				HeighHolder = CameraMan.Heigh_for_Explore;
