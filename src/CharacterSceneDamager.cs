@@ -23,7 +23,11 @@ public class CharacterSceneDamager : MonoBehaviour
 	private void Update()
 	{
 		if (PlayerLife == null)
-			PlayerLife = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerHeatlhScript>();
+		{
+			GameObject player = GameObject.FindGameObjectWithTag("Player");
+			if (player != null)
+				PlayerLife = player.GetComponent<PlayerHeatlhScript>();
+		}
 		else if (!Started)
 		{
 			Started = true;
