@@ -148,6 +148,7 @@ using System.Collections;
             }
             HeighHolder = Heigh_for_Explore;
             HeighHolder2 = HeighForOther;
+            DIalogShakeHolder = Heigh_for_Explore;
             SideHolder = 0;
             BossFightSetted = false;
             // Gives about ten frames for limiter discovery and the bound snap. After that,
@@ -302,9 +303,11 @@ using System.Collections;
                     // are all set.
                     if (Deeper == null)
                     {
-                        // If PlayerFindingMethod3 returns null here, GetComponent throws. This
-                        // branch is not guarded by the null check above.
-                        Deeper = Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>();
+                        // Deeper stays unset until PlayerFindingMethod3 returns the player.
+                        if (Trackingtong.PlayerFindingMethod3() != null)
+                        {
+                            Deeper = Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>();
+                        }
                     }
                     else if (PlayerMator == null)
                     {
@@ -655,7 +658,7 @@ using System.Collections;
                                 else if (TempHeigh - moveVal >= TempHeigh - ShakeOffset && TempHeigh + moveVal <= TempHeigh + ShakeOffset)
                                 {
 
-                                    TempHeigh = TempHeigh + moveVal;
+                                    TempHeigh = Heigh_for_Explore + moveVal;
                                 }
                             }
                             else
@@ -1014,8 +1017,8 @@ using System.Collections;
 
 
         /// <summary>
-        /// The look-ahead starts at 0.4 units and is flipped when skating right, then scaled by the
-        /// stick input. The clamp keeps the side offset in front of the direction of travel.
+        /// The look-ahead starts at 0.4 units, with the up part flipped when skating right, then is
+        /// scaled by the stick input. The clamp keeps the side offset in front of the direction of travel.
         /// </summary>
         void LavaboardingFollowM()
         {
@@ -1038,7 +1041,7 @@ using System.Collections;
                     }
                     else if (Deeper.SkateDirection == Explore_Movement.SkatingDirections.GoingRight)
                     {
-                        VertiMultSideAdder = VertiMultSideAdder * Mathf.Clamp((NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().x) + 0.4f, -0.2f, 1.4f);
+                        VertiMultSideAdder = -VertiMultSideAdder * Mathf.Clamp((NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().x) + 0.4f, -0.2f, 1.4f);
                         VertiMultUpAdder = VertiMultUpAdder * NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().y;
                     }
                     break;
@@ -1050,7 +1053,7 @@ using System.Collections;
                     }
                     else if (Deeper.SkateDirection == Explore_Movement.SkatingDirections.GoingRight)
                     {
-                        VertiMultSideAdder = VertiMultSideAdder * Mathf.Clamp((NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().x) + 0.4f, -0.2f, 1.4f);
+                        VertiMultSideAdder = -VertiMultSideAdder * Mathf.Clamp((NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().x) + 0.4f, -0.2f, 1.4f);
                         VertiMultUpAdder = VertiMultUpAdder * NewInputListenerTaltezoScr.Instance.RetrieveDirectionalInputFromBothM().y;
                     }
                     break;
@@ -1083,7 +1086,7 @@ using System.Collections;
         /// <summary>
         /// During interactions, the camera follows only while a shake is settling or while the
         /// player is actually interacting. A dialog shake keeps steering the camera until its y
-        /// matches the combat height target, and only then clears SpecialShake.
+        /// settles within MoveReduxOffset of the height it is steered to, and then clears SpecialShake.
         /// </summary>
         void InteractingFollowM()
         {
@@ -1121,6 +1124,11 @@ using System.Collections;
                 {
                     if (SpecialShake)
                     {
+                        if (DialogShakeSettledM())
+                        {
+                            SpecialShake = false;
+                        }
+
                         if (this.transform.position.y < Mathf.Clamp(Character_Pos.transform.position.y + Heigh_for_Combat, MinY, MaxY))
                         {
                             GoToFollowpos2M(Character_Pos.transform.position);
@@ -1150,6 +1158,11 @@ using System.Collections;
 
                 if (SpecialShake)
                 {
+                    if (DialogShakeSettledM())
+                    {
+                        SpecialShake = false;
+                    }
+
                     if (this.transform.position.y < Mathf.Clamp(Character_Pos.transform.position.y + Heigh_for_Combat, MinY, MaxY))
                     {
                         GoToFollowpos2M(Character_Pos.transform.position);
@@ -1178,6 +1191,17 @@ using System.Collections;
 
 
 
+        }
+
+        /// <summary>
+        /// True once the shake time is over and the camera's y is within MoveReduxOffset of the
+        /// height GoToFollowpos2M steers to.
+        /// </summary>
+        private bool DialogShakeSettledM()
+        {
+            Vector3 DialogTarget = Character_Pos.transform.position;
+            TargetClamperM(ref DialogTarget, TempHeigh);
+            return Time.time > MaxTime && Mathf.Abs(this.transform.position.y - DialogTarget.y) <= MoveReduxOffset;
         }
 
         void NormalFollowM()
@@ -1452,19 +1476,17 @@ using System.Collections;
             else
             {
                 // Runs until StartLimited is set: on the first call whose bounds differ from the
-                // values captured in Awake, or once the frame count passes FramesHolder. The third
-                // test compares MinX against the z slot, which was captured from MinY. While this
+                // values captured in Awake, or once the frame count passes FramesHolder. Each bound
+                // is compared against the slot it was captured into. While this
                 // branch runs, no smoothing is applied.
-                if(MinX != StartSets.x || MaxX != StartSets.y || MinX != StartSets.z || MaxY != StartSets.w)
+                if(MinX != StartSets.x || MaxX != StartSets.y || MinY != StartSets.z || MaxY != StartSets.w)
                 {
                     Vector3 ScriptentVect = TargetPoooser;
-                    // The target is clamped with the explore height and then the same height is
-                    // added again, so the snap point sits Heigh_for_Explore above the clamped
-                    // point. For example, with a player y of 2 and a height of 0.8, the clamp
-                    // gives 2.8 (if MaxY allows it) and the snap point becomes 3.6.
-                    TargetClamperM(ref ScriptentVect, Heigh_for_Explore);
+                    // The target already carries the follow height, so it is only clamped again
+                    // here and no further height is added.
+                    TargetClamperM(ref ScriptentVect, 0);
 
-                    ScriptentVect = new Vector3(ScriptentVect.x, ScriptentVect.y + Heigh_for_Explore,TargetPoooser.z);
+                    ScriptentVect = new Vector3(ScriptentVect.x, ScriptentVect.y,TargetPoooser.z);
 
                     // Both arms of the conditional give 0.4, so the camera only snaps when it is
                     // more than 0.4 units from the computed point.
@@ -1652,9 +1674,8 @@ using System.Collections;
                 
 
                 Vector3 Shifter = OtherToFollow.transform.position;
-                // The target is clamped with the height added, and GoToFollowposM then adds
-                // TempHeigh again. The two heights stack.
-                TargetClamperM(ref Shifter, HeighForOther);
+                // GoToFollowposM adds TempHeigh to the target and clamps it, so no height is
+                // added here.
                 GoToFollowposM(Shifter);
             }
         }

@@ -30,6 +30,11 @@ namespace UnityEngine
 			return (float)Math.Sqrt(f);
 		}
 
+		public static float Abs(float f)
+		{
+			return Math.Abs(f);
+		}
+
 		public static float Min(float a, float b)
 		{
 			return a < b ? a : b;
