@@ -99,6 +99,12 @@ public class ChargingMothQueenScript : MonoBehaviour {
                 GetComponent<AudioSource>().Play();
             }
 
+            // The trail is hidden when a charge attack ends and shown again when the next starts.
+            if (!Trailer.activeSelf)
+            {
+                Trailer.SetActive(true);
+            }
+
             Charger();
             ChargesChecker();
         }
@@ -224,6 +230,7 @@ public class ChargingMothQueenScript : MonoBehaviour {
                 currentcharge = 0;
                 addedcharge = false;
                 Active = false;
+                Trailer.SetActive(false);
             }
         }
     }
