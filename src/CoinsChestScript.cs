@@ -127,6 +127,7 @@ public class CoinsChestScript : MonoBehaviour {
 		ObjectPool.Spawn(CoinDrop, new Vector3(transform.position.x, transform.position.y, PlayerP.transform.position.z));
 			GetComponent<AudioSource>().PlayOneShot(ShootingSound);
 		measuretime = Time.time;
+		droppedcoins++;
 
 		}
 	}
