@@ -26,6 +26,10 @@ public class ColliderCorrecterScript : MonoBehaviour {
         if (PlayerGamer == null)
         {
             PlayerGamer = GameObject.Find("Main Character(Clone)");
+            if (PlayerGamer == null)
+            {
+                return;
+            }
         }
 
         if (PlayerGamer.transform.position.x > transform.position.x)
