@@ -153,6 +153,7 @@ public class CombatEnderEffectScr : MonoBehaviour {
             RectYMakerM(ref LowerHalfLettersRect, LettersCenterRect.y + Values[9].ParamValue);
             Values[1].ParamValue = Values[2].ParamValue;
             Values[0].ParamValue = Values[1].ParamValue + Values[11].ParamValue;
+            Values[8].ParamValue = Values[2].ParamValue + Values[7].ParamValue;
             CurrState = Staters.Holding;
         }
     }

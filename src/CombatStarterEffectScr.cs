@@ -257,6 +257,7 @@ public class CombatStarterEffectScr : MonoBehaviour
 			RectXMakerM(ref LowerHalfLettersRect, LettersCenterRect.x);	
 			Values[1].ParamValue = Values[2].ParamValue;
 			Values[0].ParamValue = Values[1].ParamValue + Values[11].ParamValue;
+			Values[8].ParamValue = Values[2].ParamValue + Values[7].ParamValue;
 
 
 			CurrState = Staters.Holding;
