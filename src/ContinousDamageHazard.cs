@@ -46,13 +46,15 @@ public class ContinousDamageHazard : MonoBehaviour
 		}
 
 		yield return new WaitForSeconds(WaitTime);
-		// Running only covers the first wait after a collision; after that the coroutine starts
-		// the next hit itself.
-		Running = false;
-
+		// Running stays true for the whole chain; the coroutine starts the next hit itself and
+		// clears Running once no target is stored.
 		if(HealthToHit != null)
 		{
 			StartCoroutine(DamagePoints());
+		}
+		else
+		{
+			Running = false;
 		}
 	}
 
@@ -61,11 +63,11 @@ public class ContinousDamageHazard : MonoBehaviour
 		if(Tracker.gameObject.tag == "Player")
 		{
 			// The Running check stops a second damage chain from starting when contact happens
-			// again during the first wait.
+			// again while a chain is still running.
+			HealthToHit = Tracker.gameObject.GetComponent<PlayerHeatlhScript>();
+
 			if(!Running)
 			{
-				HealthToHit = Tracker.gameObject.GetComponent<PlayerHeatlhScript>();
-
 				StartCoroutine(DamagePoints());
 
 				Running = true;
