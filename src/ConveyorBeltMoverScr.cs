@@ -79,7 +79,7 @@ public class ConveyorBeltMoverScr : MonoBehaviour {
 				PlayerS = Platter.Checker.gameObject;
 			}
 		}
-		else if (PlayerHere && Platter.PlayerOnThis) {
+		else if (PlayerHere && Platter != null && Platter.PlayerOnThis) {
 			// Positive MoveSpeed pushes toward local right and negative toward left, scaled by
 			// frame time.
 			PlayerS.transform.Translate(Vector3.right * MoveSpeed * Time.deltaTime);
