@@ -40,6 +40,12 @@ public class DarkDoorsMazeHandyRemover : MonoBehaviour {
 		}
 	}
 
+	void OnTriggerExit(Collider Detektor) {
+		if (Detektor.gameObject == PlayerS && CurrState == Staters.GivingGrace) {
+			CurrState = Staters.Useable;
+		}
+	}
+
 	void Start() {
 		CurrState = Staters.FindingPlayer;
 		EurekaState = EurekaStates.StandingBy;
