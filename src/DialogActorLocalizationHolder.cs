@@ -396,8 +396,8 @@ public class DialogActorLocalizationHolder {
 
     /// <summary>
     /// Adds the three lines of every dialog in the list, but only when the list is not empty and
-    /// the list builder's CheckIfNotBaseDialogM returns false for it. Each dialog adds "A B C" to
-    /// the plain string, with no space after Line3, and "A//NLB//NLC//ED" to the marked string.
+    /// the list builder's CheckIfNotBaseDialogM returns false for it. Each dialog adds "A B C " to
+    /// the plain string, with a space after Line3, and "A//NLB//NLC//ED" to the marked string.
     /// This method also resets lettering to Medium, clears the colour-changer lists and sets the
     /// shakes to None, so every quiz answer call overwrites those fields.
     /// </summary>
@@ -407,7 +407,7 @@ public class DialogActorLocalizationHolder {
             for (int i = 0; i < Dialogger.Count; i++) {
                 BaseString += Dialogger[i].Line1 + " ";
                 BaseString += Dialogger[i].Line2 + " ";
-                BaseString += Dialogger[i].Line3;
+                BaseString += Dialogger[i].Line3 + " ";
                 StringWithSpecial += Dialogger[i].Line1 + "//NL";
                 StringWithSpecial += Dialogger[i].Line2 + "//NL";
                 StringWithSpecial += Dialogger[i].Line3 + "//ED";
