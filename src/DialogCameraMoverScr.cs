@@ -59,7 +59,12 @@ public class DialogCameraMoverScr : MonoBehaviour {
 				{
 					case Typers.SingleUse: gameObject.SetActive(false); break;
 
-					case Typers.MultiUse: CurrState = Staters.Inactive; break;
+					case Typers.MultiUse:
+						for(int u = 0; u < Numberers.Count; u++)
+						{
+							Numberers[u].Switched = false;
+						}
+						CurrState = Staters.Inactive; break;
 				}
 			}
 			else
@@ -99,8 +104,8 @@ public class DialogCameraMoverScr : MonoBehaviour {
 						CameraMan.CurrentStates = Character_Follow.CameraStates.FollowingOther;
 					}
 
-					// Latches the entry so it never fires again for this component; nothing shown
-					// here resets Switched.
+					// Latches the entry so it fires once per dialog; a multi-use mover resets
+					// Switched when the dialog ends.
 					Numberers[u].Switched = true;
 				}
 			}
