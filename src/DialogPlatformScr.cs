@@ -190,13 +190,13 @@ public class DialogPlatformScr : MonoBehaviour {
 			case PlatModes.NewMode:
 
 				ShaderCheckerM(ref CoreRend);
-				ShaderCheckerM(ref OutterRend);
+				if(OutterRend != null){ShaderCheckerM(ref OutterRend);}
 
 				CoreRend.materials[0].color = Color.black;
-				OutterRend.materials[0].color = Color.white;
+				if(OutterRend != null){OutterRend.materials[0].color = Color.white;}
 
 				MakeSpritterAlphaM(ref WhiterSprite, 1.0f);
-				MakeMatAlphaM(ref OutterRend, 1.0f);
+				if(OutterRend != null){MakeMatAlphaM(ref OutterRend, 1.0f);}
 				WhiteState = WhiteStaters.Fading;
 			
 				MakeSpritterAlphaM(ref DialogSprite, 0.0f);
@@ -212,7 +212,7 @@ public class DialogPlatformScr : MonoBehaviour {
 				DialogObjt.transform.localRotation = Quaternion.Euler(Vector3.zero);
 				DialogObjt2.transform.localRotation = Quaternion.Euler(Vector3.zero);
 				CoreBox.transform.localRotation = Quaternion.Euler(Vector3.zero);
-				OutterBox.transform.localRotation = Quaternion.Euler(Vector3.zero);
+				if(OutterBox != null){OutterBox.transform.localRotation = Quaternion.Euler(Vector3.zero);}
 
 				// Faces the platform opposite the player's side, for example Normal0 gives a yaw
 				// of 180.
@@ -423,7 +423,7 @@ public class DialogPlatformScr : MonoBehaviour {
 			// While the white is still above 0.8, this restarts the box animation whenever it is
 			// not playing. The name comes from PlayAnimOnEnableScr on the first box; an empty name
 			// skips this.
-			if(WhiterSprite.color.a > 0.8f)
+			if(WhiterSprite.color.a > 0.8f && DialogBoxObjt != null && DialogBoxObjt2 != null)
 			{
 				if((DialogBoxObjt.GetComponent(typeof(PlayAnimOnEnableScr)) as PlayAnimOnEnableScr).AnimToPlay != "")
 				{
