@@ -114,7 +114,7 @@ public class DialogPlatsManagerScr : MonoBehaviour
                 List<GameObject> ConnectedPlatters = new List<GameObject>();
                 for (int i = 0; i < Platters.Length; i++)
                 {
-                    if (!Platters[i].activeInHierarchy)
+                    if (Platters[i] != null && !Platters[i].activeInHierarchy)
                     {
                         ConnectedPlatters.Add(Platters[i]);
                     }
