@@ -109,8 +109,8 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
                 {
                     OurScr.DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[soundNum].Text;
                     OurScr.DialogBoxObjt2.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[soundNum].Text;
-                    PlatFab.GetComponent<DialogPlatformScr>().CoreRend.sharedMaterials[0] = Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (ActivePlatsCheckerM() + 1).ToString()) as Material;
-                    PlatFab.GetComponent<DialogPlatformScr>().OutterRend.sharedMaterials[0] = Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (ActivePlatsCheckerM() + 1).ToString()) as Material;
+                    SetFirstMatM(PlatFab.GetComponent<DialogPlatformScr>().CoreRend, Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (ActivePlatsCheckerM() + 1).ToString()) as Material);
+                    SetFirstMatM(PlatFab.GetComponent<DialogPlatformScr>().OutterRend, Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (ActivePlatsCheckerM() + 1).ToString()) as Material);
                     MakeTextsM(ref PlatFab.GetComponent<DialogPlatformScr>().TextObjts, PerSPriteText[soundNum]);
                 }
                 // The first, second and third spawns happen in that order on successive timer
@@ -244,7 +244,6 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
         int Hp = 0;
         List<GameObject> LiganTeddses = new List<GameObject>();
         AddObjtsToListM(ref LiganTeddses, FindObjectsOfType(typeof(GameObject)) as GameObject[]);
-        AddObjtsToListM(ref LiganTeddses, FindObjectsOfType(typeof(GameObject)) as GameObject[]);
         if (LiganTeddses.Count > 0)
         {
             for (int i = 0; i < LiganTeddses.Count; i++)
@@ -253,6 +252,12 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
             }
         }
         return Hp;
+    }
+    private void SetFirstMatM(Renderer Rend, Material Mat)
+    {
+        Material[] Mats = Rend.sharedMaterials;
+        Mats[0] = Mat;
+        Rend.sharedMaterials = Mats;
     }
     void AddObjtsToListM(ref List<GameObject> Objts, GameObject[] Arrs)
     {
@@ -284,8 +289,8 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
                 {
                     OurScr.DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[soundNum].Text;
                     OurScr.DialogBoxObjt2.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[soundNum].Text;
-                    DisPlatters[i].GetComponent<DialogPlatformScr>().CoreRend.sharedMaterials[0] = Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (i + 1).ToString()) as Material;
-                    DisPlatters[i].GetComponent<DialogPlatformScr>().OutterRend.sharedMaterials[0] = Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (i + 1).ToString()) as Material;
+                    SetFirstMatM(DisPlatters[i].GetComponent<DialogPlatformScr>().CoreRend, Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (i + 1).ToString()) as Material);
+                    SetFirstMatM(DisPlatters[i].GetComponent<DialogPlatformScr>().OutterRend, Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (i + 1).ToString()) as Material);
                     MakeTextsM(ref DisPlatters[i].GetComponent<DialogPlatformScr>().TextObjts, PerSPriteText[soundNum]);
                 }
             }
@@ -489,8 +494,8 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
                 {
                     OurScr.DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[soundNum].Text;
                     OurScr.DialogBoxObjt2.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[soundNum].Text;
-                    GrabPlat.GetComponent<DialogPlatformScr>().CoreRend.sharedMaterials[0] = Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (ActivePlatsCheckerM() + 1).ToString()) as Material;
-                    GrabPlat.GetComponent<DialogPlatformScr>().OutterRend.sharedMaterials[0] = Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (ActivePlatsCheckerM() + 1).ToString()) as Material;
+                    SetFirstMatM(GrabPlat.GetComponent<DialogPlatformScr>().CoreRend, Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (ActivePlatsCheckerM() + 1).ToString()) as Material);
+                    SetFirstMatM(GrabPlat.GetComponent<DialogPlatformScr>().OutterRend, Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (ActivePlatsCheckerM() + 1).ToString()) as Material);
                     MakeTextsM(ref GrabPlat.GetComponent<DialogPlatformScr>().TextObjts, PerSPriteText[soundNum]);
                 }
                 ObjectPool.Recycle(GrabPlat.transform);
@@ -522,8 +527,8 @@ public class DialogPlatsSpawnerScr : MonoBehaviour
                     {
                         OurScr.DialogBoxObjt.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[soundNum].Text;
                         OurScr.DialogBoxObjt2.GetComponent<PlayAnimOnEnableScr>().AnimToPlay = OtherSpriteNames[soundNum].Text;
-                        platsterss[i].GetComponent<DialogPlatformScr>().CoreRend.sharedMaterials[0] = Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (i + 1).ToString()) as Material;
-                        platsterss[i].GetComponent<DialogPlatformScr>().OutterRend.sharedMaterials[0] = Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (i + 1).ToString()) as Material;
+                        SetFirstMatM(platsterss[i].GetComponent<DialogPlatformScr>().CoreRend, Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Core Mat " + (i + 1).ToString()) as Material);
+                        SetFirstMatM(platsterss[i].GetComponent<DialogPlatformScr>().OutterRend, Resources.Load("Materials/End Mats/Plats Mats/Dialog Plat Exo Mat " + (i + 1).ToString()) as Material);
                         MakeTextsM(ref platsterss[i].GetComponent<DialogPlatformScr>().TextObjts, PerSPriteText[soundNum]);
                     }
                     ObjectPool.Recycle(platsterss[i].transform);
