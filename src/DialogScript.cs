@@ -640,9 +640,6 @@ public class DialogScript : MonoBehaviour
                         CheckPlayingSoundsM(SoundDetectTypes.AtStart);
                         CheckArrowM(SoundDetectTypes.AtStart);
                         CheckMoverM(SoundDetectTypes.AtStartFix);
-                        // The AtEnd zoom check also runs at the start of each entry, so an AtEnd
-                        // zoom is applied both when the entry opens and when it finishes.
-                        CheckZoomerM(SoundDetectTypes.AtEnd);
                         CheckZoomerM(SoundDetectTypes.AtStart);
                         CheckAblersM(SoundDetectTypes.AtStart);
                         CheckExcitedM(SoundDetectTypes.AtStartFix);
@@ -821,7 +818,7 @@ public class DialogScript : MonoBehaviour
 
     /// <summary>
     /// Completes the current entry instantly: fills all three lines, stops the typing coroutines
-    /// and fires every end-of-entry event in the same order as ThirdLineTypping. Unlike the typed
+    /// and fires every end-of-entry event in the same order as ThirdLineTypping. Like the typed
     /// path, this also fires the AtEnd item spawn.
     /// </summary>
     private void SkipDoingM()
@@ -1505,6 +1502,7 @@ public class DialogScript : MonoBehaviour
                     CheckAblersM(SoundDetectTypes.AtEnd);
                     CheckExcitedM(SoundDetectTypes.AtEndFix);
                     CheckDisblersM(SoundDetectTypes.AtEnd);
+                    CheckIfSpawnItemM(SoundDetectTypes.AtEnd);
                     CheckExpressionIconsM(SoundDetectTypes.AtEnd);
                     CheckBellaStateM(DialogBellaModes.AtEndAppear);
                     CheckBellaStateM(DialogBellaModes.AtEndHide);
