@@ -136,15 +136,15 @@ public class DrawManagerScr : MonoBehaviour
 
     public void ClearThePrefabsM()
     {
-        // GetComponentsInChildren includes this object's own RectTransform, and only the scaler's
-        // object is skipped; the cache is not cleared, so later draws can find destroyed entries
-        // for old hashes.
+        // GetComponentsInChildren includes this object's own RectTransform, so this object, the
+        // scaler's object, the sorting parents and already destroyed entries are skipped; the cache
+        // is not cleared, so later draws can find destroyed entries for old hashes.
         RectTransform[] Clearer = this.GetComponentsInChildren<RectTransform>();
         if (Clearer.Length != 0)
         {
             for (int k = 0; k < Clearer.Length; k++)
             {
-                if (Clearer[k].gameObject != ScalerScr.gameObject)
+                if (Clearer[k] != null && Clearer[k] != this.transform && Clearer[k].gameObject != ScalerScr.gameObject && !SortingList.Contains(Clearer[k].gameObject))
                 {
                     DestroyImmediate(Clearer[k].gameObject);
                 }
