@@ -45,7 +45,7 @@ public class DrinksBlowieScript : MonoBehaviour
     /// </summary>
     public List<DialogPrefChooserScript> Dialogs = new List<DialogPrefChooserScript>();
     /// <summary>
-    /// Element 0 is used for talking once both the talk and drunk flags are set.
+    /// Element 0 is used for talking once the drunk flag is set.
     /// </summary>
     public List<DialogPrefChooserScript> Dialogs2 = new List<DialogPrefChooserScript>();
     public GameObject SceneSwitcher;
@@ -275,9 +275,9 @@ public class DrinksBlowieScript : MonoBehaviour
                     CurrState = NpcStates.Talking;
                 }
 
-                else if (CocktailCounter == 0 && PlayerPrefs.GetInt(PrefOnTalk[0].PrefName) == PrefOnTalk[0].PrefValue && PlayerPrefs.GetInt(PrefOnDrunk[0].PrefName) == PrefOnDrunk[0].PrefValue)
+                else if (CocktailCounter == 0 && PlayerPrefs.GetInt(PrefOnDrunk[0].PrefName) == PrefOnDrunk[0].PrefValue)
                 {
-                    // Reached once both the talk and drunk flags are set.
+                    // Reached once the drunk flag is set.
                     Dialogger.Dialogs = Dialogs2[0].Dialogs;
                     Dialogger.enabled = true;
                     CurrState = NpcStates.Talking;
@@ -432,6 +432,7 @@ public class DrinksBlowieScript : MonoBehaviour
     /// </summary>
     void DrinkingAnimDelegate(tk2dSpriteAnimator Minator, tk2dSpriteAnimationClip Clipper)
     {
+        Amminator.AnimationCompleted = null;
         if (Pleased == true)
         {
             if (PleasedAnim != null)
