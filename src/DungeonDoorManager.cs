@@ -368,6 +368,7 @@ public class DungeonDoorManager : MonoBehaviour {
 			for(int i = 0; i < PlayerP.GetComponent<PlayerInventory>().Inventory.Count; i++){
 				if(PlayerP.GetComponent<PlayerInventory>().Inventory[i].ItemID == IdDeLlave){
 					PlayerP.GetComponent<PlayerInventory>().Inventory.Remove(PlayerP.GetComponent<PlayerInventory>().Inventory[i]);
+					break;
 				}
 			}
 			// The lock's own script carries on from Opening. This door only polls whether the lock
