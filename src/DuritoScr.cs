@@ -363,8 +363,8 @@ public class DuritoScr : MonoBehaviour {
 		// Moving left, the target is Values[12] to the player's right. With the player at 0, the
 		// enemy at 5 and an offset of 2, it stops near x = 2.
 		Vector3 TargetPos = new Vector3(PlayerS.transform.position.x + Offset, transform.position.y, transform.position.z);
-			// Arrival counts within 0.005 either side of the target x.
-			if(transform.position.x <= TargetPos.x + 0.005f && transform.position.x >= TargetPos.x - 0.005f){
+			// Arrival counts once the target x is reached or passed in the direction of travel, within 0.005.
+			if((MoveVect.x < 0f && transform.position.x <= TargetPos.x + 0.005f) || (MoveVect.x > 0f && transform.position.x >= TargetPos.x - 0.005f)){
 				GetComponent<Rigidbody>().velocity = new Vector3(0f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z);
 				
 				// Records the arrival time, then sets the launch time a random
