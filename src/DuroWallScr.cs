@@ -196,14 +196,13 @@ public class DuroWallScr : MonoBehaviour {
     /// and z, then deactivates the wall, which the manager watches through activeInHierarchy.
     /// </summary>
     public void DestroyTheWallM() {
-        GetComponent<Collider>().enabled = false;
-
         ObjectPool.Spawn(SoundFab, transform.position);
 
         ObjectPool.Spawn(RockFabs1, new Vector3(transform.position.x, Random.Range(GetComponent<Collider>().bounds.min.y, GetComponent<Collider>().bounds.max.y), transform.position.z));
         ObjectPool.Spawn(RockFabs2, new Vector3(transform.position.x, Random.Range(GetComponent<Collider>().bounds.min.y, GetComponent<Collider>().bounds.max.y), transform.position.z));
         ObjectPool.Spawn(RockFabs3, new Vector3(transform.position.x, Random.Range(GetComponent<Collider>().bounds.min.y, GetComponent<Collider>().bounds.max.y), transform.position.z));
 
+        GetComponent<Collider>().enabled = false;
         gameObject.SetActive(false);
     }
 
@@ -221,7 +220,7 @@ public class DuroWallScr : MonoBehaviour {
             }
 
             if (OverShot && Myvector.x > PlayerVector.x + Values[7].ParamValue) {
-                OverShotDetectM();
+                DestroyTheWallM();
             }
         } else {
             if (Myvector.x < PlayerVector.x) {
@@ -229,7 +228,7 @@ public class DuroWallScr : MonoBehaviour {
             }
 
             if (OverShot && Myvector.x < PlayerVector.x - Values[7].ParamValue) {
-                OverShotDetectM();
+                DestroyTheWallM();
             }
         }
     }
