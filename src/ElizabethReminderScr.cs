@@ -63,11 +63,11 @@ public class ElizabethReminderScr : MonoBehaviour {
             if (CurrState != Staters.Inactive) {
                 switch (Explorer.CurrentInput) {
                     case Explore_Movement.InputType.MouseAndKey:
-                        DrawManagerScr.Drawer.DrawTextureM(IconDrawingHash, Depther, Colort, Trackingtong.CenteredRectTurnerM(IconRect), KeyboardTextures[CurrIcon]);
+                        DrawManagerScr.Drawer.DrawTextureM(IconDrawingHash, Depther, Colort, Trackingtong.CenteredRectTurnerM(IconRect), KeyboardTextures[CurrIcon % KeyboardTextures.Length]);
                     break;
 
                     case Explore_Movement.InputType.PcController:
-                        DrawManagerScr.Drawer.DrawTextureM(IconDrawingHash, Depther, Colort, Trackingtong.CenteredRectTurnerM(IconRect), ControllerTextures[CurrIcon]);
+                        DrawManagerScr.Drawer.DrawTextureM(IconDrawingHash, Depther, Colort, Trackingtong.CenteredRectTurnerM(IconRect), ControllerTextures[CurrIcon % ControllerTextures.Length]);
                     break;
                 }
 
