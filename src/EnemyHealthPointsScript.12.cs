@@ -505,7 +505,7 @@ void BattyLowTacklingM()
                 StartPosVal = PlayerStartCombatPos;
                 EndPosVal = PlayerStartCombatPos + new Vector3(-StartAttackPos.x, StartAttackPos.y, StartAttackPos.z);
 
-                this.transform.position = new Vector3(Mathf.Lerp(StartPosVal.x, EndPosVal.x, YBack02), Mathf.Lerp(StartPosVal.y, EndPosVal.y, XBack02), Mathf.Lerp(StartPosVal.z, EndPosVal.z, YBack02));
+                this.transform.position = new Vector3(Mathf.Lerp(StartPosVal.x, EndPosVal.x, XBack02), Mathf.Lerp(StartPosVal.y, EndPosVal.y, YBack02), Mathf.Lerp(StartPosVal.z, EndPosVal.z, XBack02));
             }
 
 
