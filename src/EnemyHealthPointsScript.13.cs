@@ -334,7 +334,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
       Trackington.PlayOneShotOnSecondary(ChargeSound);
       AttackLimiter = 1;
     }
-    else{
+    else if(Spritter.CurrentSprite.name != ChargeSpriteL && Spritter.CurrentSprite.name != ChargeSpriteR){
       AttackLimiter = 0;
     }
     EnemyAnimator.AnimationCompleted = TacklePreppingDelgator;
