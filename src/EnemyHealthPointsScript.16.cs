@@ -427,18 +427,18 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             }
 
 
-            // When the player is on the left, this plays clip 0, the opposite of the mapping used
-            // by the other branches.
+            // When the player is on the left, this plays clip 1, the same mapping used by the
+            // other branches, with PartyGhost using its reversed clips.
             if (KidSideRight == false)
             {
-                EnemyAnimator.Play(Anims[0].Text);
+                EnemyAnimator.Play(Anims[TypeOfEnemy == TypesOfEnemies.PartyGhost ? 0 : 1].Text);
                 MovementVector.x = 0;
 
 
             }
             else
             {
-                EnemyAnimator.Play(Anims[1].Text);
+                EnemyAnimator.Play(Anims[TypeOfEnemy == TypesOfEnemies.PartyGhost ? 1 : 0].Text);
                 MovementVector.x = 0;
 
 
