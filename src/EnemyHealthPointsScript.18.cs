@@ -66,6 +66,8 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 			// can overwrite the hide state set by the completion delegate below.
 			StopAllCoroutines();
 			
+			HideTrans = false;
+			
 			// Assigned every frame while not hidden; the clip started above ends in
 			// EnemyHidingDelegate, which sets Hidden and stops this branch from running again.
 			EnemyAnimator.AnimationCompleted = EnemyHidingDelegate;
