@@ -388,7 +388,7 @@ void AttackInKindDelegate(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip cli
             // The player has left combat, so the enemy drops out of combat too, unless its dialog
             // is running. The box collider is re-enabled so that it can be engaged again.
             if (Player.GetComponent<Explore_Movement> ().Over_State != Explore_Movement.Player_States.Fighting && Player.GetComponent<Explore_Movement> ().Over_State != Explore_Movement.Player_States.Other) {
-                if (InCombat && !GetComponent<DialogScript> ().enabled) {
+                if (InCombat && (GetComponent<DialogScript> () == null || !GetComponent<DialogScript> ().enabled)) {
                     if (!GetComponent<BoxCollider> ().enabled) {
                         GetComponent<BoxCollider> ().enabled = true;
                     }
@@ -521,7 +521,7 @@ void AttackInKindDelegate(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip cli
                 if(CurrCombatState == CombatStates.Attacking){
                     MakeIdleSoundPlayerM (Sounds[3].Clip);
                 }
-                else if (CurrCombatState == CombatStates.MovingOut) {
+                else if (CurrCombatState == CombatStates.Stunned) {
                     MakeIdleSoundPlayerM (StunnedSound);
                 }
                 else if (CurrCombatState != CombatStates.OtherAttacking) {
