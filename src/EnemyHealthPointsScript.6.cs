@@ -231,7 +231,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
             // The side-sign flip chance (Values[10] percent) is skipped on the first retarget.
             if (SettedPlayerStartPos)
             {
-                if (Random.Range(0, 100) <= Mathf.RoundToInt(Values[10].ParamValue))
+                if (Random.Range(0, 100) < Mathf.RoundToInt(Values[10].ParamValue))
                 {
                     Values[7].ParamValue *= -1;
                 }
