@@ -592,7 +592,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
         if ((TypeOfEnemy != TypesOfEnemies.Larvies) && (TypeOfEnemy != TypesOfEnemies.PartyGhost)
             && (TypeOfEnemy != TypesOfEnemies.ItzySpider) && (TypeOfEnemy != TypesOfEnemies.DavidBlowie) 
             && (TypeOfEnemy != TypesOfEnemies.Zompos) && (TypeOfEnemy != TypesOfEnemies.PolaDroid)
-            && (TypeOfEnemy != TypesOfEnemies.ElDuro))
+            && (TypeOfEnemy != TypesOfEnemies.ElDuro) && (TypeOfEnemy != TypesOfEnemies.Monitor))
         {
 
             GetComponent<Rigidbody>().useGravity = false;
