@@ -94,11 +94,11 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
                     PlayerHeatlhObj.CurrentHealth -= Attacks[AttackNumber].Damage;
                     
                     // A status effect needs an element. With Random.Range(0, 100) the roll is 0 to
-                    // 99, so a StatusChance of 0 still succeeds on a roll of 0, and 99 or more
-                    // always succeeds.
+                    // 99, so a StatusChance of N succeeds N% of the time, and 100 or more always
+                    // succeeds.
                     if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.Statuses.Normal)
                     {
-                        if (UnityEngine.Random.Range(0, 100) <= Attacks[AttackNumber].StatusChance)
+                        if (UnityEngine.Random.Range(0, 100) < Attacks[AttackNumber].StatusChance)
                         {
                             PlayerHeatlhObj.CurrStatus = Attacks[AttackNumber].AttackType;
                         }

@@ -611,9 +611,9 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			PlayerHeatlhScript Stater = Player.GetComponent <PlayerHeatlhScript> ();
 			Stater.CurrentHealth -= Attacks[AttackNumber].Damage;
 			if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.Statuses.Normal) {
-				// Range(0, 100) with ints returns 0–99, so a StatusChance of 0 still applies the
-				// status 1% of the time and 99 or more always does.
-				if (UnityEngine.Random.Range (0, 100) <= Attacks[AttackNumber].StatusChance)
+				// Range(0, 100) with ints returns 0–99, so a StatusChance of N applies the status
+				// N% of the time and 100 or more always does.
+				if (UnityEngine.Random.Range (0, 100) < Attacks[AttackNumber].StatusChance)
 					Stater.CurrStatus = Attacks[AttackNumber].AttackType;
 			}
 
@@ -631,7 +631,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 		PlayerHeatlhScript Stater = Player.GetComponent <PlayerHeatlhScript> ();
 		Stater.CurrentHealth -= Attacks[AttackNumber].Damage;
 		if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.Statuses.Normal) {
-			if (UnityEngine.Random.Range (0, 100) <= Attacks[AttackNumber].StatusChance)
+			if (UnityEngine.Random.Range (0, 100) < Attacks[AttackNumber].StatusChance)
 				Stater.CurrStatus = Attacks[AttackNumber].AttackType;
 		}
 	}

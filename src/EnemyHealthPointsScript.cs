@@ -1102,9 +1102,9 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
                                 if (Attacks[AttackNumber].AttackType != PlayerHeatlhScript.Statuses.Normal)
                                 {
                                     // Random.Range on ints leaves out the upper bound, giving
-                                    // 0–99; because the check is <=, a StatusChance of 0 still
-                                    // applies the status 1% of the time.
-                                    if (Random.Range(0, 100) <= Attacks[AttackNumber].StatusChance)
+                                    // 0–99; because the check is <, a StatusChance of N
+                                    // applies the status N% of the time.
+                                    if (Random.Range(0, 100) < Attacks[AttackNumber].StatusChance)
                                     {
                                         PlayHer.CurrStatus = Attacks[AttackNumber].AttackType;
                                     }
