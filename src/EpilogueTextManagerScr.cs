@@ -86,7 +86,7 @@ public class EpilogueTextManagerScr : MonoBehaviour {
 						
 					}
 				}
-				for ( int p = 0 ; p < Counter; p ++) {
+				for ( int p = 0 ; p < TextBuilder[i].Liners[j].Doners.Count; p ++) {
 					TextBuilder[i].Liners[j].Doners[p] = false;
 				}
 			}
@@ -131,6 +131,7 @@ public class EpilogueTextManagerScr : MonoBehaviour {
 			TextBuilder[CurrentItem].Liners[CurrentTexter].Doners[i] = true;
 		}
 		TextBuilder[CurrentItem].DoneWritting = true;
+		Trackingtong.StopLoopedInSecondary ();
 		CurrState = Staters.DoneWritting;
 	}
 	public void StartMeM() {
@@ -180,7 +181,7 @@ public class EpilogueTextManagerScr : MonoBehaviour {
 			SOunded = false;
 			RTR = true;
 			// Booler is only ever set to true here, never cleared, so the caller must reset it.
-			if ( CurrentItem >= Liners.Count ) {
+			if ( CurrentItem >= TextBuilder.Count ) {
 				Booler = true;
 			}
 		} else {
