@@ -554,6 +554,7 @@ public class EvilStoreManagerScript : MonoBehaviour
                     if (PlayPurse.PlayerMoney >= Returner)
                     {
                         PInventory.InventoryAdderMethod(44);
+                        PlayPurse.PlayerMoney = PlayPurse.PlayerMoney - Returner;
                         Trackington.PlayOneShotOnSecondary(AuClips[3].Clip);
                     }
                     else
@@ -833,6 +834,10 @@ public class EvilStoreManagerScript : MonoBehaviour
                     {
                         Returner += BasePrice;
                     }
+                }
+                if (Returner == 0)
+                {
+                    CanBuy = false;
                 }
             }
         }
