@@ -118,7 +118,7 @@ public class ExplorePotionManagerScr : MonoBehaviour
                 DrawManagerScr.Drawer.DrawTextureM(DrawBaserHash, Elements1.GuiLayerDepth, GuiColort, Trackingtong.CenteredRectTurnerM(BaseIconUnpressed.Recter), DrawBaser);
                 // Both the button icon and the base icon take their rects from the unpressed
                 // assets, so pressed and unpressed icons draw in the same place.
-                DrawManagerScr.Drawer.DrawTextureM(DrawButtonHash, Elements1.GuiLayerDepth - 1, GuiColort, Trackingtong.CenteredRectTurnerM(KeyboardIconUnpressed.Recter), DrawButton);
+                DrawManagerScr.Drawer.DrawTextureM(DrawButtonHash, Elements1.GuiLayerDepth - 1, GuiColort, Trackingtong.CenteredRectTurnerM(Explorer.CurrentInput == Explore_Movement.InputType.MouseAndKey ? KeyboardIconUnpressed.Recter : ControllerIconUnpressed.Recter), DrawButton);
                 // The count shown is the number of item id 0, the same id that using a potion
                 // checks and removes.
                 DrawManagerScr.Drawer.DrawTextM(InventyHash, Elements1.GuiLayerDepth - 2, GuiColort, Trackingtong.CenteredRectTurnerM(NumbersRect), Inventy.CheckHowManyOfId(0).ToString(), LettersStyle);
