@@ -377,9 +377,10 @@ public partial class Explore_Movement : MonoBehaviour
                             }
                             else
                             {
-                                // In this branch the target takes damage without a MakeThemHurtM
+                                // In this branch the target takes base damage and a MakeThemHurtM
                                 // call.
                                 Enemy.HP -= PlayerPower;
+                                Enemy.MakeThemHurtM();
                                 AuSource1.PlayOneShot(HitSound);
                                 AttackEffectsMethod(hit.collider.gameObject, hit.point, Attack_HUD_Select, true);
                                 NoteSoundsResetter();
