@@ -512,8 +512,15 @@ public partial class Explore_Movement : MonoBehaviour
                             
 
                             // Boss damage goes to TouchedEnemy, not the ray target. A boss found
-                            // only by the ray while TouchedEnemy is null would throw here.
-                            NewBossHittingMethod(TouchedEnemy.GetComponent<BossHealthPointsScript>(), CharacterSounds[5].Clip, Pow);
+                            // only by the ray while TouchedEnemy is null takes the damage itself.
+                            if (TouchedEnemy != null)
+                            {
+                                NewBossHittingMethod(TouchedEnemy.GetComponent<BossHealthPointsScript>(), CharacterSounds[5].Clip, Pow);
+                            }
+                            else
+                            {
+                                NewBossHittingMethod(hit.collider.gameObject.GetComponent<BossHealthPointsScript>(), CharacterSounds[5].Clip, Pow);
+                            }
 
                             break;
                         case CombatRayFoundType.Shield:
@@ -571,16 +578,19 @@ public partial class Explore_Movement : MonoBehaviour
                             break;
                         case CombatRayFoundType.Boss:
 
+                            // As with the sword, a boss found only by the ray while TouchedEnemy
+                            // is null takes the damage itself.
+                            GameObject HammeredBoss = TouchedEnemy != null ? TouchedEnemy : hit.collider.gameObject;
                             if (HammerFramer <= 0)
                             {
-                                NewBossHittingMethod(TouchedEnemy.GetComponent<BossHealthPointsScript>(), CharacterSounds[39].Clip, Pow);
+                                NewBossHittingMethod(HammeredBoss.GetComponent<BossHealthPointsScript>(), CharacterSounds[39].Clip, Pow);
 
                                 SpawnHammerDustM();
                                 HammerSound = true;
                             }
                             else
                             {
-                                NewBossHittingMethod(TouchedEnemy.GetComponent<BossHealthPointsScript>(), CharacterSounds[46].Clip, Pow);
+                                NewBossHittingMethod(HammeredBoss.GetComponent<BossHealthPointsScript>(), CharacterSounds[46].Clip, Pow);
                             }
 
 
