@@ -149,7 +149,7 @@ public partial class Explore_Movement : MonoBehaviour
     /// </summary>
     private void IdleTimeHolderM()
     {
-        if (Anims.Count > 136)
+        if (Anims.Count > 137)
         {
             if (IsHero == false)
             {
@@ -235,7 +235,7 @@ public partial class Explore_Movement : MonoBehaviour
     /// </summary>
     private string IdleAnimRightTurnerM()
     {
-        if (Anims.Count > 136)
+        if (Anims.Count > 137)
         {
             if (IsHero == false)
             {
