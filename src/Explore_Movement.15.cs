@@ -240,7 +240,7 @@ public partial class Explore_Movement : MonoBehaviour
             FailSafeState = Over_State;
             if(FailSafeStateMode != FailsafeStates.StoppedFailSafe)
             {
-                FailSafeStateMode = FailsafeStates.TakingFailsafe;
+                FailSafeStateMode = FailsafeStates.StoppedFailSafe;
             }
         }
         else
