@@ -1022,9 +1022,9 @@ public partial class Explore_Movement : MonoBehaviour
                                     }
                                 }
 
-                                // The keyboard swim release listens on source 1 only. The
-                                // controller block listens on both 1 and 3.
-                                if (NewInputListenerTaltezoScr.Instance.CheckIfButtonUpM("joystick button 0", 1))
+                                // The keyboard swim release listens on both 1 and 3, like the
+                                // controller block.
+                                if (NewInputListenerTaltezoScr.Instance.CheckIfButtonUpM("joystick button 0", 1) || NewInputListenerTaltezoScr.Instance.CheckIfButtonUpM("joystick button 0", 3))
                                 {
                                     WaterJumpReleaseMethod();
                                 }
