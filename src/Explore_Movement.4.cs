@@ -88,8 +88,8 @@ public partial class Explore_Movement : MonoBehaviour
                         CanStunner = true;
                         break;
                     case BossHealthPointsScript.TypesOfBosses.GrayKid:
-                        // GrayKid can only be burst when it is not attacking. Every other boss
-                        // case sets CanStunner only to true, so a value left from an earlier frame
+                        // GrayKid can only be burst when it is not attacking. Several other boss
+                        // cases set CanStunner only to true, so a value left from an earlier frame
                         // can carry over.
                         if (AwithSmallName.gameObject.GetComponent<GrayKidFightScript>().CurrCombatState != GrayKidFightScript.InCombatStates.Attacking)
                         {
@@ -105,11 +105,19 @@ public partial class Explore_Movement : MonoBehaviour
                         {
                             CanStunner = true;
                         }
+                        else
+                        {
+                            CanStunner = false;
+                        }
                         break;
                     case BossHealthPointsScript.TypesOfBosses.GhostKnight:
                         if (AwithSmallName.Defending == false)
                         {
                             CanStunner = true;
+                        }
+                        else
+                        {
+                            CanStunner = false;
                         }
                         break;
                     case BossHealthPointsScript.TypesOfBosses.KnightPiece:
