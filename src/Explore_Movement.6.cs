@@ -1179,6 +1179,7 @@ public partial class Explore_Movement : MonoBehaviour
 										GetComponent<PauseMenuScript>().MenuSelection = PauseMenuScript.StartMenuOptions.Resume;
 										GetComponent<PauseMenuScript>().enabled = false;
 										GetComponent<MenuBlackScreenScript>().enabled = false;
+										PressedPause = true;
 									}
 									// This runs after the block above without an else. The block
 									// above sets PressedPause only at 1080, so a single press
