@@ -786,7 +786,7 @@ public partial class Explore_Movement : MonoBehaviour
         if (ButtonPresses < 3 && recovering == false)
         {
             recovering = true;
-            StartCoroutine(FacePlantingRutine(transform.position.x));
+            StartCoroutine("FacePlantingRutine", transform.position.x);
         }
         else
         {
@@ -795,6 +795,7 @@ public partial class Explore_Movement : MonoBehaviour
                 StickedTapPresser.SetActive(false);
             }
             StopCoroutine("FacePlantingRutine");
+            recovering = false;
             Over_State = Player_States.Exploring;
             if (GroundBelow == true)
             {
@@ -832,9 +833,9 @@ public partial class Explore_Movement : MonoBehaviour
             }
             else
             {
-                AttackEffectsMethod(TouchedEnemy, new Vector3(TouchedEnemy.GetComponent<Collider>().bounds.min.x,
+                AttackEffectsMethod(TouchedEnemy, new Vector3(TouchedEnemy.GetComponent<Collider>().bounds.max.x,
                       TouchedEnemy.GetComponent<Collider>().bounds.center.y,
-                      TouchedEnemy.transform.position.z), Attack_HUD_Select, true);
+                      TouchedEnemy.transform.position.z), Attack_HUD_Select, false);
             }
             NoteSoundsResetter();
             BurstStaminaPenaltyM();
@@ -857,9 +858,9 @@ public partial class Explore_Movement : MonoBehaviour
             }
             else
             {
-                NotesEffectsMethod(TouchedEnemy, new Vector3(TouchedEnemy.GetComponent<Collider>().bounds.min.x,
+                NotesEffectsMethod(TouchedEnemy, new Vector3(TouchedEnemy.GetComponent<Collider>().bounds.max.x,
                       TouchedEnemy.GetComponent<Collider>().bounds.center.y,
-                      TouchedEnemy.transform.position.z), Attack_HUD_Select, true);
+                      TouchedEnemy.transform.position.z), Attack_HUD_Select, false);
             }
 
             BurstPenaltyResetM();

@@ -2,6 +2,7 @@
 // OnEnable/OnDisable; coroutines are run by the stand-in's frame loop (see Engine.cs, Coroutine.cs).
 using System;
 using System.Collections;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -124,6 +125,17 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, routine);
 		}
 
+		// Starts the behaviour's method of that name with its one argument, as in Unity.
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			Coroutine coroutine = StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, new object[] { value }));
+			if (coroutine != null)
+			{
+				coroutine.methodName = methodName;
+			}
+			return coroutine;
+		}
+
 		public void StopCoroutine(IEnumerator routine)
 		{
 			Engine.StopCoroutines(this, c => c.root == routine && routine != null);
@@ -134,9 +146,10 @@ namespace UnityEngine
 			Engine.StopCoroutines(this, c => c == routine && routine != null);
 		}
 
-		// As in Unity, stops only coroutines started by name; the scripts start none that way, so nothing stops.
+		// As in Unity, stops only coroutines started by name.
 		public void StopCoroutine(string methodName)
 		{
+			Engine.StopCoroutines(this, c => c.methodName == methodName);
 		}
 
 		public void StopAllCoroutines()
