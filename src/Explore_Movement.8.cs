@@ -191,6 +191,7 @@ public partial class Explore_Movement : MonoBehaviour
                             else
                             {
                                 Enemy.HP -= Damager;
+                                Enemy.MakeThemHurtM();
                                 Trackingtong.Testtem(AuSource1, HitSound);
                                 AttackEffectsMethod(hit.collider.gameObject, hit.point, Attack_HUD_Select, true);
                                 NoteSoundsResetter();
@@ -382,6 +383,7 @@ public partial class Explore_Movement : MonoBehaviour
                             else
                             {
                                 Enemy.HP -= Damager;
+                                Enemy.MakeThemHurtM();
                                 CheckHammerStunM();
                                 Trackingtong.Testtem(AuSource1, HitSound);
                                 AttackEffectsMethod(hit.collider.gameObject, hit.point, Attack_HUD_Select, true);
