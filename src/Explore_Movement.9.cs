@@ -413,9 +413,10 @@ public partial class Explore_Movement : MonoBehaviour {
 															}														
 														}
 														else{
-															// In this UseBeat-off path, MakeThemHurtM is not
-															// called, unlike the other damaging paths.
+															// In this UseBeat-off path, MakeThemHurtM is
+															// called, like the other damaging paths.
 															Enemy.HP -= Damager;
+															Enemy.MakeThemHurtM();
 															CheckHammerStunM();
 															Trackingtong.Testtem(AuSource1, HitSound);
 															AttackEffectsMethod(hit.collider.gameObject, hit.point, Attack_HUD_Select, true);  NoteSoundsResetter();							
