@@ -329,7 +329,8 @@ public partial class Explore_Movement:MonoBehaviour{
     IEnumerator RunAwayTime(){
         // Enemyst keeps the enemy for the whole coroutine because TouchedEnemy can change during
         // the waits.
-        Enemyst = TouchedEnemy;
+        this.Enemyst = TouchedEnemy;
+        var Enemyst = this.Enemyst;
         TouchedEnemy.GetComponent<EnemyHealthPointsScript>().InCombat = false;
         TouchedEnemy.GetComponent<EnemyHealthPointsScript>().Shielded = false;
         Enemyst.GetComponent<Collider>().enabled = false;
@@ -350,7 +351,9 @@ public partial class Explore_Movement:MonoBehaviour{
         Enemyst.GetComponent<MeshRenderer>().enabled = true;
         Enemyst.GetComponent<BoxCollider>().enabled = true;
         Enemyst.GetComponent<Collider>().enabled = true;
-        Enemyst = null;
+        if (this.Enemyst == Enemyst){
+            this.Enemyst = null;
+        }
 	}
 
 	/// <summary>
