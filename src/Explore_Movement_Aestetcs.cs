@@ -281,14 +281,14 @@ public partial class Explore_Movement : MonoBehaviour
     }
 
     /// <summary>
-    /// TouchedEnemy is dereferenced for the spawn before its null check.
+    /// The miss marker spawns at TouchedEnemy only when an enemy is being touched.
     /// </summary>
     public void MissShowingM()
     {
-        ObjectPool.Spawn(MissObjt, TouchedEnemy.transform.position);
         Trackingtong.PlayOneShotOnSecondary(CharacterSounds[(int)MainCharacterSoundsIndexex.SlingMissSound].Clip);
         if (TouchedEnemy != null)
         {
+            ObjectPool.Spawn(MissObjt, TouchedEnemy.transform.position);
             if (TouchedEnemy.GetComponent<EnemyHealthPointsScript>())
             {
                 EnemyHealthPointsScript HealthCurr = TouchedEnemy.GetComponent<EnemyHealthPointsScript>();
@@ -345,6 +345,11 @@ public partial class Explore_Movement : MonoBehaviour
                                 ChuteRelease = true;
                                 Released = false;
                             }
+                            else if (NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 1) &&
+                                NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM("joystick button 0", 3))
+                            {
+                                Released = true;
+                            }
                             break;
                         default:
                             if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 0", 1))
@@ -379,7 +384,7 @@ public partial class Explore_Movement : MonoBehaviour
             else
             {
                 // Outside the chute window Released is cleared, so on PlayStation a new window
-                // needs a press and release before the chute can open.
+                // needs a release before the chute can open.
                 Released = false;
             }
             
