@@ -11,7 +11,7 @@ public partial class Explore_Movement : MonoBehaviour
     /// </summary>
     void PlayerBattleStatesSetter()
     {
-        if (GroundBelow)
+        if (GroundBelow && CurrBattleState != PlayerBattleStates.Damaged)
         {
             // Against TheEndsMan only, standing on the ground while below the bottom of the boss's
             // collider counts as a miss; the ducking pre-state is still set right after.
@@ -98,7 +98,7 @@ public partial class Explore_Movement : MonoBehaviour
             }
 
         }
-        else
+        else if (CurrBattleState != PlayerBattleStates.Damaged)
         {
             if (CurrBattleState != PlayerBattleStates.Airborne)
             {
@@ -459,7 +459,7 @@ public partial class Explore_Movement : MonoBehaviour
                     {
                         if (!Animatrix.IsPlaying(Anims[(int)AnimsIndexex.IdleL].Text))
                         {
-                            Animatrix.Play();
+                            Animatrix.Play(Anims[(int)AnimsIndexex.IdleL].Text);
                         }
                         else
                         {
@@ -475,7 +475,7 @@ public partial class Explore_Movement : MonoBehaviour
                     {
                         if (!Animatrix.IsPlaying(Anims[(int)AnimsIndexex.IdleR].Text))
                         {
-                            Animatrix.Play();
+                            Animatrix.Play(Anims[(int)AnimsIndexex.IdleR].Text);
                         }
                         else
                         {
@@ -604,8 +604,8 @@ public partial class Explore_Movement : MonoBehaviour
         {
             if (GroundBelow)
             {
-                // Input types other than PlayStation and PcController have no case here, so the
-                // state stays unchanged for them.
+                // Other input types, such as the keyboard, go back to Grounded; the next frame's
+                // checks then pick Ducking from the stick.
                 switch (CurrentInput)
                 {
                     case InputType.PsController:
@@ -627,6 +627,9 @@ public partial class Explore_Movement : MonoBehaviour
                         {
                             CurrBattleState = PlayerBattleStates.Grounded;
                         }
+                        break;
+                    default:
+                        CurrBattleState = PlayerBattleStates.Grounded;
                         break;
 
                 }
