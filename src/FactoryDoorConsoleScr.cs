@@ -215,11 +215,11 @@ public class FactoryDoorConsoleScr : MonoBehaviour
     {
         #region Inputter
         // Only the first empty slot may take a character, so a key can never skip ahead to a later
-        // slot.
+        // slot. Slots under a password space stay empty and are passed over.
         bool Flagger = false;
         for (int i = 0; i < DispCharArrayer.Length; i++)
         {
-            if (DispCharArrayer[i] == " ".ToCharArray()[0] && !Flagger)
+            if (DispCharArrayer[i] == " ".ToCharArray()[0] && PassCharArrayer[i] != " ".ToCharArray()[0] && !Flagger)
             {
                 Flagger = true;
                 char WhiteSpacer = new char();
@@ -230,7 +230,7 @@ public class FactoryDoorConsoleScr : MonoBehaviour
                 if (!UnityEngine.InputSystem.Keyboard.current.enterKey.isPressed &&
                     !UnityEngine.InputSystem.Keyboard.current.escapeKey.isPressed)
                 {
-                    string HolderString = UnityEngine.InputSystem.Keyboard.current.anyKey.displayName;
+                    string HolderString = Trackingtong.RetrieveLastCharM();
                     #region AraaesExceptions
                     // These four key names are ignored and never typed into a slot.
                     if (HolderString != "ñ"  && HolderString != "Ñ" && HolderString != "°" && HolderString != "¬"
@@ -318,8 +318,8 @@ public class FactoryDoorConsoleScr : MonoBehaviour
         #endregion
     }
     /// <summary>
-    /// True only when the lengths match and the last slot is filled. The comparison ignores case,
-    /// so "AbC" matches "abc". Equal lengths of 0 return true.
+    /// True only when the lengths match and the last slot is filled or under a password space. The
+    /// comparison ignores case, so "AbC" matches "abc". Equal lengths of 0 return true.
     /// </summary>
     bool PasswordCheckerM(char[] CompareChars, char[] PasswordChars)
     {
@@ -331,8 +331,10 @@ public class FactoryDoorConsoleScr : MonoBehaviour
         }
         else if (CompareChars.Length > 0)
         {
-            // Slots fill left to right, so a filled last slot means every slot is filled.
-            if (CompareChars[CompareChars.Length - 1] != " ".ToCharArray()[0])
+            // Slots fill left to right, so a filled last slot means every slot is filled. A last
+            // slot under a password space stays empty, and the full comparison below decides.
+            if (CompareChars[CompareChars.Length - 1] != " ".ToCharArray()[0] ||
+                PasswordChars[PasswordChars.Length - 1] == " ".ToCharArray()[0])
             {
                 string CompareCharHolder = "";
                 string PasswordCharHolder = "";
