@@ -231,12 +231,11 @@ public class FactoryLaserScr : MonoBehaviour
     }
 
     /// <summary>
-    /// The collider is turned off first so that follow-up triggers in the same physics step are
-    /// ignored.
+    /// The collider is turned off as soon as the shot stops, so that follow-up triggers in the
+    /// same physics step are ignored.
     /// </summary>
     void ImpactM()
     {
-        GetComponent<Collider>().enabled = false;
         Trackingtong.TrySinglePlayOnObjtOrSecond(gameObject, ImpactSound);
         if(HittedPlayer==false)
         {
@@ -255,6 +254,7 @@ public class FactoryLaserScr : MonoBehaviour
 
                     if (ArrayCounter == IgnoredCollisions.Length - 1)
                     {
+                        GetComponent<Collider>().enabled = false;
                         GetComponent<Rigidbody>().drag = ImpactDrag;
                         CurrState = LaserStates.Hitted;
                     }
@@ -262,12 +262,14 @@ public class FactoryLaserScr : MonoBehaviour
             }
             else
             {
+                GetComponent<Collider>().enabled = false;
                 GetComponent<Rigidbody>().drag = ImpactDrag;
                 CurrState = LaserStates.Hitted;
             }
         }
         else
         {
+            GetComponent<Collider>().enabled = false;
             GetComponent<Rigidbody>().drag = ImpactDrag;
             CurrState = LaserStates.Hitted;
         }
