@@ -27,8 +27,8 @@ public class FactorySecondConsoleScr : MonoBehaviour
     public bool[] CorrectPasswords;
     public string[] Passwords;
     /// <summary>
-    /// Input buffer in which a space means an empty slot, so passwords containing spaces cannot be
-    /// told apart from blanks.
+    /// Input buffer in which a space means an empty slot. Slots under a password space stay empty
+    /// and are passed over.
     /// </summary>
     public char[] DispCharArrayer;
     int PassCounter=0;
@@ -165,7 +165,7 @@ public class FactorySecondConsoleScr : MonoBehaviour
 
         for (int ArrayCounter = 0; ArrayCounter < DispCharArrayer.Length; ArrayCounter++)
         {
-            if (DispCharArrayer[ArrayCounter] == " ".ToCharArray()[0] && LastCharFound == false)
+            if (DispCharArrayer[ArrayCounter] == " ".ToCharArray()[0] && PassCharArrayers[PassCounter][ArrayCounter] != " ".ToCharArray()[0] && LastCharFound == false)
             {
                 LastCharFound = true;
                 char InPutSc = " ".ToCharArray()[0];
@@ -173,8 +173,8 @@ public class FactorySecondConsoleScr : MonoBehaviour
                 if (!Keyboard.current.enterKey.isPressed && !Keyboard.current.backspaceKey.isPressed)
                 {
                     // These keyboard-layout symbols are rejected as input.
-                    if (Keyboard.current.anyKey.displayName != "ñ" && Keyboard.current.anyKey.displayName != "Ñ" &&
-                        Keyboard.current.anyKey.displayName != "°" && Keyboard.current.anyKey.displayName != "¬" && Trackingtong.RetrieveLastCharM() != null)
+                    if (Trackingtong.RetrieveLastCharM() != "ñ" && Trackingtong.RetrieveLastCharM() != "Ñ" &&
+                        Trackingtong.RetrieveLastCharM() != "°" && Trackingtong.RetrieveLastCharM() != "¬" && Trackingtong.RetrieveLastCharM() != null)
                     {
                         if (KeysSound.Length > 0)
                         {
@@ -241,8 +241,8 @@ public class FactorySecondConsoleScr : MonoBehaviour
         }
     }
     /// <summary>
-    /// Fails if the lengths differ or if the last slot is still blank; otherwise compares
-    /// case-insensitively, so "AbC" matches "abc".
+    /// Fails if the lengths differ or if the last slot is still blank under a password character;
+    /// otherwise compares case-insensitively, so "AbC" matches "abc".
     /// </summary>
     bool PasswordCheckerM(char[] CompareChars, char[] PasswordChars)
     {
@@ -255,7 +255,8 @@ public class FactorySecondConsoleScr : MonoBehaviour
         {
             if (CompareChars.Length > 0)
             {
-                if (CompareChars[CompareChars.Length - 1] != " ".ToCharArray()[0])
+                if (CompareChars[CompareChars.Length - 1] != " ".ToCharArray()[0] ||
+                    PasswordChars[PasswordChars.Length - 1] == " ".ToCharArray()[0])
                 {
 
                     string DispCharString = "";
