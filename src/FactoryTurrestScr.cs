@@ -210,7 +210,7 @@ public class FactoryTurrestScr : MonoBehaviour
         if (fAngle1 >= 180f)
         {
             fAngle1 -= 360f;
-            fAngle1 += transform.parent.transform.rotation.eulerAngles.z;
+            fAngle1 -= transform.parent.transform.rotation.eulerAngles.z;
         }
         else
         {
