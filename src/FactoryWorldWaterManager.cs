@@ -519,8 +519,8 @@ public class FactoryWorldWaterManager : MonoBehaviour
         
         if (Transporter)
         {
-            // Leaves the player in Interacting, unlike SetterWaiterR, which restores Exploring.
-            Explorer.Over_State = Explore_Movement.Player_States.Interacting;
+            // Restores Exploring, like SetterWaiterR.
+            Explorer.Over_State = Explore_Movement.Player_States.Exploring;
         }
     }
     
