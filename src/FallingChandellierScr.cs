@@ -32,7 +32,7 @@ public class FallingChandellierScr : MonoBehaviour
 
     private void OnCollisionEnter(Collision Detektor)
     {
-        if(Detektor.gameObject.tag == "Player")
+        if(Detektor.gameObject.tag == "Player" && CurrState != Staters.Falling)
         {
             Trackingtong.PlayLoopedOnSpecific(GetComponent<AudioSource>(),ShakingSound);
             StartTime = Time.time;
