@@ -211,11 +211,11 @@ public class FallingLampScript : MonoBehaviour
                 {
                     if (Rotter.z > 0 && Rotter.z < 180)
                     {
-                        Rotter.z -= ShakeSpeed;
+                        Rotter.z = Mathf.Max(0, Rotter.z - ShakeSpeed);
                     }
                     else if (Rotter.z > 180 && Rotter.z < 360)
                     {
-                        Rotter.z += ShakeSpeed;
+                        Rotter.z = Mathf.Min(360, Rotter.z + ShakeSpeed);
                     }
                 }
                 break;
@@ -264,8 +264,10 @@ public class FallingLampScript : MonoBehaviour
                 {
                     transform.position = new Vector3(21.505f + (SmallX * Lerper), 22.644f + (SmallY * Lerper), transform.position.z);
                 }
-                else if (Rotter.z > 86 && Rotter.z < 180)
+                else if (Rotter.z >= 86 && Rotter.z < 180)
                 {
+                    Rotter.z = 86;
+                    transform.position = new Vector3(21.505f, 22.644f, transform.position.z);
                     // Once the lamp is past 86 degrees it stops in the Fallen state, and later
                     // frames only rewrite the same rotation.
                     CurrState = ChandelierStates.Fallen;
