@@ -22,7 +22,7 @@ public class FallingSceneDialogScr : MonoBehaviour
         {
             // Player is found in Update, so a trigger entered before the lookup finishes cannot
             // start the dialog.
-            if(Player.Over_State == Explore_Movement.Player_States.Exploring || Player.Over_State == Explore_Movement.Player_States.LavaBoarding)
+            if(Player != null && (Player.Over_State == Explore_Movement.Player_States.Exploring || Player.Over_State == Explore_Movement.Player_States.LavaBoarding))
             {
                 if(Used == false)
                 {
