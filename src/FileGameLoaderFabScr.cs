@@ -38,9 +38,19 @@ public class FileGameLoaderFabScr : MonoBehaviour
         { 
             BinaryFormatter formatter = new BinaryFormatter();
             Stream stream = File.Open(Application.persistentDataPath + "SaveFile.dat", FileMode.Open);
-            FileBuild = (SaveFileBuilderClass)formatter.Deserialize(stream);
-            stream.Close();
-            Loading = true;
+            try
+            {
+                FileBuild = (SaveFileBuilderClass)formatter.Deserialize(stream);
+                Loading = true;
+            }
+            catch (System.Exception)
+            {
+                Loading = false;
+            }
+            finally
+            {
+                stream.Close();
+            }
         }else
         {
             Loading = false;

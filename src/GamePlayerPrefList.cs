@@ -233,8 +233,14 @@ public class GamePlayerPrefList : MonoBehaviour
 
         if (bitecount.Length > 124)
         {
-            NewList = (SaveFileBuilderClass)Formatter.Deserialize(Stream);
-            Stream.Close();
+            try
+            {
+                NewList = (SaveFileBuilderClass)Formatter.Deserialize(Stream);
+            }
+            finally
+            {
+                Stream.Close();
+            }
         }
         else
         {
