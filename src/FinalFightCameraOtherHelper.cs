@@ -39,9 +39,9 @@ public class FinalFightCameraOtherHelper : MonoBehaviour
     {
         if(Cameraman.CurrentStates == Character_Follow.CameraStates.FollowingPlayer)
         {
-            // MaxX serves as the marker that the bounds are already set, so they are rewritten
-            // only when the mode changes. With MaxX_Adder 0, the widened MinX is never applied.
-            if(Cameraman.MaxX != BaseMaxX)
+            // MinX and MaxX serve as the marker that the bounds are already set, so they are rewritten
+            // only when the mode changes.
+            if(Cameraman.MaxX != BaseMaxX || Cameraman.MinX != BaseMinX)
             {
                 Cameraman.MinX = BaseMinX;
                 Cameraman.MinY = BaseMinY;
@@ -51,7 +51,7 @@ public class FinalFightCameraOtherHelper : MonoBehaviour
         }
         else if(Cameraman.CurrentStates == Character_Follow.CameraStates.FollowingOther)
         {
-            if(Cameraman.MaxX != BaseMaxX + MaxX_Adder)
+            if(Cameraman.MaxX != BaseMaxX + MaxX_Adder || Cameraman.MinX != BaseMinX - MinX_Adder)
             {
                 // Base limits of -10 to 10 with adders of 3 and 5 give -13 to 15.
                 Cameraman.MinX = BaseMinX - MinX_Adder;
