@@ -208,12 +208,15 @@ public class FinalFightCerezaScr : MonoBehaviour
     {
         if(transform.position.x <= Values[5].ParamValue)
         {
-            Trackingtong.PlayOneShotOnSecondary(Sounds[3].Clip);
-            MrStitches.GetComponent<MrStitchesSackFigthScr>().PlayDamageDroppingSoundM();
-            // Drops MrStitches from the carry height back to the one recorded at impact.
-            MrStitches.transform.position = new Vector3(MrStitches.transform.position.x, HeighHolder, MrStitches.transform.position.z);
-            Trackingtong.SpawnBigImpactVfxFab(new Vector3(MrStitches.transform.position.x, HeighHolder, MrStitches.transform.position.z - 0.008f));
-            Trackingtong.SpawnBigImpactVfxFab(new Vector3(MrStitches.transform.position.x, HeighHolder, MrStitches.transform.position.z - 0.008f));
+            if (Hitted)
+            {
+                Trackingtong.PlayOneShotOnSecondary(Sounds[3].Clip);
+                MrStitches.GetComponent<MrStitchesSackFigthScr>().PlayDamageDroppingSoundM();
+                // Drops MrStitches from the carry height back to the one recorded at impact.
+                MrStitches.transform.position = new Vector3(MrStitches.transform.position.x, HeighHolder, MrStitches.transform.position.z);
+                Trackingtong.SpawnBigImpactVfxFab(new Vector3(MrStitches.transform.position.x, HeighHolder, MrStitches.transform.position.z - 0.008f));
+                Trackingtong.SpawnBigImpactVfxFab(new Vector3(MrStitches.transform.position.x, HeighHolder, MrStitches.transform.position.z - 0.008f));
+            }
             Trackingtong.ObjectCheckDisabler(Trailert);
             Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
             CurrState = Staters.TackleRising;
