@@ -46,7 +46,6 @@ public class FinalGregLanceScr : MonoBehaviour
 					// to the lance while carried.
 					CarryOffsetVect = MrStitches.transform.position - transform.position;
 					Carrying = true;
-					MrStitches.GetComponent<MrStitchesSackFigthScr>().PlayDamageSoundM();
 				}
 			}
 			else
