@@ -99,29 +99,29 @@ public class FireworksManager : MonoBehaviour {
 	/// </summary>
 	void ColorNormalizer () {
 		if (OverLight.color.r > NormalColor.r) {
-			OverLight.color = new Color (OverLight.color.r - NormalizeSpeed, OverLight.color.g, OverLight.color.b);
+			OverLight.color = new Color (Mathf.Max(OverLight.color.r - NormalizeSpeed, NormalColor.r), OverLight.color.g, OverLight.color.b);
 		}
 		
 		else if (OverLight.color.r < NormalColor.r) {
-			OverLight.color = new Color (OverLight.color.r + NormalizeSpeed, OverLight.color.g, OverLight.color.b);
+			OverLight.color = new Color (Mathf.Min(OverLight.color.r + NormalizeSpeed, NormalColor.r), OverLight.color.g, OverLight.color.b);
 		}
 		
 		
 		if (OverLight.color.g > NormalColor.g) {
-			OverLight.color = new Color (OverLight.color.r, OverLight.color.g - NormalizeSpeed, OverLight.color.b);
+			OverLight.color = new Color (OverLight.color.r, Mathf.Max(OverLight.color.g - NormalizeSpeed, NormalColor.g), OverLight.color.b);
 		}
 		
 		else if (OverLight.color.g < NormalColor.g) {
-			OverLight.color = new Color (OverLight.color.r, OverLight.color.g + NormalizeSpeed, OverLight.color.b);
+			OverLight.color = new Color (OverLight.color.r, Mathf.Min(OverLight.color.g + NormalizeSpeed, NormalColor.g), OverLight.color.b);
 		}
 		
 		
 		if (OverLight.color.b > NormalColor.b) {
-			OverLight.color = new Color (OverLight.color.r, OverLight.color.g, OverLight.color.b - NormalizeSpeed);
+			OverLight.color = new Color (OverLight.color.r, OverLight.color.g, Mathf.Max(OverLight.color.b - NormalizeSpeed, NormalColor.b));
 		}
 		
 		else if (OverLight.color.b < NormalColor.b) {
-			OverLight.color = new Color (OverLight.color.r, OverLight.color.g, OverLight.color.b + NormalizeSpeed);
+			OverLight.color = new Color (OverLight.color.r, OverLight.color.g, Mathf.Min(OverLight.color.b + NormalizeSpeed, NormalColor.b));
 		}
 	}
 	
