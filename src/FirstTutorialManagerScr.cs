@@ -198,7 +198,7 @@ public class FirstTutorialManagerScr : MonoBehaviour
         {
             // Reached whenever EnemScr or Explorer is null, which includes the FindingPlayer
             // frames before Explorer is found.
-            if (EnemScr.gameObject == null)
+            if (EnemScr == null)
             {
                 SkipItM();
             }
@@ -238,7 +238,7 @@ public class FirstTutorialManagerScr : MonoBehaviour
                         {
                             // The deadline is set only on the first pressed frame; setting it
                             // every frame would push it back forever.
-                            SkipTimeHolder = Time.time + SkipTime;
+                            SkipTimeHolder = Time.unscaledTime + SkipTime;
                             PressedSkip = true;
                         }
                     }
@@ -256,7 +256,7 @@ public class FirstTutorialManagerScr : MonoBehaviour
                     {
                         if(!PressedSkip)
                         {
-                            SkipTimeHolder = Time.time + SkipTime;
+                            SkipTimeHolder = Time.unscaledTime + SkipTime;
                             PressedSkip = true;
                         }
                     }
@@ -269,9 +269,9 @@ public class FirstTutorialManagerScr : MonoBehaviour
                     }
                     break;
             }
-            // For example, with a press at Time.time 10 and SkipTime 3, the skip fires on the
+            // For example, with a press at Time.unscaledTime 10 and SkipTime 3, the skip fires on the
             // first frame after 13 while the key is still held.
-            if(PressedSkip && Time.time > SkipTimeHolder)
+            if(PressedSkip && Time.unscaledTime > SkipTimeHolder)
             {
                 SkipItM();
             }
@@ -305,6 +305,10 @@ public class FirstTutorialManagerScr : MonoBehaviour
         PlayerPrefs.SetInt("CanUseSword", 1);
         PlayerPrefs.SetInt("CanUseJump", 1);
         PlayerPrefs.SetInt("CanUseDuck", 1);
+        if (CurrState == Staters.JumpDodgingInputting || CurrState == Staters.DuckDodgingInputting)
+        {
+            Time.timeScale = Values[0].ParamValue;
+        }
         gameObject.SetActive(false);
     }
     /// <summary>

@@ -7,6 +7,7 @@ namespace UnityEngine
 		internal static float frameTime;
 		internal static float frameDeltaTime;
 		internal static float fixedTimeValue;
+		static float unscaledValue;
 		static float scale = 1f;
 
 		public static float time
@@ -17,6 +18,12 @@ namespace UnityEngine
 		public static float deltaTime
 		{
 			get { return Engine.inFixedUpdate ? fixedDeltaTime : frameDeltaTime; }
+		}
+
+		// Time since the start, not slowed or stopped by timeScale.
+		public static float unscaledTime
+		{
+			get { return unscaledValue; }
 		}
 
 		// Unity's default fixed step.
@@ -42,6 +49,7 @@ namespace UnityEngine
 		{
 			frameDeltaTime = delta * scale;
 			frameTime += frameDeltaTime;
+			unscaledValue += delta;
 			frameCount++;
 		}
 
@@ -50,6 +58,7 @@ namespace UnityEngine
 			frameTime = 0f;
 			frameDeltaTime = 0f;
 			fixedTimeValue = 0f;
+			unscaledValue = 0f;
 			frameCount = 0;
 			scale = 1f;
 		}
