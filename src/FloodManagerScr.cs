@@ -159,7 +159,7 @@ public class FloodManagerScr : MonoBehaviour {
                 }
                 break;
             case FloodStates.Done:
-                GUI.color = new Color(255, 255, 255, 1);
+                GUI.color = new Color(1, 1, 1, 1);
 
                 GUI.DrawTexture(new Rect(FloatVals[1].ParamValue, FloatVals[2].ParamValue, Screen.width, Screen.height + 120), BeerTile);
                 for (int i = 0; i < FloatVals[10].ParamValue; i++)
