@@ -167,7 +167,7 @@ public class FourthTutorialManagerScr : MonoBehaviour {
 							// Skipping requires the key to be held for SkipTime seconds, since the
 							// deadline is set on the first pressed frame and cleared whenever the
 							// key is released.
-							SkipTimeHolder = Time.time+ SkipTime;
+							SkipTimeHolder = Time.unscaledTime+ SkipTime;
 							PressedSkip = true;
 						}
 					} else {
@@ -182,7 +182,7 @@ public class FourthTutorialManagerScr : MonoBehaviour {
 				case Explore_Movement.InputType.PcController:
 					if (NewInputListenerTaltezoScr.Instance.CheckIfButtonPressedM ("joystick button 7")) {
 						if (PressedSkip == false) {
-							SkipTimeHolder = Time.time + SkipTime;
+							SkipTimeHolder = Time.unscaledTime + SkipTime;
 							PressedSkip = true;
 						}
 					} else {
@@ -195,7 +195,7 @@ public class FourthTutorialManagerScr : MonoBehaviour {
 					break;
 				}
 
-				if (PressedSkip == true && Time.time > SkipTimeHolder) {
+				if (PressedSkip == true && Time.unscaledTime > SkipTimeHolder) {
 					SkipItM ();
 				}
 
@@ -209,6 +209,9 @@ public class FourthTutorialManagerScr : MonoBehaviour {
 
 
 	void SkipItM(){
+		if (CurrState == Staters.ParryInputting) {
+			Time.timeScale = Values [0].ParamValue;
+		}
 		// Skipping must still grant everything the full run would, namely the shield limiter,
 		// shield use and the inventory item, so the player is not left without a shield.
 		LimitersManager.ActivateOne (LimitersManager.ShieldAbler);
@@ -346,6 +349,10 @@ public class FourthTutorialManagerScr : MonoBehaviour {
 	}
 
 	void ParryHintingDelgator(tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper ){
+		EnemMinator.AnimationCompleted = null;
+		if (!isActiveAndEnabled) {
+			return;
+		}
 	
 		EnemMinator.Play (EnemScr.Attacks [0].AttackAnimLeft); 
 		// The current time scale is saved before slowing down, so ParryInputtingM can restore it.
@@ -376,9 +383,9 @@ public class FourthTutorialManagerScr : MonoBehaviour {
 
 	void BlockAttackingM(){
 
-		// This compares the player's frame to the enemy attack's damage frame. Limiter makes the
+		// This compares the enemy's frame to the enemy attack's damage frame. Limiter makes the
 		// shield take the damage and play the sound only once per attack.
-		if (PlayerMinator.CurrentFrame >= EnemScr.Attacks [0].AnimDamageFrame && Limiter == false) {
+		if (EnemMinator.CurrentFrame >= EnemScr.Attacks [0].AnimDamageFrame && Limiter == false) {
 			Explorer.PlayerShield.GetComponent<PlayerShieldScr> ().ShieldDuability -= EnemScr.Attacks [0].Damage;
 			Trackingtong.PlayOneShotOnSecondary (Explorer.CharacterSounds [8].Clip);
 			Limiter = true;

@@ -111,6 +111,11 @@ namespace UnityEngine
 		{
 			get { return enabledFlag; }
 		}
+
+		public bool isActiveAndEnabled
+		{
+			get { return enabledFlag && gameObject.activeInHierarchy; }
+		}
 	}
 
 	public partial class MonoBehaviour : Behaviour
