@@ -406,12 +406,12 @@ void EndMeM(){
      }
 
      /// <summary>
-     /// Adds the key name of any held key each frame that backspace, tab, right Alt and Enter are
-     /// not down, so a key held across frames is added once per frame.
+     /// Adds the character typed this frame when backspace, tab, right Alt and Enter are
+     /// not down, so a key held across frames is added once.
      /// </summary>
      void InputItM(ref string Modder){
        if (!Keyboard.current.backspaceKey.isPressed &&!Keyboard.current.tabKey.isPressed &&!Keyboard.current.rightAltKey.isPressed && !Keyboard.current.enterKey.isPressed){
-         Modder+= Keyboard.current.anyKey.displayName;
+         Modder+= Trackingtong.RetrieveLastCharM();
        }
      }
 
