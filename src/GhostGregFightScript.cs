@@ -1611,6 +1611,9 @@ public class GhostGregFightScript : MonoBehaviour {
     void StateSwitchingMethod(OverStates UberState, bool MakesTrigger) {
         if (PreOverState != UberState) {
             StopAllCoroutines();
+            if (Explorer != null && Explorer.Over_State == Explore_Movement.Player_States.Tossed) {
+                StartCoroutine(PlayerResetter(Explorer));
+            }
             CapCaps.isTrigger = MakesTrigger;
             BoxerBox.isTrigger = MakesTrigger;
             PreOverState = UberState;
