@@ -103,9 +103,9 @@ public class GlitchCutsceneCameraScr : MonoBehaviour
         switch (LookAtState)
         {
             case LookingAtStates.Controlled:
-                // Free leaves the target at world origin, so the camera drifts toward origin while
-                // still turning to face the object.
-                Vector3 TargetPos = Vector3.zero;
+                // Free leaves the target at the camera's own position, so the camera holds its place
+                // while still turning to face the object.
+                Vector3 TargetPos = transform.position;
                 switch (LookingDir)
                 {
                     case LookArDirs.Free:                            
@@ -159,7 +159,7 @@ public class GlitchCutsceneCameraScr : MonoBehaviour
         switch (LookAtState)
         {
             case LookingAtStates.Controlled:
-                Vector3 TargetPos = Vector3.zero;
+                Vector3 TargetPos = transform.position;
                 switch (LookingDir)
                 {
                     case LookArDirs.Free:                            
