@@ -485,8 +485,8 @@ public class GranGregArm : MonoBehaviour
 
     IEnumerator PunchStalkTimer()
     {
-        // The countdown always totals Values[9] seconds: a first wait of Values[9] - 4, then three
-        // one-second steps. With Values[9] = 6, "3" shows at 2 s, "2" at 3 s, "1" at 4 s, and the
+        // The countdown always totals Values[9] seconds: a first wait of Values[9] - 4, then waits of
+        // one, one and two seconds. With Values[9] = 6, "3" shows at 2 s, "2" at 3 s, "1" at 4 s, and the
         // punch starts at 6 s. A Values[9] below 4 makes the first wait end right away.
         yield return new WaitForSeconds(Values[9].ParamValue - 4f);
         if (Beep1 != true)
@@ -512,7 +512,7 @@ public class GranGregArm : MonoBehaviour
             Beep3 = true;
         }
 
-        yield return new WaitForSeconds(1f);
+        yield return new WaitForSeconds(2f);
         Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
         Trackingtong.Testtem(GetComponent<AudioSource>(), AuClips[3].Clip);
         // StandByMode was set to Punch by MakePunchMethod, so the punch starts only after the
