@@ -120,7 +120,7 @@ public class GranGregHead : MonoBehaviour
                     }
                     break;
                 // Landing only ends on a Floor trigger. Leaves keep it in Landing with zero
-                // velocity and no gravity.
+                // velocity while gravity pulls it down.
                 case AttackStates.Landing:
 
                     // Ground Colisions
@@ -142,7 +142,7 @@ public class GranGregHead : MonoBehaviour
                         GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
 
                         // Gravity Adder
-                        GetComponent<Rigidbody>().useGravity = false;
+                        GetComponent<Rigidbody>().useGravity = true;
                         // Sound Activator :
                         Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
                         Trackingtong.Testtem(GetComponent<AudioSource>(), AuClips[2].Clip);
@@ -292,13 +292,13 @@ public class GranGregHead : MonoBehaviour
             // Slower Acceleration
             if (GetComponent<Rigidbody>().velocity.x < 0)
             {
-                GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x + Values[4].ParamValue, GetComponent<Rigidbody>().velocity.y, 0);
+                GetComponent<Rigidbody>().velocity = new Vector3(Mathf.Min(GetComponent<Rigidbody>().velocity.x + Values[4].ParamValue, 0), GetComponent<Rigidbody>().velocity.y, 0);
             }
             else
             {
                 // Each frame x speed moves toward zero by Values[4]. With 0.1, a speed of 2 takes
                 // about 20 frames to enter the dead zone.
-                GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x - Values[4].ParamValue, GetComponent<Rigidbody>().velocity.y, 0);
+                GetComponent<Rigidbody>().velocity = new Vector3(Mathf.Max(GetComponent<Rigidbody>().velocity.x - Values[4].ParamValue, 0), GetComponent<Rigidbody>().velocity.y, 0);
                 GetComponent<Rigidbody>().angularVelocity = new Vector3(GetComponent<Rigidbody>().angularVelocity.x, GetComponent<Rigidbody>().angularVelocity.y, GetComponent<Rigidbody>().angularVelocity.z - (Values[4].ParamValue / 2));
             }
         }
