@@ -665,10 +665,9 @@ public class GranGregLance : MonoBehaviour
         }
         else
         {
-            // This lower bound multiplies an absolute end time by the fraction, so it is not the
-            // window point that CurreLerp is tested against. The ramp is only 0 to 1 because
-            // InverseLerp clamps.
-            TrackingAmp = Mathf.InverseLerp(Values[22].ParamValue * Values[24].ParamValue, Values[22].ParamValue, Values[23].ParamValue);
+            // This lower bound is the window point that CurreLerp is tested against, so the
+            // ramp runs from 0 at the threshold to 1 at the window end.
+            TrackingAmp = Mathf.InverseLerp(Mathf.Lerp(Values[21].ParamValue, Values[22].ParamValue, Values[24].ParamValue), Values[22].ParamValue, Values[23].ParamValue);
         }
 
         TrackingAmp *= Values[31].ParamValue;
