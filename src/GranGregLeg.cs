@@ -604,7 +604,7 @@ public class GranGregLeg : MonoBehaviour {
     void MakeDusterPlay() {
         // The small negative z offset draws the dust just in front of the leg, at the height of
         // the stomp box's bottom.
-        ObjectPool.Spawn<Component>(Duster, new Vector3(transform.position.x, StompBox.bounds.min.y + Values[(int)LegFloats.FloatBuilder.DusterHeightOffset].ParamValue, transform.position.z - 0.0001f));
+        if (Duster != null) ObjectPool.Spawn<Component>(Duster, new Vector3(transform.position.x, StompBox.bounds.min.y + Values[(int)LegFloats.FloatBuilder.DusterHeightOffset].ParamValue, transform.position.z - 0.0001f));
     }
     void MakeStompEffectPlay() {
         ObjectPool.Spawn<Component>(StompEffectFabs, new Vector3(transform.position.x, StompBox.bounds.min.y + Values[(int)LegFloats.FloatBuilder.DusterHeightOffset].ParamValue, PlayerS.transform.position.z));
