@@ -86,7 +86,10 @@ public class GranGregTorso : MonoBehaviour
                         // or bouncing. The stay handler repeats this while contact lasts.
                         GetComponent<Rigidbody>().useGravity = false;
                     }
-                    Trackingtong.Testtem(GetComponent<AudioSource>(), AuClips[3].Clip);
+                    if (Detektor.gameObject.tag == "ForestLeaves" || Detektor.gameObject.tag == "Floor")
+                    {
+                        Trackingtong.Testtem(GetComponent<AudioSource>(), AuClips[3].Clip);
+                    }
                     break;
             }
         }
