@@ -67,9 +67,9 @@ public class GrassForceScr : MonoBehaviour {
 			}
 			else if (transform.position.x>ReturnVector.x)
 			{
-				// Only the x comparison picks this branch; the direction is built from the sum of
-				// both positions.
-				GetComponent<Rigidbody>().AddForce ((ReturnVector+transform.position).normalized*ReturnForce, ForceMode.Force);
+				// Only the x comparison picks this branch; the direction points from the blade back
+				// to its rest position.
+				GetComponent<Rigidbody>().AddForce ((ReturnVector-transform.position).normalized*ReturnForce, ForceMode.Force);
 			}
 
 			// Euler z is reported in 0 to 360, so values from 180 up mean a tilt the other way.
