@@ -440,9 +440,9 @@ public class GraveyardRaceManagerScr : MonoBehaviour {
 		Values [2].ParamValue = Time.time;
 
 		if (Values [2].ParamValue > Values [0].ParamValue) {
-			// Once every leg's time has run out the race ends as a loss, unless the player already
-			// won this frame.
-			if (PooserCounter + 1 > Positions.Count)
+			// Once the last leg's time (leg 6, Values[9]) has run out the race ends as a loss, unless
+			// the player already won this frame.
+			if (PooserCounter >= 6)
 			{
 				EndTheRaceM ();
 			} else {
