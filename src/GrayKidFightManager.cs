@@ -359,6 +359,7 @@ public class GrayKidFightManager : MonoBehaviour
                         PlayerPrefs.SetInt(PrefOnDefeat[On].PrefName,PrefOnDefeat[On].PrefValue);
                     }
             CameraMan.IgnoreClampers = false;
+            CameraMan.MinY = NormalY;
         }
     }
 
