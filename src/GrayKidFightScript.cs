@@ -346,7 +346,7 @@ public class GrayKidFightScript : MonoBehaviour
 
                     // The boss keeps bouncing while the bounce count is under AttackAmMin, and
                     // runs off once the count reaches it, counting this as a charge.
-                    if (AttacksCounter < Mathf.FloorToInt(Values[(int)Floats.AttackAmMin].ParamValue))
+                    if (AttacksCounter < Mathf.CeilToInt(Values[(int)Floats.AttackAmMin].ParamValue))
                     {
                         FlipperUnflipper2(false);
                         CurrMode = AttackModes.PogoJump;
@@ -576,7 +576,7 @@ public class GrayKidFightScript : MonoBehaviour
                 {
                     MakeRenderT(false);
 
-                    if (AttacksCounter < Mathf.FloorToInt(Values[(int)Floats.AttackAmMin].ParamValue))
+                    if (AttacksCounter < Mathf.CeilToInt(Values[(int)Floats.AttackAmMin].ParamValue))
                     {
                         FlipperUnflipper2(false);
                         CurrMode = AttackModes.PogoJump;
@@ -617,6 +617,8 @@ public class GrayKidFightScript : MonoBehaviour
                     Trackingtong.ShakeTheCamM();
                     StartStuckTime();
                     ActivateBoom();
+
+                    HoldX = transform.position.x;
 
                     Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
                     Trackingtong.Testtem(GetComponent<AudioSource>(), AuClips[(int)Audios.BossFall].Clip);
@@ -787,7 +789,7 @@ public class GrayKidFightScript : MonoBehaviour
                 {
                     MakeRenderT(false);
 
-                    if (AttacksCounter < Mathf.FloorToInt(Values[(int)Floats.AttackAmMin].ParamValue))
+                    if (AttacksCounter < Mathf.CeilToInt(Values[(int)Floats.AttackAmMin].ParamValue))
                     {
                         FlipperUnflipper2(false);
                         CurrMode = AttackModes.PogoJump;
@@ -944,7 +946,7 @@ public class GrayKidFightScript : MonoBehaviour
                 {
                     MakeRenderT(false);
 
-                    if (AttacksCounter < Mathf.FloorToInt(Values[(int)Floats.AttackAmMin].ParamValue))
+                    if (AttacksCounter < Mathf.CeilToInt(Values[(int)Floats.AttackAmMin].ParamValue))
                     {
                         FlipperUnflipper2(false);
                         CurrMode = AttackModes.PogoJump;
@@ -2713,7 +2715,10 @@ public class GrayKidFightScript : MonoBehaviour
         {
             FallingSounded = false;
             transform.position = new Vector3(PlayerS.transform.position.x, transform.position.y, transform.position.z);
-            StopAllCoroutines();
+            if (!ProcessedDamage)
+            {
+                StopAllCoroutines();
+            }
         }
         else
         {
