@@ -46,6 +46,7 @@ public class GregBladePlatSetter : MonoBehaviour{
 		MulperSetterMethod ();
 		ToBeZMethod ();
 		PlacingMethod ();
+		OnThisMethod ();
 	}
 	private void OnThisMethod (){
 		bool b = true;
