@@ -107,6 +107,7 @@ public class GregFireBallScript : MonoBehaviour{
 		// set before the object is enabled.
 		Bom = false;
 		FireColl.isTrigger = true;
+		FireColl.enabled = true;
 		HandyColl.enabled = false;
 		GetComponent <Rigidbody> ().constraints = RigidbodyConstraints.FreezeRotationZ | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezePositionX;
 		Vector3 Vector;
