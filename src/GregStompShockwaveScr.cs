@@ -61,7 +61,9 @@ public class GregStompShockwaveScr : MonoBehaviour {
     Values[3].ParamValue = Time.time ;
     LightersSpawnerM();
     FailsafeM();
-    EndCheckCastingM();
+    if (Values[3].ParamValue <= Values[0].ParamValue) {
+      EndCheckCastingM();
+    }
   }
 
   private void LightersSpawnerM () {
