@@ -19,8 +19,8 @@ public class HandyStopperScript : MonoBehaviour
 	public GameObject TalkIcon;
 			PlayerTrackingFunctions Trackingtong = new PlayerTrackingFunctions();
 			/// <summary>
-			/// Gates the interaction and drives the talk icon. Trigger exit clears it only while
-			/// WaitingPlayer.
+			/// Gates the interaction and drives the talk icon. Trigger exit clears it while
+			/// BlowingHandy or WaitingPlayer.
 			/// </summary>
 			bool PlayerHere;
 	public GameObject[] Enables;
@@ -100,7 +100,10 @@ public class HandyStopperScript : MonoBehaviour
 		switch(CurrTriggerState)
 		{
 			case TriggerStates.BlowingHandy:
-
+				if(Detektor.gameObject.tag == "Player")
+				{
+					PlayerHere = false;
+				}
 			break;
 
 			case TriggerStates.WaitingPlayer:
