@@ -37,9 +37,9 @@ public class HazardBattyScr : MonoBehaviour
 	{
 		Minator = GetComponent <tk2dSpriteAnimator>();
 		MinY = transform.position.y;
-		// MaxY takes the x coordinate, not y, so the vertical bounds used for targeting and
-		// detection depend on where the bat sits horizontally.
-		MaxY = transform.position.x;
+		// MaxY also takes the placed y, so the vertical bounds used for targeting and
+		// detection follow the height at which the bat was placed.
+		MaxY = transform.position.y;
 		switch (BattyType)
 		{
 			case RandomBatty.RandomBatty:
