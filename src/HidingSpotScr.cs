@@ -138,7 +138,7 @@ public class HidingSpotScr : MonoBehaviour
 			{
 				if (Enemies[i] != null)
 				{
-					if (Enemies[i].GetComponent<EnemyHealthPointsScript>() && Enemies[i].GetComponent<DeadEnemyScript>() && Enemies[i].GetComponent<EnemyBribeScr>() &&  Enemies[i].GetComponent<EnemyHealthPointsScript>().enabled  &&  !Enemies[i].GetComponent<DeadEnemyScript>())
+					if (Enemies[i].GetComponent<EnemyHealthPointsScript>() && Enemies[i].GetComponent<EnemyBribeScr>() &&  Enemies[i].GetComponent<EnemyHealthPointsScript>().enabled  &&  !Enemies[i].GetComponent<DeadEnemyScript>())
 					{
 						Can = false;
 						break;
@@ -190,7 +190,7 @@ public class HidingSpotScr : MonoBehaviour
 		{
 			if (LightImpeeder.activeInHierarchy)
 			{
-				if (CurrState != Staters.UnUseable)
+				if (CurrState != Staters.UnUseable && CurrState != Staters.Using)
 				{
 					CurrState = Staters.UnUseable;
 				}
@@ -198,8 +198,8 @@ public class HidingSpotScr : MonoBehaviour
 			else
 			{
 				// Any state except Using becomes Useable, so hiding is never interrupted when the
-				// light turns off. A player already hiding when the light turns on is switched to
-				// UnUseable.
+				// light turns off. A player already hiding when the light turns on stays in Using
+				// until they leave.
 				if (CurrState == Staters.UnUseable || CurrState != Staters.Using)
 				{
 					CurrState = Staters.Useable;
