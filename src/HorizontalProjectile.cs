@@ -53,6 +53,7 @@ public class HorizontalProjectile : MonoBehaviour {
 
     void OnEnable() {
 		Hitted = false;
+		GetComponent<Collider>().enabled = true;
 		StartCoroutine (RecicleTime());
 	}
 	
