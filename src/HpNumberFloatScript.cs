@@ -40,8 +40,11 @@ public class HpNumberFloatScript : MonoBehaviour {
     IEnumerator FloatingNumber() {
         // Each coroutine moves the label once, before its wait. Update starts one every frame the
         // text differs from blank, and that produces the drift.
+        string ShownText = GetComponent<TextMesh>().text;
         transform.Translate(Vector2.up * Time.deltaTime * 0.035f);
         yield return new WaitForSeconds(DispDisper);
-        GetComponent<TextMesh>().text = BlankText;
+        if (GetComponent<TextMesh>().text == ShownText) {
+            GetComponent<TextMesh>().text = BlankText;
+        }
     }
 }
