@@ -120,7 +120,7 @@ public class HudAlphaManager : MonoBehaviour {
 		if (Application.loadedLevelName == "Forest Scene Throne Room") {
 			SolidhudM();
 		}
-		else if (DangerEnabler2(Dying)) {
+		else if ((Dying = DangerEnabler2(Dying))) {
 			SolidhudM();
 		}
 		else if (PlayHealth.Damaged) {
