@@ -1,6 +1,6 @@
 /*
  * Pooled floating text that rises at Speed units per second and returns itself to the pool Timert
- * seconds after Start.
+ * seconds after each time it is enabled.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ public class IceTextDisper : MonoBehaviour {
 	public float Speed;
 	public float Timert;
 	
-	void Start () {
+	void OnEnable () {
 		StartCoroutine (DispTimer ());
 	}
 	
