@@ -22,6 +22,7 @@ public class ImpromptuPuzzleManScript : MonoBehaviour
     private tk2dSprite MainSprite;
     bool StartedTalking;
     private bool Fading;
+    private bool FinalWaitStarted;
 
     public enum ImpromptuStates { Appearing, Talking, Teleporting, Chasquing };
     public enum IdleStates { Idling, Acting};
@@ -275,8 +276,9 @@ public class ImpromptuPuzzleManScript : MonoBehaviour
         }
 
         // Checked after the increment, so the frame reaching 1 already starts the final wait.
-        if (GuiColor.a >= 1)
+        if (GuiColor.a >= 1 && !FinalWaitStarted)
         {
+            FinalWaitStarted = true;
             StartCoroutine(FinalWait());
         }
     }
