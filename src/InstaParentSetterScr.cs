@@ -9,7 +9,7 @@ public class InstaParentSetterScr : MonoBehaviour
     void OnEnable()
     {
         transform.parent = null;
-        if(GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>())
+        if(GameObject.FindWithTag("Item Database") != null && GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>())
         {
             NumberersSpawnerScr NumberScr = GameObject.FindWithTag("Item Database").GetComponent<NumberersSpawnerScr>();
             if(NumberScr.Parenter != null)
