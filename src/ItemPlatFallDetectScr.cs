@@ -112,7 +112,13 @@ public class ItemPlatFallDetectScr : MonoBehaviour
             {
                 // A gap of zero or less means the surface top is level with or above the item's
                 // bottom, so it is ignored.
+                bool TurnedOner = !Objts[i].GetComponent<Collider>().enabled;
+                Objts[i].GetComponent<Collider>().enabled = true;
                 Disser = Heighter - Objts[i].GetComponent<Collider>().bounds.max.y;
+                if (TurnedOner)
+                {
+                    Objts[i].GetComponent<Collider>().enabled = false;
+                }
                 if (Disser > 0 && Disser < Disster)
                 {
                     Disster = Disser;
