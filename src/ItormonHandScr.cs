@@ -169,6 +169,13 @@ public class ItormonHandScr : MonoBehaviour
                     CurrState = Staters.Idle;
                 }
 
+                if (CurrState == Staters.Attacking
+                    && EnemScr.CurrCombatState != EnemyHealthPointsScript.CombatStates.MovingOut)
+                {
+                    Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
+                    CurrState = Staters.Holding;
+                }
+
                 if (EnemScr.InCombat == false)
                 {
                     if (CurrState != Staters.Idle)
