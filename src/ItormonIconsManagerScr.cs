@@ -830,10 +830,11 @@ public class ItormonIconsManagerScr : MonoBehaviour
                     }
                 }
                 MidBaseSelect = Selections[RandomNumber];
+                OldNumber1 = RandomNumber;
 
                 RandomNumber = Trackingtong.RandomizerMethod(Selections.Count, 0, Selections.Count * 2000, 0);
-                // The Mid correct choice is compared with the Top base index, OldNumber1, and not
-                // with MidBaseSelect.
+                // The Mid correct choice is compared with the Mid base index, now held in
+                // OldNumber1.
                 if (RandomNumber == OldNumber1)
                 {
                     if (RandomNumber == Selections.Count - 1)
