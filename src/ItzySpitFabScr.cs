@@ -195,7 +195,9 @@ public class ItzySpitFabScr : MonoBehaviour {
 							break;
 
 						}
-						KillTheProjectileM (true);
+						if (GetComponent<Collider> ().enabled) {
+							KillTheProjectileM (true);
+						}
 					}
 				}
 			}
