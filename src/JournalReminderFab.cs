@@ -48,9 +48,9 @@ public class JournalReminderFab : MonoBehaviour {
 				switch (Explorer.CurrentInput) {
 				case Explore_Movement.InputType.MouseAndKey:
 					// The icon array follows the current input type. Both arrays share CurrIcon.
-					DrawManagerScr.Drawer.DrawTextureM (IconDrawingHash, Depther,Colort, Trackingtong.CenteredRectTurnerM (IconRect), KeyboardTextures [CurrIcon]);							break;
+					DrawManagerScr.Drawer.DrawTextureM (IconDrawingHash, Depther,Colort, Trackingtong.CenteredRectTurnerM (IconRect), KeyboardTextures [CurrIcon % KeyboardTextures.Length]);							break;
 				case Explore_Movement.InputType.PcController:
-					DrawManagerScr.Drawer.DrawTextureM (IconDrawingHash, Depther,Colort, Trackingtong.CenteredRectTurnerM (IconRect), ControllerTextures [CurrIcon]);							break;
+					DrawManagerScr.Drawer.DrawTextureM (IconDrawingHash, Depther,Colort, Trackingtong.CenteredRectTurnerM (IconRect), ControllerTextures [CurrIcon % ControllerTextures.Length]);							break;
 				}
 				ClearTheGUI = true;
 				break;
@@ -62,6 +62,10 @@ public class JournalReminderFab : MonoBehaviour {
 				break;
 			}
 		}
+	}
+	void OnEnable(){
+		// A pooled reminder starts again from Finding with zero alpha each time it is spawned.
+		Start ();
 	}
 	void OnDisable(){
 		if (ClearTheGUI) {
