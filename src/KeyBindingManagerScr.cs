@@ -40,8 +40,9 @@ public class KeyBindingManagerScr : MonoBehaviour
         }
         else
         {
-            // Removes only this component, not its GameObject. The lines below still run for it.
+            // Removes only this component, not its GameObject, and skips the rebinding below.
             DestroyImmediate(this);
+            return;
         }
         Listener =  NewInputListenerTaltezoScr.Instance;
         OverInputBootRebindingM();
@@ -246,14 +247,14 @@ public class KeyBindingManagerScr : MonoBehaviour
         switch (Inputt)
         {
             case KeyBindingCanvasManagerScr.ControlModes.Keyboard:
-                    LoadList1.InputsList[Index].KeyboardOverride = Listener.InputOverridePrefStringRetrieverM(Index, Inputt, SubIndex);
+                    LoadList1.InputsList[Index].KeyboardOverride = Listener.InputOverridePrefStringRetrieverM(NameIndex, Inputt, SubIndex);
                     Listener.ModifyInputViaIndexM(NameIndex, Inputt, Listener.InputNameDirtyM(LoadList1.InputsList[Index].KeyboardOverride, Inputt), SubIndex);
                     Listener.SetInputPrefM(NameIndex, LoadList1.InputsList[Index].KeyboardOverride, Inputt, SubIndex);
                     LoadList1.InputsList[Index].KeyboardOverride = Listener.InputNameClearingM(LoadList1.InputsList[Index].KeyboardOverride);
                     if (CheckIfStringIsUnassignedM(LoadList1.InputsList[Index].KeyboardOverride)) { LoadList1.InputsList[Index].KeyboardOverride = LoadList1.InputsList[Index].KeyboardDefault; }                        
                     break;
             case KeyBindingCanvasManagerScr.ControlModes.Controller:
-                LoadList1.InputsList[Index].ControllerOverride = Listener.InputOverridePrefStringRetrieverM(Index, Inputt, SubIndex);
+                LoadList1.InputsList[Index].ControllerOverride = Listener.InputOverridePrefStringRetrieverM(NameIndex, Inputt, SubIndex);
                 Listener.ModifyInputViaIndexM(NameIndex, Inputt, Listener.InputNameDirtyM(LoadList1.InputsList[Index].ControllerOverride, Inputt), SubIndex);
                 Listener.SetInputPrefM(NameIndex, LoadList1.InputsList[Index].ControllerOverride, Inputt, SubIndex);
                 LoadList1.InputsList[Index].ControllerOverride = Listener.InputNameClearingM(LoadList1.InputsList[Index].ControllerOverride);
@@ -854,7 +855,7 @@ public class KeyBindingManagerScr : MonoBehaviour
     {
         // LockCall latches the toggle so a held F12 flips the canvas only once. The latch is
         // released when the key is up.
-        if ( Keyboard.current.f12Key.wasPressedThisFrame && !LockCall)
+        if (Keyboard.current != null && Keyboard.current.f12Key.wasPressedThisFrame && !LockCall)
         {
             LockCall = true;
             // ForcedCall records that F12 opened the screen, which stops PauseFailsafeM from
@@ -863,12 +864,12 @@ public class KeyBindingManagerScr : MonoBehaviour
             else { ForcedCall = false; }
             CanvasAblerM(!CanvasObjt.activeInHierarchy);
         }
-        if (Keyboard.current.f12Key.isPressed == false)
+        if (Keyboard.current == null || Keyboard.current.f12Key.isPressed == false)
         {
             LockCall = false;
         }
         // F11 resets to defaults only while the bindings screen is visible.
-        if (Keyboard.current.f11Key.wasPressedThisFrame && CanvasObjt.activeInHierarchy == true)
+        if (Keyboard.current != null && Keyboard.current.f11Key.wasPressedThisFrame && CanvasObjt.activeInHierarchy == true)
         {
             CallInputDefaultM();
         }

@@ -292,9 +292,9 @@ public class InputTests : StandInTest, IDisposable
 		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(NewInputListenerTaltezoScr)));
 		StandIn.Keys.Press(Key.X);
 		Assert.True(Listener.CheckIfButtonDownM("joystick button 1"));
-		// The copy of the binding manager the menu builds again removes itself, then starts its boot
-		// coroutine all the same (KeyBindingManagerScr.OnEnablingM): that is the one error allowed.
-		Assert.All(StandIn.Errors, e => Assert.Contains("'Key Binding Manager' is inactive", e));
+		// The copy of the binding manager the menu builds again removes itself and goes no further
+		// (KeyBindingManagerScr.OnEnablingM): it starts no boot coroutine, so no error.
+		Assert.Empty(StandIn.Errors);
 	}
 
 		// Setup ----------------------------------------------------------------------------------------
