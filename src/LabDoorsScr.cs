@@ -121,6 +121,7 @@ public class LabDoorsScr : MonoBehaviour
 			if (PlayerPrefs.GetInt (DoorPref) == 1) 
 			{
 				if (PlayerPrefs.GetString ("PastScene") == NextScene || PlayerPrefs.GetString ("PastScene") == SpecialPrevSoundScene) {
+					ClosedS = false;
 					CurrDoorState = DoorStaters.Closing;
 					Trackingtong.MakeAnimPlay (Minator, Anims [3].Text);
 				} else {
