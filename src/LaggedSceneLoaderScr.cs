@@ -105,6 +105,7 @@ public class LaggedSceneLoaderScr : MonoBehaviour
 			GUI.DrawTexture (Trackingtong.RectOffsetsAdderM(Trackingtong.CenteredRectTurnerM(Textures [0].Recter), 0, BorderOffset), Textures [CurrText].Texturer);
 			GUI.DrawTexture (Trackingtong.RectOffsetsAdderM(Trackingtong.CenteredRectTurnerM(Textures [0].Recter), 0,-BorderOffset), Textures [CurrText].Texturer);
 			Black.a *= OppacityFrac;
+			GUI.color = Black;
 			GUI.Label(Trackingtong.RectOffsetsAdderM(Trackingtong.CenteredRectTurnerM(TextRect), BorderOffset, 0), LoadingText, LettersFormat);
 			GUI.Label(Trackingtong.RectOffsetsAdderM(Trackingtong.CenteredRectTurnerM(TextRect), -BorderOffset, 0), LoadingText, LettersFormat);
 			GUI.Label(Trackingtong.RectOffsetsAdderM(Trackingtong.CenteredRectTurnerM(TextRect), 0, BorderOffset), LoadingText, LettersFormat);
