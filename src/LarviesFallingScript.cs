@@ -36,6 +36,10 @@ public class LarviesFallingScript : MonoBehaviour
 	void OnCollisionEnter(Collision Dector)
 	{
 		// Only these four surface tags count as ground; other collisions are ignored.
+		if(!enabled)
+		{
+			return;
+		}
 		if(Dector.gameObject.tag == "Floor" || Dector.gameObject.tag == "Platform" || Dector.gameObject.tag == "BackPlane" || Dector.gameObject.tag == "BackPlatform")
 		{
 
