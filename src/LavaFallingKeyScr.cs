@@ -26,7 +26,7 @@ public class LavaFallingKeyScr : MonoBehaviour
 
 	private void OnCollisionExit(Collision Detektor)
 	{
-		if (Detektor.gameObject.tag == "Platform" && this.Falter != null)
+		if (Detektor.gameObject.tag == "Platform" && this.Falter != null && Detektor.gameObject == this.Falter)
 		{
 			this.Falter = null;
 		}
@@ -70,6 +70,7 @@ public class LavaFallingKeyScr : MonoBehaviour
 		this.Trackingtong.PlayOneShotOnSecondary(this.SpawnSound);
 		base.GetComponent<Rigidbody>().velocity = Vector3.zero;
 		this.Falter = null;
+		this.FallPlat = null;
 	}
 
 	private void OnDisable()
