@@ -15,6 +15,8 @@ public class BoxSceneSwitcher : MonoBehaviour {
 
     private bool Touched;
 
+    private bool LoadStarted;
+
     public Texture2D Filter;
     private Texture2D GuiFilter;
     public Color GuiColor;
@@ -52,9 +54,9 @@ public class BoxSceneSwitcher : MonoBehaviour {
 
     
     /// <summary>
-    /// Started every frame once the alpha reaches 1, so several instances can run at once. Each
-    /// waits 0.3 s before reparenting the player and asking the loader for NextScene. If the loader
-    /// refuses, the component disables itself.
+    /// Started once when the alpha reaches 1 (LoadStarted keeps it to one run). It waits 0.3 s
+    /// before reparenting the player and asking the loader for NextScene. If the loader refuses,
+    /// the component disables itself.
     /// </summary>
     IEnumerator WaitToLoad()
     {
@@ -177,8 +179,9 @@ public class BoxSceneSwitcher : MonoBehaviour {
                 GuiColor.a += 1 / 70.0f;
             }
 
-            if (GuiColor.a >= 1)
+            if (GuiColor.a >= 1 && !LoadStarted)
             {
+                LoadStarted = true;
                 StartCoroutine(WaitToLoad());
             }
         }

@@ -15,6 +15,7 @@ public class LevelSwitcherScript : MonoBehaviour {
     bool Saved;
     public bool Done;
     bool Touched;
+    bool LoadStarted;
     public bool SetsPlanter;
     public bool SetsSpecialPastScene;
     public string SpecialPastScene;
@@ -107,7 +108,8 @@ public class LevelSwitcherScript : MonoBehaviour {
                 
                 GetComponent<LevelSwitcherScript2>().enabled = true;
             }
-            if (GuiColor.a >= 1f && Done) {
+            if (GuiColor.a >= 1f && Done && !LoadStarted) {
+                LoadStarted = true;
                 StartCoroutine (WaitToLoad ());
             }
         }
