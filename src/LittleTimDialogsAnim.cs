@@ -12,6 +12,7 @@ public class LittleTimDialogsAnim : MonoBehaviour
 	tk2dSpriteAnimator Animal;
 
 	bool StartedDialog;
+	bool StartedDisp;
 	public Vector3 TargetPosition;
 	public float Speed;
 
@@ -67,6 +68,7 @@ public class LittleTimDialogsAnim : MonoBehaviour
 		PlayerS.GetComponent<GuiCharacterElements3>().enabled = false;
 		Animal = GetComponent<tk2dSpriteAnimator>();
 		StartedDialog = false;
+		StartedDisp = false;
 		StartCoroutine(DialogStarter());
 	}
 
@@ -100,8 +102,12 @@ public class LittleTimDialogsAnim : MonoBehaviour
 				Animal.Play(FinalAnimation);
 			}
 
-			// Runs every frame after the dialog ends, so a new coroutine starts each frame.
-			StartCoroutine(WaitToDisp());
+			// Starts the coroutine only once after the dialog ends.
+			if(!StartedDisp)
+			{
+				StartedDisp = true;
+				StartCoroutine(WaitToDisp());
+			}
 
 			if(transform.position != TargetPosition)
 			{
