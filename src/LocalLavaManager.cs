@@ -542,7 +542,7 @@ public class LocalLavaManager : MonoBehaviour
 
         if (Transportert)
         {
-            Explorer.Over_State = Explore_Movement.Player_States.Interacting;
+            Explorer.Over_State = Explore_Movement.Player_States.Exploring;
         }
     }
     private IEnumerator SetterWaiterR2(int Modder, bool Down, bool Transporter)
