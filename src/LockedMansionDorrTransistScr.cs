@@ -134,6 +134,7 @@ public class LockedMansionDorrTransistScr : MonoBehaviour
         {
             Values[1].ParamValue = Values[2].ParamValue;
             Values[0].ParamValue = Values[1].ParamValue + Values[6].ParamValue;
+            Values[3].ParamValue = 0;
             CurrState = Staters.FadingOut;
         }
     }
