@@ -71,6 +71,7 @@ public class LowHealthScript : MonoBehaviour
 		{
 			// Coroutines stop before the mask is cleared, so Shower can't redraw it afterwards.
 			StopAllCoroutines();
+			Shower = false;
 			if ((bool)DrawManagerScr.Drawer)
 			{
 				DrawManagerScr.Drawer.ClearSpecificFabM(CriticalHealthMaskBackHash);
