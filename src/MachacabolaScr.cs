@@ -96,7 +96,7 @@ public class MachacabolaScr : MonoBehaviour
                         }
                         else if (Player.Exp_State == Explore_Movement.Exploring_States.Grounded) { Pitfaller.UsePitfallScr(); }
                     }
-                    else if (Washer.x <= xmax + InsideSafingOffset && Washer.x >= xmin - InsideSafingOffset && Washer.y <= MyVect.y + (RightDustPos.y / 2f))
+                    if (Washer.x <= xmax + InsideSafingOffset && Washer.x >= xmin - InsideSafingOffset && Washer.y <= MyVect.y + (RightDustPos.y / 2f))
                     {
                         // A player who is not standing is shoved along the press direction at
                         // press speed instead of being crushed.
@@ -119,7 +119,7 @@ public class MachacabolaScr : MonoBehaviour
                         }
                         else if (Player.Exp_State == Explore_Movement.Exploring_States.Grounded) { Pitfaller.UsePitfallScr(); }
                     }
-                    else if (Washer.x <= xmax && Washer.x >= xmin && Washer.y >= MyVect.y + (RightDustPos.y / 2f))
+                    if (Washer.x <= xmax && Washer.x >= xmin && Washer.y >= MyVect.y + (RightDustPos.y / 2f))
                     {
                         if (Player.Exp_State == Explore_Movement.Exploring_States.Airborne || Player.Exp_State == Explore_Movement.Exploring_States.Swinming)
                         {
@@ -150,7 +150,7 @@ public class MachacabolaScr : MonoBehaviour
                     {
                         Pitfaller.UsePitfallScr();
                     }
-                    else if (Washer.y <= ymax && Washer.y >= ymin && Washer.x >= MyVect.x + (RightDustPos.x / 2f))
+                    else if (Washer.y <= ymax && Washer.y >= ymin && Washer.x <= MyVect.x + (RightDustPos.x / 2f))
                     {
                         if (Player.Exp_State == Explore_Movement.Exploring_States.Airborne || Player.Exp_State == Explore_Movement.Exploring_States.Swinming)
                         {
@@ -201,7 +201,7 @@ public class MachacabolaScr : MonoBehaviour
                         }
                         else if (Player.Exp_State == Explore_Movement.Exploring_States.Grounded) { Pitfaller.UsePitfallScr(); }
                     }
-                    else if (Washer.x <= xmax && Washer.x >= xmin && Washer.y <= MyVect.y + (RightDustPos.y / 2f))
+                    if (Washer.x <= xmax && Washer.x >= xmin && Washer.y <= MyVect.y + (RightDustPos.y / 2f))
                     {
                         if (Player.Exp_State == Explore_Movement.Exploring_States.Airborne || Player.Exp_State == Explore_Movement.Exploring_States.Swinming)
                         {
@@ -222,7 +222,7 @@ public class MachacabolaScr : MonoBehaviour
                         }
                         else if (Player.Exp_State == Explore_Movement.Exploring_States.Grounded) { Pitfaller.UsePitfallScr(); }
                     }
-                    else if (Washer.x <= xmax && Washer.x >= xmin && Washer.y >= MyVect.y + (RightDustPos.y / 2f))
+                    if (Washer.x <= xmax && Washer.x >= xmin && Washer.y >= MyVect.y + (RightDustPos.y / 2f))
                     {
                         if (Player.Exp_State == Explore_Movement.Exploring_States.Airborne || Player.Exp_State == Explore_Movement.Exploring_States.Swinming)
                         {
@@ -250,7 +250,7 @@ public class MachacabolaScr : MonoBehaviour
                     {
                         Pitfaller.UsePitfallScr();
                     }
-                    else if (Washer.y <= ymax && Washer.y >= ymin && Washer.x >= MyVect.x + (RightDustPos.x / 2f))
+                    else if (Washer.y <= ymax && Washer.y >= ymin && Washer.x <= MyVect.x + (RightDustPos.x / 2f))
                     {
                         if (Player.Exp_State == Explore_Movement.Exploring_States.Airborne || Player.Exp_State == Explore_Movement.Exploring_States.Swinming)
                         {
