@@ -157,12 +157,12 @@ public class MainMenuScript : MonoBehaviour
                 // example on a different monitor; without it a saved index of 7 on a 5-mode list
                 // would throw.
                 Val = Mathf.Clamp(Val, 0, Rezz.Length - 1);
-                // The refresh rate always comes from the last mode, not from Rezz[Val], so a
-                // smaller saved size is still requested at the top mode's refresh rate.
-                Screen.SetResolution(Rezz[Val].width, Rezz[Val].height, Screen.fullScreen, Rezz[Rezz.Length - 1].refreshRate);
-                // The key is overwritten with the top index after applying the saved one, so the
-                // next run that reaches this branch starts from the largest mode again.
-                PlayerPrefs.SetInt("HeldRezzIndexer", Rezz.Length - 1);
+                // The refresh rate comes from the saved mode itself, so the requested size and
+                // refresh rate belong to the same listed mode.
+                Screen.SetResolution(Rezz[Val].width, Rezz[Val].height, Screen.fullScreen, Rezz[Val].refreshRate);
+                // The key keeps the (clamped) saved index, so the next run that reaches this
+                // branch starts from the same mode again.
+                PlayerPrefs.SetInt("HeldRezzIndexer", Val);
             }
         }
     }
