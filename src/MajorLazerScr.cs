@@ -138,11 +138,17 @@ public class MajorLazerScr : MonoBehaviour
         if(tempZ >= 180)
         {
             tempZ -= 360;
-            tempZ += transform.parent.transform.rotation.eulerAngles.z;
+            tempZ -= transform.parent.transform.rotation.eulerAngles.z;
         }
         else
         {
             tempZ -= transform.parent.transform.rotation.eulerAngles.z;
+        }
+        // The parent's z runs 0 to 360, so the difference can fall below -180; it is wrapped back
+        // into the -180 to 180 range the limits use.
+        if(tempZ < -180)
+        {
+            tempZ += 360;
         }
         // Clamp needs its lower bound first, so the limits are swapped when MaxAngle is set below
         // MinAngle.
@@ -253,6 +259,7 @@ public class MajorLazerScr : MonoBehaviour
     }
     public void DeactivateM()
     {
+        Particler.Stop();
         Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
         TargetObjt.SetActive(false);
         CurrTurretState = TurretStates.StandBy;
