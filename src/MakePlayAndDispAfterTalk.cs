@@ -176,7 +176,7 @@ public class MakePlayAndDispAfterTalk : MonoBehaviour
                         {
                             if(FadedIt == false)
                             {
-                                FadeEndPoint = Time.time + TargetAnimator.ClipTimeSeconds;
+                                FadeEndPoint = Time.time + TargetAnimator.CurrentClip.frames.Length / TargetAnimator.ClipFps;
                                 FadedIt = true;
                             }
                             if (Lightst.Length != 0 && DidIt == false)
@@ -228,7 +228,7 @@ public class MakePlayAndDispAfterTalk : MonoBehaviour
                     {
                         if (FadedIt == false)
                         {
-                            FadeEndPoint = Time.time + TargetAnimator.ClipTimeSeconds;
+                            FadeEndPoint = Time.time + TargetAnimator.CurrentClip.frames.Length / TargetAnimator.ClipFps;
                             FadedIt = true;
                         }
                         if (Lightst.Length != 0 && DidIt == false)

@@ -34,6 +34,12 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		get { return playing; }
 	}
 
+	// The frames a second the current clip plays at.
+	public float ClipFps
+	{
+		get { return currentClip == null ? 0f : currentClip.fps; }
+	}
+
 	// Time played into the current clip, in seconds.
 	public float ClipTimeSeconds
 	{
