@@ -122,9 +122,10 @@ public class MementoDialogsFabScr : MonoBehaviour
 			DialogObjt.transform.position = PlayerS.transform.position;
 			int IPlace = 0;
 			this.CheckPrefM(HelmetPref, ref IPlace);
+			this.CheckPrefM(RingPref, ref IPlace);
 			this.CheckPrefM(HiltPref, ref IPlace);
 			this.CheckPrefM(AmuletPref, ref IPlace);
-			// Example: helmet pref 1 with hilt and amulet at 0 gives IPlace 2 and the second
+			// Example: helmet pref 1 with ring, hilt and amulet at 0 gives IPlace 3 and the third
 			// dialog. With nothing missing, IPlace is 0 and the dialog keeps whatever lines it
 			// already had.
 			switch (IPlace)
