@@ -47,6 +47,8 @@ public class MirrorsRoomIntroDoppelManagerScr : MonoBehaviour
 	private Color CurrColor;
 	private Color TargetColor;
 	private Vector3 PoosReffer = Vector3.zero;
+	private float GreenReffer;
+	private float BlueReffer;
 	public Staters CurrState;
 
 	//handles doppel boy in intro to mirrors room
@@ -57,7 +59,7 @@ public class MirrorsRoomIntroDoppelManagerScr : MonoBehaviour
 		CurrState = Staters.Booting;
 		DoppelSpritter = DoppelKid.GetComponent<tk2dSprite>();
 		DoppelKid.SetActive(false);
-		CurrColor = DoppelColors[Random.Range(0, DoppelColors.Length - 1)];
+		CurrColor = DoppelColors[Random.Range(0, DoppelColors.Length)];
 		TargetColor = CurrColor;
 		Color AlphSetter = CurrColor;
 		AlphSetter.a = 0;
@@ -224,8 +226,8 @@ public class MirrorsRoomIntroDoppelManagerScr : MonoBehaviour
 		if (CurrState == Staters.FadingIn)
 		{
 			CurrColor = new Color(Mathf.SmoothDamp(CurrColor.r, TargetColor.r, ref Values[2].ParamValue, Values[5].ParamValue),
-				Mathf.SmoothDamp(CurrColor.r, TargetColor.r, ref Values[2].ParamValue, Values[5].ParamValue),
-				Mathf.SmoothDamp(CurrColor.r, TargetColor.r, ref Values[2].ParamValue, Values[5].ParamValue),
+				Mathf.SmoothDamp(CurrColor.g, TargetColor.g, ref GreenReffer, Values[5].ParamValue),
+				Mathf.SmoothDamp(CurrColor.b, TargetColor.b, ref BlueReffer, Values[5].ParamValue),
 				Mathf.SmoothDamp(DoppelSpritter.color.a, Values[8].ParamValue + 0.05f, ref Values[10].ParamValue, Values[9].ParamValue));
 		}
 		else
@@ -233,15 +235,15 @@ public class MirrorsRoomIntroDoppelManagerScr : MonoBehaviour
 			if (CurrState == Staters.FadingOut || CurrState == Staters.Done)
 			{
 				CurrColor = new Color(Mathf.SmoothDamp(CurrColor.r, TargetColor.r, ref Values[2].ParamValue, Values[5].ParamValue),
-					Mathf.SmoothDamp(CurrColor.r, TargetColor.r, ref Values[2].ParamValue, Values[5].ParamValue),
-					Mathf.SmoothDamp(CurrColor.r, TargetColor.r, ref Values[2].ParamValue, Values[5].ParamValue),
+					Mathf.SmoothDamp(CurrColor.g, TargetColor.g, ref GreenReffer, Values[5].ParamValue),
+					Mathf.SmoothDamp(CurrColor.b, TargetColor.b, ref BlueReffer, Values[5].ParamValue),
 					Mathf.SmoothDamp(DoppelSpritter.color.a, -0.05f, ref Values[10].ParamValue, Values[9].ParamValue));
 			}
 			else
 			{
 				CurrColor = new Color(Mathf.SmoothDamp(CurrColor.r, TargetColor.r, ref Values[2].ParamValue, Values[5].ParamValue),
-					Mathf.SmoothDamp(CurrColor.r, TargetColor.r, ref Values[2].ParamValue, Values[5].ParamValue),
-					Mathf.SmoothDamp(CurrColor.r, TargetColor.r, ref Values[2].ParamValue, Values[5].ParamValue), Values[8].ParamValue);
+					Mathf.SmoothDamp(CurrColor.g, TargetColor.g, ref GreenReffer, Values[5].ParamValue),
+					Mathf.SmoothDamp(CurrColor.b, TargetColor.b, ref BlueReffer, Values[5].ParamValue), Values[8].ParamValue);
 			}
 		}
 		DoppelSpritter.color = CurrColor;
@@ -254,7 +256,7 @@ public class MirrorsRoomIntroDoppelManagerScr : MonoBehaviour
 			// Each change starts from the colour actually shown, picks a new target and smooth
 			// time, and schedules the next change after a random delay between entries 3 and 4.
 			CurrColor = DoppelSpritter.color;
-			TargetColor = DoppelColors[Random.Range(0, DoppelColors.Length - 1)];
+			TargetColor = DoppelColors[Random.Range(0, DoppelColors.Length)];
 			Values[5].ParamValue = Random.Range(Values[6].ParamValue, Values[7].ParamValue);
 			Values[0].ParamValue = Time.time + Random.Range(Values[3].ParamValue, Values[4].ParamValue);
 		}
