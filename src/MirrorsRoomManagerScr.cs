@@ -167,6 +167,7 @@ public class MirrorsRoomManagerScr : MonoBehaviour
                 {
                     if(NegaKids[i] != null && NegaKids[i].activeInHierarchy)
                     {
+                        ActiveKidNumber = i;
                         DoneDetecting = true;
                         break;
                     }
@@ -184,8 +185,11 @@ public class MirrorsRoomManagerScr : MonoBehaviour
     /// </summary>
     void DoneFadingNegaOutM()
     {
+        NegaScrs[ActiveKidNumber].CanChase = false;
+        NegaScrs[ActiveKidNumber].enabled = false;
         if(FadeSpritterToM(ref NegaSpritters[ActiveKidNumber], 0f))
         {
+            NegaKids[ActiveKidNumber].SetActive(false);
             CurrState = Staters.Done;
         }
     }
