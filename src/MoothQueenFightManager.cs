@@ -91,6 +91,9 @@ public class MoothQueenFightManager : MonoBehaviour
 
     bool StartedCountDown;
 
+    //Se a contagem final da derrota já começou
+    bool DefeatCountStarted;
+
     //Controle de ataque - Screching não usa.
     //Velocidade do ataque tipo 0
     public float AttackSpeed1;
@@ -861,9 +864,12 @@ public class MoothQueenFightManager : MonoBehaviour
                 if (FlyingQueen.transform.position.x >= FinalVector.x - 0.05f && FlyingQueen.transform.position.x <= FinalVector.x + 0.05f)
                 {
                     // This branch is reached every frame while she stays in the band, so
-                    // DefeatTimeAtCenter can be started more than once before FlyingQueen is
-                    // deactivated.
-                    StartCoroutine(DefeatTimeAtCenter());
+                    // DefeatCountStarted keeps DefeatTimeAtCenter to a single start.
+                    if (DefeatCountStarted == false)
+                    {
+                        DefeatCountStarted = true;
+                        StartCoroutine(DefeatTimeAtCenter());
+                    }
                 }
                 else
                 {
@@ -1538,7 +1544,7 @@ public class MoothQueenFightManager : MonoBehaviour
                             Spunned = false;
                             RiffleShoot = true;
                             FlyingQueen.GetComponent<tk2dSpriteAnimator>().Play("Moth Queen L Shoot");
-                            if (AlexaLife.CurrentHp <= AlexaLife.MaxHp)
+                            if (AlexaLife.CurrentHp >= Mathf.RoundToInt(AlexaLife.MaxHp / 3) * 2)
                             {
                                 MissileLarvies.GetComponent<ProjectileLarvieScript>().Speed = AttackSpeed1;
                                 StartCoroutine(RiffleWaitTime(RiffleTime1));
