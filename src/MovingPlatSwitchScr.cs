@@ -129,6 +129,12 @@ public class MovingPlatSwitchScr : MonoBehaviour
                     if(PlatsScrs[i].Active && PlatsScrs[i].PlayerOn)
                     {
                         StopPlatsM();
+                        // Only Using still has the shaking loop playing; in Idle the secondary
+                        // source may loop another script's sound.
+                        if (CurrState == Staters.Using)
+                        {
+                            Trackingtong.StopLoopedInSecondary();
+                        }
                         CurrState = Staters.Idle;
                     }
                 }
@@ -139,7 +145,7 @@ public class MovingPlatSwitchScr : MonoBehaviour
     {
         // Pressed at t=10 with ShakeTime 2 and ActiveTime 5 while stopped: Maxtime is 18, so this
         // ends Using after t=12, when the shake is over.
-        if(Time.time > (Maxtime - 1) - ActiveTime)
+        if(Time.time > (Maxtime - 1) - (PlatsState == PlatStates.Active ? ActiveTime : 0))
         {
             // Ends the looped shaking sound started in EnterPressM.
             Trackingtong.StopLoopedInSecondary();
