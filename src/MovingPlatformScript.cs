@@ -242,8 +242,8 @@ public class MovingPlatformScript : MonoBehaviour {
                 // below.
                 GetComponent<Rigidbody>().velocity = Vector3.zero;
                 // While the player is on, the step is scaled to 0.055 of MovementVector.y. This
-                // runs every physics step whether or not Active is set.
-                transform.Translate(transform.up * (PlayerOn ? 0.055f : 1) * MovementVector.y * Time.deltaTime); //increazed due to bug, same on update sometimes with horizontal
+                // runs only while Active is set.
+                if (Active) transform.Translate(transform.up * (PlayerOn ? 0.055f : 1) * MovementVector.y * Time.deltaTime); //increazed due to bug, same on update sometimes with horizontal
 
             }
 
@@ -298,9 +298,9 @@ public class MovingPlatformScript : MonoBehaviour {
             if (Player.GetComponent<Explore_Movement>().Exp_State != Explore_Movement.Exploring_States.Grounded)
             {
                 // The distance is measured in the XY plane and compared to 1.2 times the
-                // collider's local size.x, so it is not scaled by the transform. This only runs
+                // collider's world-space width, so it follows the transform's scale. This only runs
                 // when the player is not idle.
-                if (Vector2.Distance(new Vector2(transform.position.x, transform.position.y), new Vector2(Player.transform.position.x, Player.transform.position.y)) >= GetComponent<BoxCollider>().size.x * 1.2f)
+                if (Vector2.Distance(new Vector2(transform.position.x, transform.position.y), new Vector2(Player.transform.position.x, Player.transform.position.y)) >= GetComponent<BoxCollider>().bounds.size.x * 1.2f)
                 {
                     PlayerOn = false;
                 }
@@ -391,8 +391,8 @@ public class MovingPlatformScript : MonoBehaviour {
 
                 case false:
 
-                    // An inactive platform is frozen in place, but kinematic Translate in
-                    // FixedUpdate can still move it.
+                    // An inactive platform is frozen in place, and kinematic Translate in
+                    // FixedUpdate does not move it either.
                     GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation;
 
                     break;
@@ -999,7 +999,7 @@ public class MovingPlatformScript : MonoBehaviour {
                             // runs and the player is not moved that frame.
                             if (Player.transform.position.x < transform.position.x)
                             {
-                                Player.transform.position = new Vector3(transform.position.x - RelativePos, Player.transform.position.y, Player.transform.position.z);
+                                Player.transform.position = new Vector3(transform.position.x + RelativePos, Player.transform.position.y, Player.transform.position.z);
                             }
                             if (Player.transform.position.x > transform.position.x)
                             {
@@ -1026,7 +1026,7 @@ public class MovingPlatformScript : MonoBehaviour {
                         {
                             if (Player.transform.position.x <= transform.position.x)
                             {
-                                Player.transform.position = new Vector3(transform.position.x - RelativePos, Player.transform.position.y, Player.transform.position.z);
+                                Player.transform.position = new Vector3(transform.position.x + RelativePos, Player.transform.position.y, Player.transform.position.z);
                             }
                             if (Player.transform.position.x > transform.position.x)
                             {
