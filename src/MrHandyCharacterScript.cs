@@ -606,9 +606,9 @@ public class MrHandyCharacterScript : MonoBehaviour {
                 }
                 else
                 {
-                    // The InverseLerp subtracts a position from an offset vector, so the resulting
+                    // The InverseLerp compares the distance to the player with the target gap, so the resulting
                     // speed factor only varies from 0 to 1.
-                    GetComponent<Rigidbody>().transform.Translate((TempVec) * (ChaseSpeed * Mathf.InverseLerp(Vector3.Magnitude(TempVec), Vector3.Magnitude(TempVec) * 3f, (Vector3.Magnitude(TempVec - transform.position)))) * Time.deltaTime);
+                    GetComponent<Rigidbody>().transform.Translate((TempVec) * (ChaseSpeed * Mathf.InverseLerp(Vector3.Magnitude(TempVec), Vector3.Magnitude(TempVec) * 3f, (Vector3.Magnitude(PlayerS.transform.position - transform.position)))) * Time.deltaTime);
                 }
             }
         }
@@ -624,7 +624,7 @@ public class MrHandyCharacterScript : MonoBehaviour {
                 }
                 else
                 {
-                    GetComponent<Rigidbody>().transform.Translate((TempVec) * (ChaseSpeed * Mathf.InverseLerp(Vector3.Magnitude(TempVec), Vector3.Magnitude(TempVec) * 3f, (Vector3.Magnitude(TempVec - transform.position)))) * Time.deltaTime);
+                    GetComponent<Rigidbody>().transform.Translate((TempVec) * (ChaseSpeed * Mathf.InverseLerp(Vector3.Magnitude(TempVec), Vector3.Magnitude(TempVec) * 3f, (Vector3.Magnitude(PlayerS.transform.position - transform.position)))) * Time.deltaTime);
                 }
             }
         }
