@@ -112,9 +112,13 @@ public class MrHandyGuiScript : MonoBehaviour {
       if ((GuiColor.a > 0) && (!HandyScript.Charging)){
         ShakeItM();
       }
+      else {
+        BaseRect = new Rect(0, 0, 0, 0);
+      }
     }
     else {
       CompLifer = HandyScript.CandleLifeTime;
+      BaseRect = new Rect(0, 0, 0, 0);
     }
   }
 
