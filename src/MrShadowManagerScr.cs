@@ -161,7 +161,7 @@ public class MrShadowManagerScr : MonoBehaviour
         // Tir is refreshed first so every timer below compares against this frame's time.
         Tir = Time.time;
         // Runs before the mode switch, so a lingering player can replace any current mode,
-        // including Scaring, with a single apparition.
+        // other than PreScaring and Scaring, with a single apparition.
         StillPlayerFindingM();
 
         switch (StalkMode)
@@ -210,7 +210,7 @@ public class MrShadowManagerScr : MonoBehaviour
     /// </summary>
     private void StillPlayerFindingM()
     {
-        if(ResettedOnce && ScaredOnce)
+        if(ResettedOnce && ScaredOnce && StalkMode != StalkingModes.PreScaring && StalkMode != StalkingModes.Scaring)
         {
             if (PlayerS.transform.position.x >= Values[21].ParamValue - Values[22].ParamValue
                         && PlayerS.transform.position.x <= Values[21].ParamValue + Values[22].ParamValue) //same tile, counts down
@@ -463,9 +463,8 @@ public class MrShadowManagerScr : MonoBehaviour
     private void MakeSingleStalkM()
     {
         Vector2 PlayerPos = new Vector2(PlayerS.transform.position.x, PlayerS.transform.position.y);
-        // Starts as a new empty scene object, which is the one activated if no spot lies within
-        // 1000 units.
-        GameObject CloserAwy = new GameObject();
+        // Starts empty, so nothing is activated if no spot lies within 1000 units.
+        GameObject CloserAwy = null;
         float DistanceArray = 0;
         DistanceArray = 1000f;
         float NewDistance = 0;
@@ -507,7 +506,10 @@ public class MrShadowManagerScr : MonoBehaviour
         // The timer is set before activation, so SingleChecking reads a valid deadline on its
         // first frame.
         Values[0].ParamValue = Tir + Values[4].ParamValue;
-        CloserAwy.SetActive(true);
+        if (CloserAwy != null)
+        {
+            CloserAwy.SetActive(true);
+        }
         StalkMode = StalkingModes.SingleChecking;
     }
 
@@ -856,8 +858,8 @@ public class MrShadowManagerScr : MonoBehaviour
         float ProximityThresh;
         ProximityThresh = Values[14].ParamValue;
 
-        // Keeps only pillars within Values[14] of the player. TurnOns needs at least one entry,
-        // since index Counter is read right after.
+        // Keeps only pillars within Values[14] of the player. If none is that near, the whole row
+        // is kept, since index Counter is read right after.
         foreach (GameObject CurrentPotential in RightOrLeft)
         {
             if (Vector2.Distance(new Vector2(CurrentPotential.transform.position.x, CurrentPotential.transform.position.y), PlayerPos) < ProximityThresh)
@@ -867,7 +869,7 @@ public class MrShadowManagerScr : MonoBehaviour
         }
 
         Values[0].ParamValue = Tir + Random.Range(Values[11].ParamValue, Values[12].ParamValue);
-        TurnOns = CullTurnOnList.ToArray();
+        TurnOns = CullTurnOnList.Count > 0 ? CullTurnOnList.ToArray() : RightOrLeft.ToArray();
         MrBack.SetActive(false);
         DisableArrays(MrsCenters);
         DisableArrays(MrsLeftPillars);
@@ -903,7 +905,7 @@ public class MrShadowManagerScr : MonoBehaviour
         float ProximityThresh;
         ProximityThresh = Values[13].ParamValue;
 
-        // Keeps only centres within Values[13] of the player. TurnOns needs at least one entry.
+        // Keeps only centres within Values[13] of the player, or the whole row if none is that near.
         foreach (GameObject CurrentPotential in DirectionArregl)
         {
             if (Vector2.Distance(new Vector2(CurrentPotential.transform.position.x, CurrentPotential.transform.position.y), PlayerPos) < ProximityThresh)
@@ -913,7 +915,7 @@ public class MrShadowManagerScr : MonoBehaviour
         }
 
         Values[0].ParamValue = Tir + Random.Range(Values[7].ParamValue, Values[8].ParamValue);
-        TurnOns = CullTurnOnList.ToArray();
+        TurnOns = CullTurnOnList.Count > 0 ? CullTurnOnList.ToArray() : DirectionArregl.ToArray();
         MrBack.SetActive(false);
         DisableArrays(MrsCenters);
         DisableArrays(MrsLeftPillars);
@@ -1044,7 +1046,7 @@ public class MrShadowManagerScr : MonoBehaviour
     public GameObject ActivateTheCloserOneOnCall(Vector3 BasePos)
     {
         Vector2 PlayerPos = new Vector2(BasePos.x, BasePos.y);
-        GameObject CloserAwy = new GameObject();
+        GameObject CloserAwy = null;
         float DistanceArray = 0;
         DistanceArray = 1000f;
         float NewDistance = 0;
@@ -1085,6 +1087,10 @@ public class MrShadowManagerScr : MonoBehaviour
         DisableArrays(MrsLeftPillars);
         DisableArrays(MrsRightPillars);
 
+        if (CloserAwy == null)
+        {
+            CloserAwy = new GameObject();
+        }
         CloserAwy.SetActive(true);
         return CloserAwy;
 
