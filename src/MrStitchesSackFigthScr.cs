@@ -828,9 +828,11 @@ public class MrStitchesSackFigthScr : MonoBehaviour
 
         if (TackleContacted == false)
         {
-            // Contact is detected when the capsule's right edge reaches the player's left edge.
+            // Contact is detected when the capsule's leading edge reaches the player's near edge.
             // After that the player is carried along and the check stops.
-            if (CapserColl.bounds.max.x <= PlayerS.GetComponent<Collider>().bounds.min.x)
+            if (Spritter.FlipX == false
+                    ? CapserColl.bounds.max.x >= PlayerS.GetComponent<Collider>().bounds.min.x
+                    : CapserColl.bounds.min.x <= PlayerS.GetComponent<Collider>().bounds.max.x)
             {
                 // Blocking is decided once, at contact. DefendedTackle then selects the animation
                 // and decides whether end-of-tackle damage applies.
