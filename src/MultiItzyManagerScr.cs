@@ -172,7 +172,7 @@ public class MultiItzyManagerScr : MonoBehaviour
 
     private void ItzyScrsReducerM()
     {
-        for (int i = 0; i < ItzyScrs.Count; i++)
+        for (int i = ItzyScrs.Count - 1; i >= 0; i--)
         {
             if (ItzyScrs[i].HP <= 0)
             {
