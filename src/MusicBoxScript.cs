@@ -117,8 +117,8 @@ public class MusicBoxScript : MonoBehaviour {
 		if (Boxxis != null) 
 		{
 			Destroy(Boxxis.gameObject);
-			Boxxis = this;
 		}
+		Boxxis = this;
 
 	}
 
@@ -203,9 +203,9 @@ public class MusicBoxScript : MonoBehaviour {
 		// MuscVol starts at 0 and rises toward TargetVolum during the Starting fade in
 		// StartingVolMakerM.
 		TargetVolum = 0.1f * PlayerPrefs.GetFloat("MusicVolume");
-		if (SceneType == SceneTypes.DualTrack) 
+		if (SceneType == SceneTypes.DualTrack || TargetType == SceneTypes.DualTrack) 
 		{
-			MaxVolFract =  MuscVol * MaxVolFract;
+			MaxVolFract =  TargetVolum * MaxVolFract;
 			MiddleX = Mathf.Lerp(MinX, MaxX, 0.5f);
 		}
 		
@@ -279,8 +279,6 @@ public class MusicBoxScript : MonoBehaviour {
 		BeatSoul.bypassReverbZones = true;
 		BeatSoul.bypassListenerEffects = true;
 
-		BeatSoul = this.gameObject.GetComponentInChildren<AudioSource>();
-		
 		GetComponent<AudioSource> ().priority = 10;
 		BattleSoul.priority = 15;
 		BeatSoul.priority = 20;
@@ -1093,11 +1091,11 @@ public class MusicBoxScript : MonoBehaviour {
 			{
 				StartingVolMakerM();
 
-				// The handover threshold is scaled by 0.5 for LowerNormal because its levels are
-				// halved. With TargetVolum 0.7 it switches at MuscVol 0.345 or above.
+				// The handover threshold is the same for LowerNormal; its halving is applied to the
+				// levels, not to MuscVol. With TargetVolum 0.7 it switches at MuscVol 0.695 or above.
 				if (TargetType == SceneTypes.LowerNormal) 
 				{
-					if (MuscVol >= TargetVolum * LowerNormalVol - 0.005f) 
+					if (MuscVol >= TargetVolum - 0.005f) 
 					{
 						SceneType = TargetType;
 					}
