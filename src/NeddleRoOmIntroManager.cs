@@ -297,9 +297,14 @@ public class NeddleRoOmIntroManager : MonoBehaviour {
             Dialogger.Dialogs = LordDialogs[5].Dialogs;
             Dialogger.CurrentDialog = 0;
             Dialogger.enabled = true;
-            // The sitting scene's loop plays on KillerLord's AudioSource even though that object
-            // is disabled in KillerTrans1M.
-            Trackingtong.PlayLoopedOnSpecific(KillerLord.GetComponent<AudioSource>(), AuClips[10].Clip);
+            // The sitting scene's loop plays on SittingLord's AudioSource, since KillerLord is
+            // disabled in KillerTrans1M.
+            AudioSource SittingSource = SittingLord.GetComponent<AudioSource>();
+            if (SittingSource == null)
+            {
+                SittingSource = SittingLord.AddComponent<AudioSource>();
+            }
+            Trackingtong.PlayLoopedOnSpecific(SittingSource, AuClips[10].Clip);
             CurrState = ManagerStates.SittingTalk;
         }
     }
