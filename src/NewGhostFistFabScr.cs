@@ -400,10 +400,10 @@ public class NewGhostFistFabScr : MonoBehaviour
             {
                 Hitted = true;
                 PlayerHeatlhScript Healther = PlayerS.GetComponent<PlayerHeatlhScript>();
-                // The roll is 0 to 99. With StatusChance 25, rolls 0 to 25 pass, which is 26 of
+                // The roll is 0 to 99. With StatusChance 25, rolls 0 to 24 pass, which is 25 of
                 // 100.
                 int LuckStatus = Random.Range(0, 100);
-                if (LuckStatus <= StatusChance)
+                if (LuckStatus < StatusChance)
                 {
                     Trackingtong.GivePlayerStatus(TypeOfHit);
                 }
