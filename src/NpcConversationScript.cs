@@ -392,8 +392,8 @@ public class NpcConversationScript : MonoBehaviour
 
     /// <summary>
     /// Takes the wanted item when the player holds it and any required flag is set. It then picks
-    /// and starts a dialogue the same way JustTalkerMethod does, except that the index is not
-    /// clamped to DialogsArray.
+    /// and starts a dialogue the same way JustTalkerMethod does, including clamping the index to
+    /// DialogsArray.
     /// </summary>
     void WantsSomethingMethod()
     {
@@ -458,6 +458,11 @@ public class NpcConversationScript : MonoBehaviour
         if(PrefListToCheck.Length == 0)
         {
             DialogToSet = 0;
+        }
+
+        if (DialogToSet > DialogsArray.Count - 1)
+        {
+            DialogToSet = DialogsArray.Count - 1;
         }
 
         // The lines are assigned before DialogScript is enabled further down, so the conversation
