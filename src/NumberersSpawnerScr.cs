@@ -237,7 +237,6 @@ public class NumberersSpawnerScr : MonoBehaviour
         // FindObjectsOfType returns only active objects, so potions that are inactive in the pool
         // are not counted.
         AddObjtsToListM(ref AllObjystOfTheStage, FindObjectsOfType(typeof(GameObject)) as GameObject[]);
-        AddObjtsToListM(ref AllObjystOfTheStage, FindObjectsOfType(typeof(GameObject)) as GameObject[]);
         if (AllObjystOfTheStage.Count > 0)
         {
             for (int T = 0; T < AllObjystOfTheStage.Count; T++)
@@ -314,10 +313,10 @@ public class NumberersSpawnerScr : MonoBehaviour
     {
         if (ExplosionsDoerFab != null)
         {
-            ObjectPool.Spawn(ExplosionsDoerFab, Parenter.transform.position);
+            Component Spawned = ObjectPool.Spawn(ExplosionsDoerFab, Parenter.transform.position);
             // The object is reparented to Parenter after spawning so it follows that object. The
-            // object is located by its clone name through GameObject.Find.
-            GameObject.Find(ExplosionsDoerFab.name + "(Clone)").transform.parent = Parenter.transform;
+            // object is the instance returned by ObjectPool.Spawn.
+            Spawned.transform.parent = Parenter.transform;
         }
     }
 
