@@ -89,9 +89,9 @@ public class ObjectLightOnSpritte : MonoBehaviour
             // the break at the end. Frames with no entry leave the tracker where it was.
             if (Spritter.CurrentSprite.name == OffsetsX[i].ParamName)
             {
-                // Sets local x and y from the tables. The z keeps the tracker's current world z
+                // Sets local x and y from the tables. The z keeps the tracker's current local z
                 // for now; the Front and Back modes then overwrite z in world space.
-                Tracker.transform.localPosition = new Vector3(OffsetsX[i].ParamValue, OffsetsY[i].ParamValue, Tracker.transform.position.z);
+                Tracker.transform.localPosition = new Vector3(OffsetsX[i].ParamValue, OffsetsY[i].ParamValue, Tracker.transform.localPosition.z);
 
                 switch (TrackingMode)
                 {
