@@ -882,4 +882,47 @@ public class FightTests : StandInTest
 		Assert.Equal(EnemyHealthPointsScript.CombatStates.Prepping, Amino.CurrCombatState);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	[Fact]
+	public void TheEscapeCountdownShowsTheWholeMinuteWhenTheSecondsRoundUpToSixty()
+	{
+		PlayerPrefs.SetInt("SalserissimoDefeatedSequence", 1);
+		PlayerPrefs.SetFloat("CameraCountdownVal", 120.1f);
+		Player(out GameObject PlayerObjt);
+		PlayerObjt.AddComponent<PlayerExperienceTracker>().enabled = false;
+		GameObject Clock = Root("Volcano Countdown");
+		Clock.AddComponent<CameraCountDownScr>().Styler = new GUIStyle();
+		Wake(CameraObjt(), PlayerObjt, Clock);
+
+		// About 119.8 seconds left: two whole minutes once rounded.
+		Run(0.3f);
+		Assert.Contains(StandIn.Gui.Drawn, d => d.Text == "02:00");
+		Assert.DoesNotContain(StandIn.Gui.Drawn, d => d.Text == "01:60");
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void TheEscapeCountdownsCameraWobbleKeepsSwingingAroundTheCamerasOwnHeight()
+	{
+		PlayerPrefs.SetInt("SalserissimoDefeatedSequence", 1);
+		PlayerPrefs.SetFloat("CameraCountdownVal", 60f);
+		Player(out GameObject PlayerObjt);
+		PlayerObjt.AddComponent<PlayerExperienceTracker>().enabled = false;
+		GameObject Cam = CameraObjt();
+		Character_Follow Follower = Cam.GetComponent<Character_Follow>();
+		Follower.Heigh_for_Explore = 0.8f;
+		// Base, step, two steps a wobble, 0.05 s a step, 0.1 up and down.
+		float[] Values = { 0f, 0f, 2f, 0.05f, 0.1f };
+		Cam.AddComponent<CameraShakerScript>().Values.AddRange(Values.Select((v, i) => new FloatsBuilder("Value " + i, v)));
+		GameObject Clock = Root("Volcano Countdown");
+		Clock.AddComponent<CameraCountDownScr>().Styler = new GUIStyle();
+		Wake(Cam, PlayerObjt, Clock);
+
+		for (int i = 0; i < 12; i++)
+		{
+			Run(0.1f);
+			Assert.InRange(Follower.Heigh_for_Explore, 0.69f, 0.91f);
+		}
+		Assert.Empty(StandIn.Errors);
+	}
 }
