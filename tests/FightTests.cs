@@ -925,4 +925,19 @@ public class FightTests : StandInTest
 		}
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// The level's camera follower runs before the level spawns the player: it waits for the player
+	// without an error, and takes it up once it is there.
+	[Fact]
+	public void TheCameraFollowerWaitsForALateSpawnedPlayerWithoutAnErrorAndThenTakesItUp()
+	{
+		FightLevel();
+		Character_Follow Follow = GameObject.Find("Main Camera").GetComponent<Character_Follow>();
+		Run(0.5f);
+		Assert.Null(Follow.Deeper);
+		Explore_Movement Explorer = Hero(0f);
+		Assert.True(RunUntil(() => Follow.Character_Pos != null, 1f));
+		Assert.Same(Explorer, Follow.Deeper);
+		Assert.Empty(StandIn.Errors);
+	}
 }
