@@ -248,4 +248,54 @@ public class DialogTests : StandInTest
 	}
 
 	static List<string> Labels() => StandIn.Gui.Drawn.Where(d => d.Kind == StandIn.GuiKind.Label).Select(d => d.Text).ToList();
+
+	[Fact]
+	public void APatronMadeDrunkBeforeItWasEverTalkedToStillAnswersATalkWithItsDrunkLinesAndGivesThePlayerBack()
+	{
+		PlayerPrefs.SetInt("BlowieHere", 1);
+		PlayerPrefs.SetInt("BlowieDrunk", 1);
+		Explore_Movement Explorer = Level(out _);
+		GameObject Patron = Root("David Blowie");
+		Patron.transform.position = new Vector3(3f, 0.5f, 0f);
+		Patron.AddComponent<BoxCollider>().isTrigger = true;
+		Patron.AddComponent<AudioSource>();
+		Patron.AddComponent<tk2dSprite>();
+		Patron.AddComponent<tk2dSpriteAnimator>().Play("Blowie Idle");
+		DialogBox(Patron);
+		DrinksBlowieScript Blowie = Patron.AddComponent<DrinksBlowieScript>();
+		Blowie.EnablePref = "BlowieHere";
+		Blowie.PrefOnTalk.Add(new PrefsBuilderScript("MetBlowie", 1));
+		Blowie.PrefOnDrunk.Add(new PrefsBuilderScript("BlowieDrunk", 1));
+		Blowie.Dialogs.AddRange(new[] { "Who are you?", "Hello again.", "Hic!" }
+			.Select(Line => new DialogPrefChooserScript(Entries(("Blowie", Line)))));
+		Blowie.Dialogs2.Add(new DialogPrefChooserScript(Entries(("Blowie", "Hic... you again?"))));
+		Blowie.AuClips.AddRange(new[] { "Bar", "Gulp", "Cheers", "Hiccups", "Yuck" }.Select(n => new AudioClipsBuilder { ClipName = n, Clip = new AudioClip(n, 0.3f) }));
+		(Blowie.TalkIcon, Blowie.TransparenTalk) = (Child(Patron, "Talk Icon"), Child(Patron, "Faded Talk Icon"));
+		TalkTo(Patron);
+
+		Run(2f);
+		Assert.Contains("Hic... you again?", Labels());
+		Press(Key.Enter);
+		Run(1f);
+		Assert.Equal(DrinksBlowieScript.NpcStates.Waiting, Blowie.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void AnEntryThatHandsAnItemAtItsEndThrowsItOnceItsTypedThirdLineIsDone()
+	{
+		Level(out _);
+		GameObject.FindWithTag("Item Database").AddComponent<NumberersSpawnerScr>();
+		GameObject Gift = Root("Gift");
+		List<DialogBuilder> Lines = Entries(("Tito", "Here, take this."));
+		(Lines[0].Line3, Lines[0].ItemThrowPoint, Lines[0].ToSpawnItem) = ("Catch!", DialogScript.SoundDetectTypes.AtEnd, Gift.transform);
+		GameObject Npc = Talker(new DialogPrefChooserScript(Lines));
+		TalkTo(Npc);
+
+		Run(3f);
+		Assert.Contains("Catch!", Labels());
+		Assert.NotNull(GameObject.Find("Gift(Clone)"));
+		Assert.Empty(StandIn.Errors);
+	}
 }
