@@ -940,4 +940,59 @@ public class FightTests : StandInTest
 		Assert.Same(Explorer, Follow.Deeper);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	[Fact]
+	public void HoldingTheSkipKeyForThreeSecondsSkipsTheFirstTutorialWhileItsJumpPromptFreezesTimeAndGivesTheTimeBack()
+	{
+		PlayerPrefs.SetInt("FirstTutorial", 1);
+		FightLevel();
+		GameObject EnemyObjt = Root("Aminowana");
+		EnemyHealthPointsScript Amino = Aminowana(EnemyObjt, 2f, true);
+		Wake(EnemyObjt);
+		Explore_Movement Explorer = Hero(0f);
+		// The first tutorial: its first talk, the slow-down of its prompts (0.2), the camera anchor,
+		// the talk box and the three ablers it grants.
+		GameObject Objt = Root("First Tutorial Manager");
+		FirstTutorialManagerScr Tut = Objt.AddComponent<FirstTutorialManagerScr>();
+		Tut.EnablingPref = "FirstTutorial";
+		Tut.Dialogs = Talks("Hi!");
+		Tut.Values.AddRange(new[] { 1f, 0.2f }.Select(v => new FloatsBuilder("Value", v)));
+		Tut.TutorialEnemy = EnemyObjt;
+		Tut.AnchorObjt = Child(Objt, "Camera Anchor");
+		Tut.DialogObjt = Root("Tutorial Dialog");
+		DialogBox(Tut.DialogObjt);
+		GameObject Limiters = Root("Combat Limiters");
+		Tut.LimitersManager = Limiters.AddComponent<CombatLimitersManagerScr>();
+		Tut.LimitersManager.enabled = false;
+		CombatObjtAblerScr[] Ablers = new[] { "Sword", "Jump", "Duck" }.Select(Name =>
+		{
+			GameObject Abler = Child(Limiters, Name + " Abler");
+			Abler.AddComponent<tk2dSprite>();
+			CombatObjtAblerScr Scr = Abler.AddComponent<CombatObjtAblerScr>();
+			Scr.TargetObjt = Child(Limiters, Name + " Target");
+			Scr.TargetObjt.AddComponent<tk2dSprite>();
+			// Its prompt's fade in, flash and fade out.
+			Scr.Values.AddRange(new[] { 0f, 0f, 0f, 0.1f, 0.2f, 0.1f }.Select(v => new FloatsBuilder("Value", v)));
+			return Scr;
+		}).ToArray();
+		(Tut.LimitersManager.SwordAbler, Tut.LimitersManager.JumpAbler, Tut.LimitersManager.DuckAbler) = (Ablers[0], Ablers[1], Ablers[2]);
+		Wake(Objt, Tut.DialogObjt, Limiters);
+		StandIn.Keys.Hold(Key.D);
+		Assert.True(RunUntil(() => Explorer.Over_State == Explore_Movement.Player_States.Fighting, 2f));
+		StandIn.Keys.Release(Key.D);
+		Assert.True(RunUntil(() => Tut.CurrState == FirstTutorialManagerScr.Staters.IntroductionDialog, 2f));
+
+		// The jump step's hint clip ends: the bite starts slowed, and time stops at its damage frame.
+		Tut.CurrState = FirstTutorialManagerScr.Staters.AminowanaHinting1;
+		EnemyObjt.GetComponent<tk2dSpriteAnimator>().Play(Amino.Attacks[0].PreAttackAnimLeft);
+		Assert.True(RunUntil(() => Tut.CurrState == FirstTutorialManagerScr.Staters.JumpDodgingInputting && Time.timeScale == 0f, 1f));
+
+		// Enter held for 3 s skips the tutorial, and time runs again.
+		StandIn.Keys.Hold(Key.Enter);
+		Assert.True(RunUntil(() => !Objt.activeSelf, 4f));
+		StandIn.Keys.Release(Key.Enter);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0, PlayerPrefs.GetInt("FirstTutorial"));
+		Assert.Empty(StandIn.Errors);
+	}
 }
