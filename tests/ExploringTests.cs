@@ -306,4 +306,18 @@ public class ExploringTests : StandInTest
 		Dialog.enabled = false;
 		return Explorer;
 	}
+
+	[Fact]
+	public void APlayerTossedByAFoeThatIsGoneBeforeItCouldResetItComesBackToExploringAfterTheFailsafeTime()
+	{
+		Explore_Movement Explorer = Level("Floor");
+		Explorer.FailSafeTime = 1f;
+		Run(0.1f);
+		// Tossed as a foe's hit tosses the player, the foe gone before its own reset.
+		Explorer.Over_State = Explore_Movement.Player_States.Tossed;
+		Run(0.5f);
+		Assert.Equal(Explore_Movement.Player_States.Tossed, Explorer.Over_State);
+		Assert.True(RunUntil(() => Explorer.Over_State == Explore_Movement.Player_States.Exploring, 1f));
+		Assert.Empty(StandIn.Errors);
+	}
 }
