@@ -458,4 +458,51 @@ public class BossTests : StandInTest
 		Assert.Same(Greg.gameObject, Explorer.TouchedEnemy);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// Mr Shadow's stalk (MrShadowManagerScr) in the Stitches fight, its fight manager and Cereza held
+	// off: a pillar's scare, called once a first scare is over and while the player stands still in
+	// the lingering band, runs to its end and hands the player back to exploring. (Back at the back
+	// for 100 s; a scare 0.5 s after its pillar, 1 s long; the player, lingering within 2 of x 4,
+	// summons a single apparition every 0.2 s.)
+	[Fact]
+	public void APillarScareWhileThePlayerStandsStillAfterAFirstScareStillEndsAndLetsThePlayerGo()
+	{
+		Explore_Movement Explorer = Surroundings().GetComponent<Explore_Movement>();
+		GameObject Stitches = Root("Mr Stitches Fight Manager");
+		MrStitchesFightManagerScr Fight = Stitches.AddComponent<MrStitchesFightManagerScr>();
+		Fight.enabled = false;
+		Fight.Phase2Cereza = Child(Stitches, "Phase 2 Cereza");
+		Fight.Phase2Cereza.AddComponent<StitchesSecondPhaseCerezaScr>().enabled = false;
+		GameObject Shadow = Root("Mr Shadow");
+		GameObject Back = Child(Shadow, "Mr Back");
+		Back.AddComponent<tk2dSprite>();
+		MrShadowBackPatrolScr Patrol = Back.AddComponent<MrShadowBackPatrolScr>();
+		Patrol.Values = Floats(22);
+		Patrol.enabled = false;
+		MrShadowManagerScr Manager = Shadow.AddComponent<MrShadowManagerScr>();
+		Manager.Manager = Fight;
+		Manager.MrBack = Back;
+		Manager.ColumPartsAnchor = Child(Shadow, "Column Particles");
+		Manager.MiddlePartsAnchor = Child(Shadow, "Middle Particles");
+		Manager.Values = Floats(28);
+		(Manager.Values[2].ParamValue, Manager.Values[3].ParamValue) = (100f, 100f);
+		(Manager.Values[26].ParamValue, Manager.Values[27].ParamValue) = (1f, 1f);
+		(Manager.Values[17].ParamValue, Manager.Values[15].ParamValue, Manager.Values[16].ParamValue) = (0.5f, 1f, 0.1f);
+		(Manager.Values[4].ParamValue, Manager.Values[21].ParamValue, Manager.Values[22].ParamValue) = (1f, 4f, 2f);
+		(Manager.Values[23].ParamValue, Manager.Values[24].ParamValue) = (0.2f, 0.2f);
+		Manager.JumpScares.Add(new JumpScareBuilder { ScareImages = new[] { new Texture2D() } });
+		Manager.Sounds.Add(new AudioClipsBuilder { ClipName = "Count", Clip = new AudioClip("Count", 0.2f) });
+		Manager.Sounds.Add(new AudioClipsBuilder { ClipName = "Scare Loop", Clip = new AudioClip("Scare Loop", 0.2f) });
+		Wake(Stitches, Shadow);
+		Run(0.1f);
+
+		foreach (int Scare in new[] { 1, 2 })
+		{
+			Manager.MakeJumpScareM();
+			Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+			Run(2f);
+			Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		}
+		Assert.Empty(StandIn.Errors);
+	}
 }
