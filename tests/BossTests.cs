@@ -505,4 +505,52 @@ public class BossTests : StandInTest
 		}
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// The same jump, with the player held in the air just under its top (2.6, out of gravity's
+	// way): the dive meets it while still following its x, in its top quarter, and tosses it; a
+	// moment (0.35 s) later the player is back to exploring, not left tossed for good.
+	[Fact]
+	public void APlayerTossedByTheGrayKidsDiveNearItsTopIsBackToExploringAMomentLater()
+	{
+		GrayKidFightManager Fight = FightStarted(out GameObject Player, out GameObject Kid);
+		GrayKidFightScript Fighter = Kid.GetComponent<GrayKidFightScript>();
+		Explore_Movement Explorer = Player.GetComponent<Explore_Movement>();
+		Fighter.Values[1].ParamValue = 4f;
+		Fighter.Values[(int)GrayKidFightScript.Floats.HighJumpMin].ParamValue = 3f;
+		Fighter.Values[(int)GrayKidFightScript.Floats.HighJumpSpeed].ParamValue = 8f;
+		Fighter.Values[(int)GrayKidFightScript.Floats.SkyDiveSpeed].ParamValue = 8f;
+		Fighter.Values[(int)GrayKidFightScript.Floats.FixedPushForce].ParamValue = 3f;
+		Player.GetComponent<Rigidbody>().useGravity = false;
+		Player.transform.position = new Vector3(4f, 2.6f, 0f);
+
+		Assert.True(RunUntil(() => Explorer.Over_State == Explore_Movement.Player_States.Tossed, 5f));
+		Assert.Equal(GrayKidFightScript.AttackModes.SkyDive, Fighter.CurrMode);
+		Assert.True(Kid.transform.position.y > 3.25f);
+		Run(0.5f);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.Figting, Fight.CurrManage);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// The camera's lower clamp (the follower's MinY, 0 as the scene holds it) is let go for the
+	// opening close-up; once the closing talk is over it is back, so the camera does not go below
+	// the arena's floor for the rest of play.
+	[Fact]
+	public void TheCamerasLowerClampLetGoForTheFightIsBackOnceTheClosingTalkIsOver()
+	{
+		GrayKidFightManager Fight = FightStarted(out GameObject Player, out GameObject Kid);
+		Character_Follow Follower = GameObject.FindWithTag("MainCamera").GetComponent<Character_Follow>();
+		Assert.True(Follower.MinY < -1000f);
+
+		Kid.GetComponent<BossHealthPointsScript>().CurrentHp -= 3;
+		StandIn.Step(1f / 60f);
+		DialogScript Dialogger = Fight.GetComponent<DialogScript>();
+		Dialogger.CurrentDialog = 3;
+		Dialogger.enabled = false;
+		Run(0.05f);
+		Assert.Equal(GrayKidFightManager.GrayManagerStates.Done, Fight.CurrManage);
+		Assert.Equal(0f, Follower.MinY);
+		Assert.False(Follower.IgnoreClampers);
+		Assert.Empty(StandIn.Errors);
+	}
 }
