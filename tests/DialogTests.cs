@@ -298,4 +298,34 @@ public class DialogTests : StandInTest
 		Assert.NotNull(GameObject.Find("Gift(Clone)"));
 		Assert.Empty(StandIn.Errors);
 	}
+
+	[Fact]
+	public void LittleTimsHitSoundPlaysOnceAfterHisTalkEndsAndThePlayerIsGivenBack()
+	{
+		Explore_Movement Explorer = Level(out GameObject Player);
+		Player.AddComponent<PlayerHeatlhScript>().enabled = false;
+		Player.AddComponent<GuiCharacterElements>();
+		Player.AddComponent<GuiCharacterElements2>();
+		Player.AddComponent<GuiCharacterElements3>();
+		GameObject Tim = Root("Little Tim");
+		Tim.transform.position = new Vector3(3f, 0.5f, 0f);
+		DialogBox(Tim);
+		Tim.GetComponent<DialogScript>().Dialogs = Entries(("Tim", "Ouch!"));
+		Tim.AddComponent<tk2dSpriteAnimator>();
+		Tim.AddComponent<AudioSource>();
+		LittleTimDialogsAnim Anim = Tim.AddComponent<LittleTimDialogsAnim>();
+		(Anim.HitsSound, Anim.FinalAnimation, Anim.TargetPosition) = (new AudioClip("Hit", 0.2f), "Tim Sit", Tim.transform.position);
+		Wake(Tim);
+		Run(2f);
+		Assert.True(Tim.GetComponent<DialogScript>().enabled);
+		Assert.Contains("Ouch!", Labels());
+
+		Press(Key.Enter);
+		Run(1f);
+		Assert.False(Tim.GetComponent<DialogScript>().enabled);
+		Run(4f);
+		Assert.Single(StandIn.SoundsStarted, Sound => Sound.Clip == "Hit");
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Empty(StandIn.Errors);
+	}
 }
