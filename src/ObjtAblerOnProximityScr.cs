@@ -87,6 +87,12 @@ public class ObjtAblerOnProximityScr : MonoBehaviour
 
     void InactiveInRangeM()
     {
+        if (DetectableObjt == null)
+        {
+            DetectionState = DetectionStates.Inactive;
+            return;
+        }
+
         Vector2 Obstacle = new(transform.position.x, transform.position.y);
         Vector2 PlayerPoint = new(DetectableObjt.transform.position.x, DetectableObjt.transform.position.y);
 
