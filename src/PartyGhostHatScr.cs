@@ -127,9 +127,9 @@ public class PartyGhostHatScr : MonoBehaviour
             }
             Setted = true;
         }
-        // The int overload of Random.Range excludes the max, so the last name in HatSpriteNames is
-        // never picked; with one name it always picks index 0.
-        CurrHat = Random.Range(0, HatSpriteNames.Length - 1);
+        // The int overload of Random.Range excludes the max, so passing the length lets every name
+        // in HatSpriteNames be picked; with one name it always picks index 0.
+        CurrHat = Random.Range(0, HatSpriteNames.Length);
         Spritter.SetSprite(HatSpriteNames[CurrHat]);
         CurrState = Staters.OnTop;
     }
