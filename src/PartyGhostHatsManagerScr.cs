@@ -39,12 +39,12 @@ public class PartyGhostHatsManagerScr : MonoBehaviour
 
     /// <summary>
     /// Returns the hat tagged "Counting 1" closest to the position, within 1000 units; if none is
-    /// found the newly created component is returned, not null.
+    /// found null is returned.
     /// </summary>
     PartyGhostHatScr GetClosestHatScr(Vector3 Pooser)
     {
         GameObject[] Spuns = GameObject.FindGameObjectsWithTag("Counting 1");
-        PartyGhostHatScr ScrReady = new PartyGhostHatScr();
+        PartyGhostHatScr ScrReady = null;
         float Distanger = 1000;
         for (int I = 0; I < Spuns.Length; I++)
         {
@@ -162,7 +162,7 @@ public class PartyGhostHatsManagerScr : MonoBehaviour
     void AllOkM()
     {
         bool Result = false;
-        if(HatsScrs.Length != 0)
+        if(HatsScrs != null && HatsScrs.Length != 0)
         {
             for (int I = 0; I < HatsScrs.Length; I++)
             {
