@@ -67,6 +67,8 @@ public class PartyGhostShapePatrolsScr : MonoBehaviour
                         PerGhostStartTimeHolder[GhostIndexer].ParamValue + PerRouteTime[CurrProgessStage].ParamValue;
                     SwitchBools[GhostIndexer] = !SwitchBools[GhostIndexer];
                 }
+                else
+                    SwitchBools[GhostIndexer] = false;
             }
             else
             {
