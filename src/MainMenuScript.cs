@@ -2414,8 +2414,8 @@ public class MainMenuScript : MonoBehaviour
                     }
 
                     // After the first request, each following call runs only while
-                    // Screen.currentResolution still equals the size from before the press, trying
-                    // other fullscreen modes and refresh rates in turn.
+                    // Screen.currentResolution still equals Storer. The size change only applies at
+                    // the end of the frame, so Storer is marked as unmatched and they do not run now.
                     if (GotAResu)
                     {
                         Resuter += Adder;
@@ -2424,6 +2424,7 @@ public class MainMenuScript : MonoBehaviour
                         Resolution TempHold = AccesArrey[Resuter];
 
                         Screen.SetResolution(AccesArrey[Resuter].width, AccesArrey[Resuter].height, true, AccesArrey[Resuter].refreshRate);
+                        Storer.width = -1;
                         if (Screen.currentResolution.width == Storer.width)
                         {
                             if (Screen.currentResolution.height == Storer.height)

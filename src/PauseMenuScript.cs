@@ -357,11 +357,11 @@ public class PauseMenuScript : MonoBehaviour
 
                     if (Screen.fullScreen == true)
                     {
-                        DrawManagerScr.Drawer.DrawTextM(AllHashesArray[15], GuiDepth, Color.white, OtherValueRect2, Screen.currentResolution.width + " x " + Screen.currentResolution.height, LettersStyle);
+                        DrawManagerScr.Drawer.DrawTextM(AllHashesArray[17], GuiDepth, Color.white, OtherValueRect2, Screen.currentResolution.width + " x " + Screen.currentResolution.height, LettersStyle);
                     }
                     else
                     {
-                        DrawManagerScr.Drawer.DrawTextM(AllHashesArray[15], GuiDepth, Color.white, new Rect(OtherValueRect2.x + WindowedOffsetX, OtherValueRect2.y, OtherValueRect2.width, OtherValueRect2.height), "Windowed", LettersStyle);
+                        DrawManagerScr.Drawer.DrawTextM(AllHashesArray[17], GuiDepth, Color.white, new Rect(OtherValueRect2.x + WindowedOffsetX, OtherValueRect2.y, OtherValueRect2.width, OtherValueRect2.height), "Windowed", LettersStyle);
                     }
 
                     if (ScreenBlackOvlFab.Mainer != null)
@@ -1079,10 +1079,10 @@ public class PauseMenuScript : MonoBehaviour
                         Resolution Targeted = SystemRezz[RezzBank];
 
                         // First attempt uses the exact entry from Screen.resolutions, including
-                        // its refresh rate. If the size still equals ThePrev, the calls below try
-                        // the same size with other fullscreen modes and with or without the
-                        // refresh rate.
+                        // its refresh rate. The size change only applies at the end of the frame,
+                        // so ThePrev is marked as unmatched and the calls below do not run now.
                         Screen.SetResolution(SystemRezz[RezzBank].width, SystemRezz[RezzBank].height, true, SystemRezz[RezzBank].refreshRate);
+                        ThePrev.width = -1;
 
                         if (Screen.currentResolution.width == ThePrev.width && Screen.currentResolution.height == ThePrev.height)
                         {
@@ -1154,8 +1154,6 @@ public class PauseMenuScript : MonoBehaviour
                             Screen.SetResolution(Targeted.width, Targeted.height, FullScreenMode.MaximizedWindow, Targeted.refreshRate);
                         }
 
-                        // The stored index is the one after any extra step, so it can be one past
-                        // the entry the player saw first.
                         PlayerPrefs.SetInt("HeldRezzIndexer", RezzBank);
                         SwickSwitch = false;
                         
