@@ -61,7 +61,7 @@ public class PicaMeatBallScr : MonoBehaviour
 
     private void OnCollisionEnter(Collision Detektor)
     {
-        if (BallColl != null)
+        if (BallColl != null && OverState != OverStaters.Exploding)
         {
             if (MoveType == MoveTyper.RigidbodyAndAllBouncer)
             {
@@ -217,7 +217,7 @@ public class PicaMeatBallScr : MonoBehaviour
             default:
                 break;
         }
-        Trackingtong.PlayOneShotOnSpecific(GetComponent<AudioSource>(), ExplosionSound);
+        Trackingtong.PlayOneShotOnSpecific(GetComponent<AudioSource>(), BounceSound);
     }
     void BounceM(GameObject Detektor, Collision Sektor)
     {
@@ -303,7 +303,7 @@ public class PicaMeatBallScr : MonoBehaviour
             default:
                 break;
         }
-        Trackingtong.PlayOneShotOnSpecific(GetComponent<AudioSource>(), ExplosionSound);
+        Trackingtong.PlayOneShotOnSpecific(GetComponent<AudioSource>(), BounceSound);
     }
 
 
@@ -317,7 +317,7 @@ public class PicaMeatBallScr : MonoBehaviour
             // bottom of the collider.
             ObjectPool.Recycle(transform);
         }
-        else if (Detektor.gameObject.tag == "Player")
+        else if (Detektor.gameObject.tag == "Player" && OverState != OverStaters.Exploding)
         {
             // Hits only count when the player is in the Normal over-state.
             if (Detektor.gameObject.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Exploring)
