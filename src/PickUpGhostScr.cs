@@ -99,6 +99,9 @@ public class PickUpGhostScr : MonoBehaviour
         {
             Minator.Play(Anims[5].Text);
         }
+        StartPos = transform.position;
+        Values[1].ParamValue = Time.time;
+        Values[0].ParamValue = Values[1].ParamValue + UnityEngine.Random.Range(Values[13].ParamValue, Values[14].ParamValue);
         // The hat is released in mid-air: it falls under gravity from where the ghost let go.
         CurrHat.GetComponent<Rigidbody>().velocity = Vector3.zero;
         CurrHat.GetComponent<Rigidbody>().useGravity = true;
@@ -109,7 +112,7 @@ public class PickUpGhostScr : MonoBehaviour
     void SadLeaveM()
     {
         Vector3 TargetPos = StartPos;
-        if (Minator.IsPlaying(Anims[0].Text) || Minator.IsPlaying(Anims[2].Text))
+        if (Minator.IsPlaying(Anims[4].Text))
         {
             TargetPos = new Vector3(TargetPos.x + Values[15].ParamValue, TargetPos.y + Values[16].ParamValue, transform.position.z);
         }
