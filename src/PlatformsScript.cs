@@ -28,7 +28,11 @@ public class PlatformsScript : MonoBehaviour
     void Start ()
     {
         // Looks up the player by the exact object name "Main Character(Clone)".
-        Checker = GameObject.Find ("Main Character(Clone)").GetComponent<Explore_Movement>();
+        GameObject Player = GameObject.Find ("Main Character(Clone)");
+        if (Player != null)
+        {
+            Checker = Player.GetComponent<Explore_Movement>();
+        }
     }
     
     // Update is called once per frame
@@ -36,7 +40,15 @@ public class PlatformsScript : MonoBehaviour
     {
         if (Checker == null)
         {
-            Checker = GameObject.Find ("Main Character(Clone)").GetComponent<Explore_Movement>();
+            GameObject Player = GameObject.Find ("Main Character(Clone)");
+            if (Player != null)
+            {
+                Checker = Player.GetComponent<Explore_Movement>();
+            }
+        }
+        if (Checker == null)
+        {
+            return;
         }
         if (Checker.Exp_State == Explore_Movement.Exploring_States.Airborne && !Checker.Falling) 
         {
