@@ -62,6 +62,8 @@ public class PlayerHeatlhScript : MonoBehaviour
 
     bool GameEnder = false;
 
+    Coroutine StatusDamageRoutine;
+
     void Awake()
     {
         GameEnder = false;
@@ -167,7 +169,7 @@ public class PlayerHeatlhScript : MonoBehaviour
 
             // The game-over script is enabled 1.9 seconds after death; GameEnder stops a second
             // start.
-            if (!GetComponent<GameOverPlayerScript>().enabled && !GetComponent<GameOverPlayerScript>().UsedDone)
+            if (!GameEnder && !GetComponent<GameOverPlayerScript>().enabled && !GetComponent<GameOverPlayerScript>().UsedDone)
             {
                 StartCoroutine(WaitForOverMenu());
 
@@ -380,10 +382,17 @@ public class PlayerHeatlhScript : MonoBehaviour
             GetComponent<tk2dSprite>().color = Color.white;
 
             StopAllCoroutines();
+
+            GameEnder = false;
         }
 
         else
         {
+            Scared = false;
+            Explorer.ForcedWalk = false;
+
+            if (StatusDamageRoutine != null) { StopCoroutine(StatusDamageRoutine); }
+
             // Only one status shows at a time: every particle is hidden before the matching one is
             // shown.
             for (int i = 0; i < StatusBuilders.Count; i++)
@@ -408,7 +417,7 @@ public class PlayerHeatlhScript : MonoBehaviour
 
                     if (SpriteComponent.color != StatusBuilders[i].StatusColor) { SpriteComponent.color = StatusBuilders[i].StatusColor; }
 
-                    if (StatusBuilders[i].StatusWaitTime > 0.5f) { StartCoroutine(StatusDamageMethod()); }
+                    if (StatusBuilders[i].StatusWaitTime > 0.5f) { StatusDamageRoutine = StartCoroutine(StatusDamageMethod()); }
 
                     break;
                 }
@@ -419,8 +428,8 @@ public class PlayerHeatlhScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Deals TempDamage every TempTime seconds and restarts itself; only StopAllCoroutines on
-    /// return to Normal ends it.
+    /// Deals TempDamage every TempTime seconds and restarts itself; it ends on return to Normal or
+    /// on a change to another status.
     /// </summary>
     IEnumerator StatusDamageMethod()
     {
@@ -449,7 +458,7 @@ public class PlayerHeatlhScript : MonoBehaviour
             GetComponent<HudAlphaManager>().CallHudM();
         }
 
-        StartCoroutine(StatusDamageMethod());
+        StatusDamageRoutine = StartCoroutine(StatusDamageMethod());
     }
 
     void DangerEnabler()
