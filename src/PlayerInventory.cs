@@ -430,6 +430,8 @@ public class PlayerInventory : MonoBehaviour { //Iventory
 		ButtonsGuideRect.x = BounceVals[9].ParamValue + BounceVals[5].ParamValue * BounceCurve.Evaluate(0);
 		CoinRect.x = BounceVals[10].ParamValue + BounceVals[5].ParamValue * BounceCurve.Evaluate(0);
 		MoneyRect.x = BounceVals[11].ParamValue + BounceVals[5].ParamValue * BounceCurve.Evaluate(0);
+		TabKeysGuideRect.x = BounceVals[12].ParamValue + BounceVals[5].ParamValue * BounceCurve.Evaluate(0);
+		TabButtGuideRect.x = BounceVals[13].ParamValue + BounceVals[5].ParamValue * BounceCurve.Evaluate(0);
 
 		ShieldActM();
 	}
