@@ -261,7 +261,10 @@ public class PlayerStaminaManagerScr : MonoBehaviour
                     {
                         ChunkScr.CurrState = FlashyStaminaFabScr.Staters.InPool;
                         ObjectPool.Recycle<Transform>(Counters[b].transform);
-                        Chunks[Chunks.Count - 1].CanConsume = true;
+                        if (Chunks.Count > 0)
+                        {
+                            Chunks[Chunks.Count - 1].CanConsume = true;
+                        }
                         SoundChunkFeedingM();
                         break;
                     }
