@@ -96,6 +96,7 @@ public class PoladroidBombFabScr : MonoBehaviour
             PlayerS = GameObject.FindWithTag("Player");
             Explorer = PlayerS.GetComponent<Explore_Movement>();
         }
+        Minator.AnimationCompleted = null;
         //Collisions & Colliders
         Trackingtong.ObjectCheckDisabler(HitMeObjt);
         DamagedItter = false;
