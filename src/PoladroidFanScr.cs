@@ -61,7 +61,7 @@ public class PoladroidFanScr : MonoBehaviour
         // new span does not rotate.
         if(Tir > MaxTimeHolder) {StartTimeHolder = Tir; MaxTimeHolder = StartTimeHolder + UnityEngine.Random.Range(MinRottTime, MaxRottTime); RottOffset = UnityEngine.Random.Range(MinRottOffset,MaxRottOffset);  }
         else
-        { transform.localRotation = Quaternion.Euler(0f, 0f, BaseRott + (RottOffset * Curver.Evaluate(Mathf.InverseLerp(StartTimeHolder, MaxTimeHolder, Tir)*.5f))); }
+        { transform.localRotation = Quaternion.Euler(0f, 0f, BaseRott + (RottOffset * .5f * Curver.Evaluate(Mathf.InverseLerp(StartTimeHolder, MaxTimeHolder, Tir)))); }
     }
     void NormalWorkM()
     {
