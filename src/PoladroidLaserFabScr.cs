@@ -32,8 +32,8 @@ public class PoladroidLaserFabScr : MonoBehaviour
     float WaitToFade = 2.0f;
     /// <summary>
     /// Each false entry absorbs one non-player impact and is then set true; the shot stops only
-    /// once every entry is true. The flags are never cleared in the shown code, so later pooled
-    /// reuses stop on the first non-player hit.
+    /// once every entry is true. The flags are cleared in OnEnable, so every pooled reuse starts
+    /// with the full set.
     /// </summary>
     public bool[] IgnoredCollisions;
     bool HittedPlayer;
@@ -100,6 +100,10 @@ public class PoladroidLaserFabScr : MonoBehaviour
             Explorer = PlayerS.GetComponent<Explore_Movement>();
         }
         HittedPlayer = false;
+        for (int x = 0; x < IgnoredCollisions.Length; x++)
+        {
+            IgnoredCollisions[x] = false;
+        }
         StartState = Explorer.CurrBattleState;
         // Every enemy tagged Enemy needs an EnemyHealthPointsScript, or GetComponent returns null
         // and this loop throws. With several PolaDroids in combat, the last one found owns the
