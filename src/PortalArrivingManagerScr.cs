@@ -115,6 +115,7 @@ public class PortalArrivingManagerScr : MonoBehaviour
     }
     void AppearingDelgator(tk2dSpriteAnimator Minator, tk2dSpriteAnimationClip Clipper)
     {
+        PlayerMinator.AnimationCompleted = null;
         PlayerMinator.Play(FloatingAnim);
         Values[(int)Valuers.Current].ParamValue = Time.time;
         Values[(int)Valuers.Start].ParamValue = Values[(int)Valuers.Current].ParamValue;
