@@ -695,9 +695,9 @@ public class PortraitManagerScript : MonoBehaviour
                 CurrMode = Modes.AppearingMemento;
             }
         }
-        // This cancel check also runs on the frame of an offering. Pressing both buttons at once
-        // would end the appearing state early by returning to Idle.
-        if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 1"))
+        // This cancel check is skipped on the frame of an offering. Pressing both buttons at once
+        // keeps the appearing state running.
+        if (CurrMode == Modes.Offering && NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 1"))
         {
             Explorert.Over_State = Explore_Movement.Player_States.Exploring;
             CurrMode = Modes.Idle;
