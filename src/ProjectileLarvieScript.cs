@@ -118,9 +118,9 @@ public class ProjectileLarvieScript : MonoBehaviour
         Vector3 ClonedShot = ShotVector;
         ShotVector = Vector3.zero;
         ShotVector = Vector3.Reflect(ClonedShot, Pointer.normal);
-        // Acceleration mode applies the force for a single step only, so the speed after a bounce
-        // is much lower than the launch speed.
-        this.GetComponent<Rigidbody>().AddForce(ShotVector * Speed, ForceMode.Acceleration);
+        // VelocityChange mode applies the push at once, so the speed after a bounce matches
+        // the launch speed.
+        this.GetComponent<Rigidbody>().AddForce(ShotVector * Speed, ForceMode.VelocityChange);
     }
     /// <summary>
     /// The projectile goes back to the pool DisappTime seconds after the explosion animation ends.
