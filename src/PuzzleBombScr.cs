@@ -203,7 +203,7 @@ public class PuzzleBombScr: MonoBehaviour
 		{
 			// Shrinks by a fixed amount per frame, not scaled by deltaTime; once x reaches 0 or
 			// less the next frame takes the recycle branch.
-			CurrSizer -= new Vector3(GrowSpeed, GrowSpeed, GrowSpeed);
+			CurrSizer -= new Vector3(ShrinkSpeed, ShrinkSpeed, ShrinkSpeed);
 			SphereTrans.localScale = CurrSizer;
 		}
 		else//Destroy
