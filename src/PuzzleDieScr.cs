@@ -50,6 +50,7 @@ public class PuzzleDieScr: MonoBehaviour
 	/// </summary>
 	public float VelocityThresh;
 	public float AngularVelocityThresh;
+	private bool HasStepped;
 
 	//Drop holders
 	public int LifeDropCureAmount;
@@ -120,6 +121,7 @@ public class PuzzleDieScr: MonoBehaviour
 		//Roll for fade and begin state
 		FadeSpeed = UnityEngine.Random.Range(MinFadeSpeed, MaxFadeSpeed);
 		CurrState = Staters.Falling;
+		HasStepped = false;
 		//Rolls a size
 		SizeHolder = UnityEngine.Random.Range(MinSizer, MaxSizer);
 		//Rolls for spin speed
@@ -146,9 +148,9 @@ public class PuzzleDieScr: MonoBehaviour
 		{
 			for (int i = 0; i < Rendert.Length; i++)
 			{
-				if(Rendert[i] != null && Rendert[i].material != ToMakeMat)
+				if(Rendert[i] != null && Rendert[i].sharedMaterial != ToMakeMat)
 				{
-					Rendert[i].material = ToMakeMat;
+					Rendert[i].sharedMaterial = ToMakeMat;
 				}
 			}
 		}
@@ -158,9 +160,9 @@ public class PuzzleDieScr: MonoBehaviour
 	{
 		if(Rendert != null)
 		{
-			if(Rendert.material != ToMakeMat)
+			if(Rendert.sharedMaterial != ToMakeMat)
 			{
-				Rendert.material = ToMakeMat;
+				Rendert.sharedMaterial = ToMakeMat;
 			}
 		}
 	}
@@ -170,6 +172,7 @@ public class PuzzleDieScr: MonoBehaviour
 	{
 		// Adds one extra gravity step every physics tick on top of the Rigidbody's own gravity.
 		GetComponent<Rigidbody>().velocity += (Physics.gravity * .02f);
+		HasStepped = true;
 	}
 
 	//General state function
@@ -229,7 +232,7 @@ public class PuzzleDieScr: MonoBehaviour
 	private void FallSwitcherM()
 	{
 		//These both need to be zero realistically, the zero velocity we need is x,y and z, and the zero angular velocity we need is only x and z		
-		if (GetComponent<Rigidbody>().velocity.magnitude <= VelocityThresh)
+		if (HasStepped && GetComponent<Rigidbody>().velocity.magnitude <= VelocityThresh)
 		{
 			if (GetComponent<Rigidbody>().angularVelocity.magnitude <= AngularVelocityThresh)
 			{
