@@ -26,6 +26,7 @@ public class PuzzleDyingRayScr: MonoBehaviour
 	/// </summary>
 	private float PosOffsetter;
 	private float ColorTimeHolder;
+	private bool GrowDone;
 
 	//Ray color holder
 	public Color[] RayColors;
@@ -75,12 +76,13 @@ public class PuzzleDyingRayScr: MonoBehaviour
 	private void GrowingM()
 	{
 		float NowTime = Time.time;
-		// Growth stops once the deadline passes, so the last frame before it sets the final size.
-		if(Time.time <= MaxTimeHolder)
+		// Growth stops after the first frame at or past the deadline, which sets the final size.
+		if(!GrowDone)
 		{
 			float TimeCatcher = Mathf.InverseLerp(StartTimeHolder, MaxTimeHolder, NowTime);
 			transform.localScale = Vector3.Lerp(new Vector3(1.0f, 1.0f, 1.0f), Sizer, TimeCatcher);
 			transform.localPosition = StartPos + ((-transform.up * (PosOffsetter * TimeCatcher)));
+			GrowDone = NowTime >= MaxTimeHolder;
 		}
 	}
 }
