@@ -178,6 +178,7 @@ public class PuzzleFloatScr : MonoBehaviour
     {
         CurrState = ToMake;
         PreState = ToMake;
+        TimeHolderMakerM();
     }
 
     public enum Floaters
