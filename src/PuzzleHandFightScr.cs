@@ -729,9 +729,9 @@ public class PuzzleHandFightScr : MonoBehaviour
                 {
                     if (FacingDirection == PuzzleFightManagerScr.FacingDirections.BackToCamera)
                     {
-                        // The 1.5 factor scales the world coordinate itself, not the offset, so
-                        // its effect depends on where the arena sits relative to the origin.
-                        Vectur = new Vector3(PlayerS.transform.position.x, Vectur.y, Vectur.z * 1.5f);
+                        // The 1.5 factor scales the offset from the player, so its effect does not
+                        // depend on where the arena sits relative to the origin.
+                        Vectur = new Vector3(PlayerS.transform.position.x, Vectur.y, PlayerS.transform.position.z + (Vectur.z - PlayerS.transform.position.z) * 1.5f);
                     }
                     else
                     {
@@ -743,7 +743,7 @@ public class PuzzleHandFightScr : MonoBehaviour
                 {
                     if (FacingDirection == PuzzleFightManagerScr.FacingDirections.BackToCamera)
                     {
-                        Vectur = new Vector3(Vectur.x * 1.5f, Vectur.y, PlayerS.transform.position.z);
+                        Vectur = new Vector3(PlayerS.transform.position.x + (Vectur.x - PlayerS.transform.position.x) * 1.5f, Vectur.y, PlayerS.transform.position.z);
                     }
                     else
                     {
@@ -841,9 +841,9 @@ public class PuzzleHandFightScr : MonoBehaviour
         if (FacingDirection == PuzzleFightManagerScr.FacingDirections.FaceToCamera
             || FacingDirection == PuzzleFightManagerScr.FacingDirections.BackToCamera)
         {
-            // InverseLerp is clamped to 0..1. If Values[2] is not later than Values[1], it returns
-            // 0 or 1 and the tilt jumps instead of easing.
-            float Lerper = Mathf.InverseLerp(Values[1].ParamValue, Values[2].ParamValue, CurrTiem);
+            // InverseLerp is clamped to 0..1, so the tilt eases from Values[1] to the window end
+            // in Values[0] and then holds.
+            float Lerper = Mathf.InverseLerp(Values[1].ParamValue, Values[0].ParamValue, CurrTiem);
 
             if (!Spritter.FlipX)
             {
@@ -927,6 +927,10 @@ public class PuzzleHandFightScr : MonoBehaviour
     }
     private void SmashingPreppingDelgator(tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper)
     {
+        if (CurrState != Staters.SmashPrepping)
+        {
+            return;
+        }
         if (FacingDirection != PuzzleFightManagerScr.FacingDirections.BackToCamera)
         {
             PreDirection = PuzzleFightManagerScr.FacingDirections.BackToCamera;
@@ -1062,6 +1066,10 @@ public class PuzzleHandFightScr : MonoBehaviour
 
     private void RocketPreppingDelgator(tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper)
     {
+        if (CurrState != Staters.RocketPrepping)
+        {
+            return;
+        }
         if (FacingDirection != PuzzleFightManagerScr.FacingDirections.BackToCamera)
         {
             PreDirection = PuzzleFightManagerScr.FacingDirections.BackToCamera;
@@ -1080,10 +1088,6 @@ public class PuzzleHandFightScr : MonoBehaviour
         Values[0].ParamValue = Values[1].ParamValue + Random.Range(Values[8].ParamValue, Values[9].ParamValue);
 
         Values[13].ParamValue = Random.Range(Values[10].ParamValue, Values[11].ParamValue);
-
-        // ReduceMomory is charged here and again in MakeRocketM for the same rocket, with the same
-        // Values[36].
-        Manager.ReduceMomory(Values[36].ParamValue);
 
         Trackingtong.PlayLoopedOnSpecific(GetComponent<AudioSource>(), Sounds[1].Clip);
 
@@ -1278,10 +1282,11 @@ public class PuzzleHandFightScr : MonoBehaviour
                 break;
         }
 
-        // As soon as the other hand leaves RocketPrepping, this one starts its own prep and plays
-        // the prep sound.
+        // As soon as the other hand leaves RocketPrepping, this one is charged, starts its own
+        // prep and plays the prep sound.
         if (OtherHandScr.CurrState != Staters.RocketPrepping)
         {
+            Manager.ReduceMomory(Values[36].ParamValue);
             Trackingtong.TrySinglePlayOnObjtOrSecond(this.gameObject, Sounds[0].Clip);
             CurrState = Staters.RocketPrepping;
         }
