@@ -400,6 +400,8 @@ public class PuzzleHatFightScr : MonoBehaviour
                     TesterLocation = new Vector3(Triher.MiddleX - (Elonger * 1.5f), TesterLocation.y, TesterLocation.z);
                 }
 
+                CurrPos = new Vector3(TesterLocation.x, PlayerPos.y, TesterLocation.z);
+
                 break;
         }
     }
