@@ -520,10 +520,10 @@ public class PuzzleHeadFightScr : MonoBehaviour
     private void CreateShockWaveM()
     {
         // The wave spawns at the arena collider's top surface, and only when the head's bottom has
-        // reached or gone below that surface.
+        // come down to within the drop limit of that surface.
         float ArenaHeight = Manager.PosHandler.BattleArena.GetComponent<Collider>().bounds.max.y;
         float CurrentHeight = GetComponent<Collider>().bounds.min.y;
-        if (CurrentHeight <= ArenaHeight)
+        if (CurrentHeight <= ArenaHeight + Values[11].ParamValue)
         {
             Trackingtong.PlayOneShotOnSpecific(GetComponent<AudioSource>(), Sounds[0].Clip);
             ObjectPool.Spawn(ShockwaveFab, new Vector3(this.transform.position.x, ArenaHeight, this.transform.position.z));
@@ -539,7 +539,7 @@ public class PuzzleHeadFightScr : MonoBehaviour
     public void MakeShockwavingM()
     {
         float Timer = Time.time;
-        Values[12].ParamValue = Manager.PosHandler.BattleArena.transform.position.y;
+        Values[12].ParamValue = Manager.PosHandler.BattleArena.GetComponent<Collider>().bounds.max.y;
         Values[1].ParamValue = Timer;
         Values[0].ParamValue = Values[1].ParamValue + UnityEngine.Random.Range(Values[2].ParamValue, 
             Values[3].ParamValue);
