@@ -15,13 +15,20 @@ public class PuzzleHeadNumbersFloat : MonoBehaviour
     Vector3 InitialPos;
     public Component Texter;
     public float DispDisper = 0.18f;
+    int NumberStamp;
+    string LastText;
     IEnumerator FloatingNumber()
     {
         // Moves the text up once when the coroutine starts, then waits and restores the blank
-        // text. A new coroutine is started on every frame the text differs from blank.
+        // text unless a newer number has been shown since. A new coroutine is started on every
+        // frame the text differs from blank.
+        int stamp = NumberStamp;
         transform.Translate(Vector2.up * Time.deltaTime * 0.035f);
         yield return new WaitForSeconds(DispDisper);
-        GetComponent<TextMesh>().text = BlankText;
+        if (stamp == NumberStamp)
+        {
+            GetComponent<TextMesh>().text = BlankText;
+        }
     }
 
     void Start()
@@ -38,6 +45,11 @@ public class PuzzleHeadNumbersFloat : MonoBehaviour
     void Update()
     {
         TextCheck = GetComponent<TextMesh>().text;
+        if (TextCheck != LastText)
+        {
+            NumberStamp++;
+            LastText = TextCheck;
+        }
         if (TextCheck != BlankText)
         {
             StartCoroutine(FloatingNumber());
@@ -54,7 +66,7 @@ public class PuzzleHeadNumbersFloat : MonoBehaviour
                         Recipient.transform.position.y + 0.5f, Recipient.transform.position.z);
                     break;
                 case PuzzleFightManagerScr.FacingDirections.LeftSideToCamera:
-                    InitialPos = new Vector3(Recipient.transform.position.x - 0.8f,
+                    InitialPos = new Vector3(Recipient.transform.position.x + 0.8f,
                         Recipient.transform.position.y + 0.5f, Recipient.transform.position.z);
                     break;
             }
