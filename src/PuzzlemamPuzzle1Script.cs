@@ -48,6 +48,7 @@ public class PuzzlemamPuzzle1Script : MonoBehaviour
     void Start()
     {
         Animatoria = GetComponent<tk2dSpriteAnimator>();
+        Player = GameObject.FindGameObjectWithTag("Player");
         PlayerHere = false;
     }
     void Update()
@@ -77,6 +78,7 @@ public class PuzzlemamPuzzle1Script : MonoBehaviour
                     // Stops a pending WaitToActMethod so it can't change the state to Acting
                     // during the presentation.
                     StopAllCoroutines();
+                    Animatoria.AnimationCompleted = PresentingCompleteDelegate;
                     Animatoria.Play(PresentingAnim);
                 }
                 break;
