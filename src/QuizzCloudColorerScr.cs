@@ -17,7 +17,8 @@ public class QuizzCloudColorerScr : MonoBehaviour
     void Start()
     {
         Spritter = GetComponent<tk2dSprite>();
-        ColorerManager = GameObject.Find("SkyBox Color Modder Scr").GetComponent<QuizzSceneSkyColorChangerScr>();
+        GameObject ManagerObj = GameObject.Find("SkyBox Color Modder Scr");
+        if (ManagerObj != null) { ColorerManager = ManagerObj.GetComponent<QuizzSceneSkyColorChangerScr>(); }
     }
     void Update()
     {
@@ -39,7 +40,7 @@ public class QuizzCloudColorerScr : MonoBehaviour
     void ColorChangingM()
     {
         // Keeps looking up the manager by object name until it exists.
-        if (ColorerManager == null) { ColorerManager = GameObject.Find("SkyBox Color Modder Scr").GetComponent<QuizzSceneSkyColorChangerScr>(); }
+        if (ColorerManager == null) { GameObject ManagerObj = GameObject.Find("SkyBox Color Modder Scr"); if (ManagerObj != null) { ColorerManager = ManagerObj.GetComponent<QuizzSceneSkyColorChangerScr>(); } }
         else
         {
             Color HolderColor = Spritter.color;
