@@ -53,13 +53,13 @@ public class QuizzSceneSkyColorChangerScr : MonoBehaviour{
     /// One index serves both arrays, so OtherColors needs at least as many entries as Colors.
     /// </summary>
     private Color MakeColor(){
-        int Col = Random.Range(0, Colors.Length-1);
+        int Col = Random.Range(0, Colors.Length);
         OtherCurrColor = OtherColors[Col];
         return Colors[Col];
     }
 
     private Color MakeColor2(){
-        int Col = Random.Range(0, Colors.Length-1);
+        int Col = Random.Range(0, Colors.Length);
         OtherTargetColor = OtherColors[Col];
         return Colors[Col];
     }
