@@ -95,7 +95,7 @@ public class QuizzStallScr : MonoBehaviour{
 		switch(CurrState){default: return;
 
             case Staters.Inactive: InactiveM(); return;
-            case Staters.SettingPlayer: KeepPlayerAtM(); return;
+            case Staters.SettingPlayer: SettingM(); KeepPlayerAtM(); return;
             case Staters.HoldingPlayer: KeepPlayerAtM(); return;
 
 		}

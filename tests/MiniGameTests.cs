@@ -101,6 +101,7 @@ public class MiniGameTests : StandInTest
 		GameObject QuizObjt = Root("Quizz Manager");
 		Quiz = QuizObjt.AddComponent<QuizzManagerScr>();
 		Quiz.PlayerStall = Stall;
+		Stall.Manager = Quiz;
 		Quiz.PuzzleManStand = Host;
 		Quiz.DialogObjt = DialogObjt;
 		Quiz.Dusters = Child(QuizObjt, "Dusters");
