@@ -9,6 +9,6 @@ public class RandomFramePropStarterScr : MonoBehaviour{
     void OnEnable(){
         tk2dSpriteAnimator Amminator = GetComponent<tk2dSpriteAnimator>();
         Amminator.Play();
-        Amminator.PlayFromFrame(Amminator.CurrentClip, Random.Range(0, Amminator.CurrentClip.frames.Length-1));
+        Amminator.PlayFromFrame(Amminator.CurrentClip, Random.Range(0, Amminator.CurrentClip.frames.Length));
     }
 }
