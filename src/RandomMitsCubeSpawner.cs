@@ -54,9 +54,9 @@ public class RandomMitsCubeSpawner : MonoBehaviour
         MaxZ2 = ArenaPlat.bounds.max.z + FarOffset;
         MinZ2 = ArenaPlat.bounds.max.z + CloseOffset;
 
-        // The height band is measured from the collider's center.y plus the two offsets.
-        MinY = ArenaPlat.center.y + SmallOffsetY;
-        MaxY = ArenaPlat.center.y + BigOffsetY;
+        // The height band is measured from the collider's world bounds center.y plus the two offsets.
+        MinY = ArenaPlat.bounds.center.y + SmallOffsetY;
+        MaxY = ArenaPlat.bounds.center.y + BigOffsetY;
     }
     
     // Update is called once per frame
@@ -72,13 +72,13 @@ public class RandomMitsCubeSpawner : MonoBehaviour
             // the inner edges of the side bands.
             switch(Trackingtong.RandomizerMethod(4, 0, 4000, 0)){
                 case(0):
-                    ObjectPool.Spawn(MitCube, new Vector3( Random.Range(MinX1, MaxX1), Random.Range(MinY, MaxY), Random.Range(MaxZ1, MaxZ2) )); break;
+                    ObjectPool.Spawn(MitCube, new Vector3( Random.Range(MinX1, MaxX1), Random.Range(MinY, MaxY), Random.Range(MaxZ1, MinZ2) )); break;
                 case(1):
-                    ObjectPool.Spawn(MitCube, new Vector3( Random.Range(MinX2, MaxX2), Random.Range(MinY, MaxY), Random.Range(MaxZ1, MaxZ2) )); break;
+                    ObjectPool.Spawn(MitCube, new Vector3( Random.Range(MinX2, MaxX2), Random.Range(MinY, MaxY), Random.Range(MaxZ1, MinZ2) )); break;
                 case(2):
-                    ObjectPool.Spawn(MitCube, new Vector3( Random.Range(MaxX1, MaxX2), Random.Range(MinY, MaxY), Random.Range(MinZ1, MaxZ1) )); break;
+                    ObjectPool.Spawn(MitCube, new Vector3( Random.Range(MaxX1, MinX2), Random.Range(MinY, MaxY), Random.Range(MinZ1, MaxZ1) )); break;
                 case(3):
-                    ObjectPool.Spawn(MitCube, new Vector3( Random.Range(MaxX1, MaxX2), Random.Range(MinY, MaxY), Random.Range(MinZ2, MaxZ2) )); break;
+                    ObjectPool.Spawn(MitCube, new Vector3( Random.Range(MaxX1, MinX2), Random.Range(MinY, MaxY), Random.Range(MinZ2, MaxZ2) )); break;
             }
             // Maxtime starts at 0, so the first spawn happens on the first frame.
             Maxtime = Time.time + WaitTime;
