@@ -173,6 +173,8 @@ public class RunningListCommiterFabScr : MonoBehaviour{
 
 		List<PrefsBuilderScript> SubListContainer = new List<PrefsBuilderScript>();
 
+		SubLister.Clear();
+
 		for(int i = 0;i < ListSplitterAmount;i++){
 
 			SubLister.Add(new PrefBuilderListHolder());
@@ -379,7 +381,7 @@ public class RunningListCommiterFabScr : MonoBehaviour{
 	/// </summary>
 	void RunListPrefM(List<StringsBuilder> Listt,ref int Counter,ref bool DoneBool){
 
-		bool Check = false;
+		bool Check = Counter >= Listt.Count;
 
 		for(int i = Counter;i < Listt.Count;i++){
 
