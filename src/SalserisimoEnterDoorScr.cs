@@ -220,14 +220,14 @@ public class SalserisimoEnterDoorScr : MonoBehaviour
         switch(Manager.FightDamageLevel)
         {
             case 0:
-                TargetPosition = TargetPositionsLevel1[Random.Range(0, TargetPositionsLevel1.Length - 1)];
+                TargetPosition = TargetPositionsLevel1[Random.Range(0, TargetPositionsLevel1.Length)];
                 ToLights = TransitionerLights.InsideDryLights;
                 Manager.CurrInsideState = SalserissimoManagerScr.InsidesStates.FirstIn;
                 Manager.PreInsideState = SalserissimoManagerScr.InsidesStates.FirstIn;
                 break;
 
             case 1:
-                TargetPosition = TargetPositionsLevel1[Random.Range(0, TargetPositionsLevel1.Length - 1)];
+                TargetPosition = TargetPositionsLevel1[Random.Range(0, TargetPositionsLevel1.Length)];
                 // This path switches the puzzle object off, while the button path in tier 1
                 // switches it on.
                 if (PuzzleMan != null) PuzzleMan.SetActive(false);
@@ -237,14 +237,14 @@ public class SalserisimoEnterDoorScr : MonoBehaviour
                 break;
 
             case 2:
-                TargetPosition = TargetPositionsLevel2[Random.Range(0, TargetPositionsLevel2.Length-1)];
+                TargetPosition = TargetPositionsLevel2[Random.Range(0, TargetPositionsLevel2.Length)];
                 ToLights = TransitionerLights.InsideDryLights;
                 Manager.CurrInsideState = SalserissimoManagerScr.InsidesStates.SecondIn;
                 Manager.PreInsideState = SalserissimoManagerScr.InsidesStates.SecondIn; 
                 break;
 
             case 3:
-                TargetPosition = TargetPositionsLevel3[Random.Range(0, TargetPositionsLevel3.Length - 1)];
+                TargetPosition = TargetPositionsLevel3[Random.Range(0, TargetPositionsLevel3.Length)];
                 ToLights = TransitionerLights.InsideWetLights;
                 Manager.CurrInsideState = SalserissimoManagerScr.InsidesStates.ThirdIn;
                 Manager.PreInsideState = SalserissimoManagerScr.InsidesStates.ThirdIn;
