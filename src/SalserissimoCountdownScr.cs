@@ -81,7 +81,7 @@ public class SalserissimoCountdownScr : MonoBehaviour
 
 
         // Remaining seconds are rounded: 75 shows "1:15", 67 shows "1:07" and 8 shows "0:08".
-        if (Mathf.RoundToInt(EndTime - Time.time) > 60)
+        if (Mathf.RoundToInt(EndTime - Time.time) >= 60)
         {
             if (Mathf.RoundToInt(EndTime - 60 - Time.time) > 9)
             {
