@@ -586,10 +586,10 @@ public class SalserissimoManagerScr : MonoBehaviour
     {
         Trackingtong.PlayOneShotOnSecondary(Sounds[17].Clip);
         // Health is refilled only if adding Values[48] stays within MaxHealth. The refill writes
-        // the current SalserissimoHealth, not health plus the amount.
+        // health plus the amount.
         if (SalserissimoHealth + Mathf.RoundToInt(Values[48].ParamValue) <= MaxHealth)
         {
-            HealthFillerM2(SalserissimoHealth);
+            HealthFillerM2(SalserissimoHealth + Mathf.RoundToInt(Values[48].ParamValue));
         }
         CurrBackState = BackCombatStates.Dancing;
     }
@@ -1558,7 +1558,7 @@ public class SalserissimoManagerScr : MonoBehaviour
         {
             if (MusicBoxSource.isPlaying)
             {
-                DancingTime = Values[31].ParamValue - Values[30].ParamValue;
+                DancingTime = Values[31].ParamValue - TimeExplo;
                 StartDanceTime = TimeExplo;
                 EndDanceTime = Values[31].ParamValue;
                 TimeFract = (DancingTime / DancingFractioner);
