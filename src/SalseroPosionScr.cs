@@ -74,7 +74,7 @@ public class SalseroPosionScr : MonoBehaviour {
 
     void FadingOutM() {
 
-        if(Spritter.color == TargetColor) {
+        if(Spritter.color == Color.white) {
 
             if (!Particler.IsAlive()) {
 
