@@ -159,7 +159,9 @@ public class SameSceneDoorScript : MonoBehaviour {
                 if (PlayerHere && Inputter.Over_State == Explore_Movement.Player_States.Exploring && Inputter.Exp_State == Explore_Movement.Exploring_States.Grounded) {
                     if (PlayerS.GetComponent<Rigidbody>().velocity.x == 0) {
                         if (NewInputListenerTaltezoScr.Instance.CheckIfButtonDownM("joystick button 2")) {
-                            Inputter.Over_State = Explore_Movement.Player_States.Paused;
+                            if (!SpecialStater) {
+                                Inputter.Over_State = Explore_Movement.Player_States.Paused;
+                            }
                             CurrState = TeleporterStates.FadingIn;
                         }
                     }
