@@ -143,13 +143,13 @@ public class SaveAlbumManagerSCr : MonoBehaviour {
 
     public void MakeSongM() {
         // The song number is the saved pref minus one, matched as the prefix "N-" in the clip
-        // name. For example, a pref of 3 finds a clip whose name contains "2-". Matching is
-        // Contains, so it also hits "12-" and the first match in list order wins.
+        // name. For example, a pref of 3 finds a clip whose name starts with "2-". Matching is
+        // on the start of the name, so it does not hit "12-".
         string SongName = (PlayerPrefs.GetInt(CustomMusicPref.PrefName) - 1).ToString();
         AudioClip[] RawSongs = Resources.LoadAll<AudioClip>("Music/Juke Box Songs");
         if (RawSongs.Length != 0) {
             for (int i = 0; i < RawSongs.Length; i++) {
-                if (RawSongs[i].name.Contains(SongName + "-")) {
+                if (RawSongs[i].name.StartsWith(SongName + "-")) {
                     Trackingtong.MakeTotalMusicBoxPlay(RawSongs[i], true, true, true);
                     break;
                 }
@@ -166,7 +166,7 @@ public class SaveAlbumManagerSCr : MonoBehaviour {
         List<string> SongToSearchIn = new List<string>();
         if (SongNamesArray.Count > 0) {
             for (int i = 0; i < SongNamesArray.Count; i++) {
-                if (SongNamesArray[i].Contains(SongName + "-")) {
+                if (SongNamesArray[i].StartsWith(SongName + "-")) {
                     Trackingtong.MakeTotalMusicBoxPlay(Resources.Load<AudioClip>("Music/Juke Box Songs/" + SongNamesArray[i]), true, true, true);
                     break;
                 }
@@ -184,7 +184,7 @@ public class SaveAlbumManagerSCr : MonoBehaviour {
         AudioClip[] RawSongs = Resources.LoadAll<AudioClip>("Music/Juke Box Songs");
         if (RawSongs.Length != 0) {
             for (int i = 0; i < RawSongs.Length; i++) {
-                if (RawSongs[i].name.Contains(SongName + "-")) {
+                if (RawSongs[i].name.StartsWith(SongName + "-")) {
                     Trackingtong.MakeTotalMusicBoxPlay(RawSongs[i], true, true, true);
                     break;
                 }
@@ -209,7 +209,7 @@ public class SaveAlbumManagerSCr : MonoBehaviour {
                     List<string> SongToSearchIn = new List<string>();
                     if (SongNamesArray.Count > 0) {
                         for (int i = 0; i < SongNamesArray.Count; i++) {
-                            if (SongNamesArray[i].Contains(OtherSongName + "-")) {
+                            if (SongNamesArray[i].StartsWith(OtherSongName + "-")) {
                                 OtherSongName = SongNamesArray[i];
                                 break;
                             }
