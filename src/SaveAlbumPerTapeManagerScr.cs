@@ -101,6 +101,7 @@ public class SaveAlbumPerTapeManagerScr : MonoBehaviour {
 			TextObjt.SetActive(true);
 			ObjectText.color = new Color(Color.black.r, Color.black.g, Color.black.b, 1f);
 
+			SpriteObjtsAnchor.SetActive(true);
 			for (int i = 0; i < DecorSprites.Length; i++) {
 				DecorSprites[i].SetActive(true);
 			}
