@@ -225,23 +225,22 @@ public class SaveBoothDialogManager : MonoBehaviour {
         NeoSquares[1] = Resources.Load<Texture2D>("Character Icons/Next arrow 4");
 
         // Whether a DialogIconScript is present decides which interface is used: icon and box
-        // through DialogScript, or SaveBoothBlackBox. The continue square position and the
-        // paid-tax restore depend on that choice.
+        // through DialogScript, or SaveBoothBlackBox. The continue square position depends on
+        // that choice.
         if (GetComponent<DialogIconScript>()) {
             SquareRect = new Rect(870, 100, 40, 40);
-
-            // The paid state is restored from PlayerPrefs only on icon booths. Black-box booths
-            // always start unpaid, even after paying.
-            if (PlayerPrefs.GetInt(BoothTaxPref) == 1) {
-                PayedTax = true;
-                GameObject.Find("Save Station").GetComponent<BoxCollider>().enabled = true;
-            }
-            else {
-                PayedTax = false;
-            }
         }
         else {
             SquareRect = new Rect(820, 110, 40, 40);
+        }
+
+        // The paid state is restored from PlayerPrefs on every booth.
+        if (PlayerPrefs.GetInt(BoothTaxPref) == 1) {
+            PayedTax = true;
+            GameObject.Find("Save Station").GetComponent<BoxCollider>().enabled = true;
+        }
+        else {
+            PayedTax = false;
         }
 
         var BounceAdjuster = GameObject.FindGameObjectWithTag("Item Database").GetComponent<DialogCurveHolder>();
@@ -1000,8 +999,7 @@ public class SaveBoothDialogManager : MonoBehaviour {
                     if (!AcceptLimiter && !NewInputListenerTaltezoScr.Instance.UniversalAcceptLimiter && !NewInputListenerTaltezoScr.Instance.UniversalInteractLimiter) {
                         if (!FinishedTalking) {
                             // The coin coroutine is not restarted on this skip. The coin is not
-                            // drawn once PayedTax is true, but on the Failed and Regreted paths it
-                            // stays frozen.
+                            // drawn once PayedTax is true.
                             StopAllCoroutines();
 
                             AcceptLimiter = true;
@@ -1048,6 +1046,8 @@ public class SaveBoothDialogManager : MonoBehaviour {
                     if (!AcceptLimiter && !NewInputListenerTaltezoScr.Instance.UniversalAcceptLimiter && !NewInputListenerTaltezoScr.Instance.UniversalInteractLimiter) {
                         if (!FinishedTalking) {
                             StopAllCoroutines();
+
+                            StartCoroutine(CoinSpinRoutine());
 
                             AcceptLimiter = true;
 
@@ -1096,6 +1096,8 @@ public class SaveBoothDialogManager : MonoBehaviour {
                     if (!AcceptLimiter && !NewInputListenerTaltezoScr.Instance.UniversalAcceptLimiter && !NewInputListenerTaltezoScr.Instance.UniversalInteractLimiter) {
                         if (!FinishedTalking) {
                             StopAllCoroutines();
+
+                            StartCoroutine(CoinSpinRoutine());
 
                             AcceptLimiter = true;
 
