@@ -28,7 +28,8 @@ public class ScenePlayerSpawner : MonoBehaviour
 	public string Scene1Alternative;
 	/// <summary>
 	/// Each numbered slot is matched against the saved "PastScene" name; when several slots hold
-	/// the same name, the later slot wins because every check runs.
+	/// the same name, a resumed player takes the later slot because every check runs, while a
+	/// first spawn uses the first matching slot.
 	/// </summary>
 	public bool SpawnPoint1Portal;
 	public bool SpawnPoint1Right;
@@ -492,27 +493,27 @@ public class ScenePlayerSpawner : MonoBehaviour
 					CharacterSpawningMethod(SpawnPoint1Right, SpawnPosition1, SpawnPoint1Portal);
 					AlternativeCount = 1;
 				}
-				if (PasterScene == Scene2Alternative)
+				if (Spawned == false && PasterScene == Scene2Alternative)
 				{
 					CharacterSpawningMethod(SpawnPoint2Right, SpawnPosition2, SpawnPoint2Portal);
 					AlternativeCount = 2;
 				}
-				if (PasterScene == Scene3Alternative)
+				if (Spawned == false && PasterScene == Scene3Alternative)
 				{
 					CharacterSpawningMethod(SpawnPoint3Right, SpawnPosition3, SpawnPoint3Portal);
 					AlternativeCount = 3;
 				}
-				if (PasterScene == Scene4Alternative)
+				if (Spawned == false && PasterScene == Scene4Alternative)
 				{
 					CharacterSpawningMethod(SpawnPoint4Right, SpawnPosition4, SpawnPoint4Portal);
 					AlternativeCount = 4;
 				}
-				if (PasterScene == Scene5Alternative)
+				if (Spawned == false && PasterScene == Scene5Alternative)
 				{
 					CharacterSpawningMethod(SpawnPoint5Right, SpawnPosition5, SpawnPoint5Portal);
 					AlternativeCount = 5;
 				}
-				if (PasterScene == Scene6Alternative || PasterScene == "Main Menu")
+				if (Spawned == false && (PasterScene == Scene6Alternative || PasterScene == "Main Menu"))
 				{
 					CharacterSpawningMethod(SpawnPoint6Right, SpawnPosition6, SpawnPoint6Portal);
 				}
@@ -817,8 +818,8 @@ public class ScenePlayerSpawner : MonoBehaviour
 						// The sine bump uses a clamp over UpTime/8, so it rises and falls within
 						// the first eighth of the sideways phase; Bending.x is 0, so only y is
 						// offset.
-						StartThing.x += UpLerpMult * (Bending.x * Mathf.Sin(Mathf.Clamp01((Time.time - TimeStamp) / ((UpTime / 8)) * Mathf.PI)));
-						StartThing.y += SideLerpMult * (Bending.y * Mathf.Sin(Mathf.Clamp01((Time.time - TimeStamp) / ((UpTime / 8)) * Mathf.PI)));
+						StartThing.x += UpLerpMult * (Bending.x * Mathf.Sin(Mathf.Clamp01((Time.time - TimeStamp) / ((UpTime / 8))) * Mathf.PI));
+						StartThing.y += SideLerpMult * (Bending.y * Mathf.Sin(Mathf.Clamp01((Time.time - TimeStamp) / ((UpTime / 8))) * Mathf.PI));
 						if (Upping == true && Siding == false)
 						{
 							Player.GetComponent<Rigidbody>().transform.Translate((UppingPos - Player.transform.position) * Sspeed * Time.deltaTime);
