@@ -14,6 +14,7 @@ public class ScreenGlitcherFab : MonoBehaviour
 
     public Texture2D WhiteFilter;
     public Texture2D ScreenImager;
+    Texture2D BlankImager;
     int ScreenFrame;
     int GlitchCounter;
     Color[] GlitchColorHolder;
@@ -49,10 +50,10 @@ public class ScreenGlitcherFab : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        // Random.Range with int bounds excludes the upper bound, so the last clip in GlitchSounds
-        // is never picked.
+        // Random.Range with int bounds excludes the upper bound, so passing the length lets every
+        // clip in GlitchSounds be picked.
         Explore_Movement.OverExper.Trackingtong.PlayOneShotOnSecondary(GlitchSounds[
-         UnityEngine.Random.Range(0, GlitchSounds.Length - 1)
+         UnityEngine.Random.Range(0, GlitchSounds.Length)
          ]);
        ScreenCapture.            CaptureScreenshot("Assets/Resources/GlitchShot.png");
         // The screenshot is written asynchronously, so Booting waits until the frame count passes
@@ -63,6 +64,14 @@ public class ScreenGlitcherFab : MonoBehaviour
     void Update()
     {
         UberM();
+    }
+
+    void OnDestroy()
+    {
+        if (BlankImager != null)
+        {
+            Destroy(BlankImager);
+        }
     }
 
     /// <summary>
@@ -164,17 +173,21 @@ public class ScreenGlitcherFab : MonoBehaviour
     /// </summary>
     void GlitchPrepM()
     {
-        ScreenImager =Resources.Load<Texture2D>("GlitchShot.png");
+        ScreenImager =Resources.Load<Texture2D>("GlitchShot");
         if(ScreenImager ==null)
         {
-            ScreenImager= new Texture2D(Screen.width,Screen.height);
+            if (BlankImager == null)
+            {
+                BlankImager = new Texture2D(Screen.width,Screen.height);
+            }
+            ScreenImager= BlankImager;
         }
         // Values[2] and Values[3] bound the fragment count; a result of zero leaves the arrays
         // empty and nothing extra is drawn.
         GlitchColorHolder = new Color[Mathf.RoundToInt(UnityEngine.Random.Range(Values[2].ParamValue, Values[3].ParamValue))];
         for (int a = 0; a < GlitchColorHolder.Length; a++)
         {
-            GlitchColorHolder[a] = GlitchScreenColors[UnityEngine.Random.Range(0, GlitchScreenColors.Length - 1)];
+            GlitchColorHolder[a] = GlitchScreenColors[UnityEngine.Random.Range(0, GlitchScreenColors.Length)];
 
         }
         RectsHolders = new Rect[GlitchColorHolder.Length];
@@ -194,7 +207,7 @@ public class ScreenGlitcherFab : MonoBehaviour
         LinesRects = new Rect[LinesColorHolder.Length];
         for (int a = 0; a < LinesColorHolder.Length; a++)
         {
-            LinesColorHolder[a] = GlitchScreenColors[UnityEngine.Random.Range(0, GlitchScreenColors.Length - 1)];
+            LinesColorHolder[a] = GlitchScreenColors[UnityEngine.Random.Range(0, GlitchScreenColors.Length)];
             // About half the lines are horizontal bands (long width, thin height) and the rest
             // vertical bands.
             if (UnityEngine.Random.Range(0, 10000) <= 5000)
@@ -213,7 +226,7 @@ public class ScreenGlitcherFab : MonoBehaviour
         BinariesColors = new Color[BinariesStrings.Length];
         for (int a = 0; a < BinariesStrings.Length; a++)
         {
-                        BinariesColors[a] = GlitchScreenColors[UnityEngine.Random.Range(0, GlitchScreenColors.Length - 1)];
+                        BinariesColors[a] = GlitchScreenColors[UnityEngine.Random.Range(0, GlitchScreenColors.Length)];
  // Zero-size rects are still passed to GUI.Label; text placement depends on LettersStyle.
  BinariesRects[a] = new   Rect( UnityEngine.Random.Range(0,Screen.width), UnityEngine.Random.Range(0,Screen.height), 0, 0);
  BinariesStrings[a] ="";
