@@ -14,6 +14,7 @@ public class ScreenHeartbeatFab : MonoBehaviour
 
     public Texture2D ScreenImager;
     int ScreenFrame;
+    Texture2D FallbackImager;
     Color GlitchColorHolder;
     public Color[] GlitchScreenColors;
 
@@ -39,6 +40,14 @@ public class ScreenHeartbeatFab : MonoBehaviour
     void Update()
     {
         UberM();
+    }
+
+    void OnDestroy()
+    {
+        if (FallbackImager != null)
+        {
+            Destroy(FallbackImager);
+        }
     }
 
     void OnGUI()
@@ -104,10 +113,14 @@ public class ScreenHeartbeatFab : MonoBehaviour
     }
     void GlitchPrepM()
     {
-        ScreenImager =Resources.Load<Texture2D>("GlitchShot.png");
+        ScreenImager =Resources.Load<Texture2D>("GlitchShot");
         if(ScreenImager ==null)
         {
-            ScreenImager= new Texture2D(Screen.width,Screen.height);
+            if (FallbackImager == null)
+            {
+                FallbackImager = new Texture2D(Screen.width,Screen.height);
+            }
+            ScreenImager= FallbackImager;
         }
         GlitchColorHolder = GlitchScreenColors[UnityEngine.Random.Range(0, GlitchScreenColors.Length - 1)];
 
