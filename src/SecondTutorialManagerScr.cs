@@ -664,7 +664,7 @@ public class SecondTutorialManagerScr : MonoBehaviour {
                 }
                 else if (PlayerHolder.CurrentHealth <= TakenHealth)
                 {
-                    PlayerHolder.CurrentHealth -= (TakenHealth - PlayerHolder.CurrentHealth);
+                    PlayerHolder.CurrentHealth = 0;
 
 
                 }
