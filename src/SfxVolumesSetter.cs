@@ -1,5 +1,5 @@
 /*
- * Fades every AudioSource on the object from 0 up to 10% of the SFX setting. All sources share one
+ * Fades every AudioSource on the object from 0 up to 10% of the SFX setting. Each source has its own
  * SmoothDamp velocity. The component disables itself only on a frame where every volume equals the
  * target exactly.
  */
@@ -8,7 +8,7 @@ using UnityEngine;
 public class SfxVolumesSetter : MonoBehaviour {
 
 	public float TargetVol;
-	float SpeedHolder;
+	float[] SpeedHolders;
 	private AudioSource[] Sources;
 
 	float SmothTime = 0.2f;
@@ -16,6 +16,7 @@ public class SfxVolumesSetter : MonoBehaviour {
 	{
 
 		Sources = GetComponents<AudioSource> ();
+		SpeedHolders = new float[Sources.Length];
 
 		foreach (AudioSource Sourceito in Sources) {
 
@@ -31,13 +32,15 @@ public class SfxVolumesSetter : MonoBehaviour {
 	{
 
 		bool Stop = true;
+		int i = 0;
 		foreach (AudioSource Sourceito in Sources) {
 
 			if (Sourceito.volume != TargetVol ) {
-				Sourceito.volume = Mathf.SmoothDamp (Sourceito.volume, TargetVol, ref SpeedHolder, SmothTime);
+				Sourceito.volume = Mathf.SmoothDamp (Sourceito.volume, TargetVol, ref SpeedHolders[i], SmothTime);
 
 				Stop = false;
 			}
+			i++;
 
 		}
 
