@@ -636,9 +636,9 @@ public class ShieldIntroManagerScr : MonoBehaviour
         {
             case Explore_Movement.InputType.MouseAndKey:
                 {
-                    // The two input types test the release in opposite ways, so the attack fires
-                    // under different button conditions depending on the device.
-                    if (!NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM ("joystick button 2"))
+                    // Both input types test the release the same way, so the attack fires when
+                    // the button is let go.
+                    if (NewInputListenerTaltezoScr.Instance.CheckIfButtonUnpressedM ("joystick button 2"))
                     {
                         BlockingSword = true;
                     }
@@ -768,18 +768,10 @@ public class ShieldIntroManagerScr : MonoBehaviour
     {
         if (!Dialogger.enabled)
         {
-            // Closing the first dialog ends the tutorial: it releases the camera and enemy and
-            // disables this object, the same way the final dialog does.
-            PlayerPrefs.SetInt (EnablingPref, 0);
-            CameraMan.CurrentStates = Character_Follow.CameraStates.FollowingPlayer;
+            // Closing the first dialog starts the sword lesson by activating the sword limiter.
+            LimitersManager.ActivateOne (LimitersManager.SwordAbler);
 
-            EnemScr.CurrCombatState = EnemyHealthPointsScript.CombatStates.Friendly;
-            Explorer.Fight_States = Explore_Movement.Fighting_States.Selecting;
-            Explorer.CurrBattleState = Explore_Movement.PlayerBattleStates.Grounded;
-
-            gameObject.SetActive (false);
-
-
+            CurrState = Staters.SwordAppearing;
         }
         else
         {
