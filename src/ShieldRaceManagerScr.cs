@@ -99,12 +99,15 @@ public class ShieldRaceManagerScr : MonoBehaviour {
 		Dialogger = DialogObjt.GetComponent<DialogScript>();
 		CameraMan = GameObject.FindWithTag("MainCamera").GetComponent<Character_Follow>();
 		Trackingtong.PlayerFindingMethod2(ref PlayerS);
-		Explorer = PlayerS.GetComponent<Explore_Movement>();
-		Explorer.Over_State = Explore_Movement.Player_States.Interacting;
 		CombatAntScr = CombatAntObt.GetComponent<EnemyHealthPointsScript>();
-		CameraMan.OtherToFollow = PlayerS;
 		RacerAntScr = RaceAntObjt.GetComponent<AntRacerScr>();
 		SlidersScr = SlidersObjt.GetComponent<RaceSlidersDrawerScr>();
+		if (PlayerS != null)
+		{
+			Explorer = PlayerS.GetComponent<Explore_Movement>();
+			Explorer.Over_State = Explore_Movement.Player_States.Interacting;
+			CameraMan.OtherToFollow = PlayerS;
+		}//Player found
 		// The gate is lowered at the start, so it blocks the way until the key sequence raises it.
 		BlockGate.MakeFallM();
 		CurrState = Staters.FadingIn1;
@@ -143,6 +146,11 @@ public class ShieldRaceManagerScr : MonoBehaviour {
 			else
 			{
 				Explorer = PlayerS.GetComponent<Explore_Movement>();
+				if (Explorer != null)
+				{
+					Explorer.Over_State = Explore_Movement.Player_States.Interacting;
+					CameraMan.OtherToFollow = PlayerS;
+				}//Same setup as in Start
 				return;
 			}//Player exists
 		else
