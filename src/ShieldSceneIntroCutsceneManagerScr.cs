@@ -246,7 +246,7 @@ public class ShieldSceneIntroCutsceneManagerScr : MonoBehaviour
 	{
 		if (CheckIfCameraArrivedM(AntObjts[0].transform.position))
 		{
-			DialogObjt.transform.position = PlayerS.transform.position;
+			DialogObjt.transform.position = AntObjts[0].transform.position;
 			Dialogger.Dialogs = Dialogs[0].Dialogs;
 			Dialogger.enabled = true;
 
