@@ -87,6 +87,7 @@ public class ShieldScript : MonoBehaviour
             Spritter = GetComponent<tk2dSprite>();
             ShieldAnimator = GetComponent<tk2dSpriteAnimator>();
         }
+        ShieldAnimator.AnimationCompleted = null;
         Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
         Hp = MaxHp;
         CompareHp = Hp;
@@ -321,7 +322,7 @@ public class ShieldScript : MonoBehaviour
     private void DamageMeM()
     {
         // Damage is detected by comparing against last frame's Hp rather than through a hit event.
-        if(CompareHp != Hp)
+        if(CompareHp != Hp && !KillerMe)
         {
             // Shows the Hp lost since last frame, e.g. CompareHp 10, Hp 7 shows "7" wait no, shows
             // "3".
@@ -361,6 +362,7 @@ public class ShieldScript : MonoBehaviour
                 KillMeM();
             }
             // Reset after every change so the same damage isn't shown again next frame.
+            PreShieldState = CurrShieldState;
             CompareHp = Hp;
         }
     }
@@ -569,6 +571,7 @@ public class ShieldScript : MonoBehaviour
         else
         {
             KillMeM();
+            ShieldAnimator.AnimationCompleted = BreakingDelgator;
         }
     }
 
