@@ -40,14 +40,14 @@ public class ShitOnScreenScr : MonoBehaviour
         // Rebuilt per enable because instances are reused through the pool.
         Splashes.Clear();
         // The int overload of Random.Range excludes the maximum, so MaxSplashes itself is never
-        // rolled; same for the last texture index below.
+        // rolled.
         int Splatter = UnityEngine.Random.Range(MinSplashes, MaxSplashes);
 
         for (int i = 0; i < Splatter; i++)
         {
             Splashes.Add(
                 new ScreenShitSplashBuilder(
-                    SplashTexs[UnityEngine.Random.Range(0,SplashTexs.Length - 1)],
+                    SplashTexs[UnityEngine.Random.Range(0,SplashTexs.Length)],
                     Values[0].ParamValue,
                     Values[1].ParamValue,
                     Values[2].ParamValue,
