@@ -232,6 +232,7 @@ public class SixthTutorialManagerScr : MonoBehaviour
         Dialogger.MakeDialogLeaveEnd();
         //tigger a stop to arrows
         Trackingtong.TutArrowStopperAtM();
+        PlayerMinator.AnimationCompleted -= BurstAttackingDelgator;
         CameraMan.CurrentStates = Character_Follow.CameraStates.FollowingPlayer;
         EnemScr.CurrCombatState = EnemyHealthPointsScript.CombatStates.Friendly;
         Explorer.Fight_States = Explore_Movement.Fighting_States.Selecting;
@@ -314,6 +315,7 @@ public class SixthTutorialManagerScr : MonoBehaviour
 
         if (Values[8].ParamValue >= Values[9].ParamValue)
         {
+            PlayerMinator.AnimationCompleted -= BurstAttackingDelgator;
             Dialogger.Dialogs = Dialogs[4].Dialogs;
             Dialogger.enabled = true;
             Trackingtong.TutArrowStopperAtM();
