@@ -43,7 +43,7 @@ public class SlingObjtsAnchorScr : MonoBehaviour
         else
             if (Explorer.EnemyRight == false && Explorer.EnemyLeft == true)
         {
-            MoveMeToPosAndFlipM(VectorAdaptingM(new Vector3(-OffsetFromPlayer.x, OffsetFromPlayer.y, OffsetFromPlayer.z)), false);
+            MoveMeToPosAndFlipM(VectorAdaptingM(new Vector3(-OffsetFromPlayer.x, OffsetFromPlayer.y, OffsetFromPlayer.z)), true);
         }
     }
 
