@@ -406,6 +406,7 @@ public class SlingStoneScr : MonoBehaviour {
 			Vector3 Speeder = GetComponent <Rigidbody>().velocity;
 			Speeder = Vector3.Reflect(Speeder, contact.normal);
 			Speeder = new Vector3(Speeder.x * BounceModifierX, Speeder.y * BounceModifierY, Speeder.z);
+			GetComponent <Rigidbody>().velocity = Speeder;
 		}
 	}
 
@@ -505,6 +506,7 @@ public class SlingStoneScr : MonoBehaviour {
 					// For example, with the enemy's right edge at 10 and a MissOffset of 0.5, a
 					// stone whose left edge reaches 10.6 has passed it and is shown as a miss.
 					if (GetComponent <Collider>().bounds.min.x > (Explorer.TouchedEnemy.GetComponent <Collider>().bounds.max.x + MissOffset)){
+						CanMiss = false;
                         if (StoneType == Typerst.RealStone) {
                             Explorer.MissShowingM();
                         }
@@ -517,6 +519,7 @@ public class SlingStoneScr : MonoBehaviour {
 					// Mirror of the right-hand test: the stone's right edge must pass the enemy's
 					// left edge minus MissOffset.
 					if (GetComponent <Collider>().bounds.max.x < (Explorer.TouchedEnemy.GetComponent <Collider>().bounds.min.x - MissOffset)){
+						CanMiss = false;
                         if (StoneType == Typerst.RealStone) {
                             Explorer.MissShowingM();
                         }
