@@ -18,6 +18,10 @@ public class SolidColliderOnObject : MonoBehaviour
 		if (TargetObject == null)
 		{
 			TargetObject = GameObject.Find(TargetName);
+			if (TargetObject == null)
+			{
+				TargetObject = FindIncludingInactive(TargetName);
+			}
 		}
 		else
 		{
@@ -44,5 +48,17 @@ public class SolidColliderOnObject : MonoBehaviour
 				}
 			}
 		}
+	}
+
+	private GameObject FindIncludingInactive(string objName)
+	{
+		foreach (GameObject go in Resources.FindObjectsOfTypeAll<GameObject>())
+		{
+			if (go.name == objName && go.scene.IsValid())
+			{
+				return go;
+			}
+		}
+		return null;
 	}
 }

@@ -46,6 +46,11 @@ namespace UnityEngine
 			get { return ownTransform; }
 		}
 
+		public SceneManagement.Scene scene
+		{
+			get { return isAsset ? default : new SceneManagement.Scene { name = Engine.activeSceneName, valid = true }; }
+		}
+
 		public GameObject gameObject
 		{
 			get { return this; }

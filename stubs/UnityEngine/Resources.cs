@@ -66,6 +66,30 @@ namespace UnityEngine
 			return placeholder;
 		}
 
+		// Every live object of the type, inactive scene objects and loaded assets included.
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			List<T> found = new List<T>();
+			foreach (GameObject go in Engine.gameObjects)
+			{
+				if (!go.destroyed && go is T match)
+				{
+					found.Add(match);
+				}
+			}
+			foreach (List<Object> list in registered.Values)
+			{
+				foreach (Object asset in list)
+				{
+					if (Match(asset, typeof(T)) is T match)
+					{
+						found.Add(match);
+					}
+				}
+			}
+			return found.ToArray();
+		}
+
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
 			path = Normalize(path);

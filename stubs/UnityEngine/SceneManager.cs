@@ -5,13 +5,20 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
+		internal bool valid;
+
+		// A scene object's scene is valid; a prefab's or other asset's is not.
+		public bool IsValid()
+		{
+			return valid;
+		}
 	}
 
 	public static class SceneManager
 	{
 		public static Scene GetActiveScene()
 		{
-			return new Scene { name = Engine.activeSceneName };
+			return new Scene { name = Engine.activeSceneName, valid = true };
 		}
 
 		public static void LoadScene(string sceneName)
