@@ -46,10 +46,10 @@ public class SparksScript : MonoBehaviour
 		{
 			TriggerTot2 = GameObject.Find("Main Character(Clone)").GetComponent<tk2dSpriteAnimator>();
 		}
-		ShieldPos = GameObject.Find(GetComponentInParent<Transform>().name).transform.position;
+		ShieldPos = transform.parent.position;
 		if (ShieldPos == Vector3.zero)
 		{
-			ShieldPos = GameObject.Find(GetComponentInParent<Transform>().name).transform.position;
+			ShieldPos = transform.parent.position;
 		}
 		if (PlayerLeft)
 		{
