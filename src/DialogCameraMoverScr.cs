@@ -120,7 +120,7 @@ public class DialogCameraMoverScr : MonoBehaviour {
 			// names, the last matching entry wins.
 			for(int u = 0; u < Characters.Count; u++)
 			{
-				if(Dialogger.Dialogs[Dialogger.CurrentDialog].Name == Characters[u].Name && Characters[u].MovesTo)
+				if(Dialogger.CurrentDialog < Dialogger.Dialogs.Count && Dialogger.Dialogs[Dialogger.CurrentDialog].Name == Characters[u].Name && Characters[u].MovesTo)
 				{
 					if(Characters[u].SwitchObjt != null)
 					{

@@ -154,7 +154,7 @@ public class SpecialDiagsHelper : MonoBehaviour
 		{
 			for (int i = 0; i < HelperList.Count; i++)
 			{
-				if (Dialogger.Dialogs[Dialogger.CurrentDialog].Name == HelperList[i].TargetName)
+				if (Dialogger.CurrentDialog < Dialogger.Dialogs.Count && Dialogger.Dialogs[Dialogger.CurrentDialog].Name == HelperList[i].TargetName)
 				{
 					// The change test looks only at x. An entry whose x equals the current
 					// IconPosX is not applied, even if its y or size differs.
