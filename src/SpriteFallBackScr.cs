@@ -1,6 +1,6 @@
 /*
  * Tips the object over around its X axis with a speed that grows up to MaxSpeed degrees per frame,
- * and deactivates it once the X angle reading is 90 or more.
+ * and deactivates it once the X angle reaches 90.
  */
 using UnityEngine;
 
@@ -30,7 +30,12 @@ public class SpriteFallBackScr : MonoBehaviour
                 CurrSpeed = MaxSpeed;
             }
             Vector3 RotHolder = transform.rotation.eulerAngles;
-            transform.rotation = Quaternion.Euler(RotHolder.x + CurrSpeed, RotHolder.y, RotHolder.z);
+            float NewX = Mathf.Min(RotHolder.x + CurrSpeed, 90f);
+            transform.rotation = Quaternion.Euler(NewX, RotHolder.y, RotHolder.z);
+            if (NewX >= 90f)
+            {
+                gameObject.SetActive(false);
+            }
         }
         else
         {
