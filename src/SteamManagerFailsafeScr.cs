@@ -25,7 +25,7 @@ public class SteamManagerFailsafeScr : MonoBehaviour
 		Time.timeScale = 1;
 		if(Comper == null)
 		{
-			Comper = new SteamManager();
+			Comper = gameObject.AddComponent<SteamManager>();
 		}
 	
 	}
