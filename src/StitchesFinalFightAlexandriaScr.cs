@@ -176,7 +176,7 @@ public class StitchesFinalFightAlexandriaScr : MonoBehaviour
         if(transform.position.x > Values[10].ParamValue)
         {
             GetComponent<AudioSource>().minDistance = Values[13].ParamValue;
-            GetComponent<AudioSource>().minDistance = Values[14].ParamValue;
+            GetComponent<AudioSource>().maxDistance = Values[14].ParamValue;
             Vector3 AdjustedPos = transform.position;
             // After the second dash, z becomes Values[5], the same depth used for the way back
             // after the first dash.
@@ -234,7 +234,7 @@ public class StitchesFinalFightAlexandriaScr : MonoBehaviour
             Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
             Trackingtong.PlayLoopedOnSpecific(GetComponent<AudioSource>(), Sounds[0].Clip);
             GetComponent<AudioSource>().minDistance = Values[13].ParamValue;
-            GetComponent<AudioSource>().minDistance = Values[14].ParamValue;
+            GetComponent<AudioSource>().maxDistance = Values[14].ParamValue;
 
             Trackingtong.ObjectCheckDisabler(Trailert);
             Vector3 AdjustedPos = transform.position;
