@@ -1219,7 +1219,7 @@ public class StitchesFinalFightManager : MonoBehaviour
                 {
                     if (CameraMan.OtherToFollow != CameraAnchorObjt)
                     {
-                        CameraAnchorObjt.transform.position = new Vector3(SalseroScr.BackSalsero.transform.position.x, PlayerS.transform.position.y, PlayerS.transform.position.z);
+                        CameraAnchorObjt.transform.position = new Vector3(SalseroScr.SideSalsero.transform.position.x, PlayerS.transform.position.y, PlayerS.transform.position.z);
                         CameraMan.OtherToFollow = CameraAnchorObjt;
                     }
                 }
