@@ -44,8 +44,8 @@ public class StitchesRocketAnchorScr : MonoBehaviour
 
         // Direction from anchor to player in the xy plane, normalized before the angle is taken.
         Vector2 MagnVect = new Vector2(PlayerS.transform.position.x - transform.position.x, PlayerS.transform.position.y - transform.position.y).normalized;
-        // With x as the first argument, the angle is measured from the +y axis toward +x.
-        float Angle = Mathf.Atan2(MagnVect.x, MagnVect.y);
+        // The slope's angle in degrees, measured from the x axis the arm grows along on either side.
+        float Angle = Mathf.Atan(MagnVect.y / MagnVect.x) * Mathf.Rad2Deg;
 
         // The null sprite doubles as a first-enable check; the boss sprite is found by the object
         // name "Mr Stitches".
