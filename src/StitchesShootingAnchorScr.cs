@@ -215,9 +215,9 @@ public class StitchesShootingAnchorScr : MonoBehaviour
     }
     void PosHandlingM()
     {
-        // Offset grows by Values[0] per frame, not per second, so drift speed depends on frame
-        // rate.
-        OffsetDister += Values[0].ParamValue;
+        // Offset grows by Values[0] per 60th of a second, the game's target frame rate, so drift
+        // speed does not depend on frame rate.
+        OffsetDister += Values[0].ParamValue * 60f * Time.deltaTime;
         Vector3 ActPos = transform.position;
         Vector3 TargetPos = new Vector3();
         switch (Direction)
