@@ -196,7 +196,7 @@ public class StitchesZigZagArmScr : MonoBehaviour
 			}
 			break;
 		case StitchesZigZagAnchorScr.Directions.ToLeft:
-			if (((Component)this).transform.localPosition.x >= StartingOffsetX)
+			if (((Component)this).transform.localPosition.x >= 0f - StartingOffsetX)
 			{
 				CurrState = Staters.Done;
 				if ((Object)(object)PreviousStrecht != (Object)null)
