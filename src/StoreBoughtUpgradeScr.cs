@@ -304,9 +304,9 @@ public class StoreBoughtUpgradeScr : MonoBehaviour
 					// starts.
 					Values[2].ParamValue = Time.time;
 					Values[1].ParamValue = Values[2].ParamValue;
-					// Next frame time is set to roughly twice the current time, so the icon holds
-					// its first frame until the sequence has run well past its start.
-					Values[0].ParamValue = Values[1].ParamValue + Values[2].ParamValue;
+					// Next frame time is one frame interval after the current time, so the icon
+					// animates from the start of the sequence.
+					Values[0].ParamValue = Values[2].ParamValue + Values[3].ParamValue;
 					CurrState = Staters.BlackFadingIn;
 				}
 		}
@@ -561,7 +561,7 @@ public class StoreBoughtUpgradeScr : MonoBehaviour
 							
 							Values[2].ParamValue = Time.time;
 							Values[1].ParamValue = Values[2].ParamValue;
-							Values[0].ParamValue = Values[1].ParamValue + Values[2].ParamValue;
+							Values[0].ParamValue = Values[2].ParamValue + Values[3].ParamValue;
 							CurrState = Staters.BlackFadingIn;
 						}
 				}
