@@ -22,9 +22,7 @@ public class PrefOnEnable : MonoBehaviour
                     PlayerPrefs.SetInt(ListOfPref[i].Pref, int.Parse(ListOfPref[i].Value));
                     break;
                 case PrefTestSetterBuilder.Typers.Float:
-                    // float.Parse uses the current culture, so the decimal separator in Value must
-                    // match it.
-                    PlayerPrefs.SetFloat(ListOfPref[i].Pref, float.Parse(ListOfPref[i].Value));
+                    PlayerPrefs.SetFloat(ListOfPref[i].Pref, float.Parse(ListOfPref[i].Value, System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case PrefTestSetterBuilder.Typers.String:
                     PlayerPrefs.SetString(ListOfPref[i].Pref, ListOfPref[i].Value);
@@ -43,7 +41,7 @@ public class PrefOnEnable : MonoBehaviour
                     PlayerPrefs.SetInt(ListOfPref[i].Pref, int.Parse(ListOfPref[i].Value));
                     break;
                 case PrefTestSetterBuilder.Typers.Float:
-                    PlayerPrefs.SetFloat(ListOfPref[i].Pref, float.Parse(ListOfPref[i].Value));
+                    PlayerPrefs.SetFloat(ListOfPref[i].Pref, float.Parse(ListOfPref[i].Value, System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case PrefTestSetterBuilder.Typers.String:
                     PlayerPrefs.SetString(ListOfPref[i].Pref, ListOfPref[i].Value);

@@ -20,7 +20,7 @@ public class PrefTestSetter : MonoBehaviour
                     PlayerPrefs.SetInt(ListOfPref[i].Pref, int.Parse(ListOfPref[i].Value));
                     break;
                 case PrefTestSetterBuilder.Typers.Float:
-                    PlayerPrefs.SetFloat(ListOfPref[i].Pref, float.Parse(ListOfPref[i].Value));
+                    PlayerPrefs.SetFloat(ListOfPref[i].Pref, float.Parse(ListOfPref[i].Value, System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case PrefTestSetterBuilder.Typers.String:
                     PlayerPrefs.SetString(ListOfPref[i].Pref, ListOfPref[i].Value);

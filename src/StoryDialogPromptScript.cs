@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 //this isn't used that much, but it sets up dialog triogger boxes for just that. With dialog prompts attached.
 //Character dialog bubbles should be used for almost everything, but when you need to mantain days notifications
@@ -253,6 +254,7 @@ public class StoryDialogPromptScript : MonoBehaviour
 												if(Player.LizaRetained && Player.Over_State == Explore_Movement.Player_States.Fighting)
 													{
 														Player.LizaRetained = false;
+														PlayerHere = false;
 														Trackingtong.DeactivateLizaReminder();
 													}
 											}
@@ -278,7 +280,7 @@ public class StoryDialogPromptScript : MonoBehaviour
 																	PlayerPrefs.SetInt(Preffers[i].Pref, int.Parse(Preffers[i].Value));
 																break;
 															case PrefTestSetterBuilder.Typers.Float:
-																	PlayerPrefs.SetFloat(Preffers[i].Pref, float.Parse(Preffers[i].Value));
+																	PlayerPrefs.SetFloat(Preffers[i].Pref, float.Parse(Preffers[i].Value, CultureInfo.InvariantCulture));
 																break;
 															case PrefTestSetterBuilder.Typers.String:
 																	PlayerPrefs.SetString(Preffers[i].Pref, Preffers[i].Value);
