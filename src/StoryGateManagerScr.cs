@@ -86,7 +86,7 @@ public class StoryGateManagerScr : MonoBehaviour
         {
             // Speed is Values[1] units per second, so at 2 and 60 fps the gate drops about 0.033
             // per frame.
-            transform.Translate(transform.up * -Values[1].ParamValue * Time.deltaTime);
+            transform.Translate(transform.up * -Values[1].ParamValue * Time.deltaTime, Space.World);
             if (!GetComponent<AudioSource>().isPlaying)
             {
                 Trakingtong.PlayLoopedOnSpecific(GetComponent<AudioSource>(), MovingSound);
@@ -108,7 +108,7 @@ public class StoryGateManagerScr : MonoBehaviour
         }
         else
         {
-            transform.Translate(transform.up * Values[1].ParamValue * Time.deltaTime);
+            transform.Translate(transform.up * Values[1].ParamValue * Time.deltaTime, Space.World);
             if (!GetComponent<AudioSource>().isPlaying)
             {
                 Trakingtong.PlayLoopedOnSpecific(GetComponent<AudioSource>(), MovingSound);
