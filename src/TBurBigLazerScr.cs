@@ -106,6 +106,8 @@ public class TBurBigLazerScr : MonoBehaviour
         }
 
         Growed = false;
+        HittedPlayer = false;
+        HittedTbur = false;
 
         //rottating
         transform.rotation = Quaternion.Euler(0f, 0f, RottVal);
@@ -193,7 +195,7 @@ public class TBurBigLazerScr : MonoBehaviour
                 ShakeSpeed *= -1;
             }
 
-            transform.Translate(transform.right * ShakeSpeed * Time.deltaTime);
+            transform.Translate(transform.right * ShakeSpeed * Time.deltaTime, Space.World);
         }
     }
 
@@ -277,6 +279,10 @@ public class TBurBigLazerScr : MonoBehaviour
             EndPos = ExPos;
 
             ObjectPool.Spawn(ImpactParticles, ExPos);
+        }
+        else
+        {
+            EndPos = transform.position;
         }
     }
 
