@@ -949,9 +949,9 @@ public class TBurFightManager : MonoBehaviour {
 
         if(CurrAttackState.EnablesTesla == true)
         {
-            // The exclusive upper bound of Random.Range for ints, together with the -1, means the
-            // last tesla anchor is never picked. With one anchor the index is always 0.
-            int Routine = Random.Range(0, TeslaAnchors.Length - 1);
+            // The exclusive upper bound of Random.Range for ints means every tesla anchor can be
+            // picked. With one anchor the index is always 0.
+            int Routine = Random.Range(0, TeslaAnchors.Length);
             TeslaAnchors[Routine].SetActive(true);
         }
         // Sets the deadline after which AttackingM may move the boss, Values[14] seconds from now.
@@ -1009,9 +1009,9 @@ public class TBurFightManager : MonoBehaviour {
     {
         if(CheckIfBoolersM() == true)
         {
-            // The int overload of Random.Range excludes its maximum, so the last entry of the list
-            // is never drawn.
-            MakeTburAttackM(FinalPhaseAttacks[Random.Range(0, FinalPhaseAttacks.Count - 1)]);
+            // The int overload of Random.Range excludes its maximum, so the list count is used
+            // to let every entry be drawn.
+            MakeTburAttackM(FinalPhaseAttacks[Random.Range(0, FinalPhaseAttacks.Count)]);
         }
     }
 
@@ -1019,7 +1019,7 @@ public class TBurFightManager : MonoBehaviour {
     {
         if (CheckIfBoolersM() == true)
         {
-            MakeTburAttackM(SecondPhaseAttacks[Random.Range(0, SecondPhaseAttacks.Count - 1)]);
+            MakeTburAttackM(SecondPhaseAttacks[Random.Range(0, SecondPhaseAttacks.Count)]);
         }
     }
 
@@ -1157,6 +1157,7 @@ public class TBurFightManager : MonoBehaviour {
     /// </summary>
     private void IntroAnimDelgator(tk2dSpriteAnimator Amminator, tk2dSpriteAnimationClip Clipper)
     {
+        Minator.AnimationCompleted = null;
         StartPos = Tbur.transform.position;
         Values[6].ParamValue += Tbur.transform.position.x;
         Values[7].ParamValue += Tbur.transform.position.y;
