@@ -110,7 +110,7 @@ public class TBurWaterWhirlsAnchorScr : MonoBehaviour
         {
             for (int i = 0; i < Jets.Length; i++)
             {
-                if(Jets[i].FadeState != ToCheck)
+                if(Jets[i] != null && Jets[i].FadeState != ToCheck)
                 {
                     Returner = false;
                 }
