@@ -88,10 +88,10 @@ public class TextDialogScriptableBuilder: ScriptableObject
 
         PlayerTrackingFunctions DialogAmountPred = new PlayerTrackingFunctions();
 
-        DialogAmountPred.StringIncidencesCounterM(TextChunk, "\n\n\n", "\n", false);
+        int DialogAmount = DialogAmountPred.StringIncidencesCounterM(TextChunk, "\n\n\n", "\n", false);
 
-        // Adds ten holder lists, all built from the same object name and text chunk.
-        for (int i = 0; i < 10; i++)
+        // Adds one holder list per counted dialog, all built from the same object name and text chunk.
+        for (int i = 0; i < DialogAmount; i++)
         {
             InstanceDialogs.Add(new DialogActorLocalizationHolderListBuilder(ObjectName, TextChunk));
         }
@@ -694,7 +694,7 @@ public class TextDialogScriptableBuilder: ScriptableObject
         if (BuildFromObjt.GetComponent<TimsReturningManagerScr>())
         {
             me = DialogActorLocalizationHolderListBuilder.ComesFrom.TimsReturningManagerScr;
-            HoldList.Clear();
+            HoldList = new List<DialogPrefChooserScript>();
             // This component has a single dialog, not a list. It is put into HoldList so that the
             // list-taking constructor can be used.
             HoldList.Add(BuildFromObjt.GetComponent<TimsReturningManagerScr>().AfterTimDialog);
@@ -734,12 +734,6 @@ public class TextDialogScriptableBuilder: ScriptableObject
         {
             me = DialogActorLocalizationHolderListBuilder.ComesFrom.YanijoNpcScr;
             HoldList = BuildFromObjt.GetComponent<YanijoNpcScr>().Dialogs;
-            InstanceDialogs.Add(new DialogActorLocalizationHolderListBuilder(me, HoldList));
-        }
-        if (BuildFromObjt.GetComponent<PuzzlemamPuzzle1Script>())
-        {
-            me = DialogActorLocalizationHolderListBuilder.ComesFrom.PuzzlemamPuzzle1Script;
-            HoldList = BuildFromObjt.GetComponent<PuzzlemamPuzzle1Script>().Dialogs;
             InstanceDialogs.Add(new DialogActorLocalizationHolderListBuilder(me, HoldList));
         }
 
