@@ -45,7 +45,7 @@ public class TextRipperObjtScr : MonoBehaviour
 
     private void Update()
     {
-        if (Application.loadedLevelName != CurrentScene)
+        if (TrackingFunctions.ClearSpecialCharactersFromStringM(Application.loadedLevelName) != CurrentScene)
         {
             if (Holding == false)
             {
@@ -56,7 +56,7 @@ public class TextRipperObjtScr : MonoBehaviour
             }
             if (Time.frameCount > FrameHolder)
             {
-                if (Counter >= ObjtsInScene.Count - 1)
+                if (Counter >= ObjtsInScene.Count)
                 {
                     EndTheProcessM();
                 }
@@ -75,7 +75,7 @@ public class TextRipperObjtScr : MonoBehaviour
                             TrackingFunctions.CommitAssetLocalizationAssetM("Original English", TrackingFunctions.ClearSpecialCharactersFromStringM(Application.loadedLevelName), ObjtsInScene[Counter].GetInstanceID(), ObjtsInScene[Counter], false);
                         }
                         Counter = Counter + 1;
-                        if (Counter >= ObjtsInScene.Count - 1)
+                        if (Counter >= ObjtsInScene.Count)
                         {
                             EndTheProcessM();
                         }
@@ -83,7 +83,7 @@ public class TextRipperObjtScr : MonoBehaviour
                     else
                     {
                         Counter = Counter + 1;
-                        if (Counter >= ObjtsInScene.Count - 1)
+                        if (Counter >= ObjtsInScene.Count)
                         {
                             EndTheProcessM();
                         }
