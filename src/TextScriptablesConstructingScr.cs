@@ -132,10 +132,9 @@ public class TextScriptablesConstructingScr : MonoBehaviour
                 if (PreFinder == true)
                 {
                     Counter = Counter + 1;
-                    // The cut removes everything up to nine characters past the start of the
-                    // match, so the text must reach that far or Remove throws; each call counts at
-                    // most one match.
-                    Bulk = Bulk.Remove(0, Bulk.IndexOf(ConstructedString)+9);
+                    // The cut removes everything up to the end of the matched four digits; each
+                    // call counts at most one match.
+                    Bulk = Bulk.Remove(0, Bulk.IndexOf(ConstructedString) + ConstructedString.Length);
                     FInder = true;
                     break;
                 }
@@ -150,9 +149,9 @@ public class TextScriptablesConstructingScr : MonoBehaviour
         {
             print("Found");
             Counter = Counter + 1;
-            // The cut always spans the match start plus two characters, whatever ToCheck's length
-            // is, and at most one occurrence is counted per call.
-            Bulk = Bulk.Remove(0, Bulk.IndexOf(ToCheck) + 2);
+            // The cut spans everything up to the end of the matched ToCheck, and at most one
+            // occurrence is counted per call.
+            Bulk = Bulk.Remove(0, Bulk.IndexOf(ToCheck) + ToCheck.Length);
             FInder = true;
         }
     }
