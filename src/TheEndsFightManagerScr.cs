@@ -391,7 +391,7 @@ public class TheEndsFightManagerScr : MonoBehaviour
         if (Dialogger.enabled == false)
         {
             Explorer.Over_State = Explore_Movement.Player_States.Exploring;
-            FinalState = FinalFightModes.AwaitingFreeHits;
+            FinalState = FinalFightModes.PickingUpIniPlats;
         }
     }
     /// <summary>
