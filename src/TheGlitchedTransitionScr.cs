@@ -657,7 +657,7 @@ public class TheGlitchedTransitionScr : MonoBehaviour {
 		// from its colour array so the draw loops can index both with the same i.
 		GlitchColorHolder = new Color[Mathf.RoundToInt(Random.Range(Values [9].ParamValue, Values [10].ParamValue))];
 		for (int i = 0; i < GlitchColorHolder.Length; i++) {
-			GlitchColorHolder [i] = GlitchScreenColors [Random.Range (0, GlitchScreenColors.Length - 1)]; 
+			GlitchColorHolder [i] = GlitchScreenColors [Random.Range (0, GlitchScreenColors.Length)]; 
 		}
 		RectsHolders = new Rect[GlitchColorHolder.Length];
 		for (int i = 0; i < RectsHolders.Length; i++) {
@@ -673,7 +673,7 @@ public class TheGlitchedTransitionScr : MonoBehaviour {
 		LinesColorHolder = new Color[Mathf.RoundToInt(Random.Range(Values [17].ParamValue, Values [18].ParamValue))];
 		LinesRects = new Rect[LinesColorHolder.Length];
 		for (int i = 0; i < LinesColorHolder.Length; i++) {
-			LinesColorHolder [i] = GlitchScreenColors [Random.Range (0, GlitchScreenColors.Length - 1)]; 
+			LinesColorHolder [i] = GlitchScreenColors [Random.Range (0, GlitchScreenColors.Length)]; 
 			// About half of the lines are long horizontal bars and the rest are long vertical
 			// bars. The long side can extend past the screen by the Values[13] or Values[14]
 			// margin.
@@ -691,7 +691,7 @@ public class TheGlitchedTransitionScr : MonoBehaviour {
 		BinariesRects = new Rect[BinariesStrings.Length];  
 		BinariesColors = new Color[BinariesStrings.Length]; 
 		for (int i = 0; i < BinariesStrings.Length; i++) {
-			BinariesColors [i] = GlitchScreenColors [Random.Range (0, GlitchScreenColors.Length - 1)]; 
+			BinariesColors [i] = GlitchScreenColors [Random.Range (0, GlitchScreenColors.Length)]; 
 			BinariesRects[i] = new Rect(Random.Range(0, Screen.width), Random.Range(0, Screen.height), 0, 0);
 			BinariesStrings [i] = ""; 
 			// Each label is eight random 0/1 characters.
@@ -712,6 +712,7 @@ public class TheGlitchedTransitionScr : MonoBehaviour {
 			if (ScreenImager == null) {
 				ScreenImager = new Texture2D (Screen.width, Screen.height); 
 			}
+			ScreenImager.LoadImage (File.ReadAllBytes ("Assets/Resources/GlitchShot.png"));
 			ScreenFrame = Time.frameCount; 
 			CurrState = Staters.GlitchState;
 		}
