@@ -305,15 +305,17 @@ public class ThirdTutorialManagerScr : MonoBehaviour
 
     private bool Hitted;
 
+    private float HurtDeadline;
+
     /// <summary>
-    /// Values[3] holds a deadline time. Values[4] is overwritten with the current time each frame,
+    /// Values[3] holds how long to wait, from entering this state, before the deadline. Values[4] is overwritten with the current time each frame,
     /// and the final dialog opens once the deadline has passed.
     /// </summary>
     private void EnemyHurtingM()
     {
         Values[4].ParamValue = Time.time;
 
-        if (Values[4].ParamValue > Values[3].ParamValue)
+        if (Values[4].ParamValue > HurtDeadline)
         {
             Dialogger.Dialogs = Dialogs[2].Dialogs;
             Dialogger.enabled = true;
@@ -358,6 +360,8 @@ public class ThirdTutorialManagerScr : MonoBehaviour
     {
         Explorer.SlingObjts.SetActive(false);
         PlayerMinator.Play(Explorer.Anims[0].Text);
+
+        HurtDeadline = Time.time + Values[3].ParamValue;
 
         CurrState = Staters.EnemyHurting;
     }
