@@ -263,10 +263,10 @@ public class TimsMusicMakingFabScr : MonoBehaviour {
 
 	void FinalFadingM(){
 		// Mirrors the box's MuscVol as it climbs back. With MaxVoler 0.1 and the box at 0.025,
-		// InverseLerp gives 0.75 and VolLerper becomes 0.075. Once the box is within 0.025 of
+		// InverseLerp gives 0.75 and VolLerper becomes 0.75. Once the box is within 0.025 of
 		// MaxVoler, this volume goes to zero and the component disables itself.
 		if(MuscBoxer.MuscVol < MaxVoler - 0.025F){
-			VolLerper = MaxVoler * Mathf.InverseLerp(MaxVoler, 0.0F, MuscBoxer.MuscVol);
+			VolLerper = Mathf.InverseLerp(MaxVoler, 0.0F, MuscBoxer.MuscVol);
 			if(MuscBoxer.DualSoul != null){
 				// Keeps DualSoul matched to the box's own AudioSource in volume and playback
 				// position.
@@ -322,7 +322,7 @@ public class TimsMusicMakingFabScr : MonoBehaviour {
 	}
 
 	void JustTimsMusicControlM(){
-		MusicStateMakingM();
+		JustTimsMusicStateMakingM();
 		VolLerpersM();
 		MusicVolSettingM();
 	}
