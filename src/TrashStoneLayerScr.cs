@@ -14,7 +14,11 @@ public class TrashStoneLayerScr : MonoBehaviour
     {
         if(Exper == null)
         {
-            Exper = GameObject.FindWithTag("Player").GetComponent<Explore_Movement>();
+            GameObject playerObj = GameObject.FindWithTag("Player");
+            if(playerObj != null)
+            {
+                Exper = playerObj.GetComponent<Explore_Movement>();
+            }
         }
         else
         {
