@@ -70,8 +70,7 @@ public class TreeHubEndCutsceneManager : MonoBehaviour
 
     /// <summary>
     /// Only the AwaitingPlayer state reacts, so re-entering the trigger later in the sequence is
-    /// ignored. Explorer must already be found by UberM, or this throws on a player touching the
-    /// trigger in the first frames.
+    /// ignored. Explorer is fetched here if UberM has not found it yet.
     /// </summary>
     void OnTriggerEnter(Collider Detektor)
     {
@@ -80,6 +79,10 @@ public class TreeHubEndCutsceneManager : MonoBehaviour
             case Staters.AwaitingPlayer:
                 if (Detektor.gameObject == PlayerS)
                 {
+                    if (Explorer == null)
+                    {
+                        Explorer = PlayerS.GetComponent<Explore_Movement>();
+                    }
                     Explorer.Over_State = Explore_Movement.Player_States.Interacting;
                     CameraMan.OtherToFollow = PlayerS;
                     CameraMan.CurrentStates = Character_Follow.CameraStates.FollowingOther;
