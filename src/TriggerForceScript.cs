@@ -48,7 +48,7 @@ public class TriggerForceScript : MonoBehaviour
             }
             else if (transform.position.x > ReturnVector.x)
             {
-                GetComponent<Rigidbody>().AddForce((ReturnVector + transform.position).normalized * ReturnForce, ForceMode.Force);
+                GetComponent<Rigidbody>().AddForce((ReturnVector - transform.position).normalized * ReturnForce, ForceMode.Force);
             }
             // Euler Z in the range 0..180 counts as tilted one way and 180..360 as tilted the
             // other way.
