@@ -11,6 +11,13 @@ public class TrullasGarbageFabScr : MonoBehaviour
     public AudioClip CrashSound;
     public enum Dirs { Left, Right, Both};
     public Dirs Direction;
+    private Vector3 PreStepVelocity;
+
+    private void FixedUpdate()
+    {
+        // Velocity before the physics step resolves any contacts.
+        PreStepVelocity = GetComponent<Rigidbody>().velocity;
+    }
 
     private void OnCollisionEnter(Collision Colls)
     {
@@ -19,7 +26,7 @@ public class TrullasGarbageFabScr : MonoBehaviour
         // contact normal and scales it by Values[12].
         if (Values[9].ParamValue > 0)
         {
-            Vector3 Blub = GetComponent<Rigidbody>().velocity;
+            Vector3 Blub = PreStepVelocity;
             Blub = Vector3.Reflect(Blub, Colls.contacts[0].normal);
             GetComponent<Rigidbody>().velocity = Vector3.Lerp(Vector3.zero, Blub, Values[12].ParamValue);
             Values[9].ParamValue--;
