@@ -46,7 +46,7 @@ public class UnfaderScript : MonoBehaviour
       // Once the blue check fails, this object disables itself.
       if (Active==false)
         {
-            if (TargetSprite.color.b < 255)
+            if (TargetSprite.color.b < 1)
             {
                 TargetSprite.color = new Color(TargetSprite.color.r + FadeSpeed,
                     TargetSprite.color.g + FadeSpeed,
