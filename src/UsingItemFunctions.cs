@@ -206,9 +206,9 @@ public class UsingItemFunctions : MonoBehaviour
     public IEnumerator EscapeItemTime()
     {
         yield return new WaitForSeconds(2.0f);
-        // This reads the slot with GetString, where EscapeItemInventoryUse reads it with GetInt.
-        string ReadScene = PlayerPrefs.GetString("File" + PlayerPrefs.GetString("CurrentFilePref") + "SaveScene");
-        if (ReadScene != null)
+        // This reads the slot with GetInt, the same as EscapeItemInventoryUse.
+        string ReadScene = PlayerPrefs.GetString("File" + PlayerPrefs.GetInt("CurrentFilePref") + "SaveScene");
+        if (!string.IsNullOrEmpty(ReadScene))
         {
             Application.LoadLevel(ReadScene);
         }
