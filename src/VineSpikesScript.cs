@@ -136,17 +136,16 @@ public class VineSpikesScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Values[0].ParamValue = 2.0f;
-
-        // Count is re-read on every pass, so a list of 3 gains three entries and stops at 6, which
-        // still covers index 5.
+        // Pads a short list up to eight entries, so every slot up to index 5 exists.
         if(Values.Count <= 7)
         {
-            for(int i = 0; i <= 7 - Values.Count; i++)
+            for(int i = Values.Count; i <= 7; i++)
             {
                 Values.Add(new FloatsBuilder("", 0.0f));
             }
         }
+
+        Values[0].ParamValue = 2.0f;
 
         Values[5].ParamValue = 15;
     }
