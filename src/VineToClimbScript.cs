@@ -66,11 +66,15 @@ public class VineToClimbScript : MonoBehaviour
     private void OnTriggerStay(Collider Detektor)
     {
         if (Detektor.gameObject == PlayerS)
+        {
+            if (Explorer == null)
+                Explorer = PlayerS.GetComponent<Explore_Movement>();
             if (Explorer.Over_State == Explore_Movement.Player_States.Exploring)
             {
                 if (PlayerHere == false)
                     PlayerHere = true;
             }
+        }
     }
 
     private void OnTriggerExit(Collider Detektor)
