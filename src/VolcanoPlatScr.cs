@@ -82,6 +82,7 @@ public class VolcanoPlatScr : MonoBehaviour
                 if (IsOn.gameObject.tag == "Player")
                 {
                     PlayerOnThis = false;
+                    Fell = false;
                     // Stepping off a frozen platform restores constraints that allow only Y
                     // movement, and clears Fell and Stted so it can sink and freeze again.
                     if (Stted)
@@ -153,9 +154,12 @@ public class VolcanoPlatScr : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // Sets the whole velocity each physics step from Speed, with X and Z at zero.
-        GetComponent<Rigidbody>().velocity = new
-            Vector3(0f, Speed, 0f);
+        // While floating, sets the whole velocity each physics step from Speed, with X and Z at zero.
+        if (CurrState == States.Floating)
+        {
+            GetComponent<Rigidbody>().velocity = new
+                Vector3(0f, Speed, 0f);
+        }
     }
 
     void FloaterM()
@@ -214,14 +218,19 @@ public class VolcanoPlatScr : MonoBehaviour
         //Platform stuff for oneway momentos.
         if (PlayerMator == null)
         {
-            PlayerMator = GameObject.Find("Main Character(Clone)").GetComponent<tk2dSpriteAnimator>();
+            GameObject PlayerObj = GameObject.Find("Main Character(Clone)");
+            if (PlayerObj != null)
+            {
+                PlayerMator = PlayerObj.GetComponent<tk2dSpriteAnimator>();
+            }
 
         }
         if (Checker == null)
         {
-            if (GameObject.Find("Main Character(Clone)").activeInHierarchy)
+            GameObject PlayerObj = GameObject.Find("Main Character(Clone)");
+            if (PlayerObj != null && PlayerObj.activeInHierarchy)
             {
-                Checker = GameObject.Find("Main Character(Clone)").GetComponent<Explore_Movement>();
+                Checker = PlayerObj.GetComponent<Explore_Movement>();
             }
         }
         else
