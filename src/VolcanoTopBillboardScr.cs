@@ -120,5 +120,6 @@ public class VolcanoTopBillboardScr : MonoBehaviour
         Spritter.SetSprite(UsedSprite);
         Explorer.SkateDirection = Explore_Movement.SkatingDirections.GoingLeft;
         Explorer.Over_State = Explore_Movement.Player_States.LavaBoarding;
+        CurrState = Staters.Used;
     }
 }
