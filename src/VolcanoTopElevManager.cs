@@ -27,6 +27,7 @@ public class VolcanoTopElevManager : MonoBehaviour
     private GameObject PlayerS;
     private Explore_Movement Explorer;
     private bool PlayerHere;
+    private bool Arriving;
     public AudioClip ButtonSound;
     public AudioClip StartSound;
     public AudioClip MovingSound;
@@ -175,9 +176,9 @@ public class VolcanoTopElevManager : MonoBehaviour
     {
         if (ElevatorObj.transform.position.y < Values[0].ParamValue)
         {
-            ElevatorObj.transform.Translate(Vector3.down * Values[2].ParamValue * Time.deltaTime);
+            ElevatorObj.transform.Translate(Vector3.up * Values[2].ParamValue * Time.deltaTime);
         }
-        else { StateChangerM(Staters.Idling, ArrivingSound, Values[5].ParamValue); }
+        else if (!Arriving) { Arriving = true; StateChangerM(Staters.Idling, ArrivingSound, Values[5].ParamValue); }
     }
     void DescendingM()
     {
@@ -241,7 +242,8 @@ public class VolcanoTopElevManager : MonoBehaviour
         switch (ToStat)
         {
             case Staters.Idling:
-                GameObject Yeeter = new GameObject();
+                Arriving = false;
+                GameObject Yeeter = null;
                 Yeeter = Trackingtong.PlayerFindingMethod(Yeeter);
                 // Returning to Idling hands control back by setting the player's overall state to
                 // Exploring.
