@@ -151,7 +151,7 @@ public class VolcanoidShotFabScr : MonoBehaviour
             Spritter.FlipX = false;
         }
 
-        ObjectPool.Spawn(ShotFab, transform.position, Quaternion.Euler(180 + Mathf.Atan2(Adder.y, Adder.x), 90, 0));
+        ObjectPool.Spawn(ShotFab, transform.position, Quaternion.Euler(180 + Mathf.Atan2(Adder.y, Adder.x) * Mathf.Rad2Deg, 90, 0));
         GetComponent<Rigidbody>().velocity = Adder;
         // Entering Shot arms the miss check in Update and the hit check in OnTriggerEnter.
         CurrState = Staters.Shot;
