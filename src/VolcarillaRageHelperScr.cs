@@ -108,7 +108,7 @@ public class VolcarillaRageHelperScr : MonoBehaviour
                 if (EnemScr.Values[CurrStaminaIndex].ParamValue < EnemScr.Values[MaxStaminaIndex].ParamValue)
                 {
                     MakeBorderStateM(VolcarillaRageBorderScr.Staters.Off);
-                    CurrState = Staters.Filled;
+                    CurrState = Staters.Sucking;
                 }   
                 break;
         }
