@@ -54,6 +54,9 @@ public class WaterSplashScript : MonoBehaviour {
 		// The player is searched for by name on every frame that the reference is missing.
 		if(Playerote==null){
 			Playerote=GameObject.Find("Main Character(Clone)");
+			if(Playerote==null){
+				return;
+			}
 		}
 		// Only x changes, clamped between MinHorizontalClamp and MaxHorizontalClamp.
 		transform.position=new Vector3(Mathf.Clamp(Playerote.transform.position.x,MinHorizontalClamp,MaxHorizontalClamp),transform.position.y,transform.position.z);
