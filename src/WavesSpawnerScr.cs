@@ -29,7 +29,7 @@ public class WavesSpawnerScr : MonoBehaviour {
 				if(PlayerS==null){
 					Trackingtong.PlayerFindingMethod2(ref PlayerS);
 				}else{
-					ObjectPool.Spawn(WavesFabs[Random.Range(0,1)],new Vector3(PlayerS.transform.position.x+Random.Range(-OffsetX,OffsetX),Random.Range(MinY,MaxY),transform.position.z));					
+					ObjectPool.Spawn(WavesFabs[Random.Range(0,WavesFabs.Length)],new Vector3(PlayerS.transform.position.x+Random.Range(-OffsetX,OffsetX),Random.Range(MinY,MaxY),transform.position.z));					
 				}
 
 			}
