@@ -953,7 +953,7 @@ public class ZombGregFightScript : MonoBehaviour
     /// <summary>
     /// The boss turns only after the player has stayed behind it for Values[1] seconds: the first
     /// frame sets the deadline and later frames check it. If the player comes back in front first,
-    /// StartedFlip stays set and the old deadline is reused the next time.
+    /// StartedFlip is cleared and the next time starts a fresh deadline.
     /// </summary>
     void SlowSpriteFlipMethod()
     {
@@ -971,6 +971,10 @@ public class ZombGregFightScript : MonoBehaviour
                     WalkFlipMeM();
                 }
             }
+            else
+            {
+                StartedFlip = false;
+            }
         }
         else
         {
@@ -985,6 +989,10 @@ public class ZombGregFightScript : MonoBehaviour
                 {
                     WalkFlipMeM();
                 }
+            }
+            else
+            {
+                StartedFlip = false;
             }
         }
     }
