@@ -553,4 +553,69 @@ public class BossTests : StandInTest
 		Assert.False(Follower.IgnoreClampers);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// Mr Stitches's rocket arm fired at a player standing on the floor down to his right, at 45
+	// degrees from the arm's anchor: the anchor turns the arm that way, so its fist meets the
+	// player and hurts him, then the arm pulls back and the anchor is done.
+	[Fact]
+	public void MrStitchesRocketArmAimedAtAPlayerDownToHisRightHitsThePlayerAndPullsBack()
+	{
+		GameObject Player = Surroundings();
+		PlayerHeatlhScript Health = Player.GetComponent<PlayerHeatlhScript>();
+		GameObject Stitches = Root("Mr Stitches");
+		Stitches.AddComponent<tk2dSprite>();
+		GameObject Anchor = Child(Stitches, "Rocket Anchor");
+		Anchor.SetActive(false);
+		StitchesRocketAnchorScr Rocket = Anchor.AddComponent<StitchesRocketAnchorScr>();
+		GameObject Arm = Child(Anchor, "Rocket Arm");
+		Arm.SetActive(false);
+		Arm.AddComponent<tk2dTiledSprite>();
+		Arm.AddComponent<BoxCollider>().isTrigger = true;
+		StitchesRocketArmScr ArmScr = Arm.AddComponent<StitchesRocketArmScr>();
+		(ArmScr.StartingOffsetX, ArmScr.MinScaleX, ArmScr.SpriteCompensator) = (0.5f, 1f, 1f);
+		(ArmScr.NormalGrowSpeed, ArmScr.AfterGrowSpeed, ArmScr.AfterTime) = (4f, 1f, 0.5f);
+		Rocket.ArmScr = ArmScr;
+		GameObject Fist = Child(Arm, "Rocket Fist");
+		Fist.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+		Fist.AddComponent<tk2dSprite>();
+		Fist.AddComponent<BoxCollider>().isTrigger = true;
+		Fist.AddComponent<Rigidbody>().isKinematic = true;
+		Fist.AddComponent<StitchesRocketFistScr>().Damage = 3;
+		ArmScr.Fist = Fist;
+		Stitches.transform.position = new Vector3(0f, 4.5f, 0f);
+		Wake(Stitches);
+		Run(0.1f);
+
+		Anchor.SetActive(true);
+		Assert.True(RunUntil(() => Rocket.CurrState == StitchesRocketAnchorScr.Staters.Done, 5f));
+		Assert.Equal(7, Health.CurrentHealth);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// A whirlpool anchor of T-Bur's water whose list of jets has an empty slot, switched on as the
+	// fight's whirlpool cycle does: once its one jet has faded in, it is active, with no error
+	// along the way.
+	[Fact]
+	public void AWhirlpoolAnchorWithAnEmptyJetSlotSwitchedOnSettlesActiveOnceItsJetHasFadedIn()
+	{
+		GameObject Whirl = Root("Water Whirls");
+		TBurWaterWhirlsAnchorScr Anchor = Whirl.AddComponent<TBurWaterWhirlsAnchorScr>();
+		Anchor.Values = Floats(11);
+		GameObject Jet = Child(Whirl, "Water Jet");
+		Jet.AddComponent<tk2dSprite>();
+		Jet.AddComponent<AudioSource>();
+		WaterJetScr JetScr = Jet.AddComponent<WaterJetScr>();
+		JetScr.WhirlType = WaterJetScr.Typers.Fader;
+		JetScr.Values = Floats(4);
+		JetScr.Values[1].ParamValue = 5f;
+		JetScr.Values[2].ParamValue = 0.05f;
+		Anchor.Jets = new WaterJetScr[] { JetScr, null };
+		Wake(Whirl);
+		Run(0.1f);
+
+		Anchor.MakeActiveM();
+		Assert.True(RunUntil(() => Anchor.CurrState == TBurWaterWhirlsAnchorScr.Staters.Active, 3f));
+		Assert.Equal(WaterJetScr.FadeStaters.Full, JetScr.FadeState);
+		Assert.Empty(StandIn.Errors);
+	}
 }

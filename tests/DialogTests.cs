@@ -328,4 +328,65 @@ public class DialogTests : StandInTest
 		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	[Fact]
+	public void AnIconHelperOnATalkersDialogKeepsRunningWithoutErrorsWhileTheDialogSlidesOutAfterItsLastEntry()
+	{
+		Explore_Movement Explorer = Level(out _);
+		GameObject Npc = Talker(new DialogPrefChooserScript(Entries(("Tito", "Hello there."))));
+		SpecialDiagsHelper Helper = Npc.AddComponent<SpecialDiagsHelper>();
+		Helper.Helpers = new[] { SpecialDiagsHelper.HelpingActions.ChangesRects };
+		Helper.HelperList.Add(new DiagsHelpBuilder { TargetName = "Tito", HelpIconRect = new Rect(40, 300, 80, 80) });
+		TalkTo(Npc);
+		DialogScript Dialog = Npc.GetComponent<DialogScript>();
+
+		Run(2f);
+		Assert.Equal(40f, Npc.GetComponent<DialogIconScript>().IconPosX);
+		Press(Key.Enter);
+		Run(1f);
+		Assert.False(Dialog.enabled);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void ABlackBoxSaveBoothPaidOnAnEarlierVisitOpensItsStationOnTheNextLoadAndGossipsInsteadOfAskingTheTaxAgain()
+	{
+		// Paying at this booth on an earlier visit left its tax pref at 1; the scene is loaded anew.
+		PlayerPrefs.SetInt("Booth Tax Paid", 1);
+		Explore_Movement Explorer = Level(out GameObject Player);
+		Player.AddComponent<PlayerHeatlhScript>().enabled = false;
+		Player.AddComponent<GuiCharacterElements>();
+		Player.AddComponent<GuiCharacterElements2>();
+		Player.AddComponent<GuiCharacterElements3>();
+		GameObject Station = Root("Save Station");
+		Station.AddComponent<BoxCollider>().enabled = false;
+		// The black box stands in for the portrait; the dialog's icon and box sit on an object of their own.
+		GameObject DialogObjt = Root("Booth Dialog");
+		DialogBox(DialogObjt);
+		GameObject Booth = Root("Save Booth");
+		Booth.transform.position = new Vector3(3f, 0.5f, 0f);
+		Booth.AddComponent<BoxCollider>().isTrigger = true;
+		Booth.AddComponent<AudioSource>();
+		Booth.AddComponent<SaveBoothBlackBox>().enabled = false;
+		DialogScript Dialog = Booth.AddComponent<DialogScript>();
+		Dialog.enabled = false;
+		(Dialog.Iconner, Dialog.Boxer) = (DialogObjt.GetComponent<DialogIconScript>(), DialogObjt.GetComponent<DialogBoxScript>());
+		// Whichever of its three gossips it picks opens with the same line.
+		RandomGossipScript Gossip = Booth.AddComponent<RandomGossipScript>();
+		(Gossip.Opt1Line1, Gossip.Opt2Line1, Gossip.Opt3Line1) = ("Heard the news?", "Heard the news?", "Heard the news?");
+		SaveBoothDialogManager Manager = Booth.AddComponent<SaveBoothDialogManager>();
+		(Manager.BoothTaxPref, Manager.TaxAmount) = ("Booth Tax Paid", 50);
+		Manager.TalkIcon = Child(Booth, "Talk Icon");
+		Manager.LettersStyle = new GUIStyle();
+		Wake(Station, DialogObjt);
+		TalkTo(Booth);
+
+		Assert.True(Station.GetComponent<BoxCollider>().enabled);
+		Assert.Equal(SaveBoothDialogManager.BoothStates.Talking, Manager.BoothCurState);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+		Run(2f);
+		Assert.Contains("Heard the news?", Labels());
+		Assert.Empty(StandIn.Errors);
+	}
 }

@@ -320,4 +320,179 @@ public class ExploringTests : StandInTest
 		Assert.True(RunUntil(() => Explorer.Over_State == Explore_Movement.Player_States.Exploring, 1f));
 		Assert.Empty(StandIn.Errors);
 	}
+
+	[Fact]
+	public void APlayerWhoArrivedThroughAPortalRunsAwayFromItAndIsNotPulledBackWhenHisNextClipEnds()
+	{
+		Explore_Movement Explorer = Level("Floor");
+		// The portal was used: the arrival plays once, at the portal three units left, once the
+		// spawner's fade (at no alpha) is over.
+		PlayerPrefs.SetInt("Portal Used", 1);
+		PortalArrivingManagerScr Portal = Root("Portal Arriving Manager").AddComponent<PortalArrivingManagerScr>();
+		Portal.PortalUsedPref = new PrefsBuilderScript("Portal Used", 1);
+		Portal.SpawnerScr = Root("Scene Player Spawner").AddComponent<ScenePlayerSpawner>();
+		Portal.CameraAnchorObjt = Child(Portal.gameObject, "Camera Anchor");
+		Portal.FlashFab = StandIn.NewPrefab("Portal Flash").transform;
+		for (int i = 0; i <= 6; i++)
+		{
+			Portal.Values.Add(new FloatsBuilder("Value " + i, 0f));
+		}
+		Portal.Values[(int)PortalArrivingManagerScr.Valuers.WaitForAppear].ParamValue = 0.2f;
+		Portal.Values[(int)PortalArrivingManagerScr.Valuers.FloatTime].ParamValue = 0.5f;
+		Portal.BaseAppearingPos = new Vector3(-3f, 0.5f, 0f);
+		Portal.AppearingAnim = "Appearing";
+		Portal.FloatingAnim = "Floating";
+		// The floating clip loops; the arrival ends on its own timer.
+		Explorer.Animatrix.Library.clips = Explorer.Animatrix.Library.clips.Append(new tk2dSpriteAnimationClip { name = "Floating", frames = new[] { new tk2dSpriteAnimationFrame(), new tk2dSpriteAnimationFrame() } }).ToArray();
+		Portal.FloatCurve = new AnimationCurve();
+		Portal.Sounds.Add(new AudioClipsBuilder { ClipName = "Appear", Clip = new AudioClip("Appear", 0.2f) });
+		Wake(Portal.gameObject);
+		Assert.True(RunUntil(() => Portal.CurrState == PortalArrivingManagerScr.Staters.Done, 3f));
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Equal(0, PlayerPrefs.GetInt("Portal Used"));
+
+		// Run clips come and end while the player runs off; the arrival stays over.
+		StandIn.Keys.Hold(Key.D);
+		Run(1f);
+		Assert.Equal(PortalArrivingManagerScr.Staters.Done, Portal.CurrState);
+		Assert.True(Explorer.transform.position.x > 1f);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// The volcano top's elevator as its scene starts it to bring the player up: ascending from the
+	// bottom (0) to the top (3) at 2 a second, the player held on it, a half second's wait on
+	// arrival. It rises to the top, arrives once, and then hands the player back.
+	[Fact]
+	public void TheVolcanoTopElevatorBringingThePlayerUpRisesToTheTopArrivesOnceAndGivesThePlayerBackExploring()
+	{
+		Explore_Movement Explorer = Level("Floor");
+		PlayerPrefs.SetInt("Salsero Defeated", 1);
+		GameObject Station = Root("Volcano Top Elevator");
+		VolcanoTopElevManager Elevator = Station.AddComponent<VolcanoTopElevManager>();
+		Elevator.SalseroDefeatedPref = new PrefsBuilderScript("Salsero Defeated", 1);
+		for (int i = 0; i < 6; i++)
+		{
+			Elevator.Values.Add(new FloatsBuilder("Value " + i, 0f));
+		}
+		Elevator.Values[0].ParamValue = 3f;
+		Elevator.Values[2].ParamValue = 2f;
+		Elevator.Values[5].ParamValue = 0.5f;
+		Elevator.ActionIcon = Child(Station, "Action Icon");
+		Elevator.ElevatorObj = Child(Station, "Elevator");
+		Elevator.ElevatorObj.transform.position = new Vector3(10f, 0f, 0f);
+		Elevator.ElevatorObj.AddComponent<AudioSource>();
+		Elevator.Lighter = Child(Station, "Light").AddComponent<Light>();
+		Elevator.Dusters = new[] { Child(Station, "Dust").AddComponent<tk2dSpriteAnimator>() };
+		Elevator.MovingSound = new AudioClip("Elevator Moving", 1f);
+		Elevator.ArrivingSound = new AudioClip("Elevator Arriving", 0.2f);
+		Elevator.CurrState = VolcanoTopElevManager.Staters.Ascending;
+		Run(0.1f);
+		Explorer.Over_State = Explore_Movement.Player_States.Interacting;
+		Wake(Station);
+
+		Assert.True(RunUntil(() => Elevator.CurrState == VolcanoTopElevManager.Staters.Idling, 3f));
+		Assert.True(Elevator.ElevatorObj.transform.position.y >= 3f);
+		Assert.Single(StandIn.SoundsStarted, Sound => Sound.Clip == "Elevator Arriving");
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// A volcano platform its scene sets dropped: up at 5, held to Y moves as a floating one is, its
+	// colliders turned off and its body let go to gravity. It falls as a body falls, past 2 within
+	// a second.
+	[Fact]
+	public void AVolcanoPlatformSetDroppedFallsUnderGravityInsteadOfHangingInTheAir()
+	{
+		GameObject Platform = Root("Volcano Platform");
+		Platform.transform.position = new Vector3(0f, 5f, 0f);
+		Rigidbody Body = Platform.AddComponent<Rigidbody>();
+		Body.useGravity = false;
+		Body.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
+		VolcanoPlatScr Dropper = Platform.AddComponent<VolcanoPlatScr>();
+		Dropper.PlatfColl = Platform.AddComponent<BoxCollider>();
+		Dropper.DroppedColl = Child(Platform, "Dropped Collider").AddComponent<BoxCollider>();
+		Dropper.CurrState = VolcanoPlatScr.States.Dropped;
+		Wake(Platform);
+
+		Run(1f);
+		Assert.True(Body.useGravity);
+		Assert.True(Platform.transform.position.y < 2f);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void AProximityAblerWhoseTargetIsDestroyedInRangeGoesBackToWaitingAndTakesTheNextTargetOfThatName()
+	{
+		GameObject Wisp = Root("Wisp");
+		Wisp.transform.position = new Vector3(1f, 0f, 0f);
+		GameObject AblerObjt = Root("Lantern Abler");
+		ObjtAblerOnProximityScr Abler = AblerObjt.AddComponent<ObjtAblerOnProximityScr>();
+		(Abler.DetectType, Abler.SpecificName, Abler.DetectForm) = (ObjtAblerOnProximityScr.DetectTypes.SpecificOtherDetect, "Wisp", ObjtAblerOnProximityScr.DetectionForms.LoopDetect);
+		// Slots 0 to 2 are the abler's own times; then a reach of 2 and a re-enter wait of 0.2 s.
+		Abler.Values.AddRange(new[] { 0f, 0f, 0f, 2f, 0.2f }.Select(v => new FloatsBuilder("Value", v)));
+		GameObject Lantern = Child(AblerObjt, "Lantern");
+		Abler.ActivatingObjts = new[] { Lantern };
+		Wake(Wisp, AblerObjt);
+		Run(0.5f);
+		Assert.True(Lantern.activeSelf);
+		Assert.Equal(ObjtAblerOnProximityScr.DetectionStates.InactiveInRange, Abler.DetectionState);
+
+		// The wisp is destroyed where it stands, and another comes later.
+		Object.Destroy(Wisp);
+		Run(0.5f);
+		Assert.Equal(ObjtAblerOnProximityScr.DetectionStates.Inactive, Abler.DetectionState);
+		GameObject NextWisp = Root("Wisp");
+		NextWisp.transform.position = new Vector3(-1f, 0f, 0f);
+		Wake(NextWisp);
+		Run(0.1f);
+		Assert.Equal(ObjtAblerOnProximityScr.DetectionStates.Active, Abler.DetectionState);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void ATrashStoneWaitsWithoutErrorsUntilThePlayerIsSpawnedAndThenTakesItsTargetLayer()
+	{
+		GameObject Stone = Root("Trash Stone");
+		Stone.AddComponent<TrashStoneLayerScr>().TargetLayer = 9;
+		Wake(Stone);
+		Run(0.5f);
+		Assert.Equal(0, Stone.layer);
+
+		// The player spawns later, exploring.
+		Level("Floor");
+		Run(0.1f);
+		Assert.Equal(9, Stone.layer);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void AButtonDoorThatLeavesThePlayersStateToOtherCodeTakesThePlayerThroughAndLeavesItExploring()
+	{
+		// The level's keys and the interact button on E; the level's own listener then stands down for it.
+		GameObject Listener = InputListener();
+		Listener.GetComponent<NewInputListenerTaltezoScr>().InputsBase.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 2", KeyboardDefault = "E", OverBindIndex = 11 });
+		Wake(Listener);
+		Explore_Movement Explorer = Level("Floor");
+		SameSceneDoorScript Door = Root("Cellar Door").AddComponent<SameSceneDoorScript>();
+		Door.transform.position = new Vector3(0f, 0.5f, 0f);
+		Door.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		Door.ActionIcon = Child(Door.gameObject, "Action Icon");
+		Door.ActionIcon.SetActive(false);
+		Door.BlackFilter = new Texture2D(4, 4);
+		Door.FadeFraction = 10f;
+		Door.WaitTimeFade = 0.2f;
+		Door.TargetPosition = new Vector2(12f, 0.5f);
+		Door.SpecialStater = true;
+		Door.EnableOnUse = new GameObject[0];
+		Door.DisableOnUse = new GameObject[0];
+		Wake(Door.gameObject);
+		Run(0.2f);
+		Assert.True(Door.ActionIcon.activeSelf);
+
+		Press(Key.E);
+		Assert.True(RunUntil(() => Explorer.transform.position.x > 11f, 2f));
+		Assert.True(RunUntil(() => Door.CurrState == SameSceneDoorScript.TeleporterStates.Idling, 2f));
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Empty(StandIn.Errors);
+	}
 }

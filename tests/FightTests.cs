@@ -995,4 +995,35 @@ public class FightTests : StandInTest
 		Assert.Equal(0, PlayerPrefs.GetInt("FirstTutorial"));
 		Assert.Empty(StandIn.Errors);
 	}
+
+	[Fact]
+	public void APoisonedPlayerWhoIsBurntTakesOnlyTheBurnsTicksNotThePoisonsToo()
+	{
+		FightLevel();
+		Explore_Movement Explorer = Hero(0f);
+		GameObject PlayerObjt = Explorer.gameObject;
+		// The low-health warning, off; added to the awake player, its beat has started, so it gets its sound.
+		LowHealthScript Warning = PlayerObjt.AddComponent<LowHealthScript>();
+		(Warning.Source, Warning.DangerSound, Warning.TilingTime) = (PlayerObjt.GetComponent<AudioSource>(), new AudioClip("Danger", 0.2f), 1f);
+		Warning.enabled = false;
+		PlayerHeatlhScript Health = PlayerObjt.GetComponent<PlayerHeatlhScript>();
+		Health.FractionDanger = 4;
+		// Poison takes 2 and a burn 3, each once a second, and both last far longer than the test.
+		Health.StatusBuilders.Add(new StatusesBuilder { Status = PlayerHeatlhScript.Statuses.Poisoned, StatusParticles = Child(PlayerObjt, "Poison"), StatusWaitTime = 1f, StatusDamage = 2, StatusColor = Color.green });
+		Health.StatusBuilders.Add(new StatusesBuilder { Status = PlayerHeatlhScript.Statuses.Burnt, StatusParticles = Child(PlayerObjt, "Burn"), StatusWaitTime = 1f, StatusDamage = 3, StatusColor = Color.red });
+		(Health.MinPoisonedTime, Health.MaxPoisonedTime, Health.MinBurnedTime, Health.MaxBurnedTime) = (10f, 10f, 10f, 10f);
+		Health.enabled = true;
+		Run(0.1f);
+
+		Health.CurrStatus = PlayerHeatlhScript.Statuses.Poisoned;
+		Run(0.5f);
+		Assert.Equal(50, Health.CurrentHealth);
+
+		// Burnt straight from poisoned: in 2.2 s the burn ticks twice, and the poison no more.
+		Health.CurrStatus = PlayerHeatlhScript.Statuses.Burnt;
+		Run(2.2f);
+		Assert.Equal(PlayerHeatlhScript.Statuses.Burnt, Health.CurrStatus);
+		Assert.Equal(44, Health.CurrentHealth);
+		Assert.Empty(StandIn.Errors);
+	}
 }

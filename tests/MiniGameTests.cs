@@ -247,4 +247,78 @@ public class MiniGameTests : StandInTest
 		Assert.Equal(new Vector3(0f, 1f, 0f), PlayerObjt.transform.position);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	[Fact]
+	public void TheShieldRaceWhoseManagerStartsBeforeThePlayerIsThereStillFadesInAndSetsThePlayerAtTheStart()
+	{
+		GameObject Cam = Root("Main Camera", "MainCamera");
+		Character_Follow Follower = Cam.AddComponent<Character_Follow>();
+		Follower.enabled = false;
+		GameObject DialogObjt = Root("Race Dialog");
+		DialogObjt.AddComponent<DialogScript>().enabled = false;
+		// The ants, the sliders and the gate wait switched off, as the race wakes them.
+		GameObject CombatAnt = Root("Combat Ant");
+		CombatAnt.AddComponent<EnemyHealthPointsScript>();
+		GameObject RaceAnt = Root("Race Ant");
+		RaceAnt.AddComponent<AntRacerScr>();
+		GameObject Sliders = Root("Race Sliders");
+		RaceSlidersDrawerScr SlidersScr = Sliders.AddComponent<RaceSlidersDrawerScr>();
+		SlidersScr.enabled = false;
+		StoryGateManagerScr Gate = Root("Block Gate").AddComponent<StoryGateManagerScr>();
+
+		GameObject RaceObjt = Root("Shield Race Manager");
+		ShieldRaceManagerScr Race = RaceObjt.AddComponent<ShieldRaceManagerScr>();
+		(Race.DialogObjt, Race.CombatAntObt, Race.RaceAntObjt, Race.SlidersObjt, Race.BlockGate) = (DialogObjt, CombatAnt, RaceAnt, Sliders, Gate);
+		(Race.Filter, Race.AblingDisablingObjts, Race.RaceStartPos) = (new Texture2D(4, 4), new GameObject[0], new Vector3(20f, 0f, 0f));
+		// 3: fade step, 4: hold while covered.
+		for (int i = 0; i < 15; i++)
+		{
+			Race.Values.Add(new FloatsBuilder("Value " + i, i == 3 ? 0.1f : i == 4 ? 0.5f : 0f));
+		}
+		Wake(Cam, RaceObjt);
+		StandIn.Step(1f / 60f);
+
+		PlayerObjt = Root("Main Character(Clone)", "Player");
+		Explorer = PlayerObjt.AddComponent<Explore_Movement>();
+		Explorer.enabled = false;
+		Wake(PlayerObjt);
+		Assert.True(RunUntil(() => Race.CurrState == ShieldRaceManagerScr.Staters.FadeHolding1, 1f));
+		Assert.True(SlidersScr.enabled);
+		Assert.Equal(StoryGateManagerScr.Staters.Falling, Gate.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Interacting, Explorer.Over_State);
+		Assert.Equal(new Vector3(20f, 0f, 0f), PlayerObjt.transform.position);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	[Fact]
+	public void ACloudWaitsQuietlyForTheSkyManagerAndThenBlendsTowardsItsOtherColour()
+	{
+		GameObject Cloud = Root("Quizz Cloud");
+		Cloud.AddComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, 0.5f);
+		QuizzCloudColorerScr Colorer = Cloud.AddComponent<QuizzCloudColorerScr>();
+		// 2-3: time between new blend factors, 4: the factor, 5-6: its range.
+		float[] Values = { 0f, 0f, 100f, 100f, 0f, 0.2f, 0.2f };
+		foreach (float Value in Values)
+		{
+			Colorer.Values.Add(new FloatsBuilder("Value", Value));
+		}
+		Wake(Cloud);
+		Run(0.5f);
+		Assert.Empty(StandIn.Errors);
+
+		// The sky manager comes later; the cloud finds it and takes on its other colour, keeping its alpha.
+		GameObject Sky = Root("SkyBox Color Modder Scr");
+		QuizzSceneSkyColorChangerScr Changer = Sky.AddComponent<QuizzSceneSkyColorChangerScr>();
+		Changer.Colors = new[] { Color.red };
+		Changer.OtherColors = new[] { new Color(0f, 0f, 1f) };
+		Changer.MinColorTime = 100f;
+		Changer.MaxColorTime = 100f;
+		Wake(Sky);
+		Run(1f);
+		Color Tint = Cloud.GetComponent<tk2dSprite>().color;
+		Assert.Equal(0f, Tint.r, 2);
+		Assert.Equal(1f, Tint.b, 2);
+		Assert.Equal(0.5f, Tint.a, 3);
+		Assert.Empty(StandIn.Errors);
+	}
 }
