@@ -1,9 +1,9 @@
-// The fight and scene-start jobs that cross the names issue 6 mended and the classes issue 7 wrote:
-// the beats of the music box's beat track (SpectrumDetektor) and the beat bonus of a sword hit, the
-// Gamestarter's full health, the tutorial skip icon, the escape countdown's killer salsa, the boss
-// title card and the burst's filter. Then fights run by the player's and the enemy's own frames: a
-// won fight ending (the arena's next round, the level-up), a struck Aminowana attacking back, a
-// Masked Kid walking along the floor to the player, and the burst tutorial.
+// The fight and scene-start jobs: the beats of the music box's beat track (SpectrumDetektor) and
+// the beat bonus of a sword hit, the Gamestarter's full health, the tutorial skip icon, the escape
+// countdown's killer salsa, the boss title card and the burst's filter. Then fights run by the
+// player's and the enemy's own frames: a won fight ending (the arena's next round, the level-up), a
+// struck Aminowana attacking back, a Masked Kid walking along the floor to the player, and the
+// burst tutorial.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
