@@ -8,7 +8,7 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
+		public const float Rad2Deg = 1f / Deg2Rad;
 
 		public static float Sin(float f)
 		{
