@@ -35,16 +35,16 @@ public class StitchesZigZagFistScr : MonoBehaviour
 	private void OnTriggerEnter(Collider Detektor)
 	{
 		// ArmScr stays null until a segment's PunchPlacingM claims the fist.
-		if ((Object)(object)ArmScr == (Object)null)
+		if (ArmScr == null)
 		{
 			return;
 		}
 		if (ArmScr.CurrState == StitchesZigZagArmScr.Staters.Growing)
 		{
-			if (((Component)Detektor).gameObject.tag == "Floor")
+			if (Detektor.gameObject.tag == "Floor")
 			{
-				float y = ((Component)AnchorScr).gameObject.transform.position.y;
-				float y2 = ((Component)this).transform.position.y;
+				float AnchorY = AnchorScr.gameObject.transform.position.y;
+				float FistY = transform.position.y;
 				switch (Direction)
 				{
 				// The first contact always counts. After a bounce, Downing accepts a contact only
@@ -54,13 +54,13 @@ public class StitchesZigZagFistScr : MonoBehaviour
 					WallIMpactM();
 					break;
 				case Dirers.Downing:
-					if (y2 < y)
+					if (FistY < AnchorY)
 					{
 						WallIMpactM();
 					}
 					break;
 				case Dirers.Upping:
-					if (y2 > y)
+					if (FistY > AnchorY)
 					{
 						WallIMpactM();
 					}
@@ -70,25 +70,25 @@ public class StitchesZigZagFistScr : MonoBehaviour
 		}
 		else
 		{
-			if (ArmScr.CurrState != StitchesZigZagArmScr.Staters.AfterGrow || !(((Component)Detektor).gameObject.tag == "Floor"))
+			if (ArmScr.CurrState != StitchesZigZagArmScr.Staters.AfterGrow || !(Detektor.gameObject.tag == "Floor"))
 			{
 				return;
 			}
-			float y3 = ((Component)AnchorScr).gameObject.transform.position.y;
-			float y4 = ((Component)this).transform.position.y;
+			float AnchorY = AnchorScr.gameObject.transform.position.y;
+			float FistY = transform.position.y;
 			switch (Direction)
 			{
 			case Dirers.Starting:
 				WallIMpactM();
 				break;
 			case Dirers.Downing:
-				if (y4 < y3)
+				if (FistY < AnchorY)
 				{
 					WallIMpactM();
 				}
 				break;
 			case Dirers.Upping:
-				if (y4 > y3)
+				if (FistY > AnchorY)
 				{
 					WallIMpactM();
 				}
@@ -99,9 +99,9 @@ public class StitchesZigZagFistScr : MonoBehaviour
 
 	private void WallIMpactM()
 	{
-		float y = ((Component)AnchorScr).gameObject.transform.position.y;
+		float AnchorY = AnchorScr.gameObject.transform.position.y;
 		// At or below the anchor's height, the next leg is marked as going up.
-		if (((Component)this).transform.position.y <= y)
+		if (transform.position.y <= AnchorY)
 		{
 			Direction = Dirers.Upping;
 		}
@@ -117,23 +117,23 @@ public class StitchesZigZagFistScr : MonoBehaviour
 		case StitchesZigZagAnchorScr.Directions.ToRight:
 			// The fist's height against the segment's pivot picks the tilt: 45 when below and -45
 			// otherwise on the right, or 135 and 225 on the left.
-			if (((Component)this).transform.position.y < ((Component)ArmScr).gameObject.transform.position.y)
+			if (transform.position.y < ArmScr.gameObject.transform.position.y)
 			{
-				AnchorScr.ActivateFistAt(((Component)this).transform.position, new Vector3(0f, 0f, 45f), ArmScr);
+				AnchorScr.ActivateFistAt(transform.position, new Vector3(0f, 0f, 45f), ArmScr);
 			}
 			else
 			{
-				AnchorScr.ActivateFistAt(((Component)this).transform.position, new Vector3(0f, 0f, -45f), ArmScr);
+				AnchorScr.ActivateFistAt(transform.position, new Vector3(0f, 0f, -45f), ArmScr);
 			}
 			break;
 		case StitchesZigZagAnchorScr.Directions.ToLeft:
-			if (((Component)this).transform.position.y < ((Component)ArmScr).gameObject.transform.position.y)
+			if (transform.position.y < ArmScr.gameObject.transform.position.y)
 			{
-				AnchorScr.ActivateFistAt(((Component)this).transform.position, new Vector3(0f, 0f, 135f), ArmScr);
+				AnchorScr.ActivateFistAt(transform.position, new Vector3(0f, 0f, 135f), ArmScr);
 			}
 			else
 			{
-				AnchorScr.ActivateFistAt(((Component)this).transform.position, new Vector3(0f, 0f, 225f), ArmScr);
+				AnchorScr.ActivateFistAt(transform.position, new Vector3(0f, 0f, 225f), ArmScr);
 			}
 			break;
 		}
@@ -142,10 +142,10 @@ public class StitchesZigZagFistScr : MonoBehaviour
 	private void OnEnable()
 	{
 		Direction = Dirers.Starting;
-		if ((Object)(object)Spritter == (Object)null)
+		if (Spritter == null)
 		{
-			AnchorScr = ((Component)this).GetComponentInParent<StitchesZigZagAnchorScr>();
-			Spritter = ((Component)this).GetComponent<tk2dSprite>();
+			AnchorScr = GetComponentInParent<StitchesZigZagAnchorScr>();
+			Spritter = GetComponent<tk2dSprite>();
 		}
 	}
 
@@ -158,11 +158,11 @@ public class StitchesZigZagFistScr : MonoBehaviour
 	{
 		// Setup takes several frames: the player is found first, Explore_Movement is read on a
 		// later frame, and only after that does flipping run each frame.
-		if ((Object)(object)Explorer != (Object)null)
+		if (Explorer != null)
 		{
 			SpritterFlipperM();
 		}
-		else if ((Object)(object)PlayerS == (Object)null)
+		else if (PlayerS == null)
 		{
 			Trackingtong.PlayerFindingMethod2(ref PlayerS);
 		}
@@ -181,13 +181,13 @@ public class StitchesZigZagFistScr : MonoBehaviour
 			switch (ArmScr.Direction)
 			{
 			case StitchesZigZagAnchorScr.Directions.ToRight:
-				if (((Component)this).transform.position.x >= PlayerS.transform.position.x)
+				if (transform.position.x >= PlayerS.transform.position.x)
 				{
 					ArmScr.MakeAfterGrowM();
 				}
 				break;
 			case StitchesZigZagAnchorScr.Directions.ToLeft:
-				if (((Component)this).transform.position.x <= PlayerS.transform.position.x)
+				if (transform.position.x <= PlayerS.transform.position.x)
 				{
 					ArmScr.MakeAfterGrowM();
 				}
