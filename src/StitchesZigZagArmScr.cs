@@ -64,33 +64,31 @@ public class StitchesZigZagArmScr : MonoBehaviour
 		// on the facing side at MinScaleX width and shows the fist.
 		OffsetHolder = 0f;
 		ActSpeed = NormalGrowSpeed;
-		if ((Object)(object)TiledSpritter == (Object)null)
+		if (TiledSpritter == null)
 		{
-			TiledSpritter = ((Component)this).GetComponent<tk2dTiledSprite>();
+			TiledSpritter = GetComponent<tk2dTiledSprite>();
 		}
-		if ((Object)(object)PreviousStrecht == (Object)null)
+		if (PreviousStrecht == null)
 		{
 			switch (Direction)
 			{
 			case StitchesZigZagAnchorScr.Directions.ToRight:
-				((Component)this).transform.localPosition = new Vector3(StartingOffsetX, 0f, 0f);
+				transform.localPosition = new Vector3(StartingOffsetX, 0f, 0f);
 				break;
 			case StitchesZigZagAnchorScr.Directions.ToLeft:
-				((Component)this).transform.localPosition = new Vector3(0f - StartingOffsetX, 0f, 0f);
+				transform.localPosition = new Vector3(0f - StartingOffsetX, 0f, 0f);
 				break;
 			}
-			Vector2 dimensions = TiledSpritter.dimensions;
-			TiledSpritter.dimensions = new Vector2(MinScaleX, dimensions.y);
+			TiledSpritter.dimensions = new Vector2(MinScaleX, TiledSpritter.dimensions.y);
 			Fist.SetActive(true);
 		}
 		else
 		{
-			Vector2 dimensions2 = TiledSpritter.dimensions;
-			TiledSpritter.dimensions = new Vector2(0f, dimensions2.y);
+			TiledSpritter.dimensions = new Vector2(0f, TiledSpritter.dimensions.y);
 		}
 		// StartPos is read after placement; GrowPosHandlerM sets every later position as StartPos
 		// plus an offset.
-		StartPos = ((Component)this).transform.localPosition;
+		StartPos = transform.localPosition;
 	}
 
 	private void Update()
@@ -124,52 +122,51 @@ public class StitchesZigZagArmScr : MonoBehaviour
 	{
 		if (CurrState != Staters.Holding && CurrState != Staters.Done)
 		{
-			StitchesZigZagFistScr component = Fist.GetComponent<StitchesZigZagFistScr>();
-			if ((Object)(object)component.ArmScr != (Object)(object)this)
+			StitchesZigZagFistScr FistScr = Fist.GetComponent<StitchesZigZagFistScr>();
+			if (FistScr.ArmScr != this)
 			{
 				// Pointing the fist's ArmScr at this segment makes its impacts change this
 				// segment's state.
-				component.ArmScr = this;
+				FistScr.ArmScr = this;
 			}
-			Bounds bounds = ((Component)TiledSpritter).GetComponent<Collider>().bounds;
-			Vector3 position = Fist.transform.position;
+			Bounds ArmBounds = TiledSpritter.GetComponent<Collider>().bounds;
+			Vector3 FistPos = Fist.transform.position;
 			switch (Direction)
 			{
 			case StitchesZigZagAnchorScr.Directions.ToRight:
-				position = new Vector3(bounds.max.x + PunchOffsetX, position.y, position.z);
+				FistPos = new Vector3(ArmBounds.max.x + PunchOffsetX, FistPos.y, FistPos.z);
 				break;
 			case StitchesZigZagAnchorScr.Directions.ToLeft:
-				position = new Vector3(bounds.min.x - PunchOffsetX, position.y, position.z);
+				FistPos = new Vector3(ArmBounds.min.x - PunchOffsetX, FistPos.y, FistPos.z);
 				break;
 			}
 			// The fist goes just past the collider's far x edge; if the segment's pivot is above
 			// the fist, the fist sits on the lower edge, otherwise on the upper edge, pulled
 			// inward by PunchOffsetY.
-			if (((Component)this).transform.position.y > position.y)
+			if (transform.position.y > FistPos.y)
 			{
-				position = new Vector3(position.x, bounds.min.y + PunchOffsetY, position.z);
+				FistPos = new Vector3(FistPos.x, ArmBounds.min.y + PunchOffsetY, FistPos.z);
 			}
 			else
 			{
-				position = new Vector3(position.x, bounds.max.y - PunchOffsetY, position.z);
+				FistPos = new Vector3(FistPos.x, ArmBounds.max.y - PunchOffsetY, FistPos.z);
 			}
-			Fist.transform.rotation = ((Component)this).transform.rotation;
-			Fist.transform.position = position;
+			Fist.transform.rotation = transform.rotation;
+			Fist.transform.position = FistPos;
 		}
 	}
 
 	private void DoneM()
 	{
 		// Each frame this holds the root collapsed at MinScaleX and at its starting offset.
-		Vector2 dimensions = TiledSpritter.dimensions;
-		TiledSpritter.dimensions = new Vector2(MinScaleX, dimensions.y);
+		TiledSpritter.dimensions = new Vector2(MinScaleX, TiledSpritter.dimensions.y);
 		switch (Direction)
 		{
 		case StitchesZigZagAnchorScr.Directions.ToRight:
-			((Component)this).transform.localPosition = new Vector3(StartingOffsetX, 0f, 0f);
+			transform.localPosition = new Vector3(StartingOffsetX, 0f, 0f);
 			break;
 		case StitchesZigZagAnchorScr.Directions.ToLeft:
-			((Component)this).transform.localPosition = new Vector3(0f - StartingOffsetX, 0f, 0f);
+			transform.localPosition = new Vector3(0f - StartingOffsetX, 0f, 0f);
 			break;
 		}
 	}
@@ -183,26 +180,26 @@ public class StitchesZigZagArmScr : MonoBehaviour
 		switch (Direction)
 		{
 		case StitchesZigZagAnchorScr.Directions.ToRight:
-			if (((Component)this).transform.localPosition.x <= StartingOffsetX)
+			if (transform.localPosition.x <= StartingOffsetX)
 			{
 				// A chained segment passes Receding to its predecessor and disables itself; the
 				// root skips this and stays enabled, so DoneM can reset it.
 				CurrState = Staters.Done;
-				if ((Object)(object)PreviousStrecht != (Object)null)
+				if (PreviousStrecht != null)
 				{
 					PreviousStrecht.GetComponent<StitchesZigZagArmScr>().CurrState = Staters.Receding;
-					((Component)this).gameObject.SetActive(false);
+					gameObject.SetActive(false);
 				}
 			}
 			break;
 		case StitchesZigZagAnchorScr.Directions.ToLeft:
-			if (((Component)this).transform.localPosition.x >= 0f - StartingOffsetX)
+			if (transform.localPosition.x >= 0f - StartingOffsetX)
 			{
 				CurrState = Staters.Done;
-				if ((Object)(object)PreviousStrecht != (Object)null)
+				if (PreviousStrecht != null)
 				{
 					PreviousStrecht.GetComponent<StitchesZigZagArmScr>().CurrState = Staters.Receding;
-					((Component)this).gameObject.SetActive(false);
+					gameObject.SetActive(false);
 				}
 			}
 			break;
@@ -237,45 +234,45 @@ public class StitchesZigZagArmScr : MonoBehaviour
 
 	private void SpriteSizeHandler(float SizerSpeed)
 	{
-		Vector2 dimensions = TiledSpritter.dimensions;
+		Vector2 CurrDims = TiledSpritter.dimensions;
 		// Width changes by SizerSpeed times SpriteCompensator per second, which ties the sprite
 		// length to the distance moved.
-		TiledSpritter.dimensions = new Vector2(dimensions.x + SizerSpeed * SpriteCompensator * Time.deltaTime, dimensions.y);
+		TiledSpritter.dimensions = new Vector2(CurrDims.x + SizerSpeed * SpriteCompensator * Time.deltaTime, CurrDims.y);
 	}
 
 	private void GrowPosHandlerM(float GrowSpeed)
 	{
 		// This is the signed distance travelled from StartPos; receding subtracts from it.
 		OffsetHolder += GrowSpeed * Time.deltaTime;
-		float z = ((Component)this).transform.parent.localRotation.eulerAngles.z;
-		Vector3 vector = default(Vector3);
+		float ParentAngle = transform.parent.localRotation.eulerAngles.z;
+		Vector3 Offsetter = default(Vector3);
 		// The quadrant of the parent's z angle sets the signs of DirerVect: unchanged for 0 to 90,
 		// x flipped for 90 to 180, both flipped for 180 to 270, and y flipped for 270 to 360. For
 		// example, 135 with (1,1,0) gives (-1,1,0).
-		if (z >= 0f && z < 90f)
+		if (ParentAngle >= 0f && ParentAngle < 90f)
 		{
-			vector = new Vector3(DirerVect.x, DirerVect.y, DirerVect.z);
+			Offsetter = new Vector3(DirerVect.x, DirerVect.y, DirerVect.z);
 		}
-		else if (z >= 90f && z < 180f)
+		else if (ParentAngle >= 90f && ParentAngle < 180f)
 		{
-			vector = new Vector3(0f - DirerVect.x, DirerVect.y, DirerVect.z);
+			Offsetter = new Vector3(0f - DirerVect.x, DirerVect.y, DirerVect.z);
 		}
-		else if (z >= 180f && z < 270f)
+		else if (ParentAngle >= 180f && ParentAngle < 270f)
 		{
-			vector = new Vector3(0f - DirerVect.x, 0f - DirerVect.y, DirerVect.z);
+			Offsetter = new Vector3(0f - DirerVect.x, 0f - DirerVect.y, DirerVect.z);
 		}
-		else if (z >= 270f && z < 360f)
+		else if (ParentAngle >= 270f && ParentAngle < 360f)
 		{
-			vector = new Vector3(DirerVect.x, 0f - DirerVect.y, DirerVect.z);
+			Offsetter = new Vector3(DirerVect.x, 0f - DirerVect.y, DirerVect.z);
 		}
-		Vector3 normalized = (((Component)((Component)this).transform.parent).transform.right + ((Component)((Component)this).transform.parent).transform.up).normalized;
-		// The vector is scaled component by component by the parent's normalized right plus up.
+		Vector3 Diagonal = (transform.parent.transform.right + transform.parent.transform.up).normalized;
+		// Offsetter is scaled component by component by the parent's normalized right plus up.
 		// With an unrotated parent this is (0.707,0.707,0), so (1,1,0) becomes (0.707,0.707,0).
-		vector = new Vector3(vector.x * normalized.x, vector.y * normalized.y, vector.z * normalized.z);
-		Debug.Log((object)vector);
+		Offsetter = new Vector3(Offsetter.x * Diagonal.x, Offsetter.y * Diagonal.y, Offsetter.z * Diagonal.z);
+		Debug.Log(Offsetter);
 		// The position is rebuilt from StartPos each frame rather than stepped, so rounding errors
 		// don't build up over frames.
-		vector *= OffsetHolder;
-		((Component)this).transform.localPosition = StartPos + vector;
+		Offsetter *= OffsetHolder;
+		transform.localPosition = StartPos + Offsetter;
 	}
 }
