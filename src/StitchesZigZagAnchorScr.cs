@@ -50,14 +50,14 @@ public class StitchesZigZagAnchorScr : MonoBehaviour
 	{
 		// The null checks make each lookup run once; the MrSpritter check also covers Manager, so
 		// both are set together on the first enable.
-		if ((Object)(object)PlayerS == (Object)null)
+		if (PlayerS == null)
 		{
 			PlayerS = GameObject.FindWithTag("Player");
 		}
-		if ((Object)(object)MrSpritter == (Object)null)
+		if (MrSpritter == null)
 		{
-			Manager = ((Component)this).GetComponentInParent<MrStitchesSackFigthScr>();
-			MrSpritter = ((Component)this).GetComponentInParent<tk2dSprite>();
+			Manager = GetComponentInParent<MrStitchesSackFigthScr>();
+			MrSpritter = GetComponentInParent<tk2dSprite>();
 		}
 		if (!MrSpritter.FlipX)
 		{
@@ -82,7 +82,7 @@ public class StitchesZigZagAnchorScr : MonoBehaviour
 			ArmScrs[i].CurrState = StitchesZigZagArmScr.Staters.Growing;
 			ArmScrs[i].Direction = Direction;
 		}
-		((Component)ArmScrs[0]).gameObject.SetActive(true);
+		ArmScrs[0].gameObject.SetActive(true);
 	}
 
 	private void Update()
@@ -106,17 +106,17 @@ public class StitchesZigZagAnchorScr : MonoBehaviour
 
 	public void MakeRecedeM()
 	{
-		int num = 0;
+		int NewestIndex = 0;
 		// Segments are enabled in index order, so the highest active index is the newest segment.
-		// If none is active, num stays 0 and the root segment is told to recede.
+		// If none is active, NewestIndex stays 0 and the root segment is told to recede.
 		for (int i = 0; i < ArmScrs.Length; i++)
 		{
-			if (((Component)ArmScrs[i]).gameObject.activeInHierarchy)
+			if (ArmScrs[i].gameObject.activeInHierarchy)
 			{
-				num = i;
+				NewestIndex = i;
 			}
 		}
-		ArmScrs[num].CurrState = StitchesZigZagArmScr.Staters.Receding;
+		ArmScrs[NewestIndex].CurrState = StitchesZigZagArmScr.Staters.Receding;
 	}
 
 	private void RecedeDetectM()
@@ -143,36 +143,36 @@ public class StitchesZigZagAnchorScr : MonoBehaviour
 		// its current value.
 		if (!MrSpritter.FlipX)
 		{
-			((Component)this).transform.localPosition = new Vector3(Pooser.x, ((Component)this).transform.localPosition.y, Pooser.z);
+			transform.localPosition = new Vector3(Pooser.x, transform.localPosition.y, Pooser.z);
 		}
 		else
 		{
-			((Component)this).transform.localPosition = new Vector3(0f - Pooser.x, ((Component)this).transform.localPosition.y, Pooser.z);
+			transform.localPosition = new Vector3(0f - Pooser.x, transform.localPosition.y, Pooser.z);
 		}
 	}
 
 	public void ActivateFistAt(Vector3 Positioner, Vector3 Rotationer, StitchesZigZagArmScr CurrArm)
 	{
-		bool flag = false;
-		int num = 0;
+		bool FoundFree = false;
+		int FreeIndex = 0;
 		for (int i = 0; i < ArmScrs.Length; i++)
 		{
-			if (!((Component)ArmScrs[i]).gameObject.activeInHierarchy)
+			if (!ArmScrs[i].gameObject.activeInHierarchy)
 			{
-				flag = true;
-				num = i;
+				FoundFree = true;
+				FreeIndex = i;
 				// The break keeps the lowest free index, which preserves the order that
 				// MakeRecedeM relies on.
 				break;
 			}
 		}
-		if (flag)
+		if (FoundFree)
 		{
 			// Up to 15 degrees of random z tilt either way, so no two bounce paths are identical.
 			Rotationer = new Vector3(Rotationer.x, Rotationer.y, Rotationer.z + Random.Range(-15f, 15f));
-			((Component)ArmScrs[num]).gameObject.transform.position = Positioner;
-			((Component)ArmScrs[num]).gameObject.transform.rotation = Quaternion.Euler(Rotationer);
-			((Component)ArmScrs[num]).gameObject.SetActive(true);
+			ArmScrs[FreeIndex].gameObject.transform.position = Positioner;
+			ArmScrs[FreeIndex].gameObject.transform.rotation = Quaternion.Euler(Rotationer);
+			ArmScrs[FreeIndex].gameObject.SetActive(true);
 		}
 		else
 		{
