@@ -38,10 +38,10 @@ public class StitchtBombRayScr : MonoBehaviour
 
 	private void Start()
 	{
-		((Component)this).transform.localRotation = Quaternion.Euler(0f, 0f, Random.Range(0f, 360f));
-		Spritter = ((Component)this).GetComponent<tk2dSprite>();
-		StartPos = ((Component)this).transform.localPosition;
-		StartSizer = ((Component)this).transform.localScale;
+		transform.localRotation = Quaternion.Euler(0f, 0f, Random.Range(0f, 360f));
+		Spritter = GetComponent<tk2dSprite>();
+		StartPos = transform.localPosition;
+		StartSizer = transform.localScale;
 		Sizer = new Vector3(Random.Range(MinSizer.x, MaxSizer.x), Random.Range(MinSizer.y, MaxSizer.y), 1f);
 		StartTimeHolder = Time.time;
 		MaxTimeHolder = StartTimeHolder + Random.Range(MinGrowTime, MaxGrowTime);
@@ -58,30 +58,30 @@ public class StitchtBombRayScr : MonoBehaviour
 
 	private void ColorChangingM()
 	{
-		float time = Time.time;
-		if (time > ColorTimeHolder)
+		float CurrTime = Time.time;
+		if (CurrTime > ColorTimeHolder)
 		{
-			int num = Trackingtong.RandomizerMethod(RayColors.Length, 0, RayColors.Length * 100, 0);
+			int ColorPick = Trackingtong.RandomizerMethod(RayColors.Length, 0, RayColors.Length * 100, 0);
 			// If the pick equals the current colour, the timer is not moved, so another pick is
 			// made next frame; otherwise the colour holds for 0.05 s.
-			if (Spritter.color != RayColors[num])
+			if (Spritter.color != RayColors[ColorPick])
 			{
-				Spritter.color = RayColors[num];
-				ColorTimeHolder = time + 0.05f;
+				Spritter.color = RayColors[ColorPick];
+				ColorTimeHolder = CurrTime + 0.05f;
 			}
 		}
 	}
 
 	private void GrowingM()
 	{
-		float time = Time.time;
-		if (time <= MaxTimeHolder)
+		float CurrTime = Time.time;
+		if (CurrTime <= MaxTimeHolder)
 		{
-			// num runs from 0 to 1 over the grow time, driving both scale and slide; after
+			// GrowFrac runs from 0 to 1 over the grow time, driving both scale and slide; after
 			// MaxTimeHolder, updates stop.
-			float num = Mathf.InverseLerp(StartTimeHolder, MaxTimeHolder, time);
-			((Component)this).transform.localScale = Vector3.Lerp(StartSizer, Sizer, num);
-			((Component)this).transform.localPosition = StartPos + -((Component)this).transform.up * (PosOffsetter * num);
+			float GrowFrac = Mathf.InverseLerp(StartTimeHolder, MaxTimeHolder, CurrTime);
+			transform.localScale = Vector3.Lerp(StartSizer, Sizer, GrowFrac);
+			transform.localPosition = StartPos + -transform.up * (PosOffsetter * GrowFrac);
 		}
 	}
 }
