@@ -126,8 +126,7 @@ public class TreeSwitchesEventManagerScr : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter(Collider Detektor)
 	{
-		Staters currState = CurrState;
-		if (currState == Staters.AwaitingPlayer && Detektor.gameObject == PlayerS)
+		if (CurrState == Staters.AwaitingPlayer && Detektor.gameObject == PlayerS)
 		{
 			Explorer.Over_State = Explore_Movement.Player_States.Interacting;
 			MothMinator.Play(MothyLeftAnim);
@@ -278,30 +277,30 @@ public class TreeSwitchesEventManagerScr : MonoBehaviour
 	private void AwaitingReInputM()
 	{
 		// Nothing is judged until every switch has been pressed once.
-		bool flag = true;
+		bool AllPressed = true;
 		for (int i = 0; i < SwitchesArr.Count; i++)
 		{
 			if (SwitchesArr[i].CurrState != TreeSwitchesEventSwitchScr.Staters.IdleUsed)
 			{
-				flag = false;
+				AllPressed = false;
 				break;
 			}
 		}
-		if (!flag)
+		if (!AllPressed)
 		{
 			return;
 		}
-		bool flag2 = true;
+		bool Matching = true;
 		// Compares position by position, so the same switches pressed in another order fail.
 		for (int j = 0; j < CorrectCombo.Count; j++)
 		{
 			if (CurrInput[j] != CorrectCombo[j])
 			{
-				flag2 = false;
+				Matching = false;
 				break;
 			}
 		}
-		if (flag2)
+		if (Matching)
 		{
 			EndGate.MakeRiseM();
 			// Writing 0 to AblingPref makes Start disable the puzzle on later loads;
@@ -458,16 +457,16 @@ public class TreeSwitchesEventManagerScr : MonoBehaviour
 
 	private void AwaitingPatternInputM()
 	{
-		bool flag = true;
+		bool AllPressed = true;
 		for (int i = 0; i < SwitchesArr.Count; i++)
 		{
 			if (SwitchesArr[i].CurrState != TreeSwitchesEventSwitchScr.Staters.IdleUsed)
 			{
-				flag = false;
+				AllPressed = false;
 				break;
 			}
 		}
-		if (flag)
+		if (AllPressed)
 		{
 			// Stops the player facing left and moves the camera to the companion for dialog 2.
 			Explorer.Over_State = Explore_Movement.Player_States.Interacting;
