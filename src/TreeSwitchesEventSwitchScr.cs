@@ -47,12 +47,12 @@ public class TreeSwitchesEventSwitchScr : MonoBehaviour
 	{
 		if (CurrState == Staters.IdleUnUsed && Detektor.gameObject.tag == "Player")
 		{
-			Explore_Movement component = Detektor.gameObject.GetComponent<Explore_Movement>();
+			Explore_Movement Explorer = Detektor.gameObject.GetComponent<Explore_Movement>();
 			// Requires three things. The player's collider bottom plus a ninth of its capsule
 			// height must be above the switch top, and the first contact must be at or above that
 			// top. The player must also be exploring while falling or idle. With a height of 1.8,
 			// the allowed overlap is 0.2.
-			if (Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9f > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y && component.Over_State == Explore_Movement.Player_States.Exploring && ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Grounded))
+			if (Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9f > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y && Explorer.Over_State == Explore_Movement.Player_States.Exploring && ((Explorer.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer.Falling) || Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded))
 			{
 				UsingM();
 			}
@@ -63,10 +63,10 @@ public class TreeSwitchesEventSwitchScr : MonoBehaviour
 	{
 		if (CurrState == Staters.IdleUnUsed && Detektor.gameObject.tag == "Player")
 		{
-			Explore_Movement component = Detektor.gameObject.GetComponent<Explore_Movement>();
+			Explore_Movement Explorer = Detektor.gameObject.GetComponent<Explore_Movement>();
 			// Repeated on stay, so a player who lands and then becomes idle still presses the
 			// switch.
-			if (Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9f > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y && component.Over_State == Explore_Movement.Player_States.Exploring && ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Grounded))
+			if (Detektor.collider.bounds.min.y + Detektor.collider.GetComponent<CapsuleCollider>().height / 9f > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y && Explorer.Over_State == Explore_Movement.Player_States.Exploring && ((Explorer.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer.Falling) || Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded))
 			{
 				UsingM();
 			}
