@@ -74,67 +74,67 @@ public class BossHealthPointsScript : MonoBehaviour
 			break;
 		case TypesOfBosses.GrayKid:
 		{
-			GrayKidFightScript component9 = GetComponent<GrayKidFightScript>();
-			component9.Values[33].ParamValue = component9.Values[34].ParamValue;
-			component9.Values[32].ParamValue = component9.Values[33].ParamValue + component9.Values[12].ParamValue;
+			GrayKidFightScript GrayKidScr = GetComponent<GrayKidFightScript>();
+			GrayKidScr.Values[33].ParamValue = GrayKidScr.Values[34].ParamValue;
+			GrayKidScr.Values[32].ParamValue = GrayKidScr.Values[33].ParamValue + GrayKidScr.Values[12].ParamValue;
 			break;
 		}
 		case TypesOfBosses.ZombieKnight:
 		{
-			ZombGregFightScript component6 = GetComponent<ZombGregFightScript>();
-			component6.Values[16].ParamValue = Time.time + component6.Values[6].ParamValue;
+			ZombGregFightScript ZombGregScr = GetComponent<ZombGregFightScript>();
+			ZombGregScr.Values[16].ParamValue = Time.time + ZombGregScr.Values[6].ParamValue;
 			break;
 		}
 		case TypesOfBosses.GhostKnight:
 		{
-			GhostGregFightScript component3 = GetComponent<GhostGregFightScript>();
-			component3.Values[21].ParamValue = Time.time + component3.Values[6].ParamValue;
+			GhostGregFightScript GhostGregScr = GetComponent<GhostGregFightScript>();
+			GhostGregScr.Values[21].ParamValue = Time.time + GhostGregScr.Values[6].ParamValue;
 			break;
 		}
 		case TypesOfBosses.KnightPiece:
 			// Only the first limb component found is used. The lookup order is arm, leg, torso,
 			// then lance.
-			if ((bool)GetComponent<GranGregArm>())
+			if (GetComponent<GranGregArm>())
 			{
-				GranGregArm component5 = GetComponent<GranGregArm>();
-				component5.Values[15].ParamValue = Time.time + component5.Values[16].ParamValue;
+				GranGregArm ArmScr = GetComponent<GranGregArm>();
+				ArmScr.Values[15].ParamValue = Time.time + ArmScr.Values[16].ParamValue;
 			}
-			else if ((bool)GetComponent<GranGregLeg>())
+			else if (GetComponent<GranGregLeg>())
 			{
-				GranGregLeg component7 = GetComponent<GranGregLeg>();
-				component7.Values[7].ParamValue = Time.time + component7.Values[8].ParamValue;
+				GranGregLeg LegScr = GetComponent<GranGregLeg>();
+				LegScr.Values[7].ParamValue = Time.time + LegScr.Values[8].ParamValue;
 			}
-			else if ((bool)GetComponent<GranGregTorso>())
+			else if (GetComponent<GranGregTorso>())
 			{
-				GranGregTorso component = GetComponent<GranGregTorso>();
-				component.Values[11].ParamValue = Time.time + component.Values[8].ParamValue;
+				GranGregTorso TorsoScr = GetComponent<GranGregTorso>();
+				TorsoScr.Values[11].ParamValue = Time.time + TorsoScr.Values[8].ParamValue;
 			}
-			else if ((bool)GetComponent<GranGregLance>())
+			else if (GetComponent<GranGregLance>())
 			{
-				GranGregLance component8 = GetComponent<GranGregLance>();
-				component8.Values[7].ParamValue = Time.time + component8.Values[8].ParamValue;
+				GranGregLance LanceScr = GetComponent<GranGregLance>();
+				LanceScr.Values[7].ParamValue = Time.time + LanceScr.Values[8].ParamValue;
 			}
 			break;
 		case TypesOfBosses.TheBoss:
 		{
-			MrStitchesSackFigthScr component10 = GetComponent<MrStitchesSackFigthScr>();
+			MrStitchesSackFigthScr StitchesScr = GetComponent<MrStitchesSackFigthScr>();
 			// Stunned is forced only if not already set, while the stun end time is pushed out on
 			// every call.
-			if (component10.CurrState != MrStitchesSackFigthScr.Staters.CombatStunned)
+			if (StitchesScr.CurrState != MrStitchesSackFigthScr.Staters.CombatStunned)
 			{
-				component10.CurrState = MrStitchesSackFigthScr.Staters.CombatStunned;
+				StitchesScr.CurrState = MrStitchesSackFigthScr.Staters.CombatStunned;
 			}
-			component10.Values[0].ParamValue = Time.time + component10.Values[26].ParamValue;
+			StitchesScr.Values[0].ParamValue = Time.time + StitchesScr.Values[26].ParamValue;
 			break;
 		}
 		case TypesOfBosses.TheEndsMan:
 		{
-			PuzzleHeadFightScr component2 = GetComponent<PuzzleHeadFightScr>();
+			PuzzleHeadFightScr PuzzleHeadScr = GetComponent<PuzzleHeadFightScr>();
 			// Memory is drained only while it is at or above 75% of the maximum. For example, with
 			// MaxMemory 100, it drains only at 75 or more.
-			if (component2.Manager.CurrMemory >= component2.Manager.MaxMemory * 0.75f)
+			if (PuzzleHeadScr.Manager.CurrMemory >= PuzzleHeadScr.Manager.MaxMemory * 0.75f)
 			{
-				component2.Manager.CurrMemory -= component2.Manager.GlitchRegenSpeed;
+				PuzzleHeadScr.Manager.CurrMemory -= PuzzleHeadScr.Manager.GlitchRegenSpeed;
 			}
 			break;
 		}
@@ -205,29 +205,29 @@ public class BossHealthPointsScript : MonoBehaviour
 		{
 		case TypesOfBosses.MothQueen:
 		{
-			MoothQueenFightManager component2 = GameObject.Find("Moth Queen Fight Manager").GetComponent<MoothQueenFightManager>();
+			MoothQueenFightManager QueenManager = GameObject.Find("Moth Queen Fight Manager").GetComponent<MoothQueenFightManager>();
 			if (Bollision.gameObject.tag == "Floor")
 			{
 				if (CurrentHp > 0)
 				{
-					component2.TiredBallon.SetActive(value: true);
+					QueenManager.TiredBallon.SetActive(value: true);
 				}
-				if (component2.CurrentState == MoothQueenFightManager.MothQueenFightState.Stomping && component2.CurrStomper == MoothQueenFightManager.StompingStates.Stomping)
+				if (QueenManager.CurrentState == MoothQueenFightManager.MothQueenFightState.Stomping && QueenManager.CurrStomper == MoothQueenFightManager.StompingStates.Stomping)
 				{
-					component2.FlyingQueenShadow.SetActive(value: false);
+					QueenManager.FlyingQueenShadow.SetActive(value: false);
 					Trackingtong.ShakeTheCamM();
 					// The effect is offset by -0.1 on z from the first contact point.
-					component2.SpawnLandingFabAt(Bollision.contacts[0].point + Vector3.forward * -0.1f);
-					component2.FuzzyManager.ExplodeThemLarviesM();
-					bool flag = false;
+					QueenManager.SpawnLandingFabAt(Bollision.contacts[0].point + Vector3.forward * -0.1f);
+					QueenManager.FuzzyManager.ExplodeThemLarviesM();
+					bool Vibrate = false;
 					// Rumble is requested only when the "ControllerVib" preference is exactly 1.
 					// Any other or missing value means no vibration.
 					if (PlayerPrefs.GetInt("ControllerVib") == 1)
 					{
-						flag = true;
+						Vibrate = true;
 					}
-					PlayerS.GetComponent<Explore_Movement>().RumbleController(flag, 0.2f);
-					component2.CurrentState = MoothQueenFightManager.MothQueenFightState.Grounded;
+					PlayerS.GetComponent<Explore_Movement>().RumbleController(Vibrate, 0.2f);
+					QueenManager.CurrentState = MoothQueenFightManager.MothQueenFightState.Grounded;
 					base.gameObject.tag = "Enemy";
 					// The player and boss at the same x match neither test, so the current clip
 					// keeps playing.
@@ -248,36 +248,36 @@ public class BossHealthPointsScript : MonoBehaviour
 			}
 			if (Bollision.gameObject.tag == "Player")
 			{
-				GameObject gameObject = Bollision.gameObject;
-				if (component2.CurrentState == MoothQueenFightManager.MothQueenFightState.Stomping && component2.CurrStomper == MoothQueenFightManager.StompingStates.Stomping)
+				GameObject Player = Bollision.gameObject;
+				if (QueenManager.CurrentState == MoothQueenFightManager.MothQueenFightState.Stomping && QueenManager.CurrStomper == MoothQueenFightManager.StompingStates.Stomping)
 				{
-					gameObject.GetComponent<PlayerHeatlhScript>().CurrentHealth -= Mathf.RoundToInt(Values[1].ParamValue);
-					if (gameObject.GetComponent<DialogScript>().enabled)
+					Player.GetComponent<PlayerHeatlhScript>().CurrentHealth -= Mathf.RoundToInt(Values[1].ParamValue);
+					if (Player.GetComponent<DialogScript>().enabled)
 					{
-						gameObject.GetComponent<DialogIconScript>().enabled = false;
-						gameObject.GetComponent<DialogBoxScript>().enabled = false;
-						gameObject.GetComponent<DialogScript>().enabled = false;
+						Player.GetComponent<DialogIconScript>().enabled = false;
+						Player.GetComponent<DialogBoxScript>().enabled = false;
+						Player.GetComponent<DialogScript>().enabled = false;
 					}
 					// The player is knocked away from the boss with an impulse of 8. A tie on x
 					// pushes left. Explore state returns 0.3 s later in PlayerRestore.
-					if (gameObject.transform.position.x <= base.transform.position.x)
+					if (Player.transform.position.x <= base.transform.position.x)
 					{
-						gameObject.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Tossed;
-						gameObject.GetComponent<Rigidbody>().AddForce(Vector3.left * 8f, ForceMode.Impulse);
-						StartCoroutine(PlayerRestore(gameObject));
+						Player.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Tossed;
+						Player.GetComponent<Rigidbody>().AddForce(Vector3.left * 8f, ForceMode.Impulse);
+						StartCoroutine(PlayerRestore(Player));
 					}
-					if (gameObject.transform.position.x > base.transform.position.x)
+					if (Player.transform.position.x > base.transform.position.x)
 					{
-						gameObject.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Tossed;
-						gameObject.GetComponent<Rigidbody>().AddForce(Vector3.right * 8f, ForceMode.Impulse);
-						StartCoroutine(PlayerRestore(gameObject));
+						Player.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Tossed;
+						Player.GetComponent<Rigidbody>().AddForce(Vector3.right * 8f, ForceMode.Impulse);
+						StartCoroutine(PlayerRestore(Player));
 					}
 				}
 				// Any player contact, stomping or not, restarts the grounded timer and calls
 				// PlatsKillerM.
 				Values[2].ParamValue = Time.time;
 				Values[3].ParamValue = Values[2].ParamValue + Values[0].ParamValue;
-				component2.PlatsKillerM();
+				QueenManager.PlatsKillerM();
 				HelperBool = true;
 			}
 			break;
@@ -285,20 +285,20 @@ public class BossHealthPointsScript : MonoBehaviour
 		case TypesOfBosses.TheEndsMan:
 			if (Bollision.gameObject.tag == "Player")
 			{
-				Explore_Movement component = Bollision.gameObject.GetComponent<Explore_Movement>();
-				PuzzleHeadFightScr component3 = GetComponent<PuzzleHeadFightScr>();
-				switch (component3.FacingDirection)
+				Explore_Movement Explorer = Bollision.gameObject.GetComponent<Explore_Movement>();
+				PuzzleHeadFightScr PuzzleHeadScr = GetComponent<PuzzleHeadFightScr>();
+				switch (PuzzleHeadScr.FacingDirection)
 				{
 				case PuzzleFightManagerScr.FacingDirections.RightSideToCamera:
-					component.EnemyLeft = false;
-					component.EnemyRight = true;
+					Explorer.EnemyLeft = false;
+					Explorer.EnemyRight = true;
 					break;
 				case PuzzleFightManagerScr.FacingDirections.LeftSideToCamera:
-					component.EnemyLeft = true;
-					component.EnemyRight = false;
+					Explorer.EnemyLeft = true;
+					Explorer.EnemyRight = false;
 					break;
 				}
-				component3.CurrState = PuzzleHeadFightScr.Staters.InCombatIdle;
+				PuzzleHeadScr.CurrState = PuzzleHeadFightScr.Staters.InCombatIdle;
 			}
 			break;
 		}
@@ -372,26 +372,26 @@ public class BossHealthPointsScript : MonoBehaviour
 				Trackingtong.MakeAnimPlay(BossMaitor, "Appendage Damage");
 				break;
 			case TypesOfBosses.TheBoss:
-				if ((bool)GetComponent<MrStitchesSackFigthScr>())
+				if (GetComponent<MrStitchesSackFigthScr>())
 				{
-					MrStitchesSackFigthScr component = GetComponent<MrStitchesSackFigthScr>();
-					if (component.Phase == MrStitchesSackFigthScr.Phases.FirstPhase && component.CurrAttackState == MrStitchesSackFigthScr.AttackStaters.Vulnerable)
+					MrStitchesSackFigthScr StitchesScr = GetComponent<MrStitchesSackFigthScr>();
+					if (StitchesScr.Phase == MrStitchesSackFigthScr.Phases.FirstPhase && StitchesScr.CurrAttackState == MrStitchesSackFigthScr.AttackStaters.Vulnerable)
 					{
-						component.PlayDamageDroppingSoundM();
-						component.CurrAttackState = MrStitchesSackFigthScr.AttackStaters.Damaged;
+						StitchesScr.PlayDamageDroppingSoundM();
+						StitchesScr.CurrAttackState = MrStitchesSackFigthScr.AttackStaters.Damaged;
 					}
-					if (component.DamageColorScr != null)
+					if (StitchesScr.DamageColorScr != null)
 					{
-						component.DamageColorScr.MakeChangeM();
+						StitchesScr.DamageColorScr.MakeChangeM();
 					}
 				}
 				break;
 			case TypesOfBosses.TheEndsMan:
 			{
-				PuzzleHeadFightScr component2 = GetComponent<PuzzleHeadFightScr>();
-				if (component2.CurrState != PuzzleHeadFightScr.Staters.Hurting)
+				PuzzleHeadFightScr PuzzleHeadScr = GetComponent<PuzzleHeadFightScr>();
+				if (PuzzleHeadScr.CurrState != PuzzleHeadFightScr.Staters.Hurting)
 				{
-					component2.CurrState = PuzzleHeadFightScr.Staters.Hurting;
+					PuzzleHeadScr.CurrState = PuzzleHeadFightScr.Staters.Hurting;
 				}
 				break;
 			}
@@ -432,10 +432,10 @@ public class BossHealthPointsScript : MonoBehaviour
 			}
 			else if (PlayerS.GetComponent<Explore_Movement>().Over_State == Explore_Movement.Player_States.Fighting)
 			{
-				Explore_Movement component3 = PlayerS.GetComponent<Explore_Movement>();
-				if (component3.Fight_States == Explore_Movement.Fighting_States.Attacking)
+				Explore_Movement Explorer = PlayerS.GetComponent<Explore_Movement>();
+				if (Explorer.Fight_States == Explore_Movement.Fighting_States.Attacking)
 				{
-					if (component3.IsAttacking)
+					if (Explorer.IsAttacking)
 					{
 						Trackingtong.MakeAnimPlay(BossMaitor, "Appendage Damage");
 					}
@@ -487,13 +487,12 @@ public class BossHealthPointsScript : MonoBehaviour
 		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 		base.transform.rotation = Quaternion.Euler(Vector3.zero);
 		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
-		GhostGregFightScript component = GetComponent<GhostGregFightScript>();
-		component.StopAllCoroutines();
-		component.enabled = false;
-		Collider[] components = GetComponents<Collider>();
-		foreach (Collider obj in components)
+		GhostGregFightScript GhostGregScr = GetComponent<GhostGregFightScript>();
+		GhostGregScr.StopAllCoroutines();
+		GhostGregScr.enabled = false;
+		foreach (Collider Coll in GetComponents<Collider>())
 		{
-			obj.enabled = false;
+			Coll.enabled = false;
 		}
 		if (!StartedBoom)
 		{
@@ -523,14 +522,13 @@ public class BossHealthPointsScript : MonoBehaviour
 		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 		base.transform.rotation = Quaternion.Euler(Vector3.zero);
 		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
-		if ((bool)GetComponent<GranGregTorso>())
+		if (GetComponent<GranGregTorso>())
 		{
 			GetComponent<GranGregTorso>().AllStopper();
 			GetComponent<GranGregTorso>().enabled = false;
-			Collider[] components = GetComponents<Collider>();
-			foreach (Collider obj in components)
+			foreach (Collider Coll in GetComponents<Collider>())
 			{
-				obj.enabled = false;
+				Coll.enabled = false;
 			}
 			if (!StartedBoom)
 			{
@@ -541,14 +539,13 @@ public class BossHealthPointsScript : MonoBehaviour
 			}
 			Trackingtong.MakeAnimPlay(BossMaitor, GetComponent<GranGregTorso>().Anims[4].Text);
 		}
-		else if ((bool)GetComponent<GranGregArm>())
+		else if (GetComponent<GranGregArm>())
 		{
 			GetComponent<GranGregArm>().AllStopper();
 			GetComponent<GranGregArm>().enabled = false;
-			Collider[] components = GetComponents<Collider>();
-			foreach (Collider obj2 in components)
+			foreach (Collider Coll in GetComponents<Collider>())
 			{
-				obj2.enabled = false;
+				Coll.enabled = false;
 			}
 			if (!StartedBoom)
 			{
@@ -568,14 +565,13 @@ public class BossHealthPointsScript : MonoBehaviour
 				Trackingtong.MakeAnimPlay(BossMaitor, GetComponent<GranGregArm>().Anims[13].Text);
 			}
 		}
-		else if ((bool)GetComponent<GranGregLeg>())
+		else if (GetComponent<GranGregLeg>())
 		{
 			GetComponent<GranGregLeg>().AllStopper();
 			GetComponent<GranGregLeg>().enabled = false;
-			Collider[] components = GetComponents<Collider>();
-			foreach (Collider obj3 in components)
+			foreach (Collider Coll in GetComponents<Collider>())
 			{
-				obj3.enabled = false;
+				Coll.enabled = false;
 			}
 			if (!StartedBoom)
 			{
@@ -593,14 +589,13 @@ public class BossHealthPointsScript : MonoBehaviour
 				Trackingtong.MakeAnimPlay(BossMaitor, GetComponent<GranGregLeg>().Anims[7].Text);
 			}
 		}
-		else if ((bool)GetComponent<GranGregLance>())
+		else if (GetComponent<GranGregLance>())
 		{
 			GetComponent<GranGregLance>().AllStopper();
 			GetComponent<GranGregLance>().enabled = false;
-			Collider[] components = GetComponents<Collider>();
-			foreach (Collider obj4 in components)
+			foreach (Collider Coll in GetComponents<Collider>())
 			{
-				obj4.enabled = false;
+				Coll.enabled = false;
 			}
 			if (!StartedBoom)
 			{
@@ -611,13 +606,12 @@ public class BossHealthPointsScript : MonoBehaviour
 			}
 			Trackingtong.MakeAnimPlay(BossMaitor, GetComponent<GranGregLance>().Anims[3].Text);
 		}
-		else if ((bool)GetComponent<GranGregHead>())
+		else if (GetComponent<GranGregHead>())
 		{
 			GetComponent<GranGregHead>().enabled = false;
-			Collider[] components = GetComponents<Collider>();
-			foreach (Collider obj5 in components)
+			foreach (Collider Coll in GetComponents<Collider>())
 			{
-				obj5.enabled = false;
+				Coll.enabled = false;
 			}
 			base.gameObject.tag = "Untagged";
 		}
@@ -667,17 +661,17 @@ public class BossHealthPointsScript : MonoBehaviour
 	{
 		// The Super Gregory manager is checked first. The Baron manager is used only when it is
 		// absent, and if neither exists, only the recycle happens.
-		if ((bool)GameObject.Find("Super Gregory Manager"))
+		if (GameObject.Find("Super Gregory Manager"))
 		{
-			GrandGregFightScript component = GameObject.Find("Super Gregory Manager").GetComponent<GrandGregFightScript>();
-			component.CurrIdle = GrandGregFightScript.IdleStates.Moving;
-			component.CurrState = GrandGregFightScript.ManagerStates.AllIdle;
+			GrandGregFightScript GrandGregScr = GameObject.Find("Super Gregory Manager").GetComponent<GrandGregFightScript>();
+			GrandGregScr.CurrIdle = GrandGregFightScript.IdleStates.Moving;
+			GrandGregScr.CurrState = GrandGregFightScript.ManagerStates.AllIdle;
 		}
-		else if ((bool)GameObject.Find("Baron Fight Manager"))
+		else if (GameObject.Find("Baron Fight Manager"))
 		{
-			GrandGregFightScript component2 = GameObject.Find("Baron Fight Manager").GetComponent<VonGregFightManager>().GrandGreg.GetComponent<GrandGregFightScript>();
-			component2.CurrIdle = GrandGregFightScript.IdleStates.Moving;
-			component2.CurrState = GrandGregFightScript.ManagerStates.AllIdle;
+			GrandGregFightScript GrandGregScr = GameObject.Find("Baron Fight Manager").GetComponent<VonGregFightManager>().GrandGreg.GetComponent<GrandGregFightScript>();
+			GrandGregScr.CurrIdle = GrandGregFightScript.IdleStates.Moving;
+			GrandGregScr.CurrState = GrandGregFightScript.ManagerStates.AllIdle;
 		}
 		// This returns this component to the pool created in Start. It runs whenever any animation
 		// completes after Delgates is set.
@@ -726,14 +720,14 @@ public class BossHealthPointsScript : MonoBehaviour
 			PlayerS.GetComponent<PlayerExperienceTracker>().TotalEXP = totalEXP + xpAmount;
 			YieldedXp = true;
 			PlayerS.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Interacting;
-			GrayKidFightScript component = GetComponent<GrayKidFightScript>();
-			component.StopEverything();
-			component.enabled = false;
-			component.NonCaps.enabled = false;
-			component.CapsColl.enabled = false;
+			GrayKidFightScript GrayKidScr = GetComponent<GrayKidFightScript>();
+			GrayKidScr.StopEverything();
+			GrayKidScr.enabled = false;
+			GrayKidScr.NonCaps.enabled = false;
+			GrayKidScr.CapsColl.enabled = false;
 			GetComponent<BoxCollider>().enabled = false;
 			GetComponent<tk2dSprite>().FlipX = (Trackingtong.SpriteHorizontalFlip(base.transform.position.x, PlayerS.transform.position.x, false) ? true : false);
-			GetComponent<tk2dSpriteAnimator>().Play(component.Anims[0].Text);
+			GetComponent<tk2dSpriteAnimator>().Play(GrayKidScr.Anims[0].Text);
 			PlayerS.GetComponent<Explore_Movement>().Over_State = Explore_Movement.Player_States.Interacting;
 		}
 	}
