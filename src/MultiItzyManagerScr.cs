@@ -54,12 +54,12 @@ public class MultiItzyManagerScr : MonoBehaviour
         {
             if (Spiders[i] != null)
             {
-                EnemyHealthPointsScript component = Spiders[i].GetComponent<EnemyHealthPointsScript>();
-                if (component.TypeOfEnemy == EnemyHealthPointsScript.TypesOfEnemies.ItzySpider)
+                EnemyHealthPointsScript SpiderScr = Spiders[i].GetComponent<EnemyHealthPointsScript>();
+                if (SpiderScr.TypeOfEnemy == EnemyHealthPointsScript.TypesOfEnemies.ItzySpider)
                 {
-                    ItzyScrs.Add(component);
+                    ItzyScrs.Add(SpiderScr);
                 }
-                if ((bool)Spiders[i].GetComponent<EnemyNoRespawn>())
+                if (Spiders[i].GetComponent<EnemyNoRespawn>())
                 {
                     if (EnemiesPref == "")
                     {
@@ -141,18 +141,18 @@ public class MultiItzyManagerScr : MonoBehaviour
             {
                 return;
             }
-            bool flag = true;
+            bool AllFar = true;
             for (int i = 0; i < ItzyScrs.Count; i++)
             {
                 // 4 units is the leave radius: with spiders 3.5 and 9 units away, the first keeps
                 // the fight going; with all spiders beyond 4, the group is shut down.
                 if (ItzyScrs[i].gameObject != null && Vector3.Distance(ItzyScrs[i].transform.position, PlayerS.transform.position) < 4f)
                 {
-                    flag = false;
+                    AllFar = false;
                     break;
                 }
             }
-            if (flag)
+            if (AllFar)
             {
                 for (int j = 0; j < ItzyScrs.Count; j++)
                 {
@@ -202,14 +202,14 @@ public class MultiItzyManagerScr : MonoBehaviour
         }
         else
         {
-            bool flag = false;
+            bool FreeToTarget = false;
             // With no touched enemy, a living spider is assigned only when the player is neither
             // Interacting nor Fighting.
             if (Explorer.Over_State != Explore_Movement.Player_States.Interacting && Explorer.Over_State != Explore_Movement.Player_States.Fighting)
             {
-                flag = true;
+                FreeToTarget = true;
             }
-            if (!flag)
+            if (!FreeToTarget)
             {
                 return;
             }
