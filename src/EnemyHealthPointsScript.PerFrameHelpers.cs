@@ -76,7 +76,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 
 	private bool PlaySingleRandomSoundAt(int Frame, AudioClip[] AuSoundst)
 	{
-		bool result = false;
+		bool PlayedSound = false;
 		// Fires only on the frame equal to Frame. The caller must keep calling while that frame
 		// shows, and the return value tells it whether the sound was played. AuSoundst must not be
 		// empty, because Random.Range(0, 0) yields 0 and indexing element 0 of an empty array
@@ -87,9 +87,9 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 			// shared source.
 			GetComponent<AudioSource>().loop = false;
 			Trackington.Testtem(GetComponent<AudioSource>(), AuSoundst[UnityEngine.Random.Range(0, AuSoundst.Length)]);
-			result = true;
+			PlayedSound = true;
 		}
-		return result;
+		return PlayedSound;
 	}
 
 	private void DamageBurstTrackerM()
@@ -133,22 +133,22 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 			Trackington.PlayerFindingMethod2(ref Player);
 			return;
 		}
-		Vector3 position = Player.transform.position;
+		Vector3 PlayerPos = Player.transform.position;
 		// Values[17] is the horizontal half-width within which the spider aims at the player.
 		// Outside that band it eases back to zero rotation.
-		if (position.x >= base.transform.position.x - Values[17].ParamValue && position.x <= base.transform.position.x + Values[17].ParamValue)
+		if (PlayerPos.x >= base.transform.position.x - Values[17].ParamValue && PlayerPos.x <= base.transform.position.x + Values[17].ParamValue)
 		{
-			float num = position.x - base.transform.position.x;
-			// The factor converts radians to degrees. Negative results are wrapped into 0..360,
+			float XDiffer = PlayerPos.x - base.transform.position.x;
+			// Rad2Deg converts radians to degrees. Negative results are wrapped into 0..360,
 			// and 90 is then added, so a player straight to the right gives 90 and a player
 			// straight above gives 180.
-			float num2 = Mathf.Atan2(position.y - base.transform.position.y, num) * 57.29578f;
-			if (num2 < 0f)
+			float AimAngle = Mathf.Atan2(PlayerPos.y - base.transform.position.y, XDiffer) * Mathf.Rad2Deg;
+			if (AimAngle < 0f)
 			{
-				num2 += 360f;
+				AimAngle += 360f;
 			}
-			num2 += 90f;
-			ItzyRottToVectM(new Vector3(0f, 0f, num2));
+			AimAngle += 90f;
+			ItzyRottToVectM(new Vector3(0f, 0f, AimAngle));
 		}
 		else
 		{
@@ -383,7 +383,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 		// while the state stays Hovering, unless the type's own prep method clears it.
 		if (FirstAttack && CurrCombatState == CombatStates.Friendly)
 		{
-			bool flag = false;
+			bool ClearFirstAttack = false;
 			switch (TypeOfEnemy)
 			{
 			case TypesOfEnemies.Aminowanas:
@@ -392,7 +392,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 				StartCoroutine(AttackFirstHelper());
 				CurrCombatState = CombatStates.Prepping;
 				StartCoroutine(AttackerRutine);
-				flag = true;
+				ClearFirstAttack = true;
 				break;
 			case TypesOfEnemies.Mothys:
 				// Mothys wait until the player's start position has been set. Until then
@@ -400,12 +400,12 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 				if (SettedPlayerStartPos)
 				{
 					MakeCombatMothyPrepM();
-					flag = true;
+					ClearFirstAttack = true;
 				}
 				break;
 			case TypesOfEnemies.AntRovers:
 				MakeAntRoverCombatPrepM(true);
-				flag = true;
+				ClearFirstAttack = true;
 				break;
 			case TypesOfEnemies.PvtSalty:
 				MakeSaltyPrepM();
@@ -444,7 +444,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 				MakeCombatPoladroidPrepM(true);
 				break;
 			}
-			if (flag)
+			if (ClearFirstAttack)
 			{
 				FirstAttack = false;
 			}
