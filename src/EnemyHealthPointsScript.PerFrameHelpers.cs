@@ -380,7 +380,7 @@ public partial class EnemyHealthPointsScript : MonoBehaviour
 	{
 		// For Aminowanas, Mothys and AntRovers, FirstAttack is cleared here once their start
 		// succeeds. For every other type it is left set, so this setup runs again on each call
-		// while the state stays Hovering, unless the type's own prep method clears it.
+		// while the state stays Friendly, unless the type's own prep method clears it.
 		if (FirstAttack && CurrCombatState == CombatStates.Friendly)
 		{
 			bool ClearFirstAttack = false;
