@@ -70,34 +70,34 @@ public class TburFightScr : MonoBehaviour
     switch (this.CurrState)
     {
       case TburFightScr.Staters.Swinming:
-        if (!(((Component) Detektor).gameObject.tag == "Player"))
+        if (!(Detektor.gameObject.tag == "Player"))
           break;
         this.PlayerRapidHittingM();
         break;
       case TburFightScr.Staters.AtPos:
-        if (!(((Component) Detektor).gameObject.tag == "Player"))
+        if (!(Detektor.gameObject.tag == "Player"))
           break;
         this.PlayerRapidHittingM();
         break;
       case TburFightScr.Staters.NonTburAttacking:
-        if (!(((Component) Detektor).gameObject.tag == "Player"))
+        if (!(Detektor.gameObject.tag == "Player"))
           break;
         this.PlayerRapidHittingM();
         break;
       case TburFightScr.Staters.Tornadoing:
-        if (!(((Component) Detektor).gameObject.tag == "Player"))
+        if (!(Detektor.gameObject.tag == "Player"))
           break;
         this.DamageItM(this.Values[15].ParamValue, this.Values[16].ParamValue);
         break;
       case TburFightScr.Staters.Tackling:
-        if (((Component) Detektor).gameObject.tag == "Player")
+        if (Detektor.gameObject.tag == "Player")
         {
           this.DamageItM(this.Values[13].ParamValue, this.Values[14].ParamValue);
           break;
         }
         // Hitting a water switch mid-tackle stuns the boss instead of crashing it; the switch
         // check runs before the wall check, so a switch on layer 11 still counts as a switch.
-        if ((Object) ((Component) Detektor).gameObject.GetComponent<TBurFightWaterSwitch>() != (Object) null)
+        if (Detektor.gameObject.GetComponent<TBurFightWaterSwitch>() != null)
         {
           this.GetComponent<Rigidbody>().velocity = Vector3.zero;
           this.Minator.Play(this.ManagerM.Anims[6].Text);
@@ -106,19 +106,19 @@ public class TburFightScr : MonoBehaviour
           // BackingUpPos is a direction, not a position: it points away from the switch on x, with
           // y 1 when the boss is level with or above the switch and 0 when below. HurtingM scales
           // it by Values[6] each frame.
-          if ((double) ((Component) Detektor).gameObject.transform.position.x < (double) this.transform.position.x)
+          if (Detektor.gameObject.transform.position.x < this.transform.position.x)
           {
-            if ((double) this.transform.position.y >= (double) ((Component) Detektor).gameObject.transform.position.y)
+            if (this.transform.position.y >= Detektor.gameObject.transform.position.y)
               this.BackingUpPos = new Vector3(1f, 1f, 0.0f);
             else
               this.BackingUpPos = new Vector3(1f, 0.0f, 0.0f);
           }
-          else if ((double) this.transform.position.y >= (double) ((Component) Detektor).gameObject.transform.position.y)
+          else if (this.transform.position.y >= Detektor.gameObject.transform.position.y)
             this.BackingUpPos = new Vector3(-1f, 1f, 0.0f);
           else
             this.BackingUpPos = new Vector3(-1f, 0.0f, 0.0f);
           // Face toward the switch that was hit.
-          if ((double) ((Component) Detektor).gameObject.transform.position.x < (double) this.transform.position.x)
+          if (Detektor.gameObject.transform.position.x < this.transform.position.x)
             this.FlipperM(TburFightScr.SpritterFlipper.FlipX);
           else
             this.FlipperM(TburFightScr.SpritterFlipper.Normal);
@@ -129,16 +129,16 @@ public class TburFightScr : MonoBehaviour
         // Wall crash: the collider must be on layer 11, and a "Floor"-tagged one counts only once
         // the tackle's grace time (Values[23]) has passed, so the charge is not stopped by the
         // floor it starts from.
-        if (((Component) Detektor).gameObject.layer != 11 || ((Component) Detektor).gameObject.tag == "Floor" && !((double) Time.time > (double) this.Values[23].ParamValue))
+        if (Detektor.gameObject.layer != 11 || Detektor.gameObject.tag == "Floor" && !(Time.time > this.Values[23].ParamValue))
           break;
         // The x velocity is read before it is zeroed, because its sign picks which way the crashed
         // sprite faces.
-        float x = this.GetComponent<Rigidbody>().velocity.x;
+        float XVelocity = this.GetComponent<Rigidbody>().velocity.x;
         this.GetComponent<Rigidbody>().velocity = Vector3.zero;
         this.Minator.Play(this.ManagerM.Anims[7].Text);
         this.Trackingtong.TrySinglePlayOnObjtOrSecond(this.gameObject, this.Sounds[4].Clip);
         this.CurrState = TburFightScr.Staters.Crashing;
-        if ((double) x >= 0.0)
+        if (XVelocity >= 0f)
           this.FlipperM(TburFightScr.SpritterFlipper.Normal);
         else
           this.FlipperM(TburFightScr.SpritterFlipper.FlipX);
@@ -147,7 +147,7 @@ public class TburFightScr : MonoBehaviour
         this.Bubbler.Stop();
         break;
       case TburFightScr.Staters.Falling:
-        if (!(((Component) Detektor).gameObject.tag == "Floor"))
+        if (!(Detektor.gameObject.tag == "Floor"))
           break;
         this.GetComponent<Rigidbody>().useGravity = false;
         this.GetComponent<Rigidbody>().velocity = Vector3.zero;
@@ -170,17 +170,17 @@ public class TburFightScr : MonoBehaviour
       case TburFightScr.Staters.Sliding:
         // Sliding hits the player at most once per Values[29] seconds; Values[30] holds the next
         // allowed time and is pushed forward on every player contact, hit or not.
-        if (((Component) Detektor).gameObject.tag != "Player" || (double) Time.time <= (double) this.Values[30].ParamValue)
+        if (Detektor.gameObject.tag != "Player" || Time.time <= this.Values[30].ParamValue)
           break;
         // Only a player ahead of the slide direction by more than Values[19] is damaged, so
         // touching the back of the boss does no harm. For example, with Values[19] = 1 and the
         // boss at x 5 sliding right, a player at x 6.5 is hit and one at x 5.5 is not.
         if (!this.Spritter.FlipX)
         {
-          if ((double) ((Component) Detektor).gameObject.transform.position.x > (double) this.transform.position.x + (double) this.Values[19].ParamValue)
+          if (Detektor.gameObject.transform.position.x > this.transform.position.x + this.Values[19].ParamValue)
             this.DamageItM(this.Values[17].ParamValue, this.Values[18].ParamValue);
         }
-        else if ((double) ((Component) Detektor).gameObject.transform.position.x < (double) this.transform.position.x - (double) this.Values[19].ParamValue)
+        else if (Detektor.gameObject.transform.position.x < this.transform.position.x - this.Values[19].ParamValue)
           this.DamageItM(this.Values[17].ParamValue, this.Values[18].ParamValue);
         this.Values[30].ParamValue = Time.time + this.Values[29].ParamValue;
         break;
@@ -197,7 +197,7 @@ public class TburFightScr : MonoBehaviour
   {
     // The player's movement script is looked up once and cached; every later call assumes the
     // lookup found one.
-    if ((Object) this.Explorer == (Object) null)
+    if (this.Explorer == null)
       this.Explorer = this.Trackingtong.PlayerFindingMethod3().GetComponent<Explore_Movement>();
     if (this.Explorer.Exp_State != Explore_Movement.Exploring_States.Swinming || !this.Explorer.InRapidWater)
       return;
@@ -213,21 +213,21 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   private void OnTriggerStay(Collider Detektor)
   {
-    if ((Object) this.WaterObjt == (Object) null && ((Component) Detektor).gameObject.tag == "Water")
+    if (this.WaterObjt == null && Detektor.gameObject.tag == "Water")
     {
-      this.WaterBounds = ((Component) Detektor).gameObject.GetComponent<BoxCollider>();
-      this.WaterObjt = ((Component) Detektor).gameObject;
+      this.WaterBounds = Detektor.gameObject.GetComponent<BoxCollider>();
+      this.WaterObjt = Detektor.gameObject;
     }
     // Same wall crash as in OnTriggerEnter, but only for "Floor" colliders that are not switches.
     // It catches a boss that is already resting on the floor when the grace time runs out, so no
     // new enter event fires. Unlike the enter path, it plays no crash sound.
-    if (this.CurrState != TburFightScr.Staters.Tackling || (Object) ((Component) Detektor).gameObject.GetComponent<TBurFightWaterSwitch>() != (Object) null || ((Component) Detektor).gameObject.layer != 11 || !(((Component) Detektor).gameObject.tag == "Floor") || (double) Time.time <= (double) this.Values[23].ParamValue)
+    if (this.CurrState != TburFightScr.Staters.Tackling || Detektor.gameObject.GetComponent<TBurFightWaterSwitch>() != null || Detektor.gameObject.layer != 11 || !(Detektor.gameObject.tag == "Floor") || Time.time <= this.Values[23].ParamValue)
       return;
-    float x = this.GetComponent<Rigidbody>().velocity.x;
+    float XVelocity = this.GetComponent<Rigidbody>().velocity.x;
     this.GetComponent<Rigidbody>().velocity = Vector3.zero;
     this.Minator.Play(this.ManagerM.Anims[7].Text);
     this.CurrState = TburFightScr.Staters.Crashing;
-    if ((double) x >= 0.0)
+    if (XVelocity >= 0f)
       this.FlipperM(TburFightScr.SpritterFlipper.Normal);
     else
       this.FlipperM(TburFightScr.SpritterFlipper.FlipX);
@@ -238,7 +238,7 @@ public class TburFightScr : MonoBehaviour
 
   private void OnTriggerExit(Collider Detektor)
   {
-    if (!(((Component) Detektor).gameObject.tag == "Player"))
+    if (!(Detektor.gameObject.tag == "Player"))
       return;
     this.MadeBite = false;
   }
@@ -251,9 +251,9 @@ public class TburFightScr : MonoBehaviour
   {
     this.Spritter = this.GetComponent<tk2dSprite>();
     this.Minator = this.GetComponent<tk2dSpriteAnimator>();
-    BoxCollider[] components = this.GetComponents<BoxCollider>();
-    this.SideCollider = components[0];
-    this.TallCollider = components[1];
+    BoxCollider[] Colls = this.GetComponents<BoxCollider>();
+    this.SideCollider = Colls[0];
+    this.TallCollider = Colls[1];
     ObjectPool.CreatePool<Component>(this.LeftDusterFab);
     ObjectPool.CreatePool<Component>(this.RightDusterFab);
     ObjectPool.CreatePool<Component>(this.CrashFab);
@@ -346,7 +346,7 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   private void SwimHittedM()
   {
-    if ((double) Time.time > (double) this.Values[2].ParamValue)
+    if (Time.time > this.Values[2].ParamValue)
     {
       this.CurrState = TburFightScr.Staters.Tackling;
       this.Minator.Play(this.ManagerM.Anims[5].Text);
@@ -405,12 +405,12 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   private void SlidingM()
   {
-    if ((double) this.transform.position.x <= (double) this.Values[11].ParamValue && (double) this.GetComponent<Rigidbody>().velocity.x < 0.0)
+    if (this.transform.position.x <= this.Values[11].ParamValue && this.GetComponent<Rigidbody>().velocity.x < 0f)
     {
       this.Spritter.FlipX = false;
       this.GetComponent<Rigidbody>().velocity = new Vector3(this.Values[10].ParamValue, 0.0f, 0.0f);
     }
-    else if ((double) this.transform.position.x >= (double) this.Values[12].ParamValue && (double) this.GetComponent<Rigidbody>().velocity.x > 0.0)
+    else if (this.transform.position.x >= this.Values[12].ParamValue && this.GetComponent<Rigidbody>().velocity.x > 0f)
     {
       this.Spritter.FlipX = true;
       this.GetComponent<Rigidbody>().velocity = new Vector3(-this.Values[10].ParamValue, 0.0f, 0.0f);
@@ -424,7 +424,7 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   private void AwaitingWaterM()
   {
-    if ((double) this.WaterBounds.bounds.max.y > (double) this.transform.position.y + (double) this.Values[8].ParamValue)
+    if (this.WaterBounds.bounds.max.y > this.transform.position.y + this.Values[8].ParamValue)
     {
       this.Minator.Play(this.ManagerM.Anims[3].Text);
       this.transform.Translate(Vector3.up * (this.WaterManager.Vals[1].ParamValue * 0.85f) * Time.deltaTime);
@@ -481,7 +481,7 @@ public class TburFightScr : MonoBehaviour
 
   private void DamagedM()
   {
-    if ((double) Time.time <= (double) this.Values[2].ParamValue)
+    if (Time.time <= this.Values[2].ParamValue)
       return;
     // During the first-phase damage levels the boss only returns to the ground. In later phases it
     // slides.
@@ -580,14 +580,14 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   private void TornadoingM()
   {
-    if ((double) Time.time > (double) this.Values[2].ParamValue)
+    if (Time.time > this.Values[2].ParamValue)
     {
       this.Trackingtong.AuSourceStopper(this.GetComponent<AudioSource>());
       this.Minator.Play(this.ManagerM.Anims[3].Text);
       this.Particler.Stop();
       this.CurrState = TburFightScr.Staters.NonTburAttacking;
     }
-    else if ((Object) this.PlayerS == (Object) null)
+    else if (this.PlayerS == null)
       this.Trackingtong.PlayerFindingMethod2(ref this.PlayerS);
     else
       this.PlayerS.transform.Translate((this.transform.position - this.PlayerS.transform.position).normalized * this.Values[4].ParamValue * Time.deltaTime);
@@ -622,14 +622,14 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   private void AtPosFlipper()
   {
-    if ((Object) this.PlayerS == (Object) null)
+    if (this.PlayerS == null)
     {
       this.Trackingtong.PlayerFindingMethod2(ref this.PlayerS);
     }
     else
     {
       this.FlipperM(TburFightScr.SpritterFlipper.Normal);
-      if ((double) this.PlayerS.transform.position.x > (double) this.transform.position.x)
+      if (this.PlayerS.transform.position.x > this.transform.position.x)
         this.FlipperM(TburFightScr.SpritterFlipper.Normal);
       else
         this.FlipperM(TburFightScr.SpritterFlipper.FlipX);
@@ -642,7 +642,7 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   private void SwinmmingM()
   {
-    if ((double) this.transform.position.x >= (double) this.TargetPos.x - (double) this.Values[0].ParamValue && (double) this.transform.position.x <= (double) this.TargetPos.x + (double) this.Values[0].ParamValue && (double) this.transform.position.y >= (double) this.TargetPos.y - (double) this.Values[0].ParamValue && (double) this.transform.position.y <= (double) this.TargetPos.y + (double) this.Values[0].ParamValue)
+    if (this.transform.position.x >= this.TargetPos.x - this.Values[0].ParamValue && this.transform.position.x <= this.TargetPos.x + this.Values[0].ParamValue && this.transform.position.y >= this.TargetPos.y - this.Values[0].ParamValue && this.transform.position.y <= this.TargetPos.y + this.Values[0].ParamValue)
     {
       this.GetComponent<Rigidbody>().velocity = Vector3.zero;
       // During an attack phase the boss waits at its position until the manager's time (manager
@@ -650,7 +650,7 @@ public class TburFightScr : MonoBehaviour
       // next spot.
       if (this.ManagerM.CurrState == TBurFightManager.Staters.Attacking)
       {
-        if ((double) Time.time < (double) this.ManagerM.Values[13].ParamValue)
+        if (Time.time < this.ManagerM.Values[13].ParamValue)
         {
           this.Minator.Play(this.ManagerM.Anims[3].Text);
           this.AtPosFlipper();
@@ -673,20 +673,19 @@ public class TburFightScr : MonoBehaviour
     }
     // The boss swims straight at the target at Values[1]. Velocity is written only when it
     // differs, which also overrides any drift from physics.
-    Vector3 a = (this.TargetPos - this.transform.position).normalized * this.Values[1].ParamValue;
-    if (this.GetComponent<Rigidbody>().velocity != a)
-      this.GetComponent<Rigidbody>().velocity = a;
+    Vector3 SwimVelocity = (this.TargetPos - this.transform.position).normalized * this.Values[1].ParamValue;
+    if (this.GetComponent<Rigidbody>().velocity != SwimVelocity)
+      this.GetComponent<Rigidbody>().velocity = SwimVelocity;
     // Moving left is shown with a y-flip, because the body is rotated toward the target, so a
     // y-flip keeps it upright.
-    double x = (double) a.x;
-    if (x >= 0.0)
+    if (SwimVelocity.x >= 0f)
     {
-      if ((double) a.y >= 0.0)
+      if (SwimVelocity.y >= 0f)
         this.FlipperM(TburFightScr.SpritterFlipper.Normal);
       else
         this.FlipperM(TburFightScr.SpritterFlipper.Normal);
     }
-    else if ((double) a.y >= 0.0)
+    else if (SwimVelocity.y >= 0f)
       this.FlipperM(TburFightScr.SpritterFlipper.FlipY);
     else
       this.FlipperM(TburFightScr.SpritterFlipper.FlipY);
@@ -716,14 +715,14 @@ public class TburFightScr : MonoBehaviour
   }
 
   /// <summary>
-  /// Rotates toward the target; 57.29578 converts radians to degrees.
+  /// Rotates toward the target; Rad2Deg converts radians to degrees.
   /// </summary>
   private void RottingM()
   {
-    Vector3 vector3 = (this.TargetPos - this.transform.position).normalized;
-    float num = Mathf.Atan2(vector3.y, vector3.x) * 57.29578f;
-    this.transform.rotation = Quaternion.Euler(0.0f, 0.0f, num);
-    if ((double) this.GetComponent<Rigidbody>().velocity.x >= 0.0)
+    Vector3 Direction = (this.TargetPos - this.transform.position).normalized;
+    float Angle = Mathf.Atan2(Direction.y, Direction.x) * Mathf.Rad2Deg;
+    this.transform.rotation = Quaternion.Euler(0.0f, 0.0f, Angle);
+    if (this.GetComponent<Rigidbody>().velocity.x >= 0f)
       this.FlipperM(TburFightScr.SpritterFlipper.FlipBoth);
     else
       this.FlipperM(TburFightScr.SpritterFlipper.FlipX);
@@ -734,18 +733,18 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   private void RottingM(bool Manual)
   {
-    bool flag = true;
+    bool ManualOn = true;
     if (!Manual)
     {
       this.transform.rotation = Quaternion.Euler(Vector3.zero);
     }
     else
     {
-      if (Manual != flag)
+      if (Manual != ManualOn)
         return;
-      Vector3 vector3 = (this.TargetPos - this.transform.position).normalized;
-      float num = Mathf.Atan2(vector3.y, vector3.x) * 57.29578f;
-      this.transform.rotation = Quaternion.Euler(0.0f, 0.0f, num);
+      Vector3 Direction = (this.TargetPos - this.transform.position).normalized;
+      float Angle = Mathf.Atan2(Direction.y, Direction.x) * Mathf.Rad2Deg;
+      this.transform.rotation = Quaternion.Euler(0.0f, 0.0f, Angle);
     }
   }
 
@@ -815,7 +814,7 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   public void StartTackleM()
   {
-    if ((Object) this.PlayerS == (Object) null)
+    if (this.PlayerS == null)
     {
       this.Trackingtong.PlayerFindingMethod2(ref this.PlayerS);
     }
@@ -839,7 +838,7 @@ public class TburFightScr : MonoBehaviour
   /// </summary>
   private void ElectricityDisablerM()
   {
-    if ((double) this.LazerSwitchElect.transform.position.y > (double) this.WaterBounds.bounds.max.y)
+    if (this.LazerSwitchElect.transform.position.y > this.WaterBounds.bounds.max.y)
     {
       if (!this.LazerSwitchElect.activeInHierarchy)
         return;
@@ -861,10 +860,10 @@ public class TburFightScr : MonoBehaviour
     this.FOundP = false;
     if (!this.Spritter.FlipX)
     {
-      if (Physics.Raycast(this.transform.position, this.transform.right, out this.Hitters, this.Values[9].ParamValue) && ((Component) this.Hitters.collider).gameObject.tag == "Player")
+      if (Physics.Raycast(this.transform.position, this.transform.right, out this.Hitters, this.Values[9].ParamValue) && this.Hitters.collider.gameObject.tag == "Player")
         this.FOundP = true;
     }
-    else if (Physics.Raycast(this.transform.position, -this.transform.right, out this.Hitters, this.Values[9].ParamValue) && ((Component) this.Hitters.collider).gameObject.tag == "Player")
+    else if (Physics.Raycast(this.transform.position, -this.transform.right, out this.Hitters, this.Values[9].ParamValue) && this.Hitters.collider.gameObject.tag == "Player")
       this.FOundP = true;
     if (!this.FOundP)
       return;
@@ -876,10 +875,10 @@ public class TburFightScr : MonoBehaviour
     this.FOundP = false;
     if (!this.Spritter.FlipX)
     {
-      if (Physics.Raycast(this.transform.position, this.transform.right, out this.Hitters, this.Values[9].ParamValue) && ((Component) this.Hitters.collider).gameObject.tag == "Player")
+      if (Physics.Raycast(this.transform.position, this.transform.right, out this.Hitters, this.Values[9].ParamValue) && this.Hitters.collider.gameObject.tag == "Player")
         this.FOundP = true;
     }
-    else if (Physics.Raycast(this.transform.position, -this.transform.right, out this.Hitters, this.Values[9].ParamValue) && ((Component) this.Hitters.collider).gameObject.tag == "Player")
+    else if (Physics.Raycast(this.transform.position, -this.transform.right, out this.Hitters, this.Values[9].ParamValue) && this.Hitters.collider.gameObject.tag == "Player")
       this.FOundP = true;
     // Damage is checked once, from frame 4 on. MadeBite is cleared after it, so a bite hurts the
     // player at most once. It is also cleared when the player leaves the trigger, which can skip
@@ -912,7 +911,7 @@ public class TburFightScr : MonoBehaviour
   {
     if (this.MadeBite)
       return;
-    if ((Object) this.PlayerS == (Object) null)
+    if (this.PlayerS == null)
       this.Trackingtong.PlayerFindingMethod2(ref this.PlayerS);
     this.Minator.Play(this.ManagerM.Anims[15].Text);
     this.CurrState = TburFightScr.Staters.Bitting;
@@ -927,9 +926,9 @@ public class TburFightScr : MonoBehaviour
   private void DamageItM2(float Damager, float Forcer)
   {
     Vector3 direction = (this.PlayerS.transform.position - this.transform.position).normalized;
-    Vector3 normalized = this.GetComponent<Rigidbody>().velocity.normalized;
-    Vector3 vector3 = direction + normalized;
-    Vector3 toss = new Vector3(vector3.x, vector3.y, 0.0f);
+    Vector3 Heading = this.GetComponent<Rigidbody>().velocity.normalized;
+    Vector3 Combined = direction + Heading;
+    Vector3 toss = new Vector3(Combined.x, Combined.y, 0.0f);
     this.Trackingtong.PlayerDamageAndToss(this.PlayerS, Mathf.RoundToInt(Damager), toss, Forcer);
   }
 
