@@ -43,14 +43,14 @@ public class StoneThrowDialogScr : MonoBehaviour
 
 	private void Update()
 	{
-		if (!((Object)(object)PlayerS == (Object)null))
+		if (!(PlayerS == null))
 		{
-			if ((Object)(object)Dialogger != (Object)null)
+			if (Dialogger != null)
 			{
 				switch (CurrState)
 				{
 				case States.Idle:
-					if (((Behaviour)Dialogger).enabled)
+					if (Dialogger.enabled)
 					{
 						CurrState = States.WaitingThrow;
 					}
@@ -61,8 +61,7 @@ public class StoneThrowDialogScr : MonoBehaviour
 						break;
 					}
 					Stone.transform.position = PlayerS.transform.position;
-					Transform transform = Stone.transform;
-					transform.position += new Vector3(0f, 0f, 0.01f);
+					Stone.transform.position += new Vector3(0f, 0f, 0.01f);
 					PlayerS.GetComponent<PlayerInventory>().RemoveItem(IdToRemove);
 					Stone.SetActive(true);
 					// Facing sets the sign of the x component and the torque takes the opposite
