@@ -39,7 +39,7 @@ public class EndDemoScr : MonoBehaviour
 	{
 		GUI.depth = 0;
 		GUI.color = this.GuiColorer;
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.Filter);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.Filter);
 	}
 
 	private void UberM()
@@ -282,17 +282,17 @@ public class EndDemoScr : MonoBehaviour
 	{
 		if (this.OurNames[this.OurNames.Length - 1].color.a < TargetAlpha)
 		{
-			foreach (TextMesh textMesh in this.OurNames)
+			foreach (TextMesh NameText in this.OurNames)
 			{
-				textMesh.color = this.MakeAlpha1M(textMesh.color);
+				NameText.color = this.MakeAlpha1M(NameText.color);
 			}
 			return;
 		}
 		if (this.OurNames[this.OurNames.Length - 1].color.a > TargetAlpha)
 		{
-			foreach (TextMesh textMesh2 in this.OurNames)
+			foreach (TextMesh NameText in this.OurNames)
 			{
-				textMesh2.color = this.MakeAlpha0M(textMesh2.color);
+				NameText.color = this.MakeAlpha0M(NameText.color);
 			}
 		}
 	}
