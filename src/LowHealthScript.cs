@@ -72,7 +72,7 @@ public class LowHealthScript : MonoBehaviour
 			// Coroutines stop before the mask is cleared, so Shower can't redraw it afterwards.
 			StopAllCoroutines();
 			Shower = false;
-			if ((bool)DrawManagerScr.Drawer)
+			if (DrawManagerScr.Drawer)
 			{
 				DrawManagerScr.Drawer.ClearSpecificFabM(CriticalHealthMaskBackHash);
 			}
@@ -82,7 +82,7 @@ public class LowHealthScript : MonoBehaviour
 
 	private void TaltezoGUI()
 	{
-		if ((bool)DrawManagerScr.Drawer)
+		if (DrawManagerScr.Drawer)
 		{
 			if (Shower)
 			{
