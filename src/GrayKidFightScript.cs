@@ -2636,11 +2636,11 @@ public class GrayKidFightScript : MonoBehaviour
             Trackingtong.AuSourceStopper(GetComponent<AudioSource>());
 
 
-            // Atan2 gives radians and 57.29578 converts them to degrees. Negative angles are
+            // Atan2 gives radians and Rad2Deg converts them to degrees. Negative angles are
             // wrapped into 0..360 so the quadrant tests in BoolsManagerMethod apply.
             float XDifference = PlayerS.transform.position.x - transform.position.x;
 
-            float Angle = Mathf.Atan2(PlayerS.transform.position.y - transform.position.y, XDifference) * 57.29578f;
+            float Angle = Mathf.Atan2(PlayerS.transform.position.y - transform.position.y, XDifference) * Mathf.Rad2Deg;
 
             if (Angle < 0)
             {
