@@ -567,9 +567,9 @@ public class NewGhostFistFabScr : MonoBehaviour
         // Rotation:
         float Deltax = TargetObjt.transform.position.x - transform.position.x;
         float Deltay = TargetObjt.transform.position.y - transform.position.y;
-        // Atan2 returns radians from -pi to pi; the factor turns them into degrees, and negative
+        // Atan2 returns radians from -pi to pi; Rad2Deg turns them into degrees, and negative
         // angles are then shifted into 0..360. Example: dx -3, dy 3 gives 135.
-        float Agle = (Mathf.Atan2(Deltay, Deltax)) * 57.29578f;
+        float Agle = (Mathf.Atan2(Deltay, Deltax)) * Mathf.Rad2Deg;
 
         if (Agle < 0)
         {
