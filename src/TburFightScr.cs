@@ -420,7 +420,7 @@ public class TburFightScr : MonoBehaviour
   /// <summary>
   /// Rise with the water until its top is more than Values[8] above the boss. The boss climbs at
   /// 0.85 of the water manager's rate, so it stays under the surface. Once the water manager goes
-  /// Inactive, the boss returns to AtPos.
+  /// Idle, the boss returns to AtPos.
   /// </summary>
   private void AwaitingWaterM()
   {
