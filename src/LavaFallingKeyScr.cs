@@ -186,26 +186,26 @@ public class LavaFallingKeyScr : MonoBehaviour
 	/// </summary>
 	private void PlatCheckerM()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Platform");
-		if (array.Length != 0)
+		GameObject[] Platforms = GameObject.FindGameObjectsWithTag("Platform");
+		if (Platforms.Length != 0)
 		{
-			List<GameObject> list = new List<GameObject>();
-			for (int i = 0; i < array.Length; i++)
+			List<GameObject> Candidates = new List<GameObject>();
+			for (int i = 0; i < Platforms.Length; i++)
 			{
-				if (array[i].transform.position.x >= base.transform.position.x - 0.2f && array[i].transform.position.x <= base.transform.position.x + 0.2f && array[i].transform.position.y < base.transform.position.y)
+				if (Platforms[i].transform.position.x >= base.transform.position.x - 0.2f && Platforms[i].transform.position.x <= base.transform.position.x + 0.2f && Platforms[i].transform.position.y < base.transform.position.y)
 				{
-					list.Add(array[i]);
+					Candidates.Add(Platforms[i]);
 				}
 			}
-			if (list.Count > 0)
+			if (Candidates.Count > 0)
 			{
-				float num = 1000f;
-				for (int j = 0; j < list.Count; j++)
+				float NearestDist = 1000f;
+				for (int j = 0; j < Candidates.Count; j++)
 				{
-					if (Vector3.Distance(base.transform.position, list[j].transform.position) < num)
+					if (Vector3.Distance(base.transform.position, Candidates[j].transform.position) < NearestDist)
 					{
-						this.FallPlat = list[j];
-						num = Vector3.Distance(base.transform.position, list[j].transform.position);
+						this.FallPlat = Candidates[j];
+						NearestDist = Vector3.Distance(base.transform.position, Candidates[j].transform.position);
 					}
 				}
 			}
