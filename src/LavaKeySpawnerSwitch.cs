@@ -16,14 +16,14 @@ public class LavaKeySpawnerSwitch : MonoBehaviour
 		// drawn by ActiveM.
 		if (Detektor.gameObject.tag == "Player" && this.Spritter.CurrentSprite.name == this.UseableSprite)
 		{
-			Explore_Movement component = Detektor.gameObject.GetComponent<Explore_Movement>();
+			Explore_Movement Explorer = Detektor.gameObject.GetComponent<Explore_Movement>();
 			// The player's position must be above the top of the collider and the first contact
 			// point at or above it, so touching the side or the underside does nothing.
 			if (Detektor.gameObject.transform.position.y > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y)
 			{
-				if (component.Over_State == Explore_Movement.Player_States.Exploring)
+				if (Explorer.Over_State == Explore_Movement.Player_States.Exploring)
 				{
-					if ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Grounded)
+					if ((Explorer.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer.Falling) || Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
 					{
 						if (!this.Used)
 						{
@@ -58,12 +58,12 @@ public class LavaKeySpawnerSwitch : MonoBehaviour
 	{
 		if (Detektor.gameObject.tag == "Player" && this.Spritter.CurrentSprite.name == this.UseableSprite)
 		{
-			Explore_Movement component = Detektor.gameObject.GetComponent<Explore_Movement>();
+			Explore_Movement Explorer = Detektor.gameObject.GetComponent<Explore_Movement>();
 			if (Detektor.gameObject.transform.position.y > base.GetComponent<Collider>().bounds.max.y && Detektor.contacts[0].point.y >= base.GetComponent<Collider>().bounds.max.y)
 			{
-				if (component.Over_State == Explore_Movement.Player_States.Exploring)
+				if (Explorer.Over_State == Explore_Movement.Player_States.Exploring)
 				{
-					if ((component.Exp_State == Explore_Movement.Exploring_States.Airborne && component.Falling) || component.Exp_State == Explore_Movement.Exploring_States.Grounded)
+					if ((Explorer.Exp_State == Explore_Movement.Exploring_States.Airborne && Explorer.Falling) || Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded)
 					{
 						if (!this.Used)
 						{
@@ -106,9 +106,9 @@ public class LavaKeySpawnerSwitch : MonoBehaviour
 		this.CurrState = LavaKeySpawnerSwitch.Staters.Inactive;
 		this.Spritter = base.GetComponent<tk2dSprite>();
 		base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -0.091f);
-		BoxCollider[] components = base.GetComponents<BoxCollider>();
-		this.BigColl = components[0];
-		this.SmallColl = components[1];
+		BoxCollider[] Colls = base.GetComponents<BoxCollider>();
+		this.BigColl = Colls[0];
+		this.SmallColl = Colls[1];
 	}
 
 	private void Update()
@@ -119,10 +119,10 @@ public class LavaKeySpawnerSwitch : MonoBehaviour
 	private void UberM()
 	{
 		this.DetectionM();
-		LavaKeySpawnerSwitch.Staters currState = this.CurrState;
-		if (currState != LavaKeySpawnerSwitch.Staters.Inactive)
+		LavaKeySpawnerSwitch.Staters StateNow = this.CurrState;
+		if (StateNow != LavaKeySpawnerSwitch.Staters.Inactive)
 		{
-			if (currState != LavaKeySpawnerSwitch.Staters.Active)
+			if (StateNow != LavaKeySpawnerSwitch.Staters.Active)
 			{
 				return;
 			}
