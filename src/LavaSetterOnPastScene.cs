@@ -38,20 +38,20 @@ public class LavaSetterOnPastScene : MonoBehaviour
 	/// </summary>
 	private void MakeSalsaAtLevel(int Level, bool Groundeds, float ManualOffset)
 	{
-		bool flag = true;
+		bool Istrue = true;
 		this.Manager.CurrSalsaLevel = Level;
 		this.Manager.LavaObject.transform.position = new Vector3(this.Manager.LavaObject.transform.position.x, this.Manager.SalsaLevels[Level].ParamValue, this.Manager.LavaObject.transform.position.z);
-		foreach (GameObject gameObject in this.Manager.Platforms)
+		foreach (GameObject Plat in this.Manager.Platforms)
 		{
-			LavaPlatBeahaviour component = gameObject.GetComponent<LavaPlatBeahaviour>();
+			LavaPlatBeahaviour PlatScr = Plat.GetComponent<LavaPlatBeahaviour>();
 			if (!Groundeds)
 			{
-				gameObject.transform.position = new Vector3(gameObject.transform.position.x, this.Manager.SalsaLevels[Level].ParamValue + ManualOffset, gameObject.transform.position.z);
+				Plat.transform.position = new Vector3(Plat.transform.position.x, this.Manager.SalsaLevels[Level].ParamValue + ManualOffset, Plat.transform.position.z);
 			}
-			else if (Groundeds == flag)
+			else if (Groundeds == Istrue)
 			{
-				component.CurrState = LavaPlatBeahaviour.LavaPlatStates.Grounded;
-				gameObject.transform.position = new Vector3(gameObject.transform.position.x, this.Manager.SalsaLevels[Level].ParamValue + ManualOffset * 2f, gameObject.transform.position.z);
+				PlatScr.CurrState = LavaPlatBeahaviour.LavaPlatStates.Grounded;
+				Plat.transform.position = new Vector3(Plat.transform.position.x, this.Manager.SalsaLevels[Level].ParamValue + ManualOffset * 2f, Plat.transform.position.z);
 			}
 		}
 		this.Setted = true;
