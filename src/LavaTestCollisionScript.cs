@@ -9,12 +9,12 @@ public class LavaTestCollisionScript : MonoBehaviour
 {
 	private void OnParticleCollision(GameObject Other)
 	{
-		Rigidbody component = Other.GetComponent<Rigidbody>();
-		if (component)
+		Rigidbody Body = Other.GetComponent<Rigidbody>();
+		if (Body)
 		{
-			Vector3 vector = Other.transform.position - base.transform.position;
-			vector = vector.normalized;
-			component.AddForceAtPosition(vector * base.GetComponent<ParticleSystem>().startSpeed, Other.GetComponent<Collider>().ClosestPointOnBounds(base.transform.position), ForceMode.Impulse);
+			Vector3 PushDir = Other.transform.position - base.transform.position;
+			PushDir = PushDir.normalized;
+			Body.AddForceAtPosition(PushDir * base.GetComponent<ParticleSystem>().startSpeed, Other.GetComponent<Collider>().ClosestPointOnBounds(base.transform.position), ForceMode.Impulse);
 		}
 	}
 
