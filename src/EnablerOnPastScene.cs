@@ -7,18 +7,18 @@ public class EnablerOnPastScene : MonoBehaviour
 {
 	private void Awake()
 	{
-		string @string = PlayerPrefs.GetString("PastScene");
-		EnablerOnPastScene.Enablers enabler = this.EnablerON;
+		string PastScene = PlayerPrefs.GetString("PastScene");
+		EnablerOnPastScene.Enablers Mode = this.EnablerON;
 		// EnableIfMatch keeps the object only on a match, and DisableIfMatch only on a mismatch. A
 		// kept object just has this component disabled, and DoNothing returns early with the
 		// component left enabled.
-		if (enabler != EnablerOnPastScene.Enablers.EnableIfMatch)
+		if (Mode != EnablerOnPastScene.Enablers.EnableIfMatch)
 		{
-			if (enabler != EnablerOnPastScene.Enablers.DisableIfMatch)
+			if (Mode != EnablerOnPastScene.Enablers.DisableIfMatch)
 			{
 				return;
 			}
-			if (@string == this.CompareSceneName)
+			if (PastScene == this.CompareSceneName)
 			{
 				base.gameObject.SetActive(false);
 				return;
@@ -27,7 +27,7 @@ public class EnablerOnPastScene : MonoBehaviour
 		}
 		else
 		{
-			if (@string == this.CompareSceneName)
+			if (PastScene == this.CompareSceneName)
 			{
 				base.enabled = false;
 				return;
