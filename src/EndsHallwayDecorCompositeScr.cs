@@ -122,21 +122,21 @@ public class EndsHallwayDecorCompositeScr : MonoBehaviour
 
 	private bool SideDetectM()
 	{
-		bool result = false;
+		bool Returner = false;
 		if (this.Explorer.CurrRott == this.AppearRott)
 		{
-			result = true;
+			Returner = true;
 		}
-		return result;
+		return Returner;
 	}
 
 	private void MakeTexterColorAlphaM(float ToMakeAlpha)
 	{
 		if (this.TextObjt != null)
 		{
-			Color color = this.TextObjt.color;
-			color.a = ToMakeAlpha;
-			this.TextObjt.color = color;
+			Color TextColor = this.TextObjt.color;
+			TextColor.a = ToMakeAlpha;
+			this.TextObjt.color = TextColor;
 		}
 	}
 
@@ -144,15 +144,15 @@ public class EndsHallwayDecorCompositeScr : MonoBehaviour
 	{
 		if (this.Spritters.Length != 0)
 		{
-			Color color = Color.white;
+			Color SpriteColor = Color.white;
 			for (int i = 0; i < this.Spritters.Length; i++)
 			{
 				// Null entries are skipped, so destroyed children do not stop the loop.
 				if (this.Spritters[i] != null)
 				{
-					color = this.Spritters[i].color;
-					color.a = ToMakeAlpha;
-					this.Spritters[i].color = color;
+					SpriteColor = this.Spritters[i].color;
+					SpriteColor.a = ToMakeAlpha;
+					this.Spritters[i].color = SpriteColor;
 				}
 			}
 		}
