@@ -11,8 +11,8 @@ public class LavaPlatBeahaviour : MonoBehaviour
 {
 	/// <summary>
 	/// After 0.3 seconds the platform is switched off and dropped to MarkPos minus GroundDist.
-	/// Example: with GroundDist 0.125 and a hit at y 2, MarkPos is 1.96875 and the platform rests
-	/// at 1.84375.
+	/// Example: with GroundDist 0.125 and the platform at y 2 when hit, MarkPos is 1.96875 and the
+	/// platform rests at 1.84375.
 	/// </summary>
 	private IEnumerator WaitToGroundR()
 	{
