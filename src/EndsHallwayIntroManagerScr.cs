@@ -109,11 +109,11 @@ public class EndsHallwayIntroManagerScr : MonoBehaviour
 		// frame.
 		if (this.PlayerS.transform.position.x >= this.MainCamer.transform.position.x)
 		{
-			PlayerInventory component = this.PlayerS.GetComponent<PlayerInventory>();
+			PlayerInventory PlayerInv = this.PlayerS.GetComponent<PlayerInventory>();
 			// Item 5 is removed only if it is held, so arriving without it skips the removal.
-			if (component.CheckIfInventoryContains(5))
+			if (PlayerInv.CheckIfInventoryContains(5))
 			{
-				component.RemoveItem(5);
+				PlayerInv.RemoveItem(5);
 			}
 			this.Explorer.Over_State = Explore_Movement.Player_States.Interacting;
 			this.ContactWall.SetActive(true);
