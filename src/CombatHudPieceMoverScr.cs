@@ -53,13 +53,12 @@ public class CombatHudPieceMoverScr : MonoBehaviour {
                     transform.localPosition = new Vector3(StartPos.x, StartPos.y, StartPos.z);
                 }
                 break;
-            // When no health component is cached yet, this enable only looks it up and leaves the
-            // position unchanged.
+            // When no health component is cached yet, this enable looks it up first, then places
+            // the piece as any later enable does.
             case Users.EnemyUsing:
                 if (EnemScr == null)
                 {
                     EnemScr = this.GetComponentInParent<EnemyHealthPointsScript>();
-                    break;
                 }
                 if (EnemScr.PlayerLeft == true)
                 {

@@ -1026,4 +1026,29 @@ public class FightTests : StandInTest
 		Assert.Equal(44, Health.CurrentHealth);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// The enemy's HUD piece, shown for the first time once the fight has started with the player on
+	// the enemy's left: it starts at its start place, mirrored to the player's side, and slides
+	// from there toward its end.
+	[Fact]
+	public void AnEnemysHudPieceShownForTheFirstTimeStartsAtItsStartPlaceOnThePlayersSide()
+	{
+		FightLevel();
+		GameObject EnemyObjt = Root("Aminowana");
+		EnemyHealthPointsScript Amino = Aminowana(EnemyObjt, 2f, true);
+		GameObject Piece = Child(EnemyObjt, "Enemy HUD Piece");
+		Piece.SetActive(false);
+		CombatHudPieceMoverScr Mover = Piece.AddComponent<CombatHudPieceMoverScr>();
+		(Mover.CurrUser, Mover.StartPos, Mover.EndPos, Mover.Speed) = (CombatHudPieceMoverScr.Users.EnemyUsing, new Vector3(1f, -3f, 0f), new Vector3(1f, -2f, 0f), 0.2f);
+		Wake(EnemyObjt);
+		Explore_Movement Explorer = Hero(0f);
+		Touch(Explorer, Amino);
+		Assert.True(Amino.PlayerLeft);
+
+		Piece.SetActive(true);
+		Assert.Equal(new Vector3(-1f, -3f, 0f), Piece.transform.localPosition);
+		Run(0.1f);
+		Assert.InRange(Piece.transform.localPosition.y, -3f, -2f);
+		Assert.Empty(StandIn.Errors);
+	}
 }
