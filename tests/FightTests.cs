@@ -1051,4 +1051,33 @@ public class FightTests : StandInTest
 		Assert.InRange(Piece.transform.localPosition.y, -3f, -2f);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// An Aminowana with no attacks of its own, struck again while it waits to strike: the strike
+	// starts its wait (a second here) over, so half a second later it still waits and has not
+	// struck back.
+	[Fact]
+	public void AnAminowanaStruckWhileItWaitsToStrikeStartsItsWaitOver()
+	{
+		FightLevel();
+		GameObject EnemyObjt = Root("Aminowana");
+		EnemyHealthPointsScript Amino = Aminowana(EnemyObjt, 2f);
+		Amino.AttackTimes = new[] { 1f, 1f };
+		// Its stances (Anims 0 and 1) loop, as in the game's library.
+		EnemyObjt.GetComponent<tk2dSpriteAnimator>().Library.clips = new[] { 0, 1 }.Select(i => new tk2dSpriteAnimationClip { name = Amino.Anims[i].Text, frames = new[] { new tk2dSpriteAnimationFrame(), new tk2dSpriteAnimationFrame() } }).ToArray();
+		Wake(EnemyObjt);
+		Explore_Movement Explorer = Hero(0f);
+		PlayerHeatlhScript Health = Explorer.GetComponent<PlayerHeatlhScript>();
+		Touch(Explorer, Amino);
+		Assert.True(RunUntil(() => Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting, 2f));
+		Press(Key.J);
+		Assert.True(RunUntil(() => Amino.CurrCombatState == EnemyHealthPointsScript.CombatStates.Prepping, 1f));
+		Assert.Equal(45, Health.CurrentHealth);
+		Assert.True(RunUntil(() => Explorer.Fight_States == Explore_Movement.Fighting_States.Selecting, 0.5f));
+
+		Press(Key.J);
+		Run(0.5f);
+		Assert.Equal(EnemyHealthPointsScript.CombatStates.Prepping, Amino.CurrCombatState);
+		Assert.Equal(45, Health.CurrentHealth);
+		Assert.Empty(StandIn.Errors);
+	}
 }
