@@ -366,6 +366,8 @@ public partial class EnemyHealthPointsScript : MonoBehaviour {
 			StartCoroutine (AttackFirstHelper ());
 
 			CurrCombatState = CombatStates.Prepping;
+			StopCoroutine (AttackerRutine);
+			AttackerRutine = AttackWaitingTimer ();
 			StartCoroutine (AttackerRutine);
 		}
 	}
