@@ -876,11 +876,11 @@ public class NumberersSpawnerScr : MonoBehaviour
     {
         Vector3 Retur = new Vector3();
         BossHealthPointsScript BossScript = Enem.GetComponent<BossHealthPointsScript>();
-        for (int T = 0; T < EnemOffsets.Count; T++)
+        for (int T = 0; T < BossOffsets.Count; T++)
         {
             if (BossScript.Boss == BossOffsets[T].Type)
             {
-                Retur = EnemOffsets[T].Offset;
+                Retur = BossOffsets[T].Offset;
                 break;
             }
         }

@@ -618,4 +618,30 @@ public class BossTests : StandInTest
 		Assert.Equal(WaterJetScr.FadeStaters.Full, JetScr.FadeState);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// A hit on a boss shows its damage over the boss, moved by the Item Database's offset for that
+	// boss (mirrored, the player standing to its right), whatever the enemies' own offsets hold.
+	[Fact]
+	public void ADamageNumberOverABossTakesTheOffsetListedForThatBoss()
+	{
+		Surroundings();
+		NumberersSpawnerScr Numbers = GameObject.FindWithTag("Item Database").AddComponent<NumberersSpawnerScr>();
+		Numbers.Values = Floats(3);
+		Numbers.NumberFabs = Enumerable.Range(0, 10).Select(i => (Component)StandIn.NewPrefab("Number " + i).transform).ToArray();
+		Numbers.EnemOffsets.Add(new NumberersEnemyOffsetsBuilder { Offset = new Vector3(3f, 3f, 0f) });
+		Numbers.EnemOffsets.Add(new NumberersEnemyOffsetsBuilder { Offset = new Vector3(3f, 3f, 0f) });
+		Numbers.BossOffsets.Add(new NumberesBossesOffsetsBuilder { Offset = new Vector3(1f, 2f, 0f), Type = BossHealthPointsScript.TypesOfBosses.ZombieKnight });
+		GameObject Boss = Root("Zombie Knight", "Enemy");
+		Boss.AddComponent<tk2dSpriteAnimator>();
+		BossHealthPointsScript Life = Boss.AddComponent<BossHealthPointsScript>();
+		Life.Boss = BossHealthPointsScript.TypesOfBosses.ZombieKnight;
+		Life.MaxHp = 30;
+		Wake(Boss);
+		Run(0.1f);
+
+		Life.CurrentHp -= 5;
+		StandIn.Step(1f / 60f);
+		Assert.Equal(new Vector3(-1f, 2f, -5f), GameObject.Find("Number 5(Clone)").transform.position);
+		Assert.Empty(StandIn.Errors);
+	}
 }
