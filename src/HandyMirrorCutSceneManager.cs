@@ -32,7 +32,7 @@ public class HandyMirrorCutSceneManager : MonoBehaviour
 			transform.position = PlayerS.transform.position;
 
 			WanderScr.Wander = false;
-			if(PlayerS.transform.position.x < transform.position.x)
+			if(PlayerS.transform.position.x < Handy.transform.position.x)
 			{
 				WanderScr.FlipLeft();
 			}

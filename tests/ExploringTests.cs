@@ -495,4 +495,36 @@ public class ExploringTests : StandInTest
 		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// Handy wanders to the right of the player, who walks into his cutscene from the left: Handy
+	// turns to face the player, to the left.
+	[Fact]
+	public void HandyTurnsToFaceThePlayerWhoWalksIntoHisCutsceneFromTheLeft()
+	{
+		Level("Floor");
+		GameObject Handy = Root("Handy");
+		Handy.transform.position = new Vector3(3f, 0.5f, 0f);
+		Handy.AddComponent<tk2dSprite>();
+		HandyWanderScr Wander = Handy.AddComponent<HandyWanderScr>();
+		(Wander.Candle, Wander.Fire) = (Child(Handy, "Candle").AddComponent<tk2dSprite>(), Child(Handy, "Fire"));
+		(Wander.CurveX, Wander.CurveY) = (new AnimationCurve(), new AnimationCurve());
+		GameObject Cutscene = Child(Handy, "Handy Mirror Cutscene");
+		Cutscene.transform.position = Handy.transform.position;
+		Cutscene.AddComponent<BoxCollider>().isTrigger = true;
+		Cutscene.AddComponent<DialogIconScript>();
+		Cutscene.AddComponent<DialogBoxScript>();
+		Cutscene.AddComponent<DialogScript>().enabled = false;
+		HandyMirrorCutSceneManager Manager = Cutscene.AddComponent<HandyMirrorCutSceneManager>();
+		Manager.Handy = Handy;
+		Manager.Dialogs.Add(new DialogPrefChooserScript(DialogTests.Entries(("Handy", "Boo!"))));
+		Wake(Handy);
+		Run(0.1f);
+		Assert.False(Handy.GetComponent<tk2dSprite>().FlipX);
+
+		StandIn.Keys.Hold(Key.D);
+		Assert.True(RunUntil(() => Manager.CurrState == HandyMirrorCutSceneManager.Staters.Talking1, 2f));
+		Assert.True(Handy.GetComponent<tk2dSprite>().FlipX);
+		Assert.True(Wander.Candle.FlipX);
+		Assert.Empty(StandIn.Errors);
+	}
 }
