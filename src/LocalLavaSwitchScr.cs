@@ -2,7 +2,7 @@
  * A floor switch that moves the lava one level down or up. The player triggers it by landing or
  * standing on its top while exploring, either grounded or falling, and only while it shows sprite
  * 1. It passes the player's Y to the manager with transport and sound on. Used latches the press,
- * so one contact makes a single call; leaving while sprite 1 shows clears it. This switch only
+ * so one contact makes a single call; leaving clears it. This switch only
  * changes its own sprite and colliders in the BrokenOne reset; otherwise the manager does that.
  */
 using UnityEngine;
@@ -19,7 +19,7 @@ public class LocalLavaSwitchScr : MonoBehaviour
 
     private tk2dSprite Spritter;
     /// <summary>
-    /// Set after a press call and cleared on exit while sprite 1 shows.
+    /// Set after a press call and cleared on exit.
     /// </summary>
     bool Used;
     public bool BrokenOne;
@@ -97,12 +97,9 @@ public class LocalLavaSwitchScr : MonoBehaviour
     {
         if (Detektor.gameObject.tag == "Player")
         {
-            if (Spritter.CurrentSprite.name == "Local lava switch 1")
-            {
-                // Only a ready switch clears the latch, so stepping off a switch still showing
-                // pressed does not re-arm it.
-                Used = false;
-            }
+            // Leaving clears the latch whatever the switch shows, so stepping off a switch still
+            // showing pressed lets the next contact press it once it is ready again.
+            Used = false;
         }
     }
 

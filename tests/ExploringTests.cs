@@ -3,6 +3,7 @@
 // tapped; then the speed rules and the ground; Liza's talk on T. The level around it: a door's
 // trigger met and left on the run, a prop falling onto the floor.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
@@ -526,5 +527,61 @@ public class ExploringTests : StandInTest
 		Assert.True(Handy.GetComponent<tk2dSprite>().FlipX);
 		Assert.True(Wander.Candle.FlipX);
 		Assert.Empty(StandIn.Errors);
+	}
+
+	// The lava at the top of its two levels, its down switch four units right and its up switch four
+	// left. The player lowers it, steps off the down switch, which shows pressed at the bottom,
+	// raises it again from the up switch, and lands once more on the down switch, ready again: that
+	// one landing lowers the lava.
+	[Fact]
+	public void ALavaSwitchSteppedOffWhilePressedIsPressedByTheFirstLandingOnceItIsReadyAgain()
+	{
+		Explore_Movement Explorer = Level("Floor");
+		GameObject ManagerObjt = Root("Local Lava Manager");
+		LocalLavaManager Manager = ManagerObjt.AddComponent<LocalLavaManager>();
+		Manager.LavaObject = Child(ManagerObjt, "Lava");
+		Manager.LavaObject.transform.position = new Vector3(0f, 1f, 0f);
+		Manager.SalsaLevels.AddRange(new[] { 0f, 1f }.Select(y => new FloatsBuilder("Level", y)));
+		Manager.CurrSalsaLevel = 1;
+		Manager.Platforms = new GameObject[0];
+		Manager.ShakeCurve = new AnimationCurve();
+		// 0: the wait before the lava moves, 1: its speed.
+		Manager.Vals.AddRange(new[] { 0.2f, 10f, 0f, 0f }.Select(v => new FloatsBuilder("Value", v)));
+		Manager.SoundClips.AddRange(new[] { "Press", "Unused", "Lava Loop" }.Select(n => new AudioClipsBuilder { ClipName = n, Clip = new AudioClip(n, 0.2f) }));
+		Manager.DownerSwitch = LavaSwitch(ManagerObjt, LocalLavaSwitchScr.Directions.Downer, 4f);
+		Manager.UpperSwitch = LavaSwitch(ManagerObjt, LocalLavaSwitchScr.Directions.Upper, -4f);
+		Wake(ManagerObjt);
+		Run(0.2f);
+
+		Explorer.transform.position = new Vector3(4f, 2f, 0f);
+		Assert.True(RunUntil(() => Manager.CurrSalsaLevel == 0, 2f));
+		Assert.True(RunUntil(() => Explorer.Over_State == Explore_Movement.Player_States.Exploring, 1f));
+		Explorer.transform.position = new Vector3(0f, 0.5f, 0f);
+		Run(0.5f);
+		Explorer.transform.position = new Vector3(-4f, 2f, 0f);
+		Assert.True(RunUntil(() => Manager.CurrSalsaLevel == 1, 2f));
+		Assert.True(RunUntil(() => Manager.CurrSalsaState == LocalLavaManager.SalsaStates.Idle, 2f));
+		Assert.Equal("Local lava switch 1", Manager.DownerSwitch.GetComponent<tk2dSprite>().CurrentSprite.name);
+
+		Explorer.transform.position = new Vector3(4f, 2f, 0f);
+		Assert.True(RunUntil(() => Manager.CurrSalsaLevel == 0, 2f));
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// A lava switch on the floor at the given x: its big collider half a unit high, its small one,
+	// for when it shows pressed, half that and off.
+	static GameObject LavaSwitch(GameObject Manager, LocalLavaSwitchScr.Directions Direction, float X)
+	{
+		GameObject Switch = Child(Manager, Direction + " Switch");
+		Switch.transform.position = new Vector3(X, 0f, 0f);
+		Switch.AddComponent<tk2dSprite>().SetSprite("Local lava switch 1");
+		BoxCollider Big = Switch.AddComponent<BoxCollider>();
+		(Big.center, Big.size) = (new Vector3(0f, 0.25f, 0f), new Vector3(1f, 0.5f, 1f));
+		BoxCollider Small = Switch.AddComponent<BoxCollider>();
+		(Small.center, Small.size, Small.enabled) = (new Vector3(0f, 0.125f, 0f), new Vector3(1f, 0.25f, 1f), false);
+		LocalLavaSwitchScr Scr = Switch.AddComponent<LocalLavaSwitchScr>();
+		Scr.Direction = Direction;
+		typeof(LocalLavaSwitchScr).GetField("Manager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Scr, Manager.GetComponent<LocalLavaManager>());
+		return Switch;
 	}
 }
