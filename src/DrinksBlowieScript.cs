@@ -439,11 +439,17 @@ public class DrinksBlowieScript : MonoBehaviour
             {
                 Amminator.Play(PleasedAnim);
             }
-            // The pleased dialog and state start only while the first success flag is unwritten.
+            // The pleased state starts only while the first success flag is unwritten; afterwards
+            // the drink's dialog plays as a plain talk, which returns the patron to Waiting.
             if (PlayerPrefs.GetInt(PrefOnSucces[0].PrefName) != PrefOnSucces[0].PrefValue)
             {
                 Dialogger.enabled = true;
                 CurrState = NpcStates.Pleased;
+            }
+            else
+            {
+                Dialogger.enabled = true;
+                CurrState = NpcStates.Talking;
             }
         }
         else

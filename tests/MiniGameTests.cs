@@ -321,4 +321,69 @@ public class MiniGameTests : StandInTest
 		Assert.Equal(0.5f, Tint.a, 3);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// The bar patron was already pleased once (his success flag is saved), and the player hands him the
+	// drink he wants again: he drinks it, says the drink's own lines and waits again, the player free.
+	[Fact]
+	public void APatronAlreadyPleasedWhoIsGivenHisDrinkAgainSaysItsLinesAndWaitsAgainWithThePlayerFree()
+	{
+		PlayerPrefs.SetInt("BlowieHere", 1);
+		PlayerPrefs.SetInt("MetBlowie", 1);
+		PlayerPrefs.SetInt("BlowieServed", 1);
+		GameObject Cam = Root("Main Camera", "MainCamera");
+		Cam.AddComponent<Character_Follow>().enabled = false;
+		KeyBindingListBuilder Bindings = ScriptableObject.CreateInstance<KeyBindingListBuilder>();
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 0", KeyboardDefault = "Enter", OverBindIndex = 2 });
+		Bindings.InputsList.Add(new InputAndBindingBaseBuilderScr { BindingName = "joystick button 2", KeyboardDefault = "E", OverBindIndex = 11 });
+		GameObject Listener = Root("New Input Listener");
+		Listener.AddComponent<NewInputListenerTaltezoScr>().InputsBase = Bindings;
+		GameObject Database = Root("Item Database", "Item Database");
+		Database.AddComponent<AudioSource>();
+		Database.AddComponent<DialogCurveHolder>().BounceTime = 0.4f;
+		PlayerObjt = Root("Main Character(Clone)", "Player");
+		PlayerObjt.AddComponent<BoxCollider>();
+		PlayerObjt.AddComponent<Rigidbody>().useGravity = false;
+		// The inventory is read, not run: closed, with the rum punch the patron wants.
+		PlayerInventory Inventory = PlayerObjt.AddComponent<PlayerInventory>();
+		Inventory.BounceVals.AddRange(Enumerable.Range(0, 14).Select(i => new FloatsBuilder("Bounce " + i, 0f)));
+		Inventory.enabled = false;
+		Inventory.Inventory.Add(new ItemAspects("Rum Punch", 12, "", 2, 0, 0, 0, ItemAspects.ItemType.Cocktail));
+		Explorer = PlayerObjt.AddComponent<Explore_Movement>();
+		(Explorer.enabled, Explorer.GroundBelow) = (false, true);
+		Wake(Cam, Listener, Database, PlayerObjt);
+
+		GameObject Patron = Root("David Blowie");
+		Patron.AddComponent<BoxCollider>().isTrigger = true;
+		Patron.AddComponent<CapsuleCollider>().isTrigger = true;
+		Patron.AddComponent<AudioSource>();
+		Patron.AddComponent<tk2dSprite>();
+		Patron.AddComponent<tk2dSpriteAnimator>().Play("Blowie Idle");
+		Patron.AddComponent<DialogIconScript>();
+		Patron.AddComponent<DialogBoxScript>();
+		Patron.AddComponent<DialogScript>().enabled = false;
+		DrinksBlowieScript Blowie = Patron.AddComponent<DrinksBlowieScript>();
+		(Blowie.EnablePref, Blowie.AlcoholGradePref, Blowie.AlcoholThreshold, Blowie.IdOfWant) = ("BlowieHere", "BlowieBooze", 10, 12);
+		(Blowie.DrinkingAnim, Blowie.PleasedAnim) = ("Blowie Drinking", "Blowie Pleased");
+		Blowie.PrefOnTalk.Add(new PrefsBuilderScript("MetBlowie", 1));
+		Blowie.PrefOnSucces.Add(new PrefsBuilderScript("BlowieServed", 1));
+		Blowie.PrefOnDrunk.Add(new PrefsBuilderScript("BlowieDrunk", 1));
+		Blowie.Dialogs.AddRange(new[] { "Who are you?", "Hello again.", "Hic!", "Just what I wanted!" }
+			.Select(Line => new DialogPrefChooserScript(DialogTests.Entries(("Blowie", Line)))));
+		Blowie.AuClips.AddRange(new[] { "Bar", "Gulp", "Cheers", "Hiccups", "Yuck" }.Select(n => new AudioClipsBuilder { ClipName = n, Clip = new AudioClip(n, 0.3f) }));
+		(Blowie.TalkIcon, Blowie.TransparenTalk) = (Child(Patron, "Talk Icon"), Child(Patron, "Faded Talk Icon"));
+		Wake(Patron);
+		Run(0.1f);
+		Press(Key.E);
+
+		Run(2f);
+		Assert.Contains("Just what I wanted!", Labels());
+		Press(Key.Enter);
+		Run(1f);
+		Assert.Equal(DrinksBlowieScript.NpcStates.Waiting, Blowie.CurrState);
+		Assert.Equal(Explore_Movement.Player_States.Exploring, Explorer.Over_State);
+		Assert.Empty(Inventory.Inventory);
+		Assert.Empty(StandIn.Errors);
+	}
+
+	static List<string> Labels() => StandIn.Gui.Drawn.Where(d => d.Kind == StandIn.GuiKind.Label).Select(d => d.Text).ToList();
 }
