@@ -460,8 +460,7 @@ public class MovingPlatformScript : MonoBehaviour {
         {
             case TypeOfPlatform.Combined:
 
-                // Combined platforms only reverse vertically here. Their MovementVector is not set
-                // in this method.
+                // Combined platforms only reverse and move vertically here, at plain MoveSpeed.
                 if (transform.position.y <= MinY)
                 {
                     MoveDown = false;
@@ -472,6 +471,15 @@ public class MovingPlatformScript : MonoBehaviour {
                 {
                     MoveUp = false;
                     MoveDown = true;
+                }
+
+                if (MoveUp)
+                {
+                    MovementVector.y = MoveSpeed;
+                }
+                else if (MoveDown)
+                {
+                    MovementVector.y = -MoveSpeed;
                 }
                 break;
 

@@ -584,4 +584,26 @@ public class ExploringTests : StandInTest
 		typeof(LocalLavaSwitchScr).GetField("Manager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Scr, Manager.GetComponent<LocalLavaManager>());
 		return Switch;
 	}
+
+	// A platform set to the combined movement, rising from 0 toward its top at 2 at 1 a second: it
+	// rises, turns at the top and comes back down.
+	[Fact]
+	public void ACombinedPlatformMovesUpToItsTopAndBackDown()
+	{
+		GameObject Platform = Root("Combined Platform", "Platform");
+		Platform.AddComponent<BoxCollider>();
+		Platform.AddComponent<Rigidbody>().isKinematic = true;
+		Platform.AddComponent<AudioSource>();
+		MovingPlatformScript Mover = Platform.AddComponent<MovingPlatformScript>();
+		Mover.MovementType = MovingPlatformScript.TypeOfPlatform.Combined;
+		(Mover.MinY, Mover.MaxY, Mover.MoveSpeed, Mover.MoveUp) = (0f, 2f, 1f, true);
+		Wake(Platform);
+
+		Run(1f);
+		Assert.True(Platform.transform.position.y > 0.5f);
+		Assert.True(RunUntil(() => Mover.MoveDown, 2f));
+		Run(1f);
+		Assert.True(Platform.transform.position.y < 1.5f);
+		Assert.Empty(StandIn.Errors);
+	}
 }
