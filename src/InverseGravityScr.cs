@@ -1,5 +1,6 @@
 /*
- * Negates the attached Rigidbody's velocity on every physics step.
+ * Turns gravity upside down for the attached Rigidbody: on every physics step it is pushed up by
+ * twice gravity, which cancels the pull down and pulls it up as hard.
  */
 using UnityEngine;
 
@@ -7,6 +8,6 @@ public class InverseGravityScr : MonoBehaviour
 {
     void FixedUpdate()
     {
-        GetComponent<Rigidbody>().velocity *= -1;
+        GetComponent<Rigidbody>().AddForce(-2f * Physics.gravity, ForceMode.Acceleration);
     }
 }

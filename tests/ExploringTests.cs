@@ -606,4 +606,22 @@ public class ExploringTests : StandInTest
 		Assert.True(Platform.transform.position.y < 1.5f);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// Two bodies let go side by side under gravity, one with the inverse gravity script: it rises
+	// as far as the other falls.
+	[Fact]
+	public void ABodyWithInverseGravityRisesAsFarAsAPlainBodyFalls()
+	{
+		GameObject Plain = Root("Plain Body");
+		Plain.AddComponent<Rigidbody>();
+		GameObject Inverse = Root("Inverse Body");
+		Inverse.AddComponent<Rigidbody>();
+		Inverse.AddComponent<InverseGravityScr>();
+		Wake(Plain, Inverse);
+
+		Run(1f);
+		Assert.True(Plain.transform.position.y < -4f);
+		Assert.Equal(-Plain.transform.position.y, Inverse.transform.position.y, 3);
+		Assert.Empty(StandIn.Errors);
+	}
 }
