@@ -320,15 +320,23 @@ public partial class Explore_Movement : MonoBehaviour
         ObjectPool.Spawn(AntidoteParticles, transform.position + new Vector3(0f, -0.11f, 0f),
             Quaternion.Euler(270, 0, 0));
     }
+    // The time the chute window of the current jump opens.
+    private float ChuteTimeHolder;
     /// <summary>
-    /// Parachute input for non-hero characters: after a jump and once ChuteTimer has passed, a
-    /// press sets ChuteRelease and releasing the button clears it.
+    /// Parachute input for non-hero characters: after a jump and once ChuteTimer has passed since
+    /// its rise ended (Jumped set), a press sets ChuteRelease and releasing the button clears it.
     /// </summary>
     void JumpingChuteAblingM()
     {
         if (!IsHero)
         {
-            if (Jumped && Time.time > Values[(int)FloatValVariables.ChuteTimer].ParamValue)
+            // While the jump still rises, the window's opening stays ChuteTimer ahead of now.
+            if (!Jumped)
+            {
+                ChuteTimeHolder = Time.time + Values[(int)FloatValVariables.ChuteTimer].ParamValue;
+            }
+
+            if (Jumped && Time.time > ChuteTimeHolder)
             {
                 if (!ChuteRelease)
                 {

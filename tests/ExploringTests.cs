@@ -624,4 +624,35 @@ public class ExploringTests : StandInTest
 		Assert.Equal(-Plain.transform.position.y, Inverse.transform.position.y, 3);
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// A hop some seconds into the game, the chute held off for a second after it: Space pressed again
+	// in the air and held does not open the chute. With no wait, the same press opens it.
+	[Fact]
+	public void TheChuteOpensOnlyAfterItsWaitSinceTheJumpNotSinceTheGameStarted()
+	{
+		Explore_Movement Explorer = Level("Floor");
+		Explorer.Values[(int)Explore_Movement.FloatValVariables.ChuteTimer].ParamValue = 1f;
+		Run(2f);
+		Assert.False(ChuteOnASecondPress(Explorer));
+		Explorer.Values[(int)Explore_Movement.FloatValVariables.ChuteTimer].ParamValue = 0f;
+		Assert.True(ChuteOnASecondPress(Explorer));
+		Assert.Empty(StandIn.Errors);
+	}
+
+	// Space tapped for a hop, then pressed and held in the air; whether the chute is open a moment
+	// later, the player back on the floor.
+	static bool ChuteOnASecondPress(Explore_Movement Explorer)
+	{
+		StandIn.Keys.Press(Key.Space);
+		Run(0.1f);
+		StandIn.Keys.Release(Key.Space);
+		StandIn.Step(1f / 60f);
+		StandIn.Keys.Press(Key.Space);
+		Run(0.5f);
+		Assert.Equal(Explore_Movement.Exploring_States.Airborne, Explorer.Exp_State);
+		bool Chute = Explorer.ChuteRelease;
+		StandIn.Keys.Release(Key.Space);
+		Assert.True(RunUntil(() => Explorer.Exp_State == Explore_Movement.Exploring_States.Grounded, 3f));
+		return Chute;
+	}
 }
