@@ -100,8 +100,8 @@ public class FallenTrivialityStonesSpawnerScr : MonoBehaviour
 
             case Staters.SpawningPlayers:
                 SpawnNormalStonesM();
-                CleanFabsJointsM();
                 SpawnPlayerStonesM();
+                CleanFabsJointsM();
                 gameObject.SetActive(false);
                 break;
         }

@@ -642,6 +642,31 @@ public class BossTests : StandInTest
 		Life.CurrentHp -= 5;
 		StandIn.Step(1f / 60f);
 		Assert.Equal(new Vector3(-1f, 2f, -5f), GameObject.Find("Number 5(Clone)").transform.position);
+
+	// The fallen stones after the ghost took the player (the saved "TakenByGhost" flag), with all of
+	// them set to land around him: once he face-plants they are dropped there, and the fixed joints
+	// the stone prefab carries are gone from every stone, as from the ones of the normal spawn.
+	[Fact]
+	public void StonesDroppedAroundAFacePlantedPlayerKeepNoFixedJoints()
+	{
+		PlayerPrefs.SetInt("TakenByGhost", 1);
+		Explore_Movement Explorer = Surroundings().GetComponent<Explore_Movement>();
+		GameObject Stone = Root("Stone");
+		Stone.AddComponent<FixedJoint>();
+		GameObject Spawner = Root("Stones Spawner");
+		FallenTrivialityStonesSpawnerScr Stones = Spawner.AddComponent<FallenTrivialityStonesSpawnerScr>();
+		(Stones.MinStonesAmount, Stones.MaxStonesAmount) = (2, 3);
+		(Stones.MinPlayerStonesFrac, Stones.MaxPlayerStonesFrac) = (1f, 1f);
+		Stones.Values = Floats(10);
+		Stones.StoneFabs = new Component[] { Stone.transform };
+		Wake(Spawner);
+		Run(0.1f);
+
+		Explorer.Over_State = Explore_Movement.Player_States.FacePlanting;
+		Assert.True(RunUntil(() => !Spawner.activeSelf, 1f));
+		Run(0.05f);
+		Assert.Equal(2, ((Transform[])Object.FindObjectsOfType(typeof(Transform))).Count(Found => Found.name == "Stone(Clone)"));
+		Assert.Empty(Object.FindObjectsOfType(typeof(FixedJoint)));
 		Assert.Empty(StandIn.Errors);
 	}
 }
