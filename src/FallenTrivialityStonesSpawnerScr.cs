@@ -23,10 +23,9 @@ public class FallenTrivialityStonesSpawnerScr : MonoBehaviour
     [Range(0,1)]
     public float MinPlayerStonesFrac, MaxPlayerStonesFrac;
     /// <summary>
-    /// Rounded from a 0..1 float, so it is only ever 0 or 1. With 1, the normal loop spawns
-    /// StonesAmount - StonesAmount = 0 stones and all of them land around the player.
+    /// The share of StonesAmount that lands around the player; the normal loop spawns the rest.
     /// </summary>
-    int PlayerStonesFrac;
+    float PlayerStonesFrac;
 
     // Whole Arrays
     public List<FloatsBuilder> Values = new List<FloatsBuilder>();
@@ -48,7 +47,7 @@ public class FallenTrivialityStonesSpawnerScr : MonoBehaviour
 
         if(PlayerPrefs.GetInt("TakenByGhost") == 1)
         {
-            PlayerStonesFrac = Mathf.RoundToInt(UnityEngine.Random.Range(MinPlayerStonesFrac, MaxPlayerStonesFrac));
+            PlayerStonesFrac = UnityEngine.Random.Range(MinPlayerStonesFrac, MaxPlayerStonesFrac);
             // The player may not exist yet, so the spawn waits in AwaitingPlayer until Update sees
             // the face-plant.
             CurrState = Staters.AwaitingPlayer;

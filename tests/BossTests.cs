@@ -669,4 +669,28 @@ public class BossTests : StandInTest
 		Assert.Empty(Object.FindObjectsOfType(typeof(FixedJoint)));
 		Assert.Empty(StandIn.Errors);
 	}
+
+	// The same stones with a quarter of them set to land around the player: of four, one is
+	// dropped where he face-planted and the other three are spread over the level.
+	[Fact]
+	public void AQuarterOfTheFallenStonesLandsAroundTheFacePlantedPlayer()
+	{
+		PlayerPrefs.SetInt("TakenByGhost", 1);
+		Explore_Movement Explorer = Surroundings().GetComponent<Explore_Movement>();
+		GameObject Spawner = Root("Stones Spawner");
+		FallenTrivialityStonesSpawnerScr Stones = Spawner.AddComponent<FallenTrivialityStonesSpawnerScr>();
+		(Stones.MinStonesAmount, Stones.MaxStonesAmount) = (4, 5);
+		(Stones.MinPlayerStonesFrac, Stones.MaxPlayerStonesFrac) = (0.25f, 0.25f);
+		Stones.Values = Floats(10);
+		Stones.StoneFabs = new Component[] { Root("Stone").transform };
+		Wake(Spawner);
+		Run(0.1f);
+
+		Explorer.Over_State = Explore_Movement.Player_States.FacePlanting;
+		Assert.True(RunUntil(() => !Spawner.activeSelf, 1f));
+		List<Transform> Dropped = ((Transform[])Object.FindObjectsOfType(typeof(Transform))).Where(Found => Found.name == "Stone(Clone)").ToList();
+		Assert.Equal(1, Dropped.Count(Found => Found.position.x == Explorer.transform.position.x));
+		Assert.Equal(3, Dropped.Count(Found => Found.position.x == 0f));
+		Assert.Empty(StandIn.Errors);
+	}
 }
