@@ -2670,7 +2670,7 @@ public class GamePlayerPrefList : MonoBehaviour
 
         PlayerPrefs.SetFloat("File" + CurrentFile + "CameraCountdownVal", PlayerPrefs.GetFloat("CameraCountdownVal"));
         PlayerPrefs.SetFloat("TempCameraCountdownVal", 0);
-        PlayerPrefs.SetInt("File" + CurrentFile + "CameraCountdownVal", PlayerPrefs.GetInt("CameraCountdownDone"));
+        PlayerPrefs.SetInt("File" + CurrentFile + "CameraCountdownDone", PlayerPrefs.GetInt("CameraCountdownDone"));
 
         PlayerPrefs.SetInt("ActiveCheckpoint",0);
         PlayerPrefs.SetInt("ActiveCheckPhone", 0);
@@ -2720,7 +2720,7 @@ public class GamePlayerPrefList : MonoBehaviour
         Physics.gravity = new Vector3(0, -0.92f, 0);
         PlayerPrefs.SetFloat("CameraCountdownVal", PlayerPrefs.GetFloat("File" + CurrentFile + "CameraCountdownVal"));
         PlayerPrefs.SetFloat("TempCameraCountdownVal", 0);
-        PlayerPrefs.SetInt("CameraCountdownDone", PlayerPrefs.GetInt("File" + CurrentFile + "CameraCountdownVal"));
+        PlayerPrefs.SetInt("CameraCountdownDone", PlayerPrefs.GetInt("File" + CurrentFile + "CameraCountdownDone"));
         PlayerPrefs.SetString("PastSong", "");
         PlayerPrefs.SetString("PastScene", "Load Scene");
         PlayerPrefs.SetInt("NextSceneSpecialSong", 0);
@@ -2845,7 +2845,7 @@ public class GamePlayerPrefList : MonoBehaviour
         Physics.gravity = new Vector3(0, -0.92f, 0);
         PlayerPrefs.SetFloat("CameraCountdownVal", PlayerPrefs.GetFloat("File" + CurrentFile + "CameraCountdownVal"));
         PlayerPrefs.SetFloat("TempCameraCountdownVal", 0);
-        PlayerPrefs.SetInt("CameraCountdownDone", PlayerPrefs.GetInt("File" + CurrentFile + "CameraCountdownVal"));
+        PlayerPrefs.SetInt("CameraCountdownDone", PlayerPrefs.GetInt("File" + CurrentFile + "CameraCountdownDone"));
         PlayerPrefs.SetString("PastSong", "");
         PlayerPrefs.SetString("PastScene", "Load Scene");
         PlayerPrefs.SetInt("NextSceneSpecialSong", 0);
@@ -2895,7 +2895,7 @@ public class GamePlayerPrefList : MonoBehaviour
 
         PlayerPrefs.SetFloat("CameraCountdownVal", PlayerPrefs.GetFloat("File" + CurrentFile + "CameraCountdownVal"));
         PlayerPrefs.SetFloat("TempCameraCountdownVal", 0);
-        PlayerPrefs.SetInt("CameraCountdownDone", PlayerPrefs.GetInt("File" + CurrentFile + "CameraCountdownVal"));
+        PlayerPrefs.SetInt("CameraCountdownDone", PlayerPrefs.GetInt("File" + CurrentFile + "CameraCountdownDone"));
         PlayerPrefs.SetString("PastSong", "");
         PlayerPrefs.SetString("PastScene", "Load Scene");
         PlayerPrefs.SetInt("NextSceneSpecialSong", 0);

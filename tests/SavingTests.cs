@@ -542,4 +542,20 @@ public class SavingTests : StandInTest, IDisposable
 		}
 		return Anim;
 	}
+
+	// The save the station asks of the data manager, made with the volcano's countdown at 95.5
+	// seconds: the slot keeps that time left, and beside it whether the countdown had run out.
+	[Fact]
+	public void AStationSaveKeepsTheCountdownsTimeLeftInTheSlot()
+	{
+		GamePlayerPrefList Database = DataManager();
+		PlayerPrefs.SetInt("CurrentFilePref", 1);
+		PlayerPrefs.SetFloat("CameraCountdownVal", 95.5f);
+		PlayerPrefs.SetInt("CameraCountdownDone", 1);
+
+		Database.GameSaveFunction();
+		Assert.Equal(95.5f, PlayerPrefs.GetFloat("File1CameraCountdownVal"));
+		Assert.Equal(1, PlayerPrefs.GetInt("File1CameraCountdownDone"));
+		Assert.Empty(StandIn.Errors);
+	}
 }
