@@ -642,6 +642,8 @@ public class BossTests : StandInTest
 		Life.CurrentHp -= 5;
 		StandIn.Step(1f / 60f);
 		Assert.Equal(new Vector3(-1f, 2f, -5f), GameObject.Find("Number 5(Clone)").transform.position);
+		Assert.Empty(StandIn.Errors);
+	}
 
 	// The fallen stones after the ghost took the player (the saved "TakenByGhost" flag), with all of
 	// them set to land around him: once he face-plants they are dropped there, and the fixed joints
