@@ -560,7 +560,7 @@ public class RunningListCommiterFabScr : MonoBehaviour{
 
 		PlayerPrefs.SetFloat("TempCameraCountdownVal",0);
 
-		PlayerPrefs.SetInt("File" + FileString + "CameraCountdownVal",PlayerPrefs.GetInt("CameraCountdownDone"));
+		PlayerPrefs.SetInt("File" + FileString + "CameraCountdownDone",PlayerPrefs.GetInt("CameraCountdownDone"));
 
 		// A checkpoint save records the scene and sets ActiveCheckpoint to 1; a hard save sets it
 		// to 0.

@@ -544,7 +544,8 @@ public class SavingTests : StandInTest, IDisposable
 	}
 
 	// The save the station asks of the data manager, made with the volcano's countdown at 95.5
-	// seconds: the slot keeps that time left, and beside it whether the countdown had run out.
+	// seconds: the slot keeps that time left, and beside it whether the countdown had run out, also
+	// once the saving commiter has ended.
 	[Fact]
 	public void AStationSaveKeepsTheCountdownsTimeLeftInTheSlot()
 	{
@@ -554,6 +555,10 @@ public class SavingTests : StandInTest, IDisposable
 		PlayerPrefs.SetInt("CameraCountdownDone", 1);
 
 		Database.GameSaveFunction();
+		Assert.Equal(95.5f, PlayerPrefs.GetFloat("File1CameraCountdownVal"));
+		Assert.Equal(1, PlayerPrefs.GetInt("File1CameraCountdownDone"));
+		// The saving commiter the save spawned writes the slot's countdown once more as it ends.
+		Run(5f);
 		Assert.Equal(95.5f, PlayerPrefs.GetFloat("File1CameraCountdownVal"));
 		Assert.Equal(1, PlayerPrefs.GetInt("File1CameraCountdownDone"));
 		Assert.Empty(StandIn.Errors);
