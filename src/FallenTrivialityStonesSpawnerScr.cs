@@ -147,7 +147,7 @@ public class FallenTrivialityStonesSpawnerScr : MonoBehaviour
     {
         // Stones are spread randomly in X/Y and line up behind Values[4] in Z, one Values[5] step
         // further back per stone.
-        for(int I = 0; I < StonesAmount - (StonesAmount * PlayerStonesFrac); I++)
+        for(int I = 0; I < StonesAmount - Mathf.CeilToInt(StonesAmount * PlayerStonesFrac); I++)
         {
            SpawnStoneAtM( new Vector3(
                 UnityEngine.Random.Range(Values[0].ParamValue, Values[1].ParamValue), 

@@ -672,17 +672,17 @@ public class BossTests : StandInTest
 		Assert.Empty(StandIn.Errors);
 	}
 
-	// The same stones with a quarter of them set to land around the player: of four, one is
-	// dropped where he face-planted and the other three are spread over the level.
+	// The same stones with 0.3 of them set to land around the player: of four, two (1.2 counted up)
+	// are dropped where he face-planted and the other two are spread over the level.
 	[Fact]
-	public void AQuarterOfTheFallenStonesLandsAroundTheFacePlantedPlayer()
+	public void AShareOfTheFallenStonesLandsAroundTheFacePlantedPlayerAndTheRestAreSpread()
 	{
 		PlayerPrefs.SetInt("TakenByGhost", 1);
 		Explore_Movement Explorer = Surroundings().GetComponent<Explore_Movement>();
 		GameObject Spawner = Root("Stones Spawner");
 		FallenTrivialityStonesSpawnerScr Stones = Spawner.AddComponent<FallenTrivialityStonesSpawnerScr>();
 		(Stones.MinStonesAmount, Stones.MaxStonesAmount) = (4, 5);
-		(Stones.MinPlayerStonesFrac, Stones.MaxPlayerStonesFrac) = (0.25f, 0.25f);
+		(Stones.MinPlayerStonesFrac, Stones.MaxPlayerStonesFrac) = (0.3f, 0.3f);
 		Stones.Values = Floats(10);
 		Stones.StoneFabs = new Component[] { Root("Stone").transform };
 		Wake(Spawner);
@@ -691,8 +691,8 @@ public class BossTests : StandInTest
 		Explorer.Over_State = Explore_Movement.Player_States.FacePlanting;
 		Assert.True(RunUntil(() => !Spawner.activeSelf, 1f));
 		List<Transform> Dropped = ((Transform[])Object.FindObjectsOfType(typeof(Transform))).Where(Found => Found.name == "Stone(Clone)").ToList();
-		Assert.Equal(1, Dropped.Count(Found => Found.position.x == Explorer.transform.position.x));
-		Assert.Equal(3, Dropped.Count(Found => Found.position.x == 0f));
+		Assert.Equal(2, Dropped.Count(Found => Found.position.x == Explorer.transform.position.x));
+		Assert.Equal(2, Dropped.Count(Found => Found.position.x == 0f));
 		Assert.Empty(StandIn.Errors);
 	}
 }
