@@ -247,7 +247,7 @@ public class DialogTests : StandInTest
 		Press(Key.E);
 	}
 
-	static List<string> Labels() => StandIn.Gui.Drawn.Where(d => d.Kind == StandIn.GuiKind.Label).Select(d => d.Text).ToList();
+	internal static List<string> Labels() => StandIn.Gui.Drawn.Where(d => d.Kind == StandIn.GuiKind.Label).Select(d => d.Text).ToList();
 
 	[Fact]
 	public void APatronMadeDrunkBeforeItWasEverTalkedToStillAnswersATalkWithItsDrunkLinesAndGivesThePlayerBack()

@@ -376,7 +376,7 @@ public class MiniGameTests : StandInTest
 		Press(Key.E);
 
 		Run(2f);
-		Assert.Contains("Just what I wanted!", Labels());
+		Assert.Contains("Just what I wanted!", DialogTests.Labels());
 		Press(Key.Enter);
 		Run(1f);
 		Assert.Equal(DrinksBlowieScript.NpcStates.Waiting, Blowie.CurrState);
@@ -384,6 +384,4 @@ public class MiniGameTests : StandInTest
 		Assert.Empty(Inventory.Inventory);
 		Assert.Empty(StandIn.Errors);
 	}
-
-	static List<string> Labels() => StandIn.Gui.Drawn.Where(d => d.Kind == StandIn.GuiKind.Label).Select(d => d.Text).ToList();
 }
